@@ -1,0 +1,12 @@
+namespace Alvero.Syvirix.API
+{
+    /// <summary>
+    /// Marker request type with no fields; only its type carries the meaning.
+    /// </summary>
+    public class RequestSpotFiles : IRequest
+    {
+        public RequestSpotFiles()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Alvero.Syvirix.API
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class Spot
+    {
+    }
+}

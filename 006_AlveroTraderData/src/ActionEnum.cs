@@ -1,0 +1,14 @@
+namespace Alvero.Trader.Data
+{
+    /// <summary>
+    /// Explicit numbers keep each action's value fixed if members are reordered.
+    /// </summary>
+    public enum ActionEnum
+    {
+        None = 0,
+        Insert = 1,
+        Update = 2,
+        Delete = 3,
+        UpdateData = 4
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace Alvero.Trader.Data
+{
+    /// <summary>
+    /// None is zero, which is the default for an unset field.
+    /// </summary>
+    public enum AssetSubClass
+    {
+        None, Stock, Index, Bond, Agricultural, CanDo, Dividend, Commodity, Currency, InterestRate
+    }
+}

@@ -1,0 +1,15 @@
+namespace Alvero.Trader.Data {
+    /// <summary>
+    /// UNKNOWN is zero, which is the default for an unset field.
+    /// </summary>
+    public enum DealType
+    {
+        UNKNOWN,
+        SSF,
+        DMA,
+        AUTH,
+        ROUTED,
+        CFD,
+
+    }
+}

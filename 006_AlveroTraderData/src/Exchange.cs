@@ -1,0 +1,34 @@
+namespace Alvero.Trader.Data
+{
+    /// <summary>
+    /// Other is zero, so any unset exchange field reads as Other. Members are numbered in
+    /// declaration order.
+    /// </summary>
+    public enum Exchange
+    {
+        /// <summary>
+        /// Non ALMELIO or SYVIRIX Instrument
+        /// </summary>
+        Other,
+
+        SyvirixAgricultural,
+
+        SyvirixEquityDerivatives,
+
+        /// <summary>
+        /// ALMELIO Equities Board Instrument
+        /// </summary>
+        ALMELIO,
+
+        GardeVexCurrencies,
+
+        RSAUnitTrusts,
+
+        /// <summary>
+        /// International Equity
+        /// </summary>
+        International,
+
+        JSESSF,
+    }
+}

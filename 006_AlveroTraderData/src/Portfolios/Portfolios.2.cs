@@ -1,0 +1,49 @@
+namespace Alvero.Trader.Data.Portfolios {
+
+    #region Instrument Types
+    /// <summary>
+    /// Implicit values 0 to 3 in declaration order; append new kinds at the end to keep stored
+    /// numbers meaningful.
+    /// </summary>
+    public enum InstrumentTypes
+    {
+        Instrument , 
+
+        Cash ,
+
+        Future ,
+
+        UnitTrust
+    }
+
+    #endregion
+
+    #region Tranaction Types
+
+
+    /// <summary>
+    /// Values run 0 to 10 in declaration order, so Miscellanious is the default and reordering
+    /// changes stored numbers.
+    /// </summary>
+    public enum TransActionTypes
+    {
+        #region Transaction types
+
+        Miscellanious , 
+        Buy , 
+        Deposit , 
+        Dividend , 
+        Interest , 
+        Sell , 
+        Sundry , 
+        TakeOn , 
+        TakeOff , 
+        Withdrawal, 
+        Cost
+        #endregion
+
+    };
+    #endregion
+
+
+}

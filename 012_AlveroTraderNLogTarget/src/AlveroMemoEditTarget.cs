@@ -1,0 +1,96 @@
+using System.Windows.Forms;
+using NLog;
+using NLog.Targets;
+using DevExpress.XtraEditors;
+
+namespace Alvero.Trader.NLog.Target
+{
+    /// <summary>
+    /// NLog target that prepends each formatted message to a DevExpress memo edit found by form
+    /// name and control name.
+    /// </summary>
+    [Target("AlveroMemoEditTarget")]
+    public sealed class AlveroMemoEditTarget : TargetWithLayout
+    {
+        private MemoEdit mytarget;
+        private string formName;
+        private string controlName;
+        public string FormName {
+            get {
+                return formName;
+            }
+            set {
+                formName=value;
+            }
+        }
+        
+        public string ControlName {
+            get {
+                return controlName;
+            }
+            set {
+                controlName=value;
+            }
+        }
+        public AlveroMemoEditTarget()
+        {
+        }
+        protected override void Write(LogEventInfo logEvent)
+        {
+            string logMessage = this.CompiledLayout.GetFormattedMessage(logEvent);
+            if (this.mytarget == null)
+            {
+                // The memo edit is found once and cached; until it exists, every write searches
+                // the open forms again.
+                this.mytarget = (MemoEdit)this.FindControl();
+            }
+            if (this.mytarget == null)
+            {
+                return;
+            }
+            // Unlike the list box target, a failing BeginInvoke is not caught here and reaches
+            // NLog.
+            this.mytarget.BeginInvoke(new MethodInvoker(delegate()
+            {
+                this.LogData(logMessage);
+            }));
+        }
+        private void LogData(string message)
+        {
+            // The newest line goes first and the text is never trimmed, so it grows with every
+            // message.
+            this.mytarget.Text = message + "\r\n" + this.mytarget.Text;
+        }
+        private Control FindControl()
+        {
+            Form form = null;
+            if (form == null && Application.OpenForms[this.FormName] != null) {
+                form = Application.OpenForms[this.FormName];
+            }
+            if (form == null) {
+                return null;
+            }
+            MemoEdit memo = (MemoEdit)this.FindControl(this.ControlName, form);
+            if (memo == null) {
+                return null;
+            }
+            return (Control)memo;
+        }
+        private Control FindControl(string name, Control search)
+        {
+            foreach (Control ctr in search.Controls)
+            {
+                if (ctr.Name == name)
+                    return ctr;
+                else
+                {
+                    Control found = FindControl(name, ctr);
+                    if (found != null)
+                        return found;
+                }
+            }
+            return null;
+        }
+    }
+
+}
