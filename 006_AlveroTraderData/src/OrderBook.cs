@@ -197,14 +197,14 @@ namespace Alvero.Trader.Data
 					pricebook = (double)((double)sr.ReadInt32()/factor);
 					// Read levels get the current local time and a zero second argument; neither
 					// is on the wire.
-					this.BuyBook.Add(new MarketDepth(DateTime.Now,0,Side.BUY,pricebook,sr.ReadInt32()));
+					this.BuyBook.Add(new MarketDepth(DateTime.Now,0,Side.Buy,pricebook,sr.ReadInt32()));
 				}
 				else
 				{
 					// Deltas accumulate, so each buy price is the best bid minus the sum of drops
 					// so far.
 					pricediff += (double)sr.ReadInt32()/factor;
-					this.BuyBook.Add(new MarketDepth(DateTime.Now,0,Side.BUY,pricebook- pricediff , sr.ReadInt32()));
+					this.BuyBook.Add(new MarketDepth(DateTime.Now,0,Side.Buy,pricebook- pricediff , sr.ReadInt32()));
 				}
 			}
 
@@ -221,12 +221,12 @@ namespace Alvero.Trader.Data
 						
 					else
 						sellprice = (double)sr.ReadInt32() /factor;
-					this.SellBook.Add(new MarketDepth(DateTime.Now,0,Side.SELL,sellprice , sr.ReadInt32()));
+					this.SellBook.Add(new MarketDepth(DateTime.Now,0,Side.Sell,sellprice , sr.ReadInt32()));
 				}
 				else
 				{
 					sellpricediff += (double)sr.ReadInt32() /factor;
-					this.SellBook.Add(new MarketDepth(DateTime.Now,0,Side.SELL,sellprice + sellpricediff , sr.ReadInt32()));
+					this.SellBook.Add(new MarketDepth(DateTime.Now,0,Side.Sell,sellprice + sellpricediff , sr.ReadInt32()));
 				}
 			}
 		}
@@ -288,12 +288,12 @@ namespace Alvero.Trader.Data
 				if ( i == 0)
 				{
 					pricebook = (double) sr.ReadOptimizedDecimal();
-					this.BuyBook.Add(new MarketDepth(DateTime.Now,0,Side.BUY,pricebook,sr.ReadOptimizedInt32()));
+					this.BuyBook.Add(new MarketDepth(DateTime.Now,0,Side.Buy,pricebook,sr.ReadOptimizedInt32()));
 				}
 				else
 				{
 					pricediff += (double) sr.ReadOptimizedDecimal()  ;
-					this.BuyBook.Add(new MarketDepth(DateTime.Now,0,Side.BUY,pricebook- pricediff , sr.ReadOptimizedInt32()));
+					this.BuyBook.Add(new MarketDepth(DateTime.Now,0,Side.Buy,pricebook- pricediff , sr.ReadOptimizedInt32()));
 				}
 			}
 
@@ -313,12 +313,12 @@ namespace Alvero.Trader.Data
 					{
 						sellprice = (double) sr.ReadOptimizedDecimal() ;
 					}
-					this.SellBook.Add(new MarketDepth(DateTime.Now,0,Side.SELL,sellprice,sr.ReadOptimizedInt32()));
+					this.SellBook.Add(new MarketDepth(DateTime.Now,0,Side.Sell,sellprice,sr.ReadOptimizedInt32()));
 				}
 				else
 				{
 					sellpricediff += (double) sr.ReadOptimizedDecimal();
-					this.SellBook.Add(new MarketDepth(DateTime.Now,0,Side.SELL,sellprice+sellpricediff, sr.ReadOptimizedInt32()));
+					this.SellBook.Add(new MarketDepth(DateTime.Now,0,Side.Sell,sellprice+sellpricediff, sr.ReadOptimizedInt32()));
 				}
 			}
 		}

@@ -1,5 +1,4 @@
 using Alvero.Trader.Data.Common;
-using Alvero.Trader.Data.DAL;
 using System.Xml;
 using System;
 using System.Diagnostics;

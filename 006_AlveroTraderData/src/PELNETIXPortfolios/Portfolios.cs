@@ -3,7 +3,6 @@ using System;
 using Alvero.Serialization.Fast;
 
 using Alvero.Trader.Data.Financial;
-using Alvero.Trader.Data.ListedData;
 
 namespace Alvero.Trader.Data.PELNETIXPortfolios
 {

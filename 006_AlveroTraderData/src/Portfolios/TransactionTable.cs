@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using Alvero.Trader.Data.Settings;
 
 namespace Alvero.Trader.Data.Portfolios
 {
