@@ -7,6 +7,7 @@ namespace Alvero.Trader.Data
     /// </summary>
     public class Quote
     {
+        private string symbol;
         private DateTime dateTime;
         private double bid;
         private int bidSize;
@@ -31,5 +32,18 @@ namespace Alvero.Trader.Data
         public int BidSize { get { return bidSize; } set { bidSize = value; } }
         public double Ask { get { return ask; } set { ask = value; } }
         public int AskSize { get { return askSize; } set { askSize = value; } }
+        public string Symbol { get { return symbol; } set { symbol = value; } }
+
+        /// <summary>
+        /// Takes the time, prices and sizes of a newer quote of the same symbol.
+        /// </summary>
+        public void Update(Quote quote)
+        {
+            dateTime = quote.dateTime;
+            bid = quote.bid;
+            bidSize = quote.bidSize;
+            ask = quote.ask;
+            askSize = quote.askSize;
+        }
     }
 }

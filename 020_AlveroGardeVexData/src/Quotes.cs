@@ -1,5 +1,6 @@
 using System.Security;
 using ProtoBuf;
+using Alvero.Trader.Data;
 
 namespace Alvero.GardeVex.Data {
     /// <summary>

@@ -100,7 +100,8 @@ namespace Ralmedex.Telnedor
         Split = 9,
         SpotAgri = 10,
         CurrencyFuture = 11,
-        CommodityFuture = 12
+        CommodityFuture = 12,
+        NotSet = 0
     }
 
     public enum DealChangeType : byte
