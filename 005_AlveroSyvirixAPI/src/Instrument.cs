@@ -289,7 +289,7 @@ namespace Alvero.Syvirix.API
         {
             get
             {
-                return Helper.GetDate((int) this.issuedate);
+                return Helper.GetDate(this.issuedate);
             }
             set
             {

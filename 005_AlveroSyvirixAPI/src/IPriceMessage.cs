@@ -1,0 +1,9 @@
+namespace Alvero.Syvirix.API
+{
+    /// <summary>
+    /// Marks a price message.
+    /// </summary>
+    public interface IPriceMessage
+    {
+    }
+}
