@@ -129,10 +129,10 @@ namespace Alvero.Trader.DDE.Server
             // Null means the item or format is invalid.
             if (format == CF_TEXT)
             {
-                // No key check here, since an advise is only raised by AdviseNew after the topic
-                // and item are stored. A client starting an advise loop on an item never published
-                // could still reach this line and fail with a missing key.
-                string value = data[topic][item];
+                // An item never published reads as "0", as in OnRequest.
+                string value = "0";
+                if (data.ContainsKey(topic) && data[topic].ContainsKey(item))
+                    value = data[topic][item];
                 return Encoding.ASCII.GetBytes(value + '\0');
             }
             else return null;
