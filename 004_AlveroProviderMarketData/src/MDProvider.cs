@@ -182,7 +182,7 @@ namespace Alvero.Provider.MarketData
             if (message is ALMELIO.API.Data.LoginReply)
             {
                 ALMELIO.API.Data.LoginReply lr = message as ALMELIO.API.Data.LoginReply;
-                if (lr.LoginStatus == Alvero.ALMELIO.API.Data.LoginStatus.AcceptedOk)
+                if (lr.LoginStatus == Alvero.ALMELIO.API.Data.LoginStatus.LoginOK)
                 {
                     OnLoggedIn();
                     isauthenticated = true;
