@@ -1,4 +1,3 @@
-using System.Windows.Controls;
 using Easychart.Finance;
 using Easychart.Finance.DataProvider;
 using Easychart.Finance.Syntax;

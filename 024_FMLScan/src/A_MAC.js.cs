@@ -7,6 +7,9 @@ namespace FML.Scan
 {
     public class EMAC : FormulaBase
     {
+        public double N = 0;
+        public double ISLESS = 0;
+
         public EMAC()
         {
             AddParam("N", "14", "0", "100000", "", FormulaParamType.Double);

@@ -7,6 +7,9 @@ namespace FML.Scan
 {
     public class MAC : FormulaBase
     {
+        public double N = 0;
+        public double ISLESS = 0;
+
         public MAC()
         {
             AddParam("N", "14", "0", "100000", "", FormulaParamType.Double);

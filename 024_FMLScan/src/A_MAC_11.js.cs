@@ -7,6 +7,10 @@ namespace FML.Scan
 {
     public class AtrDist : FormulaBase
     {
+        public double NATR = 0;
+        public double NEMA = 0;
+        public double FACTOR = 0;
+
         public AtrDist()
         {
             AddParam("NAtr", "10", "0", "1000", "", FormulaParamType.Double);

@@ -6,6 +6,8 @@ namespace FML.Scan
 {
     public class CEMA : FormulaBase
     {
+        public double N = 0;
+
         public CEMA()
         {
             base.AddParam("N", "8", "0", "100", "", FormulaParamType.Double);

@@ -7,6 +7,9 @@ namespace FML.Scan
 {
     public class EMAC3 : FormulaBase
     {
+        public double N = 0;
+        public double ISLESS = 0;
+
         public EMAC3()
         {
             AddParam("N", "24", "0", "100", "", FormulaParamType.Double);

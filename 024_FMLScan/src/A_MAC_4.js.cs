@@ -6,6 +6,9 @@ namespace FML.Scan
 {
     public class EMAC2 : FormulaBase
     {
+        public double ISLESS = 0;
+        public double N = 0;
+
         public EMAC2()
         {
             base.AddParam("IsLess", "0", "0", "2", "", FormulaParamType.Double);

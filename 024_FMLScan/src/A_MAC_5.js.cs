@@ -7,6 +7,8 @@ namespace FML.Scan
 {
     public class CEMA2 : FormulaBase
     {
+        public double N = 0;
+
         public CEMA2()
         {
             base.AddParam("N", "24", "0", "100", "", FormulaParamType.Double);

@@ -7,6 +7,8 @@ namespace FML.Scan
 {
     public class CEMA3 : FormulaBase
     {
+        public double N = 0;
+
         public CEMA3()
         {
             base.AddParam("N", "89", "0", "100", "", FormulaParamType.Double);

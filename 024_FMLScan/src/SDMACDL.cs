@@ -7,6 +7,11 @@ namespace FML.Scan
 {
     public class SDMACDL : FormulaBase
     {
+        public double TRADESHORT = 0;
+        public double TRADELONG = 0;
+        public double TRENDSHORT = 0;
+        public double TRENDLONG = 0;
+
         public SDMACDL()
         {
             AddParam("TradeShort", "3", "1", "100", "", FormulaParamType.Double);

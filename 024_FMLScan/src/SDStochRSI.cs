@@ -7,6 +7,8 @@ namespace FML.Scan
 {
     public class SDStochRSI : FormulaBase
     {
+        public double N = 0;
+
         public SDStochRSI()
         {
             AddParam("N", "3", "1", "100", "Period for RSI and Stoch", FormulaParamType.Double);

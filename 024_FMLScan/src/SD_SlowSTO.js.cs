@@ -7,6 +7,12 @@ namespace FML.Scan
 {
     public class SlowSTO : FormulaBase
     {
+        public double M1 = 0;
+        public double M2 = 0;
+        public double N = 0;
+        public double TOP = 0;
+        public double BOT = 0;
+
         public SlowSTO()
         {
             AddParam("M1", "3", "0", "100", "Value used to divide the calculation with to get the STO value.", FormulaParamType.Double);
