@@ -43,7 +43,7 @@ namespace Alvero.Trader.NLog.Target
         }
         protected override void Write(LogEventInfo logEvent)
         {
-            string logMessage = this.CompiledLayout.GetFormattedMessage(logEvent);
+            string logMessage = this.Layout.Render(logEvent);
             // The list box is looked up once and cached; while the form or control is missing, the
             // lookup repeats on every write.
             if (this.mylist == null)

@@ -37,7 +37,7 @@ namespace Alvero.Trader.NLog.Target
         }
         protected override void Write(LogEventInfo logEvent)
         {
-            string logMessage = this.CompiledLayout.GetFormattedMessage(logEvent);
+            string logMessage = this.Layout.Render(logEvent);
             if (this.mytarget == null)
             {
                 // The memo edit is found once and cached; until it exists, every write searches

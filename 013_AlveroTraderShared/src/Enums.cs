@@ -15,6 +15,15 @@ namespace Alvero.Trader.Shared {
         DLE = 91,
         DRP = 95,
         DRC = 96,
+        // Ranked: Rights(level) grants every level up to the licensed one.
+        NoLevel = 97,
+        BronzeLevel = 98,
+        TrendLink = 99,
+        telnedorDownloadMDONLY = 100,
+        telnedorDownloadEXONLY = 101,
+        MarketDataTNT = 102,
+        MarketDataTelnedorExchange = 103,
+        SingleTNTUser = 104,
     }
     /// <summary>
     /// Starts at 1, so a default zero value matches no named member.

@@ -1,0 +1,13 @@
+// Stands in for DevExpress.XtraEditors.ListBoxControl (DevExpress.XtraEditors), built on the
+// Windows Forms ListBox: Items, SelectedIndex and the rest come from there.
+namespace DevExpress.XtraEditors
+{
+    using System.Windows.Forms;
+
+    /// <summary>
+    /// A list box of items.
+    /// </summary>
+    public class ListBoxControl : ListBox
+    {
+    }
+}
