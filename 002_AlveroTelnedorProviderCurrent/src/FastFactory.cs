@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Ralmedex.Telnedor;
 using Xceed;
 using Xceed.Compression;
-using Xceed.Compression.Formats;
+using Alvero.Serialization.Fast;
 using Bamboo.Prevalence.Collections;
 
 namespace Alvero.Telnedor.Provider.Current

@@ -6,12 +6,13 @@ using System.Text;
 using Alvero.Trader.Data;
 using Alvero.GardeVex.Data;
 using Alvero.Syvirix.API;
-using Alvero.Syvirix.API.Client;
 using System.Net.Sockets;
 using Ralmedex.Telnedor;
-using Alvero.Framework.LoginForm;
+using Alvero.Trader.Framework.LoginForm;
 using System.Collections.Concurrent;
-using Alvero.Syvirix.Yield.API.Client;
+using Alvero.Serialization.Fast;
+using MarkToMarket = Ralmedex.Telnedor.MarkToMarket;
+using MarkToMarkets = Ralmedex.Telnedor.MarkToMarkets;
 using System.IO.Compression;
 
 

@@ -15,6 +15,21 @@ namespace Alvero.Telnedor.Provider.Current
 	using SubscribeGroup = Alvero.GardeVex.Data.SubscribeGroup;
 	using HoldingPosition = Alvero.GardeVex.Data.HoldingPosition;
 	using ExecutionReports = Alvero.GardeVex.Data.ExecutionReports;
+	using FieldTransient = Alvero.Trader.Data.FieldTransient;
+	using Instrument = Alvero.Trader.Data.Instrument;
+	using FutureInstrument = Alvero.Trader.Data.FutureInstrument;
+	using Trade = Alvero.Trader.Data.Trade;
+	using OrderType = Alvero.Trader.Data.OrderType;
+	using OrderStatus = Alvero.Trader.Data.OrderStatus;
+	using Exchange = Alvero.Trader.Data.Exchange;
+	using Order = Ralmedex.Telnedor.Order;
+	using Orders = Ralmedex.Telnedor.Orders;
+	using Deal = Ralmedex.Telnedor.Deal;
+	using Position = Ralmedex.Telnedor.Position;
+	using Member = Alvero.Syvirix.API.Member;
+	using AssignDeal = Ralmedex.Telnedor.AssignDeal;
+	using MarkToMarket = Ralmedex.Telnedor.MarkToMarket;
+	using MarkToMarkets = Ralmedex.Telnedor.MarkToMarkets;
 
 
 	/// <summary>
@@ -1295,7 +1310,7 @@ client = null;
 					}
 					else
 					{
-						OnPasswordChanged(password.UserName, password.Password);
+						OnPasswordChanged(password.UserName, password.d);
 						OnShowMessage("Password changed successfully!");
 					}
 				}
@@ -1906,13 +1921,13 @@ postionsList.Add(fp);
 			order.OrderID = inorder.OrderID;
 			order.OrderPrice = inorder.Price;
 			order.OrderQty = inorder.Quantity;
-			order.OrderStatus = inorder.OrderStatus;
-			order.OrderType = inorder.OrderType;
+			order.OrderStatus = (OrderStatus)inorder.OrderStatus;
+			order.OrderType = (OrderType)inorder.OrderType;
 			order.Trader = inorder.Trader;
 			order.ProviderId = this.Id;
 			order.ProviderName = this.Name;
 			order.RemainingQty = inorder.RemainingQuantity;
-			order.Side = inorder.Side;
+			order.Side = (Side)inorder.Side;
 			order.Symbol = inorder.Symbol;
 			order.TransactTime = inorder.TransactTime;
 			order.ExpiryDate = inorder.ExpiryDate;
@@ -1932,15 +1947,15 @@ postionsList.Add(fp);
 			report.LastQty = fill.TradeQuantity;
 			report.TransactTime = fill.TransactTime;
 			// The status is then overwritten, so every report from this mapping has status New.
-			report.Status = fill.Status;
+			report.Status = (OrderStatus)fill.Status;
 			report.Status = OrderStatus.New;
 			report.OrigClientOrderId = fill.OriginalID;
 			report.Account = fill.Account;
 			report.Broker = fill.Broker;
 			report.Symbol = fill.Symbol;
 			report.SymbolName = fill.Symbol;
-			report.Side = fill.Side;
-			report.OrderType = fill.OrderType;
+			report.Side = (Side)fill.Side;
+			report.OrderType = (OrderType)fill.OrderType;
 			// The order type is likewise always Limit, and the trader is always "CFDAPI" on CFX.
 			report.OrderType = OrderType.Limit;
 			report.OrderPrice = fill.OrderPrice;
@@ -3793,7 +3808,7 @@ else
 		{
 			Password pass = new Password();
 			pass.UserName = username;
-			pass.Password = newpassword;
+			pass.d = newpassword;
 			// The old password travels in the PasswordError field of the request.
 			pass.PasswordError = oldpassword;
 			client.Send(messageFactory.GetBuffer(89, pass));

@@ -21,6 +21,24 @@ namespace Alvero.Trader.Data
         private double dividendYield;
         private double priceEarnings;
 
+        public Daily()
+        {
+        }
+
+        public Daily(DateTime date, double open, double high, double low, double close, int volume, int openInterest, double previousDaysClose, double earningsYield, double dividendYield)
+        {
+            this.date = date;
+            this.open = open;
+            this.high = high;
+            this.low = low;
+            this.close = close;
+            this.volume = volume;
+            this.openInterest = openInterest;
+            this.previousDaysClose = previousDaysClose;
+            this.earningsYield = earningsYield;
+            this.dividendYield = dividendYield;
+        }
+
         public DateTime Date { get { return date; } set { date = value; } }
         public DateTime DateTime { get { return date; } set { date = value; } }
         public double Open { get { return open; } set { open = value; } }

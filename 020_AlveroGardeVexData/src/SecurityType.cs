@@ -8,6 +8,7 @@ namespace Alvero.GardeVex.Data
         /// <summary>
         /// Zero is Unknown, so a default value reads as no security type.
         /// </summary>
-        Unknown = 0, Stock = 1, Future = 2, Option = 3, Spread = 4, Split = 5, OptionDelta = 6, Warrant = 7, CFD = 8
+        Unknown = 0, Stock = 1, Future = 2, Option = 3, Spread = 4, Split = 5, OptionDelta = 6, Warrant = 7, CFD = 8,
+        CommonStock = Stock, CurrencyFuture = 9
     }
 }

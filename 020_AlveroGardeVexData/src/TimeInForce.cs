@@ -8,6 +8,7 @@ namespace Alvero.GardeVex.Data
         /// <summary>
         /// Zero is None, so a default value carries no time-in-force.
         /// </summary>
-        None = 0, Day = 1, TillCancelled = 2, Month = 3
+        None = 0, Day = 1, TillCancelled = 2, Month = 3,
+        FillOrKill = 4
     }
 }

@@ -13,7 +13,11 @@ namespace Ralmedex.Telnedor
         File = 0,
         Insert = 1,
         Update = 2,
-        Delete = 3
+        Delete = 3,
+        /// <summary>
+        /// Insert under the name the provider reads.
+        /// </summary>
+        New = Insert
     }
 
     /// <summary>
@@ -101,7 +105,23 @@ namespace Ralmedex.Telnedor
         SpotAgri = 10,
         CurrencyFuture = 11,
         CommodityFuture = 12,
-        NotSet = 0
+        NotSet = 0,
+        // Names the provider and its fast decoder use: the same kinds under other names, and the
+        // kinds that have none here.
+        FUTURE = Future,
+        INDOPT = Option,
+        EQUITYOPTION = EquityOption,
+        EQUITYFUTURE = EquityFuture,
+        SingleStockFuture = EquityFuture,
+        SingleStockOption = EquityOption,
+        SingleStockFutureSpread = EquitySpread,
+        INDOPTC = 13,
+        EQUITYOPTIONC = 14,
+        EQUITYFUTUREC = 15,
+        CALLSTRIP = 16,
+        Securities = 17,
+        SingleStockFutureOrder = 18,
+        SingleStockOptionStrategy = 19
     }
 
     public enum DealChangeType : byte

@@ -10,7 +10,7 @@ namespace Bamboo.Prevalence.Collections
     /// A list whose every access takes a lock; enumeration walks a snapshot.
     /// </summary>
     [Serializable]
-    public class ReaderWriterList : IEnumerable
+    public class ReaderWriterList : List
     {
         private readonly ArrayList items = new ArrayList();
 
