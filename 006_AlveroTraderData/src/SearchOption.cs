@@ -24,7 +24,12 @@ namespace Alvero.Trader.Data {
         /// <summary>
         /// Search the next entry.
         /// </summary>
-        Next
+        Next,
+
+        /// <summary>
+        /// Exact under the name the tick store's callers use.
+        /// </summary>
+        Equal = Exact
     }
     #endregion
 
