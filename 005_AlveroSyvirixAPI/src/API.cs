@@ -60,7 +60,8 @@ namespace Alvero.Syvirix.API
 		AfricanCommodityFuture = 41,
 		InterestRateCanDo = 43,
 		InterestRateAnyDayExpiry = 44,
-		ECFD = 47
+		ECFD = 47,
+		FutureCFD = ECFD
 	}
 	/// <summary>
 	/// Implicit from 0, where FileDownload is 0. Reordering changes the numbers.
@@ -162,7 +163,8 @@ namespace Alvero.Syvirix.API
 	public enum PrincipalAgencyValue : byte
 	{
 		Principal = 80,
-		Agency = 65
+		Agency = 65,
+		P = Principal
 	}
 	public enum ReportOnlyReason : byte
 	{
@@ -179,7 +181,8 @@ namespace Alvero.Syvirix.API
 		Structured_Option_Trade = 72,
 		Nett_Off_Client = 73,
 		Ring_Fenced_Client = 74,
-		Delivery = 54
+		Delivery = 54,
+		CrossNotMatch = Mismatch
 	}
 	/// <summary>
 	/// Unnumbered members take the previous value plus one (ResubmitOrder = 27, CancelOrder = 85).
@@ -252,7 +255,9 @@ namespace Alvero.Syvirix.API
 		EditActiveOrderByUserReference,
 		CancelActiveOrderByUserReference,
 		KeepAlive = 250,
-		Nothing = 255
+		Nothing = 255,
+		ReportOnlyAccept = AcceptReportOnlyDeal,
+		ReportOnlyDelete = DeleteReportOnlyDeal
 	}
 	/// <summary>
 	/// Values read as bits: 1 = best bid changed, 2 = best offer changed, 4 = trade. For example,

@@ -9,6 +9,10 @@ namespace Alvero.Trader.Data
         Insert = 1,
         Update = 2,
         Delete = 3,
-        UpdateData = 4
+        UpdateData = 4,
+        New = Insert,
+        Add = Insert,
+        UpdateMessage = 5,
+        Reject = UpdateMessage
     }
 }

@@ -21,6 +21,14 @@ namespace Alvero.Trader.Data
         FuturesSplit,
         FuturesDeltaOption,
         EquityFuture,
-        CommodityFuture
+        CommodityFuture,
+        Commodity,
+        OPTION_ON_EQUITY_INDEX,
+        OPTION_ON_EQUITY_INDEX_DIVIDEND,
+        INITIAL_PUBLIC_OFFERING,
+        TRADER,
+        Equity = Stock,
+        FUTURE = Future,
+        OPTION_ON_FUTURE = FuturesOption
     }
 }

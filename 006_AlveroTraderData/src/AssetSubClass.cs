@@ -7,6 +7,6 @@ namespace Alvero.Trader.Data
     /// </summary>
     public enum AssetSubClass
     {
-        None, Stock, Index, Bond, Agricultural, CanDo, Dividend, Commodity, Currency, InterestRate
+        None, Stock, Index, Bond, Agricultural, CanDo, Dividend, Commodity, Currency, InterestRate, Future, SingleStockFuture, IndexFuture
     }
 }

@@ -5,6 +5,6 @@ namespace Alvero.Trader.Data
     /// </summary>
     public enum DefaultOrderTab
     {
-        Equity,CFD,SSF, Algo
+        Equity,CFD,SSF, Algo, Limit
     }
 }

@@ -30,5 +30,19 @@ namespace Alvero.Trader.Data
         International,
 
         JSESSF,
+
+        SYVIRIX,
+
+        COMMODITY,
+
+        CBOT,
+
+        OTHER = Other,
+
+        SYVIRIX_AGRICULTURAL = SyvirixAgricultural,
+
+        SYVIRIX_EQUITY_DERIVATIVES = SyvirixEquityDerivatives,
+
+        SYVIRIX_CURRENCY = GardeVexCurrencies,
     }
 }

@@ -17,7 +17,15 @@
           UpdateInstrumentSector=7,
           ShareSplit = 8,
           FutureExpiry=9,
-          UpdateSector=10
+          UpdateSector=10,
+          RENAME = Rename,
+          ADD = NewListing,
+          UPDATE = 11,
+          FIX_ALL_BARS = AllBars,
+          FIX_ALL_TICKS = AllTicks,
+          DELIST = Delist,
+          ADD_SECTOR = UpdateSector,
+          UPDATE_INS_SECTOR = UpdateInstrumentSector
 
 
       }

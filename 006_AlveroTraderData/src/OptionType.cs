@@ -23,7 +23,12 @@ namespace Alvero.Trader.Data
         /// <summary>
         /// The call option.
         /// </summary>
-        Call = 2
+        Call = 2,
+
+        /// <summary>
+        /// No option right applies (same as None).
+        /// </summary>
+        NA = None
     }
     #endregion
 

@@ -109,7 +109,13 @@ namespace Alvero.Trader.Data {
         /// from the character codes.
         /// </summary>
         Error = 103, //not in use.
-        SubmittingCancel = 104 //the cancel order was sent to trader module for processing. Causes PendingCancel afterwards
+        SubmittingCancel = 104, //the cancel order was sent to trader module for processing. Causes PendingCancel afterwards
+        Canceled = Cancelled,
+        Partially_Filled = PartiallyFilled,
+        PendingUpdate = PendingReplace,
+        Pending = PendingNew,
+        PendingPlaced = 123,
+        SubmitError = 124
     }
     #endregion
 

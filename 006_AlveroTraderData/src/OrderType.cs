@@ -103,6 +103,7 @@ namespace Alvero.Trader.Data
         /// Trigger order
         /// </summary>
         Trigger = 11,
+        PerFIXStop = 12,
 
 
     }

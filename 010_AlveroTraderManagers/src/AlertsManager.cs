@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using NLog;
 
 using Alvero.Trader.Data;
-using Alvero.Trader.Data.Tools;
 using Alvero.Providers;
 using Alvero.Trader.Shared;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 
 using Xceed.Compression;
-using Xceed.Compression.Formats;
 using Db4objects.Db4o;
 using Db4objects.Db4o.Query;
 using Alvero.Serialization.Fast;

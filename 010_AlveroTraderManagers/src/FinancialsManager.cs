@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Alvero.Trader.Data;
 using Alvero.Trader.Data.Financial;
-using db4oSettings = Alvero.Trader.Data.dBSettings;
+using db4oSettings = Alvero.Trader.Managers.dBSettings;
 using Xceed.Compression;
 using System.IO;
 using Alvero.Serialization.Fast;

@@ -10,6 +10,12 @@ using NLog;
 using Retlang;
 using Alvero.GardeVex.Data;
 using Alvero.Syvirix.API;
+using Trade = Alvero.Trader.Data.Trade;
+using ExecutionReport = Alvero.Trader.Data.ExecutionReport;
+using FutureInstrument = Alvero.Trader.Data.FutureInstrument;
+using Exchange = Alvero.Trader.Data.Exchange;
+using Side = Alvero.Trader.Data.Side;
+using SingleOrder = Alvero.Trader.Data.SingleOrder;
 
 namespace Alvero.Trader.Managers
 {

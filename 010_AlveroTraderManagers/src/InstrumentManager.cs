@@ -11,6 +11,7 @@ using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using Alvero.Trader.Shared;
+using SearchOption = System.IO.SearchOption;
 
 namespace Alvero.Trader.Managers
 {

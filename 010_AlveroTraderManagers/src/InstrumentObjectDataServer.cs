@@ -9,7 +9,6 @@ using Db4objects.Db4o.Query;
 using Alvero.Trader.Data;
 
 using Alvero.TickerPlant;
-using Alvero.Trader.Shared.Utility;
 
 namespace Alvero.Trader.Managers
 {

@@ -10,10 +10,7 @@ namespace Alvero.Trader.Managers
     using Db4objects.Db4o.Ext;
     using Db4objects.Db4o.Query;
     using Alvero.Trader.Data.Financial;
-    using Alvero.Trader.Shared.Servers;
     using Db4objects.Db4o.Internal;
-    using Alvero.Trader.Shared.Server;
-    using Alvero.Trader.Log;
     using Db4oTools;
     using NLog;
 

@@ -13,6 +13,7 @@ using Alvero.Providers;
 using Alvero.Serialization;
 using Alvero.Trader.Data;
 using Alvero.Trader.Data.Portfolios;
+using Instrument = Alvero.Trader.Data.Instrument;
 
 namespace Alvero.Trader.Managers
 {

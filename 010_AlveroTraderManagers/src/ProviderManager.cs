@@ -160,7 +160,7 @@ namespace Alvero.Trader.Managers
 
         public static void UpdateProviderPassword(byte providerKey, string password)
         {
-            providers[providerKey].Password = Encryption64.Decrypt(password, "");
+            providers[providerKey].Password = password;
             UpdateProvider(providers[providerKey]);
         }
 
@@ -581,7 +581,7 @@ namespace Alvero.Trader.Managers
         {
             IProvider provider = Providers[id];
 
-            if (provider.Status == ProviderStatus.Connected)
+            if (provider.Status == ProviderStatus.Connected || provider.Status == ProviderStatus.LoggedIn)
             {
                 return true;
             }

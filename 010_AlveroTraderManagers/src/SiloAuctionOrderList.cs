@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Alvero.Trader.Data;
-using Alvero.Trader.Providers;
 using Alvero.GardeVex.Data;
 
 namespace Alvero.Trader.Managers

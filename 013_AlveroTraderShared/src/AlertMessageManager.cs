@@ -34,6 +34,22 @@ namespace Alvero.Trader.Shared
         }
 
         /// <summary>
+        /// Message to show, with the information icon and no id
+        /// </summary>
+        public static void AddMessageToShow(string title, string msg)
+        {
+            AddMessageToShow(title, msg, AlertIcon.Information, null);
+        }
+
+        /// <summary>
+        /// Message to show, with no id
+        /// </summary>
+        public static void AddMessageToShow(string title, string msg, AlertIcon icon)
+        {
+            AddMessageToShow(title, msg, icon, null);
+        }
+
+        /// <summary>
         /// Message to show
         /// </summary>
         public static void AddMessageToShow(string title, string msg, AlertIcon icon, string id)

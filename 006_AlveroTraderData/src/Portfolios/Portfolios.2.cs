@@ -13,7 +13,13 @@ namespace Alvero.Trader.Data.Portfolios {
 
         Future ,
 
-        UnitTrust
+        UnitTrust,
+
+        StructuredProduct,
+
+        Security = Instrument,
+
+        Managed = UnitTrust
     }
 
     #endregion
@@ -39,7 +45,8 @@ namespace Alvero.Trader.Data.Portfolios {
         TakeOn , 
         TakeOff , 
         Withdrawal, 
-        Cost
+        Cost,
+        Other = Miscellanious
         #endregion
 
     };
