@@ -176,6 +176,22 @@ namespace AlveroTrader.Tests
             Assert.Equal("ACC0002", SendAndCancel(exchange));
         }
 
+        // The actions as the futures account manager passes them on: Add for the start-up list,
+        // the provider's Reject and New.
+        [Fact]
+        public void StartUpOrdersRejectsAndNewDealsFromTheProviderReachTheOrderBook()
+        {
+            TestExchange exchange = new TestExchange(104);
+            OrderManager.AddProvider(exchange);
+            OrderManager.OrderAction(exchange, new SingleOrder { ClientOrderID = "C1", OrderID = "B1", Symbol = "BIL", OrderQty = 3, OrderStatus = OrderStatus.New }, ActionEnum.Add, true);
+            OrderManager.OrderAction(exchange, new SingleOrder { ClientOrderID = "R1", Symbol = "BIL", OrderQty = 5, OrderStatus = OrderStatus.Rejected }, ActionEnum.Reject, false);
+            OrderManager.ExecutionReportAction(exchange, new ExecutionReport { ExecID = "E1", ClientOrderID = "C2", OrderID = "B2", Symbol = "BIL", LastQty = 2 }, ActionEnum.New, false);
+
+            Assert.NotNull(OrderManager.OrdersList.Find("B1"));
+            Assert.Equal(OrderStatus.Rejected, OrderManager.OrdersList.Find("R1").OrderStatus);
+            Assert.Single(OrderManager.ExecutionReportsTable.Select("[Report ID] = 'E1'"));
+        }
+
         private static string SendAndCancel(TestExchange exchange)
         {
             SingleOrder order = new SingleOrder { ProviderId = exchange.Id, Account = "ACC", Symbol = "AGL", OrderQty = 10, Side = Side.Buy };
