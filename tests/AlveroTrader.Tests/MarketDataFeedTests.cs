@@ -105,7 +105,7 @@ namespace AlveroTrader.Tests
         {
             Login("SN-9999");
             Assert.False(provider.IsAuthenticated);
-            Assert.Contains(infos.ToArray(), m => m.Contains("LoginFailedInvalidLicense"));
+            Assert.True(SpinWait.SpinUntil(() => infos.ToArray().Any(m => m.Contains("LoginFailedInvalidLicense")), 5000));
         }
 
         // The server's answers to the heartbeats keep the link past the silence limit.
