@@ -1,7 +1,7 @@
 namespace Alvero.Trader.Data
 {
     /// <summary>
-    /// Holds the order, and what was done to it, fixed at construction; no member replaces them.
+    /// Holds the order fixed at construction; no member replaces it.
     /// </summary>
     public class OrderEventArgs
     {
@@ -19,14 +19,19 @@ namespace Alvero.Trader.Data
             this.action = action;
         }
 
-        public ActionEnum Action
-        {
-            get { return action; }
-        }
-
         public SingleOrder Order
         {
             get { return order; }
+        }
+
+        public SingleOrder Data
+        {
+            get { return order; }
+        }
+
+        public ActionEnum Action
+        {
+            get { return action; }
         }
     }
 }
