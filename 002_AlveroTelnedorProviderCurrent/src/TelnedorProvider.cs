@@ -30,6 +30,7 @@ namespace Alvero.Telnedor.Provider.Current
 	using AssignDeal = Ralmedex.Telnedor.AssignDeal;
 	using MarkToMarket = Ralmedex.Telnedor.MarkToMarket;
 	using MarkToMarkets = Ralmedex.Telnedor.MarkToMarkets;
+	using TradeHistoryList = Ralmedex.Telnedor.TradeHistoryList;
 
 
 	/// <summary>
@@ -2042,12 +2043,12 @@ postionsList.Add(fp);
 			login.Password = password;
 // The login always sends this fixed client version, whatever the Version property holds.
 login.Version = "2.1.1.702";
-			// Send Login info to connected client
-			client.Send(messageFactory.GetBuffer(1, login));
 			// Status stays Authenticating until a LoginReply or LoginReplyNew message arrives in
 			// OnData.
 			status = ProviderStatus.Authenticating;
 			OnStatusChanged();
+			// Send Login info to connected client
+			client.Send(messageFactory.GetBuffer(1, login));
 		}
 		private ExecutionReport ChangeOrderToExecutionReport(Order msg)
 		{

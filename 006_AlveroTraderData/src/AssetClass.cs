@@ -29,6 +29,12 @@ namespace Alvero.Trader.Data
         TRADER,
         Equity = Stock,
         FUTURE = Future,
-        OPTION_ON_FUTURE = FuturesOption
+        OPTION_ON_FUTURE = FuturesOption,
+        ContractForDifference = TRADER + 1,
+        IndexFuture = Future,
+        EquityCash = Stock,
+        IndexOption = OPTION_ON_EQUITY_INDEX,
+        EquityOption = Option,
+        DeliverableFX = Forex
     }
 }

@@ -7,6 +7,8 @@ namespace Alvero.Trader.Data
     /// </summary>
     public enum AssetSubClass
     {
-        None, Stock, Index, Bond, Agricultural, CanDo, Dividend, Commodity, Currency, InterestRate, Future, SingleStockFuture, IndexFuture
+        None, Stock, Index, Bond, Agricultural, CanDo, Dividend, Commodity, Currency, InterestRate, Future, SingleStockFuture, IndexFuture,
+        DeliverableFuture, Volatility, CFD, Stink,
+        IndividualFuture = SingleStockFuture, RealWorld = Agricultural, FX = Currency
     }
 }

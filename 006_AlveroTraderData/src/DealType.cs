@@ -10,6 +10,8 @@ namespace Alvero.Trader.Data {
         AUTH,
         ROUTED,
         CFD,
-
+        Broker,
+        Client,
+        EndOfDay,
     }
 }

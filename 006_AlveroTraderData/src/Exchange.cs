@@ -44,5 +44,9 @@ namespace Alvero.Trader.Data
         SYVIRIX_EQUITY_DERIVATIVES = SyvirixEquityDerivatives,
 
         SYVIRIX_CURRENCY = GardeVexCurrencies,
+
+        CFX = CBOT + 1,
+
+        NFX = CBOT + 2,
     }
 }

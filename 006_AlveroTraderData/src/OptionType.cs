@@ -28,7 +28,10 @@ namespace Alvero.Trader.Data
         /// <summary>
         /// No option right applies (same as None).
         /// </summary>
-        NA = None
+        NA = None,
+        NONE = None,
+        PUT = Put,
+        CALL = Call
     }
     #endregion
 

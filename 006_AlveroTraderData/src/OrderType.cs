@@ -104,6 +104,7 @@ namespace Alvero.Trader.Data
         /// </summary>
         Trigger = 11,
         PerFIXStop = 12,
+        Stoploss = StopLoss,
 
 
     }

@@ -15,7 +15,11 @@ namespace Alvero.Trader.Data{
         /// <summary>
         /// The Sell side.
         /// </summary>
-        Sell = (byte)1
+        Sell = (byte)1,
+        /// <summary>
+        /// The Buy side under the name the trading provider uses.
+        /// </summary>
+        Bid = Buy
     }
     #endregion
 }

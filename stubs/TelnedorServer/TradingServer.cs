@@ -234,7 +234,7 @@ namespace TelnedorServer
                     Alvero.GardeVex.Data.CancelReplaceOrder c = new Alvero.GardeVex.Data.CancelReplaceOrder();
                     c.Decode(data);
                     msg = c;
-                    Order order = orders.Values.FirstOrDefault(o => o.Seq.ToString() == c.OriginalClientOrderID || o.ReferenceCode == c.OrderId);
+                    Order order = orders.Values.FirstOrDefault(o => o.Seq.ToString() == c.OrderId || o.Seq.ToString() == c.OriginalClientOrderID);
                     if (!c.IsReplace || order == null)
                     {
                         Cancel(session, order);
