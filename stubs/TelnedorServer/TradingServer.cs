@@ -21,7 +21,8 @@ namespace TelnedorServer
     /// <summary>
     /// Logs in the users of its users file (lines "user,password,first name,last name,broker,
     /// ACCOUNT=limit;ACCOUNT=limit"), sends them the contracts, their accounts and the current
-    /// depths, acknowledges, cancels, replaces and rejects orders, fills them on command, merges and
+    /// depths, acknowledges, cancels and rejects orders, replaces them (the order is deleted and
+    /// entered again under its reference with a new number), fills them on command, merges and
     /// assigns deals and changes passwords. Lines: "CONTRACT,name,description,instnum,nominal,imr,
     /// settlement yyyy-MM-dd", "DEPTH,contract,bid,bid qty,offer,offer qty,last,high,low,volume,
     /// change", "TRADE,contract,price,size" and "FILL,order seq[,qty[,price]]".
@@ -230,6 +231,11 @@ namespace TelnedorServer
                     msg = t;
                     NewOrder(session, t.Account, t.Symbol, t.Side == Alvero.GardeVex.Data.Side.Buy ? 'B' : 'S', t.Qty, t.Price, t.UserCode);
                     break;
+                case 230:
+                    Alvero.GardeVex.Data.Subscribe subscribe = new Alvero.GardeVex.Data.Subscribe();
+                    subscribe.Decode(data);
+                    msg = subscribe;
+                    break;
                 case 234:
                     Alvero.GardeVex.Data.CancelReplaceOrder c = new Alvero.GardeVex.Data.CancelReplaceOrder();
                     c.Decode(data);
@@ -241,9 +247,8 @@ namespace TelnedorServer
                     }
                     else
                     {
-                        order.Qty = c.OrderQuantity;
-                        order.Price = c.OrderPrice;
-                        Send(session, 214, Serialize(new OrderAction { MyAction = Action.Update, OrderData = order }));
+                        Cancel(session, order);
+                        NewOrder(session, order.Principle, order.Contract, order.BuySell, c.OrderQuantity, c.OrderPrice, order.ReferenceCode);
                     }
                     break;
                 case 251:

@@ -167,7 +167,7 @@ namespace AlveroTrader.Tests
         [Fact]
         public void DailyOrderIdCounterContinuesAfterReopening()
         {
-            TestExchange exchange = new TestExchange(103);
+            TestExchange exchange = new TestExchange(105);
             ProviderManager.AddProvider(exchange);
             Assert.Equal("ACC0001", SendAndCancel(exchange));
 

@@ -3,10 +3,12 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Alvero.Providers;
 using Alvero.Syvirix.API;
 using Alvero.Telnedor.Provider.Current;
 using Alvero.Trader.Data;
+using Alvero.Trader.Managers;
 using TelnedorServer;
 using Xunit;
 using Exchange = Alvero.Trader.Data.Exchange;
@@ -132,13 +134,15 @@ namespace AlveroTrader.Tests
             replace.NewPrice = 45150;
             replace.NewVolume = 7;
             provider.SendOrderReplaceRequest(replace);
+            Assert.Equal(ActionEnum.Delete, Next(orders).Action);
             OrderEventArgs replaced = Next(orders);
-            Assert.Equal(ActionEnum.Update, replaced.Action);
+            Assert.Equal(ActionEnum.New, replaced.Action);
+            Assert.Equal("C5", replaced.Order.OrderID);
             Assert.Equal(45150, replaced.Order.OrderPrice);
             Assert.Equal(7, replaced.Order.OrderQty);
 
             OrderCancelRequest cancel = new OrderCancelRequest();
-            cancel.OriginalClientOrderID = order.ClientOrderID;
+            cancel.OriginalClientOrderID = replaced.Order.ClientOrderID;
             cancel.OrderType = OrderType.Limit;
             provider.SendOrderCancelRequest(cancel);
             OrderEventArgs cancelled = Next(orders);
@@ -233,6 +237,65 @@ namespace AlveroTrader.Tests
             Assert.Equal("newpass", e1.NewPassword);
             Assert.Equal(provider.Id, e1.ProviderId);
             Assert.StartsWith("trader,newpass,", File.ReadAllText(usersFile));
+        }
+    }
+
+    // Job J21 through the managers of part 010, as the program wires the provider.
+    [Collection("Managers")]
+    public class TelnedorManagersTests
+    {
+        private static void Wait(Func<bool> condition)
+        {
+            for (int i = 0; i < 100 && !condition(); i++)
+                Thread.Sleep(50);
+            Assert.True(condition());
+        }
+
+        [Fact]
+        public void ManagersTakeContractsOrdersFillsAndThePasswordFromTheProvider()
+        {
+            string usersFile = Path.GetTempFileName();
+            File.WriteAllLines(usersFile, new[] { "dealer,secret,Ann,Lee,TEEM,ACC7=50" });
+            TradingServer server = new TradingServer(0, usersFile);
+            server.Process("CONTRACT,WMAZ DEC26,White maize:1,1,100,3500,2026-12-17");
+            server.Start();
+            TelnedorProvider provider = new TelnedorProvider();
+            provider.ServerAddress = "127.0.0.1";
+            provider.Port = server.Port;
+            provider.UserName = "dealer";
+            provider.Password = "secret";
+            provider.ShowTradeAlerts = false;
+            ProviderManager.AddProvider(provider);
+            provider.NeedsLogin = false;
+            try
+            {
+                ProviderManager.ConnectProvider(provider.Id);
+                Wait(() => InstrumentManager.GetInstrument("WMAZ DEC26") != null);
+
+                SingleOrder order = new SingleOrder { ProviderId = provider.Id, Account = "ACC7", Symbol = "WMAZ DEC26", OrderQty = 5, OrderPrice = 3100, Side = Side.Buy, OrderType = OrderType.Limit };
+                OrderManager.SendNewOrderSingle(order);
+                Wait(() => OrderManager.OrdersList.Find(order.ClientOrderID)?.OrderStatus == OrderStatus.New);
+                OrderManager.SendReplaceOrder(order.ClientOrderID, 7, 3120, 0);
+                Wait(() => OrderManager.OrdersList.Find(order.ClientOrderID).OrderPrice == 3120);
+                Assert.Equal(OrderStatus.New, OrderManager.OrdersList.Find(order.ClientOrderID).OrderStatus);
+
+                server.Process("FILL," + OrderManager.OrdersList.Find(order.ClientOrderID).OrderID + ",2");
+                Wait(() => FuturesAccountManager.GetPosition("ACC7", "WMAZ DEC26")?.Bought == 2);
+                Assert.Equal(3120, FuturesAccountManager.GetExecutionReport("1").LastPrice);
+                Assert.Equal(5, OrderManager.OrdersList.Find(order.ClientOrderID).RemainingQty);
+
+                OrderManager.Cancel(order.ClientOrderID);
+                Wait(() => OrderManager.OrdersList.Find(order.ClientOrderID).OrderStatus == OrderStatus.Cancelled);
+
+                ProviderManager.ChangePassword(provider.Id, "dealer", "secret", "n3w");
+                Wait(() => ProviderManager.GetProvider(provider.Id).Password == "n3w");
+            }
+            finally
+            {
+                provider.Disconnect();
+                server.Stop();
+                File.Delete(usersFile);
+            }
         }
     }
 }
