@@ -36,8 +36,8 @@ namespace Alvero.Telnedor.Provider.Current
 	/// <summary>
 	/// Connects to the exchange trading server, turns its messages into provider events and sends
 	/// orders, cancels, deal assignments and password changes. Fields marked [FieldTransient] are
-	/// left out of the persisted provider state. Only the credentials, server, port and defaults
-	/// are kept between runs.
+	/// left out of the persisted provider state. Only the credentials, server, port, exchange and
+	/// defaults are kept between runs.
 	/// </summary>
 	public class TelnedorProvider : IMarketDataProvider, IProvider, ITelnedorProvider, IExecutionProvider, IInstrumentProvider, IFuturesAccountProvider
 	{
@@ -107,7 +107,6 @@ namespace Alvero.Telnedor.Provider.Current
 		private bool okreconnect = false;
 
 
-		[FieldTransient]
 		private Exchange exchange = Exchange.ALMELIO;
 
 		[FieldTransient]

@@ -289,6 +289,12 @@ namespace AlveroTrader.Tests
 
                 ProviderManager.ChangePassword(provider.Id, "dealer", "secret", "n3w");
                 Wait(() => ProviderManager.GetProvider(provider.Id).Password == "n3w");
+
+                ProviderManager.Init();
+                IProvider reloaded = ProviderManager.GetProvider(provider.Id);
+                Assert.NotSame(provider, reloaded);
+                Assert.Equal("n3w", reloaded.Password);
+                Assert.False(reloaded.IsConnected);
             }
             finally
             {
