@@ -190,6 +190,31 @@ namespace AlveroTrader.Tests
         }
 
         [Fact]
+        public void NextLoginDownloadsTheDayPositionsOrdersAndDeals()
+        {
+            Login("secret");
+            SingleOrder order = PlaceOrder(5);
+            server.Process("FILL," + order.ClientOrderID + ",2,45190");
+            Next(deals);
+
+            TelnedorProvider next = new TelnedorProvider { Exchange = Exchange.SYVIRIX, NeedsLogin = false, ServerAddress = "127.0.0.1", Port = server.Port, UserName = "trader", Password = "secret" };
+            var done = new BlockingCollection<EventArgs>();
+            next.Initialized += (s, e) => done.Add(e);
+            try
+            {
+                next.Connect();
+                Next(done);
+                Assert.Equal(2, next.PositionsList.Single().Bought);
+                Assert.Equal(45190, next.ExecutionReportList.Single().LastPrice);
+                Assert.Equal(3, next.OrderList.Single().OrderQty);
+            }
+            finally
+            {
+                next.Disconnect();
+            }
+        }
+
+        [Fact]
         public void DealsAreMergedAndAssignedAndReportOnlyDealsBooked()
         {
             var reportOnly = new BlockingCollection<ReportOnlyDeal>();
