@@ -56,12 +56,29 @@ namespace AlveroTrader.Tests
             return folder;
         }
 
+        // The port of the previous test's listener may not be free at once.
+        private static FinancialsApiServer StartApi(string key)
+        {
+            for (int i = 0; ; i++)
+            {
+                FinancialsApiServer api = new FinancialsApiServer(WriteData(), key, "http://localhost:54311/api/");
+                try
+                {
+                    api.Start();
+                    return api;
+                }
+                catch (System.Net.HttpListenerException) when (i < 50)
+                {
+                    System.Threading.Thread.Sleep(100);
+                }
+            }
+        }
+
         // Both calls go through the real HTTP, key header and gzip paths to the stand-in.
         [Fact]
         public void NewsAndCompanyInfoComeBackAsTheModelsClasses()
         {
-            FinancialsApiServer api = new FinancialsApiServer(WriteData(), "test", "http://localhost:54311/api/");
-            api.Start();
+            FinancialsApiServer api = StartApi("test");
             try
             {
                 List<News> news = FinancialsWebManager.GetFinancialsNews("SOL");
@@ -85,8 +102,7 @@ namespace AlveroTrader.Tests
         [Fact]
         public void RefusedCallTakesTheErrorPath()
         {
-            FinancialsApiServer api = new FinancialsApiServer(WriteData(), "another-key", "http://localhost:54311/api/");
-            api.Start();
+            FinancialsApiServer api = StartApi("another-key");
             try
             {
                 Assert.Equal("No News Currently Available", Assert.Single(FinancialsWebManager.GetFinancialsNews("AGL")).Header);

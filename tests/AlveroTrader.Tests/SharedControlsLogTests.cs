@@ -140,7 +140,7 @@ namespace AlveroTrader.Tests
                 "<nlog xmlns='http://www.nlog-project.org/schemas/NLog.xsd' xmlns:xsi='http://www.w3.org/2001/XMLSchema-instance'>" +
                 "<extensions><add assembly='Alvero.Trader.NLog.Target'/></extensions>" +
                 "<targets><target name='status' xsi:type='AlveroListBoxTarget' FormName='frmStatusLog' ControlName='lbLogInfo' layout='${level}: ${message}'/></targets>" +
-                "<rules><logger name='*' minlevel='Info' writeTo='status'/></rules></nlog>";
+                "<rules><logger name='Main' minlevel='Info' writeTo='status'/></rules></nlog>";
             Form form = new Form { Name = "frmStatusLog" };
             Panel panel = new Panel();
             ListBoxControl list = new ListBoxControl { Name = "lbLogInfo" };
