@@ -769,8 +769,8 @@ namespace Alvero.Trader.Managers {
             } else {
                 ISeriesObject latest = dailydb.Series[symbol][dailydb.Series[symbol].LastDateTime];
                 int idx = dailydb.Series[symbol].IndexOf(dailydb.Series[symbol].LastDateTime);
-                // idx - 1 assumes at least two bars; a series with one bar asks for index -1.
-                ISeriesObject prevday = dailydb.Series[symbol][idx - 1];
+                // A series with one bar has no previous day; the bar's own close stands in.
+                ISeriesObject prevday = idx > 0 ? dailydb.Series[symbol][idx - 1] : latest;
 
                 Daily today = (Daily)latest;
                 Daily prev = (Daily)prevday;

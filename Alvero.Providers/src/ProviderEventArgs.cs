@@ -98,16 +98,17 @@ namespace Alvero.Providers
     }
 
     /// <summary>
-    /// Which kind of data file an update has just brought in.
+    /// Which kind of data file an update has just brought in. The readers use several names for
+    /// the same kind, so those names share one value.
     /// </summary>
     public enum EODFileUpdated
     {
         Daily,
         Intraday,
-        eodfu_Daily,
-        eodfu_Tick,
-        EodFile,
-        TickFile,
+        eodfu_Daily = Daily,
+        eodfu_Tick = Intraday,
+        EodFile = Daily,
+        TickFile = Intraday,
         BrokerConsensus,
         BrokerForecast,
         CompanyCalendar,
@@ -115,7 +116,7 @@ namespace Alvero.Providers
         DirectorDealings,
         DividendHistory,
         Financial,
-        Financials,
+        Financials = Financial,
         FinancialsNews,
         OPT,
         BOND
