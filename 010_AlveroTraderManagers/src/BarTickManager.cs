@@ -148,20 +148,15 @@ namespace Alvero.Trader.Managers
         /// </summary>
         public static void SendSubscriptionRequest(IMarketDataProvider provider)
         {
-            provider.SendSubscribeRequest(GetRequest(provider, LoadSubscriptionList().Symbols));
-        }
-
-        private static SubscribeRequest GetRequest(IMarketDataProvider provider, List<string> symbols)
-        {
             SubscribeRequest request = new SubscribeRequest();
             request.MarketDataProviderID = provider.Id;
-            foreach (string symbol in symbols)
+            foreach (string symbol in LoadSubscriptionList().Symbols)
             {
                 Instrument instrument = InstrumentManager.GetInstrument(symbol);
                 Exchange exchange = instrument == null ? Exchange.ALMELIO : instrument.Exchange;
                 request.Subscriptions.Add(new SubscriptionInstrument(symbol, exchange, Database.GetLastUpdateTime(symbol)));
             }
-            return request;
+            provider.SendSubscribeRequest(request);
         }
 
         #region Subscriptions
@@ -196,32 +191,25 @@ namespace Alvero.Trader.Managers
         }
 
         /// <summary>
-        /// When the symbols of all controls change, the saved list becomes their union and the
-        /// providers are asked for the new ones. Symbols no longer wanted are only left out of the
-        /// list, since the feed takes no unsubscribe.
+        /// When the symbols of all controls change, the saved list becomes their union and each
+        /// provider is sent the whole list again, since the feed takes no unsubscribe.
         /// </summary>
         private static void ChangeSubscriptions(Action change)
         {
-            List<string> added = new List<string>();
             lock (subscribed)
             {
                 List<string> before = subscribed.GetSymbolList();
                 change();
                 if (!subscribed.GetSymbolListChanged(before)) return;
-                foreach (string symbol in subscribed.AllSymbols)
-                {
-                    if (!before.Contains(symbol)) added.Add(symbol);
-                }
                 SubscriptionList list = new SubscriptionList();
                 list.Symbols.AddRange(subscribed.AllSymbols);
                 Database.SaveSubscriptionList(list);
             }
-            if (added.Count == 0) return;
             lock (providers)
             {
                 foreach (IMarketDataProvider provider in providers.Values)
                 {
-                    provider.SendSubscribeRequest(GetRequest(provider, added));
+                    SendSubscriptionRequest(provider);
                 }
             }
         }
@@ -315,15 +303,18 @@ namespace Alvero.Trader.Managers
         }
 
         /// <summary>
-        /// The provider's trades for the symbol since its last stored update are added to today's
-        /// trades.
+        /// The provider's trades for the symbol that are newer than today's stored ones are added
+        /// to them.
         /// </summary>
         private static void provider_NewTradeList(object sender, TradeListEventArgs e)
         {
-            if (e.Trades.Count == 0) return;
             lock (dummy)
             {
-                Database.BulkSaveTradesLiveUpdate(e.Instrument.Symbol, new List<Trade>(e.Trades));
+                List<Trade> today = Database.LoadTradesToday(e.Instrument.Symbol);
+                DateTime last = today.Count > 0 ? today[0].Time : DateTime.MinValue;
+                List<Trade> newer = e.Trades.FindAll(t => t.Time > last);
+                if (newer.Count == 0) return;
+                Database.BulkSaveTradesLiveUpdate(e.Instrument.Symbol, newer);
             }
             if (RefreshTrades != null)
             {

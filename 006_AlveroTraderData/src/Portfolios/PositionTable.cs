@@ -189,7 +189,7 @@ namespace Alvero.Trader.Data.Portfolios
         public void Update(string symbol, Daily daily)
         {
             DataRow[] rows = Select("Symbol='" + (symbol ?? "").Replace("'", "''") + "'");
-            if (rows.Length == 0) return;
+            if (rows.Length == 0 || daily == null) return;
             rows[0].BeginEdit();
             rows[0]["Price Date"] = daily.DateTime;
 
