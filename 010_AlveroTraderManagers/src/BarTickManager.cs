@@ -215,23 +215,20 @@ namespace Alvero.Trader.Managers
         }
 
         /// <summary>
-        /// Puts the latest quotes of the asset class into QuotesTable and subscribes all its
-        /// instruments. Each call needs its own RemoveSubscriberGroup.
+        /// Puts the latest quotes of the asset class's instruments into QuotesTable and subscribes
+        /// them. Each call needs its own RemoveSubscriberGroup.
         /// </summary>
         public static void AddSubscriberGroup(AssetClass assetClass)
         {
-            List<string> symbols = new List<string>();
-            foreach (Instrument instrument in InstrumentManager.GetInstruments())
-            {
-                if (instrument.AssetClass == assetClass) symbols.Add(instrument.Symbol);
-            }
+            List<string> symbols = GetSymbols(assetClass);
             lock (groups)
             {
                 groups.Add(assetClass);
             }
-            foreach (FullQuote quote in GetQuotes(assetClass))
+            foreach (string symbol in symbols)
             {
-                quotesTable.Update(quote);
+                FullQuote quote = GetLatestFullQuote(symbol);
+                if (quote != null) quotesTable.Update(quote);
             }
             SubscribeControlSymbols("Group" + assetClass, symbols);
         }
@@ -243,24 +240,21 @@ namespace Alvero.Trader.Managers
                 groups.Remove(assetClass);
                 if (groups.Contains(assetClass)) return;
             }
-            foreach (FullQuote quote in GetQuotes(assetClass))
+            foreach (string symbol in GetSymbols(assetClass))
             {
-                quotesTable.Remove(quote.Instrument.Symbol);
+                quotesTable.Remove(symbol);
             }
             RemoveSubscribedControl("Group" + assetClass);
         }
 
-        private static List<FullQuote> GetQuotes(AssetClass assetClass)
+        private static List<string> GetSymbols(AssetClass assetClass)
         {
-            List<FullQuote> list = new List<FullQuote>();
-            lock (quotes)
+            List<string> symbols = new List<string>();
+            foreach (Instrument instrument in InstrumentManager.GetInstruments())
             {
-                foreach (FullQuote quote in quotes.Values)
-                {
-                    if (quote.Instrument.AssetClass == assetClass) list.Add(quote);
-                }
+                if (instrument.AssetClass == assetClass) symbols.Add(instrument.Symbol);
             }
-            return list;
+            return symbols;
         }
         #endregion
 
@@ -328,13 +322,16 @@ namespace Alvero.Trader.Managers
         }
 
         /// <summary>
-        /// Keeps the quote and its day bar, fills the group table, and publishes it: on the quote
-        /// bus when publish is set, on the change bus when its last trade, bid or ask moved. A near
-        /// contract's quote is taken a second time under its near symbol.
+        /// The feed sends only the symbol, so the quote takes its instrument from the instrument
+        /// master. Keeps the quote and its day bar, fills the group table, and publishes it: on the
+        /// quote bus when publish is set, on the change bus when its last trade, bid or ask moved.
+        /// A near contract's quote is taken a second time under its near symbol.
         /// </summary>
         private static void TakeQuote(FullQuote quote, bool publish)
         {
             string symbol = quote.Instrument.Symbol;
+            Instrument instrument = InstrumentManager.GetInstrument(symbol);
+            if (instrument != null) quote.Instrument = instrument;
             FullQuote previous;
             lock (quotes)
             {
@@ -441,7 +438,6 @@ namespace Alvero.Trader.Managers
                 if (quote != null && quote.LastTrade.DateTime.Date == DateTime.Today) continue;
                 Daily bar = GetLatestBar(symbol);
                 quote = new FullQuote();
-                quote.Instrument = InstrumentManager.GetInstrument(symbol) ?? quote.Instrument;
                 quote.Instrument.Symbol = symbol;
                 quote.Bar = bar;
                 quote.PreviousClose = bar.PreviousDaysClose;

@@ -138,7 +138,7 @@ namespace AlveroTrader.Tests
                 AlertMessageEventArgs alert = NextAlert(alerts, symbol);
                 Assert.Equal("Price Alert [Over]", alert.Title);
                 Assert.Contains("Value: 96.5 > 95", alert.Message);
-                Wait(() => AlertsManager.LoadAlerts().Single(a => a.Symbol == symbol).Triggered);
+                Wait(() => AlertsManager.LoadAlerts().Any(a => a.Symbol == symbol && a.Triggered));
             }
             finally
             {
@@ -194,11 +194,12 @@ namespace AlveroTrader.Tests
         [Fact]
         public void DailyBarFileImportRaisesUpdateFinishedStoresItsBarsAndChecksAlerts()
         {
-            string symbol = NewSymbol("B");
+            string sector = NewSymbol("B");
+            string symbol = "MAR27 " + sector;
             TestExchange exchange = new TestExchange(106);
             InstrumentManager.AddProvider(exchange);
-            exchange.Define(new Instrument { Symbol = symbol, Name = "Bar test", Exchange = Exchange.ALMELIO, AssetClass = AssetClass.Stock, SectorCode = "TEST" });
-            Wait(() => InstrumentManager.GetInstrument(symbol) != null);
+            exchange.Define(new FutureInstrument { Symbol = symbol, Name = "Bar test", Exchange = Exchange.SYVIRIX_EQUITY_DERIVATIVES, AssetClass = AssetClass.FUTURE, AssetSubClass = AssetSubClass.IndexFuture, SectorCode = sector, ExpiryDate = DateTime.Today.AddMonths(2) });
+            Wait(() => BarTickManager.IsNearContract(symbol));
             AlertsManager.AlertsTable.Update(new Alert("Bar alert", symbol, "Test", (int)AlertCondition.Under, 0, 60));
 
             DateTime date = DateTime.Today.AddDays(-1);
@@ -226,6 +227,7 @@ namespace AlveroTrader.Tests
             }
             Assert.Equal(EODFileUpdated.Daily, updates.Single());
             Assert.Equal(55, BarTickManager.GetBars(symbol).Single().Close);
+            Assert.Equal(55, BarTickManager.GetBars(sector + "-NEAR").Single().Close);
             Assert.False(File.Exists(path));
             Assert.Equal(date, UpdatesManager.GetUpdate(UpdateTypes.DAILY).UpdateDate);
             Assert.Equal("Price Alert [Under]", NextAlert(alerts, symbol).Title);
