@@ -192,7 +192,7 @@ namespace Alvero.Trader.Managers
 
         /// <summary>
         /// When the symbols of all controls change, the saved list becomes their union and each
-        /// provider is sent the whole list again, since the feed takes no unsubscribe.
+        /// connected provider is sent the whole list again, since the feed takes no unsubscribe.
         /// </summary>
         private static void ChangeSubscriptions(Action change)
         {
@@ -209,7 +209,7 @@ namespace Alvero.Trader.Managers
             {
                 foreach (IMarketDataProvider provider in providers.Values)
                 {
-                    SendSubscriptionRequest(provider);
+                    if (provider.IsConnected) SendSubscriptionRequest(provider);
                 }
             }
         }

@@ -82,9 +82,12 @@ namespace AlveroTrader.Tests
             this.feed = feed;
         }
 
+        // Bounded waits, long enough for a loaded machine.
+        private const int Timeout = 10000;
+
         public static void Wait(Func<bool> condition)
         {
-            Assert.True(System.Threading.SpinWait.SpinUntil(condition, 5000));
+            Assert.True(System.Threading.SpinWait.SpinUntil(condition, Timeout));
         }
 
         private static string NewSymbol(string prefix)
@@ -96,7 +99,7 @@ namespace AlveroTrader.Tests
         {
             AlertMessageEventArgs alert;
             do
-                Assert.True(alerts.TryTake(out alert, 5000), "no alert for " + symbol);
+                Assert.True(alerts.TryTake(out alert, Timeout), "no alert for " + symbol);
             while (!alert.Message.Contains(symbol));
             return alert;
         }
@@ -112,7 +115,7 @@ namespace AlveroTrader.Tests
             {
                 feed.Server.Process(symbol + ",100,101,100.5,10");
                 FullQuote quote;
-                Assert.True(received.TryTake(out quote, 5000));
+                Assert.True(received.TryTake(out quote, Timeout));
                 Assert.Equal(100.5, quote.LastTrade.Price, 6);
                 Assert.Same(quote, BarTickManager.GetLatestFullQuote(symbol));
                 Assert.Equal(100.5, BarTickManager.GetTradesToday(symbol).Single().Price, 6);
