@@ -298,7 +298,7 @@ namespace Alvero.Trader.Managers
 
         /// <summary>
         /// The provider's trades for the symbol that are newer than today's stored ones are added
-        /// to them.
+        /// to them, then the views reload the symbol's trades.
         /// </summary>
         private static void provider_NewTradeList(object sender, TradeListEventArgs e)
         {
@@ -307,8 +307,7 @@ namespace Alvero.Trader.Managers
                 List<Trade> today = Database.LoadTradesToday(e.Instrument.Symbol);
                 DateTime last = today.Count > 0 ? today[0].Time : DateTime.MinValue;
                 List<Trade> newer = e.Trades.FindAll(t => t.Time > last);
-                if (newer.Count == 0) return;
-                Database.BulkSaveTradesLiveUpdate(e.Instrument.Symbol, newer);
+                if (newer.Count > 0) Database.BulkSaveTradesLiveUpdate(e.Instrument.Symbol, newer);
             }
             if (RefreshTrades != null)
             {
