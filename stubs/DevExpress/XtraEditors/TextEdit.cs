@@ -4,17 +4,30 @@ namespace DevExpress.XtraEditors
 {
     using System;
     using System.Windows.Forms;
+    using DevExpress.XtraEditors.Repository;
 
     /// <summary>
     /// A text editor. EditValue holds the value; the box shows it as text, and typing sets
-    /// EditValue to the typed text.
+    /// EditValue to the typed text. Properties holds its settings.
     /// </summary>
     public class TextEdit : TextBox
     {
         private object editValue;
         private bool settingText;
+        private readonly RepositoryItemTextEdit properties;
 
         public event EventHandler EditValueChanged;
+
+        public TextEdit()
+        {
+            properties = CreateProperties();
+            properties.Changed += delegate { ApplyProperties(); };
+        }
+
+        public RepositoryItemTextEdit Properties
+        {
+            get { return properties; }
+        }
 
         public object EditValue
         {
@@ -27,7 +40,7 @@ namespace DevExpress.XtraEditors
                 settingText = true;
                 try
                 {
-                    Text = value == null ? string.Empty : value.ToString();
+                    Text = value == null ? string.Empty : properties.GetDisplayText(value);
                 }
                 finally
                 {
@@ -35,6 +48,24 @@ namespace DevExpress.XtraEditors
                 }
                 OnEditValueChanged(EventArgs.Empty);
             }
+        }
+
+        /// <summary>
+        /// The settings object of this kind of editor.
+        /// </summary>
+        protected virtual RepositoryItemTextEdit CreateProperties()
+        {
+            return new RepositoryItemTextEdit();
+        }
+
+        /// <summary>
+        /// Puts the settings onto the text box.
+        /// </summary>
+        protected virtual void ApplyProperties()
+        {
+            ReadOnly = properties.ReadOnly;
+            MaxLength = properties.MaxLength > 0 ? properties.MaxLength : 32767;
+            PasswordChar = properties.PasswordChar;
         }
 
         protected override void OnTextChanged(EventArgs e)
@@ -51,6 +82,7 @@ namespace DevExpress.XtraEditors
         {
             if (EditValueChanged != null)
                 EditValueChanged(this, e);
+            properties.RaiseEditValueChanged(this);
         }
     }
 }

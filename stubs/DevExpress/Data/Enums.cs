@@ -1,0 +1,46 @@
+// Stands in for the DevExpress.Data enumerations (DevExpress.Data): ColumnSortOrder,
+// SummaryItemType, UnboundColumnType; and DevExpress.Data.PivotGrid.PivotSummaryType.
+namespace DevExpress.Data
+{
+    public enum ColumnSortOrder
+    {
+        None,
+        Ascending,
+        Descending
+    }
+
+    public enum SummaryItemType
+    {
+        Sum,
+        Min,
+        Max,
+        Count,
+        Average,
+        Custom,
+        None
+    }
+
+    public enum UnboundColumnType
+    {
+        Bound,
+        Integer,
+        Decimal,
+        DateTime,
+        String,
+        Boolean,
+        Object
+    }
+}
+
+namespace DevExpress.Data.PivotGrid
+{
+    public enum PivotSummaryType
+    {
+        Count,
+        Sum,
+        Min,
+        Max,
+        Average,
+        Custom
+    }
+}

@@ -1,0 +1,24 @@
+// Stands in for DevExpress.Utils.FormatInfo (DevExpress.Utils): how a value is turned into text.
+namespace DevExpress.Utils
+{
+    using System;
+
+    /// <summary>
+    /// A format type and format string; GetDisplayText formats a value with them.
+    /// </summary>
+    public class FormatInfo
+    {
+        public FormatType FormatType { get; set; }
+        public string FormatString { get; set; }
+
+        public string GetDisplayText(object value)
+        {
+            if (value == null || value == DBNull.Value)
+                return string.Empty;
+            IFormattable formattable = value as IFormattable;
+            if (FormatType != FormatType.None && !string.IsNullOrEmpty(FormatString) && formattable != null)
+                return formattable.ToString(FormatString, null);
+            return value.ToString();
+        }
+    }
+}

@@ -1,0 +1,225 @@
+// Stands in for DevExpress.XtraEditors.ComboBoxEdit and LookUpEdit (DevExpress.XtraEditors), and
+// DevExpress.XtraEditors.Popup.PopupLookUpEditForm: drop-down editors built on the Windows Forms
+// ComboBox that keep their value in EditValue.
+namespace DevExpress.XtraEditors
+{
+    using System;
+    using System.Data;
+    using System.Windows.Forms;
+    using DevExpress.XtraEditors.Controls;
+    using DevExpress.XtraEditors.Repository;
+
+    /// <summary>
+    /// A combo box of Properties.Items. EditValue is the chosen item, or the typed text.
+    /// </summary>
+    public class ComboBoxEdit : ComboBox
+    {
+        private readonly RepositoryItemComboBox properties = new RepositoryItemComboBox();
+        private bool applying;
+
+        public event EventHandler EditValueChanged;
+
+        public ComboBoxEdit()
+        {
+            properties.Changed += delegate { ApplyProperties(); };
+        }
+
+        public RepositoryItemComboBox Properties
+        {
+            get { return properties; }
+        }
+
+        public object EditValue
+        {
+            get { return SelectedItem ?? (object)Text; }
+            set
+            {
+                int index = value == null ? -1 : Items.IndexOf(value);
+                if (index >= 0)
+                    SelectedIndex = index;
+                else
+                {
+                    SelectedIndex = -1;
+                    Text = value == null ? string.Empty : value.ToString();
+                }
+            }
+        }
+
+        private void ApplyProperties()
+        {
+            applying = true;
+            try
+            {
+                object selected = SelectedItem;
+                string text = Text;
+                Items.Clear();
+                foreach (object item in properties.Items)
+                    Items.Add(item);
+                Sorted = properties.Sorted;
+                DropDownStyle = properties.TextEditStyle == TextEditStyles.Standard && !properties.ReadOnly
+                    ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
+                if (selected != null && Items.Contains(selected))
+                    SelectedItem = selected;
+                else if (DropDownStyle == ComboBoxStyle.DropDown)
+                    Text = text;
+            }
+            finally
+            {
+                applying = false;
+            }
+        }
+
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            base.OnSelectedIndexChanged(e);
+            if (!applying)
+                OnEditValueChanged(EventArgs.Empty);
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            if (!applying && SelectedIndex < 0)
+                OnEditValueChanged(EventArgs.Empty);
+        }
+
+        protected virtual void OnEditValueChanged(EventArgs e)
+        {
+            if (EditValueChanged != null)
+                EditValueChanged(this, e);
+            properties.RaiseEditValueChanged(this);
+        }
+    }
+
+    /// <summary>
+    /// A combo box bound to Properties.DataSource: it shows DisplayMember and EditValue is the
+    /// ValueMember of the chosen row.
+    /// </summary>
+    public class LookUpEdit : ComboBox
+    {
+        private readonly RepositoryItemLookUpEdit properties = new RepositoryItemLookUpEdit();
+        private bool applying;
+
+        public event EventHandler EditValueChanged;
+
+        public LookUpEdit()
+        {
+            properties.Changed += delegate { ApplyProperties(); };
+        }
+
+        public RepositoryItemLookUpEdit Properties
+        {
+            get { return properties; }
+        }
+
+        public object EditValue
+        {
+            get { return SelectedIndex < 0 ? null : SelectedValue; }
+            set
+            {
+                if (value == null || value == DBNull.Value)
+                    SelectedIndex = -1;
+                else
+                    SelectedValue = value;
+            }
+        }
+
+        public bool IsPopupOpen
+        {
+            get { return DroppedDown; }
+        }
+
+        /// <summary>
+        /// The open drop-down, or null.
+        /// </summary>
+        public object PopupWindow
+        {
+            get { return DroppedDown ? new Popup.PopupLookUpEditForm(this) : null; }
+        }
+
+        /// <summary>
+        /// The named field of the chosen row.
+        /// </summary>
+        public object GetColumnValue(string fieldName)
+        {
+            object row = SelectedItem;
+            if (row == null)
+                return null;
+            DataRowView view = row as DataRowView;
+            if (view != null)
+                return view[fieldName];
+            var property = System.ComponentModel.TypeDescriptor.GetProperties(row)[fieldName];
+            return property == null ? null : property.GetValue(row);
+        }
+
+        /// <summary>
+        /// The chosen row.
+        /// </summary>
+        public object GetSelectedDataRow()
+        {
+            return SelectedItem;
+        }
+
+        private void ApplyProperties()
+        {
+            applying = true;
+            try
+            {
+                DropDownStyle = properties.TextEditStyle == TextEditStyles.Standard && properties.SearchMode != SearchMode.OnlyInPopup
+                    ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
+                AutoCompleteSource = AutoCompleteSource.ListItems;
+                AutoCompleteMode = DropDownStyle == ComboBoxStyle.DropDown ? AutoCompleteMode.SuggestAppend : AutoCompleteMode.None;
+                if (properties.PopupWidth > 0)
+                    DropDownWidth = properties.PopupWidth;
+                if (!Equals(DataSource, properties.DataSource) || DisplayMember != (properties.DisplayMember ?? string.Empty)
+                    || ValueMember != (properties.ValueMember ?? string.Empty))
+                {
+                    DataSource = null;
+                    DisplayMember = properties.DisplayMember ?? string.Empty;
+                    ValueMember = properties.ValueMember ?? string.Empty;
+                    DataSource = properties.DataSource;
+                    SelectedIndex = -1;
+                }
+            }
+            finally
+            {
+                applying = false;
+            }
+        }
+
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            base.OnSelectedIndexChanged(e);
+            if (!applying)
+                OnEditValueChanged(EventArgs.Empty);
+        }
+
+        protected virtual void OnEditValueChanged(EventArgs e)
+        {
+            if (EditValueChanged != null)
+                EditValueChanged(this, e);
+            properties.RaiseEditValueChanged(this);
+        }
+    }
+}
+
+namespace DevExpress.XtraEditors.Popup
+{
+    /// <summary>
+    /// The drop-down of a look-up editor; CurrentValue is the value of its highlighted row.
+    /// </summary>
+    public class PopupLookUpEditForm
+    {
+        private readonly LookUpEdit owner;
+
+        public PopupLookUpEditForm(LookUpEdit owner)
+        {
+            this.owner = owner;
+        }
+
+        public object CurrentValue
+        {
+            get { return owner.SelectedIndex < 0 ? null : owner.SelectedValue; }
+        }
+    }
+}

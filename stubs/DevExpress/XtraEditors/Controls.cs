@@ -1,0 +1,203 @@
+// Stands in for DevExpress.XtraEditors.XtraForm, SimpleButton, LabelControl, PanelControl,
+// GroupControl, XtraScrollableControl, PopupContainerControl, CheckedListBoxControl and
+// XtraMessageBox (DevExpress.XtraEditors): each on the nearest Windows Forms control (Form,
+// Button, Label, Panel, GroupBox, CheckedListBox, MessageBox).
+namespace DevExpress.XtraEditors
+{
+    using System.Windows.Forms;
+    using DevExpress.LookAndFeel;
+    using DevExpress.Utils;
+    using DevExpress.XtraEditors.Controls;
+
+    /// <summary>
+    /// A skinned form; here a plain Form.
+    /// </summary>
+    public class XtraForm : Form
+    {
+        private readonly UserLookAndFeel lookAndFeel = new UserLookAndFeel();
+
+        public UserLookAndFeel LookAndFeel
+        {
+            get { return lookAndFeel; }
+        }
+    }
+
+    /// <summary>
+    /// A push button with an appearance.
+    /// </summary>
+    public class SimpleButton : Button
+    {
+        private readonly AppearanceObject appearance = new AppearanceObject();
+        private readonly UserLookAndFeel lookAndFeel = new UserLookAndFeel();
+
+        public AppearanceObject Appearance
+        {
+            get { return appearance; }
+        }
+
+        public UserLookAndFeel LookAndFeel
+        {
+            get { return lookAndFeel; }
+        }
+
+        public ImageLocation ImageLocation { get; set; }
+        public BorderStyles ButtonStyle { get; set; }
+    }
+
+    /// <summary>
+    /// A label with an appearance.
+    /// </summary>
+    public class LabelControl : Label
+    {
+        private readonly AppearanceObject appearance = new AppearanceObject();
+        private LabelAutoSizeMode autoSizeMode = LabelAutoSizeMode.Default;
+
+        public AppearanceObject Appearance
+        {
+            get { return appearance; }
+        }
+
+        public LabelAutoSizeMode AutoSizeMode
+        {
+            get { return autoSizeMode; }
+            set
+            {
+                autoSizeMode = value;
+                AutoSize = value == LabelAutoSizeMode.Default || value == LabelAutoSizeMode.Horizontal;
+            }
+        }
+    }
+
+    /// <summary>
+    /// A panel; BorderStyle takes the DevExpress border styles.
+    /// </summary>
+    public class PanelControl : Panel
+    {
+        private readonly AppearanceObject appearance = new AppearanceObject();
+        private BorderStyles borderStyle;
+
+        public AppearanceObject Appearance
+        {
+            get { return appearance; }
+        }
+
+        public new BorderStyles BorderStyle
+        {
+            get { return borderStyle; }
+            set
+            {
+                borderStyle = value;
+                base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle;
+            }
+        }
+    }
+
+    /// <summary>
+    /// A group box whose caption is its Text.
+    /// </summary>
+    public class GroupControl : GroupBox
+    {
+        private readonly AppearanceObject appearance = new AppearanceObject();
+        private readonly AppearanceObject appearanceCaption = new AppearanceObject();
+
+        public AppearanceObject Appearance
+        {
+            get { return appearance; }
+        }
+
+        public AppearanceObject AppearanceCaption
+        {
+            get { return appearanceCaption; }
+        }
+
+        public bool ShowCaption
+        {
+            get { return Text.Length > 0; }
+            set
+            {
+                if (!value)
+                    Text = string.Empty;
+            }
+        }
+    }
+
+    /// <summary>
+    /// A panel that scrolls its content.
+    /// </summary>
+    public class XtraScrollableControl : Panel
+    {
+        public XtraScrollableControl()
+        {
+            AutoScroll = true;
+        }
+    }
+
+    /// <summary>
+    /// The panel a popup container editor drops down.
+    /// </summary>
+    public class PopupContainerControl : Panel
+    {
+    }
+
+    /// <summary>
+    /// A list of check boxes.
+    /// </summary>
+    public class CheckedListBoxControl : CheckedListBox
+    {
+        public CheckedListBoxControl()
+        {
+            CheckOnClick = true;
+        }
+    }
+
+    /// <summary>
+    /// Message boxes; shown by the Windows Forms MessageBox.
+    /// </summary>
+    public static class XtraMessageBox
+    {
+        public static DialogResult Show(string text)
+        {
+            return MessageBox.Show(text);
+        }
+
+        public static DialogResult Show(string text, string caption)
+        {
+            return MessageBox.Show(text, caption);
+        }
+
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons)
+        {
+            return MessageBox.Show(text, caption, buttons);
+        }
+
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            return MessageBox.Show(text, caption, buttons, icon);
+        }
+
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
+        {
+            return MessageBox.Show(text, caption, buttons, icon, defaultButton);
+        }
+
+        public static DialogResult Show(IWin32Window owner, string text)
+        {
+            return MessageBox.Show(owner, text);
+        }
+
+        public static DialogResult Show(IWin32Window owner, string text, string caption)
+        {
+            return MessageBox.Show(owner, text, caption);
+        }
+
+        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons)
+        {
+            return MessageBox.Show(owner, text, caption, buttons);
+        }
+
+        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            return MessageBox.Show(owner, text, caption, buttons, icon);
+        }
+    }
+}
