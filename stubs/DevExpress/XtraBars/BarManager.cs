@@ -335,8 +335,16 @@ namespace DevExpress.XtraBars
     /// <summary>
     /// Shared look settings of bar and dock managers.
     /// </summary>
-    public class BarAndDockingController : Component
+    public class BarAndDockingController : Component, ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit()
+        {
+        }
+
+        void System.ComponentModel.ISupportInitialize.EndInit()
+        {
+        }
+
         private readonly BarControllerPropertiesBar propertiesBar = new BarControllerPropertiesBar();
         private readonly DevExpress.LookAndFeel.UserLookAndFeel lookAndFeel = new DevExpress.LookAndFeel.UserLookAndFeel();
 

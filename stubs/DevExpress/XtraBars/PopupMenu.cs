@@ -11,8 +11,16 @@ namespace DevExpress.XtraBars
     /// <summary>
     /// Something that drops down as a menu.
     /// </summary>
-    public abstract class PopupControl : Component
+    public abstract class PopupControl : Component, ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit()
+        {
+        }
+
+        void System.ComponentModel.ISupportInitialize.EndInit()
+        {
+        }
+
         private ContextMenuStrip strip;
 
         public event EventHandler Popup;

@@ -71,8 +71,16 @@ namespace DevExpress.XtraEditors
     /// <summary>
     /// A panel; BorderStyle takes the DevExpress border styles.
     /// </summary>
-    public class PanelControl : Panel
+    public class PanelControl : Panel, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit()
+        {
+        }
+
+        void System.ComponentModel.ISupportInitialize.EndInit()
+        {
+        }
+
         private readonly AppearanceObject appearance = new AppearanceObject();
         private BorderStyles borderStyle;
 
@@ -95,8 +103,16 @@ namespace DevExpress.XtraEditors
     /// <summary>
     /// A group box whose caption is its Text.
     /// </summary>
-    public class GroupControl : GroupBox
+    public class GroupControl : GroupBox, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit()
+        {
+        }
+
+        void System.ComponentModel.ISupportInitialize.EndInit()
+        {
+        }
+
         private readonly AppearanceObject appearance = new AppearanceObject();
         private readonly AppearanceObject appearanceCaption = new AppearanceObject();
 
@@ -142,8 +158,16 @@ namespace DevExpress.XtraEditors
     /// <summary>
     /// A list of check boxes.
     /// </summary>
-    public class CheckedListBoxControl : CheckedListBox
+    public class CheckedListBoxControl : CheckedListBox, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit()
+        {
+        }
+
+        void System.ComponentModel.ISupportInitialize.EndInit()
+        {
+        }
+
         public CheckedListBoxControl()
         {
             CheckOnClick = true;

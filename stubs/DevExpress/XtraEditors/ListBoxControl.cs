@@ -7,7 +7,14 @@ namespace DevExpress.XtraEditors
     /// <summary>
     /// A list box of items.
     /// </summary>
-    public class ListBoxControl : ListBox
+    public class ListBoxControl : ListBox, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit()
+        {
+        }
+
+        void System.ComponentModel.ISupportInitialize.EndInit()
+        {
+        }
     }
 }

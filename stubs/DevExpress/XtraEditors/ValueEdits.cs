@@ -274,8 +274,16 @@ namespace DevExpress.XtraEditors
     /// <summary>
     /// A picture box; EditValue is its image.
     /// </summary>
-    public class PictureEdit : PictureBox
+    public class PictureEdit : PictureBox, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit()
+        {
+        }
+
+        void System.ComponentModel.ISupportInitialize.EndInit()
+        {
+        }
+
         private readonly RepositoryItemPictureEdit properties = new RepositoryItemPictureEdit();
 
         public event EventHandler EditValueChanged;

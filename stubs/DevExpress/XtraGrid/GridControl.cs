@@ -27,7 +27,7 @@ namespace DevExpress.XtraGrid
     /// <summary>
     /// A grid of rows from DataSource, shown through MainView.
     /// </summary>
-    public class GridControl : UserControl, ISupportInitialize, DevExpress.XtraPrinting.IPrintable
+    public class GridControl : DevExpress.XtraEditors.Container.EditorContainer, ISupportInitialize, DevExpress.XtraPrinting.IPrintable
     {
         public const int InvalidRowHandle = int.MinValue;
         public const int NewItemRowHandle = int.MinValue + 1;
@@ -84,17 +84,19 @@ namespace DevExpress.XtraGrid
                 if (MainView != null)
                     MainView.RaiseMouseMove(args);
             };
-            grid.Click += delegate(object sender, EventArgs e)
+            grid.MouseClick += delegate(object sender, MouseEventArgs e)
             {
-                OnClick(e);
+                DXMouseEventArgs args = Translate(e);
+                OnClick(args);
                 if (MainView != null)
-                    MainView.RaiseClick(e);
+                    MainView.RaiseClick(args);
             };
-            grid.DoubleClick += delegate(object sender, EventArgs e)
+            grid.MouseDoubleClick += delegate(object sender, MouseEventArgs e)
             {
-                OnDoubleClick(e);
+                DXMouseEventArgs args = Translate(e);
+                OnDoubleClick(args);
                 if (MainView != null)
-                    MainView.RaiseDoubleClick(e);
+                    MainView.RaiseDoubleClick(args);
             };
             grid.KeyDown += delegate(object sender, KeyEventArgs e)
             {
@@ -575,22 +577,33 @@ namespace DevExpress.XtraGrid
 
         private void OnRowHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            GridView view = MainView as GridView;
-            if (view == null || e.RowIndex < 0)
-                return;
             if (e.RowIndex == expandedRow)
-            {
                 CollapseDetail();
+            else
+                ExpandMasterRow(e.RowIndex);
+        }
+
+        internal bool IsMasterRowExpanded(int rowHandle)
+        {
+            return rowHandle == expandedRow && rowHandle != InvalidRowHandle;
+        }
+
+        /// <summary>
+        /// Opens the details of a master row below the grid, one tab per relation with a child list.
+        /// </summary>
+        internal void ExpandMasterRow(int rowHandle)
+        {
+            GridView view = MainView as GridView;
+            if (view == null || rowHandle < 0 || rowHandle == expandedRow)
                 return;
-            }
-            int relations = view.RaiseMasterRowGetRelationCount(e.RowIndex);
+            int relations = view.RaiseMasterRowGetRelationCount(rowHandle);
             if (relations <= 0)
                 return;
             CollapseDetail();
-            expandedRow = e.RowIndex;
+            expandedRow = rowHandle;
             for (int i = 0; i < relations; i++)
             {
-                System.Collections.IList children = view.RaiseMasterRowGetChildList(e.RowIndex, i);
+                System.Collections.IList children = view.RaiseMasterRowGetChildList(rowHandle, i);
                 if (children == null)
                     continue;
                 GridControl child = new GridControl();
@@ -598,15 +611,16 @@ namespace DevExpress.XtraGrid
                 GridView childView = new GridView(child);
                 child.MainView = childView;
                 child.DataSource = children;
-                TabPage page = new TabPage(view.RaiseMasterRowGetRelationName(e.RowIndex, i) ?? ("Detail " + (i + 1)));
+                TabPage page = new TabPage(view.RaiseMasterRowGetRelationName(rowHandle, i) ?? ("Detail " + (i + 1)));
                 page.Controls.Add(child);
                 details.TabPages.Add(page);
                 detailViews[i] = childView;
             }
             details.Visible = details.TabPages.Count > 0;
-            grid.InvalidateRow(e.RowIndex);
+            if (rowHandle < grid.RowCount)
+                grid.InvalidateRow(rowHandle);
             foreach (int relation in detailViews.Keys.ToList())
-                view.RaiseMasterRowExpanded(e.RowIndex, relation);
+                view.RaiseMasterRowExpanded(rowHandle, relation);
         }
 
         private void CollapseDetail()
@@ -635,9 +649,9 @@ namespace DevExpress.XtraGrid
             return rowHandle == expandedRow && detailViews.TryGetValue(relationIndex, out view) ? view : null;
         }
 
-        private MouseEventArgs Translate(MouseEventArgs e)
+        private DXMouseEventArgs Translate(MouseEventArgs e)
         {
-            return new MouseEventArgs(e.Button, e.Clicks, e.X + grid.Left, e.Y + grid.Top, e.Delta);
+            return new DXMouseEventArgs(e.Button, e.Clicks, e.X + grid.Left, e.Y + grid.Top, e.Delta);
         }
 
         private void OnGridMouse(MouseEventArgs e, bool down)

@@ -19,8 +19,16 @@ namespace DevExpress.XtraEditors.Repository
     /// <summary>
     /// The settings every editor has. Changed tells the editor that shows them to apply them.
     /// </summary>
-    public class RepositoryItem : Component
+    public class RepositoryItem : Component, ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit()
+        {
+        }
+
+        void System.ComponentModel.ISupportInitialize.EndInit()
+        {
+        }
+
         private readonly AppearanceObject appearance = new AppearanceObject();
         private readonly FormatInfo displayFormat = new FormatInfo();
         private readonly FormatInfo editFormat = new FormatInfo();

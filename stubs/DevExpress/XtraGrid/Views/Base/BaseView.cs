@@ -11,8 +11,16 @@ namespace DevExpress.XtraGrid.Views.Base
     /// <summary>
     /// A view of a GridControl.
     /// </summary>
-    public abstract class BaseView : Component
+    public abstract class BaseView : Component, ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit()
+        {
+        }
+
+        void System.ComponentModel.ISupportInitialize.EndInit()
+        {
+        }
+
         private int updateCount;
 
         public event EventHandler Click;

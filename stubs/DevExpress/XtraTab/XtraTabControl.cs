@@ -1,0 +1,213 @@
+// Stands in for DevExpress.XtraTab.XtraTabControl, XtraTabPage, XtraTabPageCollection,
+// TabHeaderLocation, TabOrientation, TabPageChangingEventArgs/Handler and
+// TabPageChangedEventArgs/Handler (DevExpress.XtraTab): tab pages on the Windows Forms TabControl.
+namespace DevExpress.XtraTab
+{
+    using System;
+    using System.Windows.Forms;
+    using DevExpress.Utils;
+
+    public enum TabHeaderLocation
+    {
+        Top,
+        Bottom,
+        Left,
+        Right
+    }
+
+    public enum TabOrientation
+    {
+        Default,
+        Horizontal,
+        Vertical
+    }
+
+    public class TabPageChangingEventArgs : EventArgs
+    {
+        public TabPageChangingEventArgs(XtraTabPage prevPage, XtraTabPage page)
+        {
+            PrevPage = prevPage;
+            Page = page;
+        }
+
+        public XtraTabPage PrevPage { get; private set; }
+        public XtraTabPage Page { get; private set; }
+        public bool Cancel { get; set; }
+    }
+
+    public delegate void TabPageChangingEventHandler(object sender, TabPageChangingEventArgs e);
+
+    public class TabPageChangedEventArgs : EventArgs
+    {
+        public TabPageChangedEventArgs(XtraTabPage prevPage, XtraTabPage page)
+        {
+            PrevPage = prevPage;
+            Page = page;
+        }
+
+        public XtraTabPage PrevPage { get; private set; }
+        public XtraTabPage Page { get; private set; }
+    }
+
+    public delegate void TabPageChangedEventHandler(object sender, TabPageChangedEventArgs e);
+
+    /// <summary>
+    /// A tab control; SelectedPageChanging may cancel a change of page.
+    /// </summary>
+    public class XtraTabControl : TabControl, System.ComponentModel.ISupportInitialize
+    {
+        void System.ComponentModel.ISupportInitialize.BeginInit()
+        {
+        }
+
+        void System.ComponentModel.ISupportInitialize.EndInit()
+        {
+        }
+
+        private readonly XtraTabPageCollection tabPages;
+        private TabHeaderLocation headerLocation;
+        private XtraTabPage shownPage;
+
+        public event TabPageChangingEventHandler SelectedPageChanging;
+        public event TabPageChangedEventHandler SelectedPageChanged;
+
+        public XtraTabControl()
+        {
+            tabPages = new XtraTabPageCollection(this);
+        }
+
+        public new XtraTabPageCollection TabPages
+        {
+            get { return tabPages; }
+        }
+
+        public XtraTabPage SelectedTabPage
+        {
+            get { return SelectedTab as XtraTabPage; }
+            set { SelectedTab = value; }
+        }
+
+        public TabHeaderLocation HeaderLocation
+        {
+            get { return headerLocation; }
+            set
+            {
+                headerLocation = value;
+                Alignment = value == TabHeaderLocation.Bottom ? TabAlignment.Bottom : value == TabHeaderLocation.Left ? TabAlignment.Left
+                    : value == TabHeaderLocation.Right ? TabAlignment.Right : TabAlignment.Top;
+            }
+        }
+
+        public TabOrientation HeaderOrientation { get; set; }
+
+        public new DefaultBoolean Multiline
+        {
+            get { return base.Multiline ? DefaultBoolean.True : DefaultBoolean.False; }
+            set { base.Multiline = value == DefaultBoolean.True; }
+        }
+
+        public DefaultBoolean MultiLine
+        {
+            get { return Multiline; }
+            set { Multiline = value; }
+        }
+
+        protected override void OnSelecting(TabControlCancelEventArgs e)
+        {
+            base.OnSelecting(e);
+            if (SelectedPageChanging != null && !e.Cancel)
+            {
+                TabPageChangingEventArgs args = new TabPageChangingEventArgs(shownPage, e.TabPage as XtraTabPage);
+                SelectedPageChanging(this, args);
+                e.Cancel = args.Cancel;
+            }
+        }
+
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            base.OnSelectedIndexChanged(e);
+            XtraTabPage previous = shownPage;
+            shownPage = SelectedTabPage;
+            if (SelectedPageChanged != null)
+                SelectedPageChanged(this, new TabPageChangedEventArgs(previous, shownPage));
+        }
+
+        internal TabPageCollection BasePages
+        {
+            get { return base.TabPages; }
+        }
+    }
+
+    /// <summary>
+    /// A page of an XtraTabControl.
+    /// </summary>
+    public class XtraTabPage : TabPage
+    {
+        public XtraTabPage()
+        {
+        }
+
+        public XtraTabPage(string text)
+            : base(text)
+        {
+        }
+
+        public bool PageVisible { get; set; } = true;
+    }
+
+    /// <summary>
+    /// The pages of an XtraTabControl.
+    /// </summary>
+    public class XtraTabPageCollection
+    {
+        private readonly XtraTabControl owner;
+
+        internal XtraTabPageCollection(XtraTabControl owner)
+        {
+            this.owner = owner;
+        }
+
+        public int Count
+        {
+            get { return owner.BasePages.Count; }
+        }
+
+        public XtraTabPage this[int index]
+        {
+            get { return (XtraTabPage)owner.BasePages[index]; }
+        }
+
+        public void Add(XtraTabPage page)
+        {
+            owner.BasePages.Add(page);
+        }
+
+        public XtraTabPage Add(string text)
+        {
+            XtraTabPage page = new XtraTabPage(text);
+            Add(page);
+            return page;
+        }
+
+        public void AddRange(XtraTabPage[] pages)
+        {
+            foreach (XtraTabPage page in pages)
+                Add(page);
+        }
+
+        public void Remove(XtraTabPage page)
+        {
+            owner.BasePages.Remove(page);
+        }
+
+        public void Clear()
+        {
+            owner.BasePages.Clear();
+        }
+
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            return owner.BasePages.GetEnumerator();
+        }
+    }
+}

@@ -1,0 +1,106 @@
+// Stands in for DevExpress.XtraVerticalGrid.PropertyGridControl, DefaultEditorsCollection and
+// DevExpress.XtraVerticalGrid.Events.GetCustomRowCellEditEventArgs/Handler
+// (DevExpress.XtraVerticalGrid): an object's properties on the Windows Forms PropertyGrid. Its rows
+// are named "row" + property name as DevExpress names them; FocusedRow is the selected one, and
+// CustomRecordCellEdit handlers are asked for each row's editor when it is selected.
+namespace DevExpress.XtraVerticalGrid
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Windows.Forms;
+    using DevExpress.XtraEditors.Repository;
+    using DevExpress.XtraVerticalGrid.Events;
+    using DevExpress.XtraVerticalGrid.Rows;
+
+    /// <summary>
+    /// The editors to use by property type.
+    /// </summary>
+    public class DefaultEditorsCollection : Dictionary<Type, RepositoryItem>
+    {
+    }
+
+    /// <summary>
+    /// A property grid of SelectedObject.
+    /// </summary>
+    public class PropertyGridControl : PropertyGrid
+    {
+        private readonly DefaultEditorsCollection defaultEditors = new DefaultEditorsCollection();
+        private readonly Dictionary<string, EditorRow> rows = new Dictionary<string, EditorRow>();
+
+        public event GetCustomRowCellEditEventHandler CustomRecordCellEdit;
+
+        public bool AutoGenerateRows { get; set; }
+
+        public DefaultEditorsCollection DefaultEditors
+        {
+            get { return defaultEditors; }
+        }
+
+        /// <summary>
+        /// The row of the selected property, or null.
+        /// </summary>
+        public BaseRow FocusedRow
+        {
+            get
+            {
+                GridItem item = SelectedGridItem;
+                return item == null || item.PropertyDescriptor == null ? null : RowOf(item);
+            }
+        }
+
+        private EditorRow RowOf(GridItem item)
+        {
+            string name = "row" + item.PropertyDescriptor.Name;
+            EditorRow row;
+            if (!rows.TryGetValue(name, out row))
+            {
+                row = new EditorRow(item.PropertyDescriptor.Name);
+                row.Name = name;
+                row.Properties.Caption = item.Label;
+                rows[name] = row;
+            }
+            row.Properties.SetValueQuietly(item.Value);
+            return row;
+        }
+
+        protected override void OnSelectedGridItemChanged(SelectedGridItemChangedEventArgs e)
+        {
+            base.OnSelectedGridItemChanged(e);
+            if (e.NewSelection == null || e.NewSelection.PropertyDescriptor == null)
+                return;
+            EditorRow row = RowOf(e.NewSelection);
+            RepositoryItem editor;
+            defaultEditors.TryGetValue(e.NewSelection.PropertyDescriptor.PropertyType, out editor);
+            GetCustomRowCellEditEventArgs args = new GetCustomRowCellEditEventArgs(row, 0, row.Properties.RowEdit ?? editor);
+            if (CustomRecordCellEdit != null)
+                CustomRecordCellEdit(this, args);
+            row.Properties.RowEdit = args.RepositoryItem;
+        }
+    }
+}
+
+namespace DevExpress.XtraVerticalGrid.Events
+{
+    using System;
+    using DevExpress.XtraEditors.Repository;
+    using DevExpress.XtraVerticalGrid.Rows;
+
+    /// <summary>
+    /// A row asking which editor to use; the handler may set RepositoryItem.
+    /// </summary>
+    public class GetCustomRowCellEditEventArgs : EventArgs
+    {
+        public GetCustomRowCellEditEventArgs(BaseRow row, int recordIndex, RepositoryItem repositoryItem)
+        {
+            Row = row;
+            RecordIndex = recordIndex;
+            RepositoryItem = repositoryItem;
+        }
+
+        public BaseRow Row { get; private set; }
+        public int RecordIndex { get; private set; }
+        public RepositoryItem RepositoryItem { get; set; }
+    }
+
+    public delegate void GetCustomRowCellEditEventHandler(object sender, GetCustomRowCellEditEventArgs e);
+}
