@@ -28,8 +28,10 @@ namespace DevExpress.Utils
         }
 
         public Color BackColor2 { get; set; }
+        public Image Image { get; set; }
         public Color BorderColor { get; set; }
         public Font Font { get; set; }
+        public System.Drawing.Drawing2D.LinearGradientMode GradientMode { get; set; }
 
         public AppearanceOptions Options
         {
@@ -52,6 +54,7 @@ namespace DevExpress.Utils
         public bool UseFont { get; set; }
         public bool UseTextOptions { get; set; }
         public bool UseBorderColor { get; set; }
+        public bool UseImage { get; set; }
     }
 
     /// <summary>

@@ -35,7 +35,15 @@ namespace DevExpress.Utils
     /// </summary>
     public class BaseToolTipItem
     {
+        private readonly AppearanceObject appearance = new AppearanceObject();
+
         public string Text { get; set; }
+        public System.Drawing.Image Image { get; set; }
+
+        public AppearanceObject Appearance
+        {
+            get { return appearance; }
+        }
     }
 
     public class ToolTipItem : BaseToolTipItem

@@ -147,12 +147,18 @@ namespace DevExpress.XtraBars
                 UpdateItem(item);
         }
 
+        internal void Refresh()
+        {
+            Update();
+        }
+
         protected virtual void UpdateItem(ToolStripItem item)
         {
-            item.Text = caption;
+            BarItemLink link = item.Tag as BarItemLink;
+            item.Text = link != null ? link.Caption : caption;
             item.Image = glyph ?? LargeGlyph;
             item.Enabled = enabled;
-            item.Visible = visibility != BarItemVisibility.Never && visibility != BarItemVisibility.OnlyInCustomizing;
+            item.Visible = visibility != BarItemVisibility.Never && visibility != BarItemVisibility.OnlyInCustomizing && (link == null || link.Visible);
             item.ToolTipText = hint ?? (SuperTip != null ? SuperTip.ToString() : null);
             item.DisplayStyle = item.Image == null || PaintStyle == BarItemPaintStyle.CaptionGlyph || item is ToolStripMenuItem
                 ? ToolStripItemDisplayStyle.ImageAndText : ToolStripItemDisplayStyle.Image;
@@ -397,6 +403,9 @@ namespace DevExpress.XtraBars
     /// </summary>
     public class BarItemLink
     {
+        private string caption;
+        private bool visible = true;
+
         internal BarItemLink(BarItem item)
         {
             Item = item;
@@ -405,6 +414,34 @@ namespace DevExpress.XtraBars
         public BarItem Item { get; private set; }
         public bool BeginGroup { get; set; }
         public BarItemLinkAlignment Alignment { get; set; }
+
+        public int ItemId
+        {
+            get { return Item.Id; }
+        }
+
+        /// <summary>
+        /// The caption this link shows; the item's unless set on the link.
+        /// </summary>
+        public string Caption
+        {
+            get { return caption ?? Item.Caption; }
+            set
+            {
+                caption = value;
+                Item.Refresh();
+            }
+        }
+
+        public bool Visible
+        {
+            get { return visible; }
+            set
+            {
+                visible = value;
+                Item.Refresh();
+            }
+        }
     }
 
     /// <summary>

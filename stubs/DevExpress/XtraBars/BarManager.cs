@@ -262,6 +262,7 @@ namespace DevExpress.XtraBars
         public bool UseWholeRow { get; set; }
         public bool MultiLine { get; set; }
         public bool DrawSizeGrip { get; set; }
+        public bool RotateWhenVertical { get; set; }
     }
 
     public class Bars : Collection<Bar>

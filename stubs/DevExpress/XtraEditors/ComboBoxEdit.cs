@@ -72,8 +72,10 @@ namespace DevExpress.XtraEditors
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
             base.OnSelectedIndexChanged(e);
-            if (!applying)
-                OnEditValueChanged(EventArgs.Empty);
+            if (applying)
+                return;
+            properties.RaiseSelectedIndexChanged(this);
+            OnEditValueChanged(EventArgs.Empty);
         }
 
         protected override void OnTextChanged(EventArgs e)

@@ -29,6 +29,8 @@ namespace DevExpress.XtraEditors
     {
         private readonly AppearanceObject appearance = new AppearanceObject();
         private readonly UserLookAndFeel lookAndFeel = new UserLookAndFeel();
+        private System.Windows.Forms.ToolTip tip;
+        private string toolTip;
 
         public AppearanceObject Appearance
         {
@@ -42,6 +44,22 @@ namespace DevExpress.XtraEditors
 
         public ImageLocation ImageLocation { get; set; }
         public BorderStyles ButtonStyle { get; set; }
+        public object StyleController { get; set; }
+
+        /// <summary>
+        /// The tooltip text; a ToolTip on the parent form shows it.
+        /// </summary>
+        public string ToolTip
+        {
+            get { return toolTip; }
+            set
+            {
+                toolTip = value;
+                if (tip == null)
+                    tip = new System.Windows.Forms.ToolTip();
+                tip.SetToolTip(this, value);
+            }
+        }
     }
 
     /// <summary>
@@ -160,6 +178,11 @@ namespace DevExpress.XtraEditors
     /// </summary>
     public class CheckedListBoxControl : CheckedListBox, System.ComponentModel.ISupportInitialize
     {
+        /// <summary>
+        /// Raised after an item's check state changed.
+        /// </summary>
+        public new event DevExpress.XtraEditors.Controls.ItemCheckEventHandler ItemCheck;
+
         void System.ComponentModel.ISupportInitialize.BeginInit()
         {
         }
@@ -171,6 +194,19 @@ namespace DevExpress.XtraEditors
         public CheckedListBoxControl()
         {
             CheckOnClick = true;
+        }
+
+        protected override void OnItemCheck(System.Windows.Forms.ItemCheckEventArgs ice)
+        {
+            base.OnItemCheck(ice);
+            int index = ice.Index;
+            CheckState state = ice.NewValue;
+            if (ItemCheck == null)
+                return;
+            if (!IsHandleCreated)
+                ItemCheck(this, new DevExpress.XtraEditors.Controls.ItemCheckEventArgs(index, state));
+            else
+                BeginInvoke(new MethodInvoker(delegate { ItemCheck(this, new DevExpress.XtraEditors.Controls.ItemCheckEventArgs(index, state)); }));
         }
     }
 

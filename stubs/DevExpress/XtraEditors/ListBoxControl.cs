@@ -16,5 +16,14 @@ namespace DevExpress.XtraEditors
         void System.ComponentModel.ISupportInitialize.EndInit()
         {
         }
+
+        /// <summary>
+        /// Ascending or descending sorts the items; only ascending order is kept by the list box.
+        /// </summary>
+        public SortOrder SortOrder
+        {
+            get { return Sorted ? SortOrder.Ascending : SortOrder.None; }
+            set { Sorted = value != SortOrder.None; }
+        }
     }
 }

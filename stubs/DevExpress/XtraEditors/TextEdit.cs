@@ -68,6 +68,18 @@ namespace DevExpress.XtraEditors
             PasswordChar = properties.PasswordChar;
         }
 
+        protected override void OnClick(EventArgs e)
+        {
+            base.OnClick(e);
+            properties.RaiseClick(this);
+        }
+
+        protected override void OnEnter(EventArgs e)
+        {
+            base.OnEnter(e);
+            properties.RaiseEnter(this);
+        }
+
         protected override void OnTextChanged(EventArgs e)
         {
             base.OnTextChanged(e);

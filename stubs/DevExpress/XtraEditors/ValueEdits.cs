@@ -34,6 +34,8 @@ namespace DevExpress.XtraEditors
             get { return properties; }
         }
 
+        public object StyleController { get; set; }
+
         public object EditValue
         {
             get { return Checked; }
@@ -80,6 +82,20 @@ namespace DevExpress.XtraEditors
         protected virtual RepositoryItemSpinEdit CreateProperties()
         {
             return new RepositoryItemSpinEdit();
+        }
+
+        /// <summary>
+        /// Selects the whole number text.
+        /// </summary>
+        public void SelectAll()
+        {
+            Select(0, Text.Length);
+        }
+
+        protected override void OnEnter(EventArgs e)
+        {
+            base.OnEnter(e);
+            properties.RaiseEnter(this);
         }
 
         private decimal Clamp(decimal value)

@@ -66,6 +66,7 @@ namespace DevExpress.XtraGrid
             grid.CurrentCellChanged += OnCurrentCellChanged;
             grid.SelectionChanged += OnGridSelectionChanged;
             grid.ColumnHeaderMouseClick += OnColumnHeaderMouseClick;
+            grid.CellClick += OnCellClick;
             grid.RowHeaderMouseClick += OnRowHeaderMouseClick;
             grid.ColumnWidthChanged += OnColumnWidthChanged;
             grid.DataError += delegate(object sender, DataGridViewDataErrorEventArgs e) { e.ThrowException = false; };
@@ -323,6 +324,14 @@ namespace DevExpress.XtraGrid
             return -1;
         }
 
+        internal int ShownWidth(GridColumn column)
+        {
+            foreach (DataGridViewColumn gridColumn in grid.Columns)
+                if (gridColumn.Tag == column)
+                    return gridColumn.Width;
+            return column.Width;
+        }
+
         internal void InvalidateCell(BaseView view, int rowHandle, GridColumn column)
         {
             if (view != MainView)
@@ -441,6 +450,27 @@ namespace DevExpress.XtraGrid
             e.Value = editor != null && editor != column.ColumnEdit
                 ? editor.GetDisplayText(view.GetRowCellValue(e.RowIndex, column))
                 : view.GetRowCellDisplayText(e.RowIndex, column);
+        }
+
+        /// <summary>
+        /// A click on a cell whose editor is a button editor clicks the editor and its first button.
+        /// </summary>
+        private void OnCellClick(object sender, DataGridViewCellEventArgs e)
+        {
+            GridView view = MainView as GridView;
+            GridColumn column = ColumnAt(e.ColumnIndex);
+            if (view == null || column == null || e.RowIndex < 0)
+                return;
+            RepositoryItemButtonEdit editor = view.GetCellEditor(e.RowIndex, column) as RepositoryItemButtonEdit;
+            if (editor == null)
+                return;
+            editor.RaiseClick(view);
+            foreach (DevExpress.XtraEditors.Controls.EditorButton button in editor.Buttons)
+                if (button.Visible && button.Enabled)
+                {
+                    editor.RaiseButtonClick(view, button);
+                    break;
+                }
         }
 
         private void OnCellValuePushed(object sender, DataGridViewCellValueEventArgs e)
@@ -684,21 +714,21 @@ namespace DevExpress.XtraGrid
 
         internal GridHitInfo CalcHitInfo(BaseView view, Point point)
         {
-            if (view != MainView)
-                return new GridHitInfo(GridHitTest.None, InvalidRowHandle, null);
+            GridHitInfo info;
             DataGridView.HitTestInfo hit = grid.HitTest(point.X - grid.Left, point.Y - grid.Top);
-            switch (hit.Type)
-            {
-                case DataGridViewHitTestType.Cell:
-                    return new GridHitInfo(GridHitTest.RowCell, hit.RowIndex, ColumnAt(hit.ColumnIndex));
-                case DataGridViewHitTestType.RowHeader:
-                    return new GridHitInfo(GridHitTest.RowIndicator, hit.RowIndex, null);
-                case DataGridViewHitTestType.ColumnHeader:
-                    return new GridHitInfo(GridHitTest.Column, InvalidRowHandle, ColumnAt(hit.ColumnIndex));
-                default:
-                    return new GridHitInfo(hit.Type == DataGridViewHitTestType.None && grid.ClientRectangle.Contains(point) ? GridHitTest.EmptyRow : GridHitTest.None,
-                        InvalidRowHandle, null);
-            }
+            if (view != MainView)
+                info = new GridHitInfo(GridHitTest.None, InvalidRowHandle, null);
+            else if (hit.Type == DataGridViewHitTestType.Cell)
+                info = new GridHitInfo(GridHitTest.RowCell, hit.RowIndex, ColumnAt(hit.ColumnIndex));
+            else if (hit.Type == DataGridViewHitTestType.RowHeader)
+                info = new GridHitInfo(GridHitTest.RowIndicator, hit.RowIndex, null);
+            else if (hit.Type == DataGridViewHitTestType.ColumnHeader)
+                info = new GridHitInfo(GridHitTest.Column, InvalidRowHandle, ColumnAt(hit.ColumnIndex));
+            else
+                info = new GridHitInfo(hit.Type == DataGridViewHitTestType.None && grid.ClientRectangle.Contains(point) ? GridHitTest.EmptyRow : GridHitTest.None,
+                    InvalidRowHandle, null);
+            info.HitPoint = point;
+            return info;
         }
     }
 

@@ -76,8 +76,8 @@ namespace DevExpress.XtraPivotGrid
         public bool ShowInCustomizationForm { get; set; } = true;
         public bool ShowGrandTotal { get; set; } = true;
         public bool ShowCustomTotals { get; set; } = true;
-        public bool AllowSort { get; set; } = true;
-        public bool AllowDrag { get; set; } = true;
+        public DefaultBoolean AllowSort { get; set; } = DefaultBoolean.Default;
+        public DefaultBoolean AllowDrag { get; set; } = DefaultBoolean.Default;
     }
 
     public class PivotGridFieldSortBySummaryInfo

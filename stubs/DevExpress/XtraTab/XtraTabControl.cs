@@ -100,6 +100,12 @@ namespace DevExpress.XtraTab
 
         public TabOrientation HeaderOrientation { get; set; }
 
+        public int SelectedTabPageIndex
+        {
+            get { return SelectedIndex; }
+            set { SelectedIndex = value; }
+        }
+
         public new DefaultBoolean Multiline
         {
             get { return base.Multiline ? DefaultBoolean.True : DefaultBoolean.False; }

@@ -50,6 +50,9 @@ namespace DevExpress.XtraVerticalGrid
         public AppearanceObject VertLine { get; } = new AppearanceObject();
         public AppearanceObject HorzLine { get; } = new AppearanceObject();
         public AppearanceObject FocusedRow { get; } = new AppearanceObject();
+        public AppearanceObject FocusedCell { get; } = new AppearanceObject();
+        public AppearanceObject HideSelectionRow { get; } = new AppearanceObject();
+        public AppearanceObject ExpandButton { get; } = new AppearanceObject();
         public AppearanceObject FocusedRecord { get; } = new AppearanceObject();
         public AppearanceObject ReadOnlyRecordValue { get; } = new AppearanceObject();
         public AppearanceObject DisabledRecordValue { get; } = new AppearanceObject();

@@ -39,6 +39,7 @@ namespace DevExpress.Utils.Menu
         public bool BeginGroup { get; set; }
         public Image Image { get; set; }
         public object Tag { get; set; }
+        public SuperToolTip SuperTip { get; set; }
 
         /// <summary>
         /// Raises Click, as choosing the item does.
@@ -83,6 +84,8 @@ namespace DevExpress.Utils.Menu
                 DXMenuItem chosen = item;
                 ToolStripMenuItem menuItem = new ToolStripMenuItem(item.Caption, item.Image, delegate { chosen.OnClick(); });
                 menuItem.Enabled = item.Enabled;
+                if (item.SuperTip != null)
+                    menuItem.ToolTipText = item.SuperTip.ToString();
                 strip.Items.Add(menuItem);
             }
             strip.Closed += delegate { control.BeginInvoke(new MethodInvoker(strip.Dispose)); };

@@ -30,6 +30,7 @@ namespace DevExpress.XtraBars.Ribbon
         }
 
         public string Name { get; set; }
+        public string MenuCaption { get; set; }
 
         internal override void FillItems(ToolStripItemCollection items)
         {

@@ -360,7 +360,12 @@ namespace DevExpress.XtraBars.Ribbon
                 if (items.Count > 0)
                     items.Add(new ToolStripSeparator());
                 foreach (BarItemLink link in group.ItemLinks)
-                    items.Add(link.Item.CreateToolStripItem(link, true));
+                {
+                    ToolStripItem item = link.Item.CreateToolStripItem(link, true);
+                    if (!group.Enabled)
+                        item.Enabled = false;
+                    items.Add(item);
+                }
             }
         }
     }
@@ -419,6 +424,8 @@ namespace DevExpress.XtraBars.Ribbon
         public string Name { get; set; }
         public string Text { get; set; }
         public bool ShowCaptionButton { get; set; }
+        public bool Enabled { get; set; } = true;
+        public int ImageIndex { get; set; }
         public bool AllowTextClipping { get; set; }
         public Image Glyph { get; set; }
 

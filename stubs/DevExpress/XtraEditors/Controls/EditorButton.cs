@@ -26,6 +26,24 @@ namespace DevExpress.XtraEditors.Controls
         }
 
         public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft,
+            ImageLocation imageLocation, Image image)
+            : this(kind, caption, width, enabled, visible, isLeft, imageLocation, image, null, null, null, null, null, false)
+        {
+        }
+
+        public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft,
+            HorzAlignment imageAlignment, Image image)
+            : this(kind, caption, width, enabled, visible, isLeft, ImageLocation.Default, image, null, null, null, null, null, false)
+        {
+        }
+
+        public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft,
+            HorzAlignment imageAlignment, Image image, KeyShortcut shortcut, string toolTip)
+            : this(kind, caption, width, enabled, visible, isLeft, ImageLocation.Default, image, shortcut, null, toolTip, null, null, false)
+        {
+        }
+
+        public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft,
             ImageLocation imageLocation, Image image, KeyShortcut shortcut, string toolTip)
             : this(kind, caption, width, enabled, visible, isLeft, imageLocation, image, shortcut, null, toolTip, null, null, false)
         {

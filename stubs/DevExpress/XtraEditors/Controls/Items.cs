@@ -8,6 +8,8 @@ namespace DevExpress.XtraEditors.Controls
     using System.Collections;
     using System.Collections.ObjectModel;
     using System.Windows.Forms;
+    using DevExpress.Data;
+    using DevExpress.Utils;
 
     /// <summary>
     /// A list of editor items that tells its editor when it changes.
@@ -121,6 +123,20 @@ namespace DevExpress.XtraEditors.Controls
             Visible = true;
         }
 
+        public LookUpColumnInfo(string fieldName, string caption, int width, FormatType formatType, string formatString, bool visible,
+            HorzAlignment alignment)
+            : this(fieldName, caption, width)
+        {
+            FormatType = formatType;
+            FormatString = formatString;
+            Visible = visible;
+            Alignment = alignment;
+        }
+
+        public FormatType FormatType { get; set; }
+        public string FormatString { get; set; }
+        public HorzAlignment Alignment { get; set; }
+        public ColumnSortOrder SortOrder { get; set; }
         public string FieldName { get; set; }
         public string Caption { get; set; }
         public int Width { get; set; }

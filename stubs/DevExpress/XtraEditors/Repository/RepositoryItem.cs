@@ -30,17 +30,38 @@ namespace DevExpress.XtraEditors.Repository
         }
 
         private readonly AppearanceObject appearance = new AppearanceObject();
+        private readonly AppearanceObject appearanceFocused = new AppearanceObject();
+        private readonly AppearanceObject appearanceDisabled = new AppearanceObject();
+        private readonly AppearanceObject appearanceReadOnly = new AppearanceObject();
         private readonly FormatInfo displayFormat = new FormatInfo();
+        private readonly DevExpress.LookAndFeel.UserLookAndFeel lookAndFeel = new DevExpress.LookAndFeel.UserLookAndFeel();
         private readonly FormatInfo editFormat = new FormatInfo();
         private bool readOnly;
 
         public event EventHandler EditValueChanged;
+        public event EventHandler Click;
+        public event EventHandler Enter;
 
         internal event EventHandler Changed;
 
         public AppearanceObject Appearance
         {
             get { return appearance; }
+        }
+
+        public AppearanceObject AppearanceFocused
+        {
+            get { return appearanceFocused; }
+        }
+
+        public AppearanceObject AppearanceDisabled
+        {
+            get { return appearanceDisabled; }
+        }
+
+        public AppearanceObject AppearanceReadOnly
+        {
+            get { return appearanceReadOnly; }
         }
 
         public FormatInfo DisplayFormat
@@ -68,6 +89,24 @@ namespace DevExpress.XtraEditors.Repository
         public string NullText { get; set; }
         public BorderStyles BorderStyle { get; set; }
         public bool AllowFocused { get; set; }
+        public HorzAlignment GlyphAlignment { get; set; }
+
+        public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel
+        {
+            get { return lookAndFeel; }
+        }
+
+        internal void RaiseClick(object editor)
+        {
+            if (Click != null)
+                Click(editor, EventArgs.Empty);
+        }
+
+        internal void RaiseEnter(object editor)
+        {
+            if (Enter != null)
+                Enter(editor, EventArgs.Empty);
+        }
 
         /// <summary>
         /// The value as this editor shows it: through DisplayFormat.
@@ -142,6 +181,7 @@ namespace DevExpress.XtraEditors.Repository
         }
 
         public TextEditStyles TextEditStyle { get; set; }
+        public BorderStyles ButtonsStyle { get; set; }
 
         internal void RaiseButtonClick(object editor, EditorButton button)
         {
@@ -168,6 +208,40 @@ namespace DevExpress.XtraEditors.Repository
         }
 
         public bool Sorted { get; set; }
+
+        /// <summary>
+        /// Raised when an editor of these settings selects another item.
+        /// </summary>
+        public event EventHandler SelectedIndexChanged;
+
+        /// <summary>
+        /// A combo box editor with these settings.
+        /// </summary>
+        public ComboBoxEdit CreateEditor()
+        {
+            ComboBoxEdit editor = new ComboBoxEdit();
+            editor.Properties.Assign(this);
+            return editor;
+        }
+
+        /// <summary>
+        /// Copies the items and text style of another combo box's settings.
+        /// </summary>
+        internal void Assign(RepositoryItemComboBox source)
+        {
+            Items.Clear();
+            foreach (object item in source.Items)
+                Items.Add(item);
+            TextEditStyle = source.TextEditStyle;
+            SelectedIndexChanged = source.SelectedIndexChanged;
+            OnChanged();
+        }
+
+        internal void RaiseSelectedIndexChanged(object editor)
+        {
+            if (SelectedIndexChanged != null)
+                SelectedIndexChanged(editor, EventArgs.Empty);
+        }
     }
 
     public class RepositoryItemImageComboBox : RepositoryItemButtonEdit
@@ -244,6 +318,15 @@ namespace DevExpress.XtraEditors.Repository
         public BestFitMode BestFitMode { get; set; }
         public HeaderClickMode HeaderClickMode { get; set; }
         public bool ShowHeader { get; set; }
+        public bool ImmediatePopup { get; set; }
+
+        /// <summary>
+        /// These settings themselves.
+        /// </summary>
+        public RepositoryItemLookUpEdit Properties
+        {
+            get { return this; }
+        }
 
         /// <summary>
         /// Fits the drop-down's column widths; the drop-down here sizes itself.
@@ -323,6 +406,7 @@ namespace DevExpress.XtraEditors.Repository
         public StyleIndeterminate NullStyle { get; set; }
         public object ValueChecked { get; set; }
         public object ValueUnchecked { get; set; }
+        public object ValueGrayed { get; set; }
         public int RadioGroupIndex { get; set; }
     }
 
@@ -372,6 +456,8 @@ namespace DevExpress.XtraEditors.Repository
         {
             get { return items; }
         }
+
+        public int Columns { get; set; }
     }
 
     public class RepositoryItemPictureEdit : RepositoryItem
@@ -384,7 +470,21 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemPopupContainerEdit : RepositoryItemButtonEdit
     {
+        /// <summary>
+        /// Raised before the popup opens; a handler may cancel it.
+        /// </summary>
+        public event CancelEventHandler QueryPopUp;
+
+        /// <summary>
+        /// Raised when the popup closes; the handler sets the value the editor takes.
+        /// </summary>
+        public event QueryResultValueEventHandler QueryResultValue;
+
         public PopupContainerControl PopupControl { get; set; }
+        public bool UsePopupControlMinSize { get; set; }
+        public bool PopupSizeable { get; set; }
+        public Size PopupFormMinSize { get; set; }
+        public bool CloseOnOuterMouseClick { get; set; }
     }
 
     public class RepositoryItemDateEdit : RepositoryItemButtonEdit
@@ -405,6 +505,7 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemHyperLinkEdit : RepositoryItemButtonEdit
     {
+        public string Caption { get; set; }
     }
 
     /// <summary>

@@ -104,6 +104,19 @@ namespace DevExpress.XtraGrid.Columns
         }
 
         public int MinWidth { get; set; }
+
+        /// <summary>
+        /// The width the column is shown with; 0 while hidden.
+        /// </summary>
+        public int VisibleWidth
+        {
+            get
+            {
+                if (!Visible)
+                    return 0;
+                return View != null && View.GridControl != null ? View.GridControl.ShownWidth(this) : width;
+            }
+        }
         public int MaxWidth { get; set; }
 
         public ColumnSortOrder SortOrder

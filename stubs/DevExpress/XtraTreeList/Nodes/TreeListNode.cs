@@ -14,6 +14,7 @@ namespace DevExpress.XtraTreeList.Nodes
         private readonly Dictionary<string, object> values = new Dictionary<string, object>();
         private readonly TreeNode treeNode = new TreeNode();
         private readonly TreeListNodes nodes;
+        private bool hasChildren;
 
         internal TreeListNode(TreeList treeList)
         {
@@ -35,9 +36,13 @@ namespace DevExpress.XtraTreeList.Nodes
             get { return treeNode.Parent == null ? null : (TreeListNode)treeNode.Parent.Tag; }
         }
 
+        /// <summary>
+        /// Whether the node has child nodes, or was marked as having them (to be loaded later).
+        /// </summary>
         public bool HasChildren
         {
-            get { return nodes.Count > 0; }
+            get { return hasChildren || nodes.Count > 0; }
+            set { hasChildren = value; }
         }
 
         public int Level

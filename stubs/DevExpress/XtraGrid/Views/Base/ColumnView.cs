@@ -126,9 +126,13 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
 
+        /// <summary>
+        /// The filter as text; setting it reads the text into ActiveFilterCriteria.
+        /// </summary>
         public string ActiveFilterString
         {
             get { return ReferenceEquals(filterCriteria, null) ? string.Empty : filterCriteria.ToString(); }
+            set { ActiveFilterCriteria = CriteriaParser.Parse(value); }
         }
 
         public ViewFilter ActiveFilter
@@ -216,6 +220,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (CustomColumnDisplayText != null)
             {
                 CustomColumnDisplayTextEventArgs e = new CustomColumnDisplayTextEventArgs(column, value, text, GetDataSourceRowIndex(rowHandle));
+                e.GroupRowHandle = rowHandle;
                 CustomColumnDisplayText(this, e);
                 text = e.DisplayText;
             }
@@ -254,6 +259,14 @@ namespace DevExpress.XtraGrid.Views.Base
                     return i;
             }
             return GridControl.InvalidRowHandle;
+        }
+
+        /// <summary>
+        /// The handle of the row shown above this one, or InvalidRowHandle.
+        /// </summary>
+        public int GetPrevVisibleRow(int rowHandle)
+        {
+            return rowHandle > 0 && IsValidRowHandle(rowHandle - 1) ? rowHandle - 1 : GridControl.InvalidRowHandle;
         }
 
         public int[] GetSelectedRows()

@@ -39,6 +39,11 @@ namespace DevExpress.XtraGrid.Views.Base
         public object Value { get; private set; }
         public string DisplayText { get; set; }
         public int ListSourceRowIndex { get; private set; }
+
+        /// <summary>
+        /// The handle of the row whose cell this is.
+        /// </summary>
+        public int GroupRowHandle { get; internal set; }
     }
 
     public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);

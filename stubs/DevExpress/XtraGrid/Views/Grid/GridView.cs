@@ -63,6 +63,16 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridOptionsDetail OptionsDetail { get { return optionsDetail; } }
 
         public DrawFocusRectStyle FocusRectStyle { get; set; }
+        public bool DisableCurrencyManager { get; set; }
+
+        /// <summary>
+        /// Writes the view's rows as an Excel XML spreadsheet.
+        /// </summary>
+        public void ExportToXls(string filePath)
+        {
+            if (GridControl != null)
+                GridControl.ExportToXls(filePath);
+        }
 
         public GridGroupSummaryItemCollection GroupSummary
         {
@@ -103,14 +113,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public BaseView GetDetailView(int rowHandle, int relationIndex)
         {
             return GridControl == null ? null : GridControl.GetDetailView(rowHandle, relationIndex);
-        }
-
-        /// <summary>
-        /// The handle of the row shown above this one, or InvalidRowHandle.
-        /// </summary>
-        public int GetPrevVisibleRow(int rowHandle)
-        {
-            return rowHandle > 0 && IsValidRowHandle(rowHandle - 1) ? rowHandle - 1 : GridControl.InvalidRowHandle;
         }
 
         public void InvalidateRowCell(int rowHandle, GridColumn column)

@@ -53,5 +53,23 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         {
             get { return HitTest != GridHitTest.None; }
         }
+
+        /// <summary>
+        /// The point tested.
+        /// </summary>
+        public System.Drawing.Point HitPoint { get; internal set; }
+
+        /// <summary>
+        /// The stand-in shows no group panel, so no point is in it.
+        /// </summary>
+        public bool InGroupPanel
+        {
+            get { return false; }
+        }
+
+        public bool InGroupColumn
+        {
+            get { return false; }
+        }
     }
 }
