@@ -7,7 +7,23 @@ namespace DevExpress.XtraEditors
     /// <summary>
     /// A list box of items.
     /// </summary>
-    public class ListBoxControl : ListBox
+    public class ListBoxControl : ListBox, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit()
+        {
+        }
+
+        void System.ComponentModel.ISupportInitialize.EndInit()
+        {
+        }
+
+        /// <summary>
+        /// Ascending or descending sorts the items; only ascending order is kept by the list box.
+        /// </summary>
+        public SortOrder SortOrder
+        {
+            get { return Sorted ? SortOrder.Ascending : SortOrder.None; }
+            set { Sorted = value != SortOrder.None; }
+        }
     }
 }
