@@ -1,0 +1,69 @@
+// Stands in for Easychart.Finance.DataCycle and DataCycleBase, the period of one chart bar (e.g. "MINUTE5", "DAY1").
+using System;
+
+namespace Easychart.Finance
+{
+    /// <summary>The unit of a bar; DAY is 4 and TICK 0, as the chart settings store them.</summary>
+    public enum DataCycleBase
+    {
+        TICK,
+        SECOND,
+        MINUTE,
+        HOUR,
+        DAY,
+        WEEK,
+        MONTH,
+        QUARTER,
+        YEAR
+    }
+
+    public class DataCycle
+    {
+        public DataCycleBase CycleBase;
+        public int Repeat;
+
+        public DataCycle(DataCycleBase cycleBase, int repeat)
+        {
+            CycleBase = cycleBase;
+            Repeat = repeat;
+        }
+
+        /// <summary>The start of the bar that holds the time; a tick is a bar of its own.</summary>
+        internal DateTime Start(DateTime t)
+        {
+            int n = Math.Max(1, Repeat);
+            switch (CycleBase)
+            {
+                case DataCycleBase.TICK: return t;
+                case DataCycleBase.SECOND: return t.Date.AddSeconds((int)t.TimeOfDay.TotalSeconds / n * n);
+                case DataCycleBase.MINUTE: return t.Date.AddMinutes((int)t.TimeOfDay.TotalMinutes / n * n);
+                case DataCycleBase.HOUR: return t.Date.AddHours(t.Hour / n * n);
+                case DataCycleBase.DAY: return t.Date.AddDays(-((int)t.Date.ToOADate() % n));
+                case DataCycleBase.WEEK:
+                    DateTime monday = t.Date.AddDays(-(((int)t.DayOfWeek + 6) % 7));
+                    return monday.AddDays(-7 * ((int)(monday.ToOADate() / 7) % n));
+                default:
+                    int months = CycleBase == DataCycleBase.MONTH ? n : CycleBase == DataCycleBase.QUARTER ? 3 * n : 12 * n;
+                    int index = (t.Year * 12 + t.Month - 1) / months * months;
+                    return new DateTime(index / 12, index % 12 + 1, 1);
+            }
+        }
+
+        /// <summary>The base name and the repeat, e.g. "DAY1".</summary>
+        public override string ToString()
+        {
+            return CycleBase.ToString() + Repeat;
+        }
+
+        public override bool Equals(object obj)
+        {
+            DataCycle other = obj as DataCycle;
+            return other != null && other.CycleBase == CycleBase && other.Repeat == Repeat;
+        }
+
+        public override int GetHashCode()
+        {
+            return (int)CycleBase * 397 ^ Repeat;
+        }
+    }
+}
