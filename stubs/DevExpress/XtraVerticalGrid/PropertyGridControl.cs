@@ -2,11 +2,12 @@
 // DevExpress.XtraVerticalGrid.Events.GetCustomRowCellEditEventArgs/Handler
 // (DevExpress.XtraVerticalGrid): an object's properties on the Windows Forms PropertyGrid. Its rows
 // are named "row" + property name as DevExpress names them; FocusedRow is the selected one, and
-// CustomRecordCellEdit handlers are asked for each row's editor when it is selected.
+// CustomRecordCellEdit handlers are asked for each row's editor when an object is selected.
 namespace DevExpress.XtraVerticalGrid
 {
     using System;
     using System.Collections.Generic;
+    using System.ComponentModel;
     using System.Windows.Forms;
     using DevExpress.XtraEditors.Repository;
     using DevExpress.XtraVerticalGrid.Events;
@@ -50,31 +51,47 @@ namespace DevExpress.XtraVerticalGrid
 
         private EditorRow RowOf(GridItem item)
         {
-            string name = "row" + item.PropertyDescriptor.Name;
-            EditorRow row;
-            if (!rows.TryGetValue(name, out row))
-            {
-                row = new EditorRow(item.PropertyDescriptor.Name);
-                row.Name = name;
-                row.Properties.Caption = item.Label;
-                rows[name] = row;
-            }
+            EditorRow row = RowOf(item.PropertyDescriptor);
             row.Properties.SetValueQuietly(item.Value);
             return row;
         }
 
-        protected override void OnSelectedGridItemChanged(SelectedGridItemChangedEventArgs e)
+        private EditorRow RowOf(PropertyDescriptor property)
         {
-            base.OnSelectedGridItemChanged(e);
-            if (e.NewSelection == null || e.NewSelection.PropertyDescriptor == null)
+            string name = "row" + property.Name;
+            EditorRow row;
+            if (!rows.TryGetValue(name, out row))
+            {
+                row = new EditorRow(property.Name);
+                row.Name = name;
+                row.Properties.Caption = property.DisplayName;
+                rows[name] = row;
+            }
+            return row;
+        }
+
+        /// <summary>
+        /// A new object gets its rows, and the CustomRecordCellEdit handlers choose each row's editor
+        /// (a DefaultEditors entry for its type unless they choose another).
+        /// </summary>
+        protected override void OnSelectedObjectsChanged(EventArgs e)
+        {
+            base.OnSelectedObjectsChanged(e);
+            rows.Clear();
+            if (SelectedObject == null)
                 return;
-            EditorRow row = RowOf(e.NewSelection);
-            RepositoryItem editor;
-            defaultEditors.TryGetValue(e.NewSelection.PropertyDescriptor.PropertyType, out editor);
-            GetCustomRowCellEditEventArgs args = new GetCustomRowCellEditEventArgs(row, 0, row.Properties.RowEdit ?? editor);
-            if (CustomRecordCellEdit != null)
-                CustomRecordCellEdit(this, args);
-            row.Properties.RowEdit = args.RepositoryItem;
+            foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(SelectedObject))
+            {
+                if (!property.IsBrowsable)
+                    continue;
+                EditorRow row = RowOf(property);
+                RepositoryItem editor;
+                defaultEditors.TryGetValue(property.PropertyType, out editor);
+                GetCustomRowCellEditEventArgs args = new GetCustomRowCellEditEventArgs(row, 0, editor);
+                if (CustomRecordCellEdit != null)
+                    CustomRecordCellEdit(this, args);
+                row.Properties.RowEdit = args.RepositoryItem;
+            }
         }
     }
 }
