@@ -56,12 +56,6 @@ namespace DevExpress.LookAndFeel
         }
 
         public bool UseDefaultLookAndFeel { get; set; }
-        public bool UseWindowsXPTheme { get; set; }
-
-        public void SetSkinStyle(string skinName)
-        {
-            SkinName = skinName;
-        }
 
         private void OnStyleChanged()
         {

@@ -15,11 +15,5 @@ namespace DevExpress.Utils
         }
 
         public bool Handled { get; set; }
-
-        public static DXMouseEventArgs GetMouseArgs(MouseEventArgs e)
-        {
-            DXMouseEventArgs args = e as DXMouseEventArgs;
-            return args ?? new DXMouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta);
-        }
     }
 }

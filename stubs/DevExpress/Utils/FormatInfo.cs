@@ -4,14 +4,14 @@ namespace DevExpress.Utils
     using System;
 
     /// <summary>
-    /// A format type and format string; GetDisplayText formats a value with them.
+    /// A format type and format string that values are shown with.
     /// </summary>
     public class FormatInfo
     {
         public FormatType FormatType { get; set; }
         public string FormatString { get; set; }
 
-        public string GetDisplayText(object value)
+        internal string GetDisplayText(object value)
         {
             if (value == null || value == DBNull.Value)
                 return string.Empty;

@@ -34,7 +34,6 @@ namespace DevExpress.XtraBars
         public int Id { get; set; }
         public Image LargeGlyph { get; set; }
         public int ImageIndex { get; set; }
-        public int LargeImageIndex { get; set; }
         public string Description { get; set; }
         public BarItemPaintStyle PaintStyle { get; set; }
         public SuperToolTip SuperTip { get; set; }
@@ -97,14 +96,6 @@ namespace DevExpress.XtraBars
                 hint = value;
                 Update();
             }
-        }
-
-        /// <summary>
-        /// Raises ItemClick, as a click on the item does.
-        /// </summary>
-        public void PerformClick()
-        {
-            OnClick(null);
         }
 
         internal void OnClick(BarItemLink link)

@@ -63,14 +63,12 @@ namespace DevExpress.XtraBars
         }
 
         public object Images { get; set; }
-        public object LargeImages { get; set; }
         public int MaxItemId { get; set; }
         public bool AllowCustomization { get; set; }
         public bool AllowMoveBarOnToolbar { get; set; }
         public bool AllowQuickCustomization { get; set; }
         public bool AllowShowToolbarsPopup { get; set; }
         public BarAndDockingController Controller { get; set; }
-        public Bar MainMenu { get; set; }
         public Bar StatusBar { get; set; }
 
         public void BeginInit()
@@ -261,7 +259,6 @@ namespace DevExpress.XtraBars
         public bool DrawDragBorder { get; set; }
         public bool UseWholeRow { get; set; }
         public bool MultiLine { get; set; }
-        public bool DrawSizeGrip { get; set; }
         public bool RotateWhenVertical { get; set; }
     }
 

@@ -53,7 +53,7 @@ namespace DevExpress.XtraBars
             shown.Show(point);
         }
 
-        public void HidePopup()
+        private void HidePopup()
         {
             if (strip != null)
             {

@@ -4,7 +4,6 @@
 namespace DevExpress.XtraEditors
 {
     using System;
-    using System.Data;
     using System.Windows.Forms;
     using DevExpress.XtraEditors.Controls;
     using DevExpress.XtraEditors.Repository;
@@ -137,29 +136,6 @@ namespace DevExpress.XtraEditors
         public object PopupWindow
         {
             get { return DroppedDown ? new Popup.PopupLookUpEditForm(this) : null; }
-        }
-
-        /// <summary>
-        /// The named field of the chosen row.
-        /// </summary>
-        public object GetColumnValue(string fieldName)
-        {
-            object row = SelectedItem;
-            if (row == null)
-                return null;
-            DataRowView view = row as DataRowView;
-            if (view != null)
-                return view[fieldName];
-            var property = System.ComponentModel.TypeDescriptor.GetProperties(row)[fieldName];
-            return property == null ? null : property.GetValue(row);
-        }
-
-        /// <summary>
-        /// The chosen row.
-        /// </summary>
-        public object GetSelectedDataRow()
-        {
-            return SelectedItem;
         }
 
         private void ApplyProperties()

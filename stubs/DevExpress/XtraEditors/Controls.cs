@@ -132,26 +132,10 @@ namespace DevExpress.XtraEditors
         }
 
         private readonly AppearanceObject appearance = new AppearanceObject();
-        private readonly AppearanceObject appearanceCaption = new AppearanceObject();
 
         public AppearanceObject Appearance
         {
             get { return appearance; }
-        }
-
-        public AppearanceObject AppearanceCaption
-        {
-            get { return appearanceCaption; }
-        }
-
-        public bool ShowCaption
-        {
-            get { return Text.Length > 0; }
-            set
-            {
-                if (!value)
-                    Text = string.Empty;
-            }
         }
     }
 

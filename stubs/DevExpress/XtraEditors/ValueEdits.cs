@@ -246,11 +246,7 @@ namespace DevExpress.XtraEditors
 
         public ProgressBarControl()
         {
-            properties.Changed += delegate
-            {
-                Minimum = properties.Minimum;
-                Maximum = properties.Maximum;
-            };
+            properties.Changed += delegate { Maximum = properties.Maximum; };
         }
 
         public RepositoryItemProgressBar Properties
@@ -276,14 +272,6 @@ namespace DevExpress.XtraEditors
         {
             get { return Position; }
             set { Position = Convert.ToInt32(value); }
-        }
-
-        /// <summary>
-        /// Moves the position on by Properties.Step.
-        /// </summary>
-        public void PerformStep()
-        {
-            Position += properties.Step;
         }
     }
 

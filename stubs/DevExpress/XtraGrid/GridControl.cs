@@ -29,9 +29,7 @@ namespace DevExpress.XtraGrid
     /// </summary>
     public class GridControl : DevExpress.XtraEditors.Container.EditorContainer, ISupportInitialize, DevExpress.XtraPrinting.IPrintable
     {
-        public const int InvalidRowHandle = int.MinValue;
-        public const int NewItemRowHandle = int.MinValue + 1;
-        public const int AutoFilterRowHandle = int.MinValue + 2;
+        internal const int InvalidRowHandle = int.MinValue;
 
         private readonly DataGridView grid = new DataGridView();
         private readonly TabControl details = new TabControl();
@@ -43,7 +41,6 @@ namespace DevExpress.XtraGrid
         private readonly Dictionary<int, GridView> detailViews = new Dictionary<int, GridView>();
         private BaseView mainView;
         private object dataSource;
-        private string dataMember;
         private int expandedRow = InvalidRowHandle;
         private bool syncing;
         private int initCount;
@@ -75,8 +72,6 @@ namespace DevExpress.XtraGrid
             {
                 MouseEventArgs args = Translate(e);
                 OnMouseUp(args);
-                if (MainView != null)
-                    MainView.RaiseMouseUp(args);
             };
             grid.MouseMove += delegate(object sender, MouseEventArgs e)
             {
@@ -131,16 +126,6 @@ namespace DevExpress.XtraGrid
             }
         }
 
-        public string DataMember
-        {
-            get { return dataMember; }
-            set
-            {
-                dataMember = value;
-                BindViews();
-            }
-        }
-
         /// <summary>
         /// The view that shows the rows; it joins ViewCollection.
         /// </summary>
@@ -180,8 +165,6 @@ namespace DevExpress.XtraGrid
             get { return lookAndFeel; }
         }
 
-        public bool UseEmbeddedNavigator { get; set; }
-        public bool ShowOnlyPredefinedDetails { get; set; }
 
         public override bool AllowDrop
         {
@@ -217,19 +200,6 @@ namespace DevExpress.XtraGrid
         }
 
         /// <summary>
-        /// Reads the data source again.
-        /// </summary>
-        public void RefreshDataSource()
-        {
-            BindViews();
-        }
-
-        public void ForceInitialize()
-        {
-            BindViews();
-        }
-
-        /// <summary>
         /// Writes the main view's visible rows and columns as an Excel XML spreadsheet.
         /// </summary>
         public void ExportToXls(string filePath)
@@ -262,7 +232,7 @@ namespace DevExpress.XtraGrid
                 return;
             ColumnView view = MainView as ColumnView;
             if (view != null)
-                view.SetDataSource(dataSource, dataMember);
+                view.SetDataSource(dataSource);
             CollapseDetail();
         }
 
@@ -393,8 +363,6 @@ namespace DevExpress.XtraGrid
                 grid.ColumnHeadersVisible = view.OptionsView.ShowColumnHeaders;
                 grid.RowHeadersVisible = view.OptionsView.ShowIndicator;
                 grid.MultiSelect = view.OptionsSelection.MultiSelect;
-                grid.AllowUserToOrderColumns = view.OptionsCustomization.AllowColumnMoving;
-                grid.AllowUserToResizeColumns = view.OptionsCustomization.AllowColumnResizing;
                 grid.AutoSizeColumnsMode = view.OptionsView.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
                 bool horizontal = view.OptionsView.ShowHorzLines && view.OptionsView.ShowHorizontalLines != DefaultBoolean.False;
                 bool vertical = view.OptionsView.ShowVertLines && view.OptionsView.ShowVerticalLines != DefaultBoolean.False;
@@ -532,7 +500,7 @@ namespace DevExpress.XtraGrid
                 return;
             if (e.RowIndex == -1 && e.ColumnIndex >= 0)
             {
-                ColumnHeaderCustomDrawEventArgs args = new ColumnHeaderCustomDrawEventArgs(e.Graphics, ColumnAt(e.ColumnIndex), e.CellBounds, view.Appearance.HeaderPanel);
+                ColumnHeaderCustomDrawEventArgs args = new ColumnHeaderCustomDrawEventArgs(ColumnAt(e.ColumnIndex), view.Appearance.HeaderPanel);
                 e.Handled = view.RaiseCustomDrawColumnHeader(args);
             }
             else if (e.ColumnIndex == -1 && e.RowIndex >= 0 && view.RaiseMasterRowGetRelationCount(e.RowIndex) > 0)
@@ -706,7 +674,7 @@ namespace DevExpress.XtraGrid
                 GridHitInfo hitInfo = CalcHitInfo(view, args.Location);
                 GridMenuType type = hitInfo.InRow ? GridMenuType.Row : hitInfo.InColumn ? GridMenuType.Column : GridMenuType.User;
                 GridViewMenu menu = type == GridMenuType.User ? null : new GridViewMenu(view);
-                PopupMenuShowingEventArgs menuArgs = new PopupMenuShowingEventArgs(type, menu, hitInfo, args.Location);
+                PopupMenuShowingEventArgs menuArgs = new PopupMenuShowingEventArgs(type, menu);
                 if (view.RaisePopupMenuShowing(menuArgs) && menuArgs.Menu != null)
                     menuArgs.Menu.Show(this, args.Location);
             }

@@ -32,11 +32,6 @@ namespace DevExpress.XtraGrid
         public string FieldName { get; set; }
         public string DisplayFormat { get; set; }
         public object Tag { get; set; }
-
-        /// <summary>
-        /// The total as last computed.
-        /// </summary>
-        public object SummaryValue { get; internal set; }
     }
 
     /// <summary>

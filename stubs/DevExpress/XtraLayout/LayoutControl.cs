@@ -61,11 +61,6 @@ namespace DevExpress.XtraLayout
         public bool AllowHotTrack { get; set; }
         public Utils.Padding Spacing { get; set; }
         public Utils.Padding Padding { get; set; }
-
-        public Rectangle Bounds
-        {
-            get { return new Rectangle(Location, Size); }
-        }
     }
 
     /// <summary>
@@ -113,8 +108,6 @@ namespace DevExpress.XtraLayout
             get { return items; }
         }
 
-        public bool GroupBordersVisible { get; set; } = true;
-        public bool EnableIndentsWithoutBorders { get; set; }
     }
 
     /// <summary>

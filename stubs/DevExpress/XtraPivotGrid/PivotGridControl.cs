@@ -167,15 +167,13 @@ namespace DevExpress.XtraPivotGrid
     {
         private readonly Func<string, object> columnValue;
 
-        public CustomFieldDataEventArgs(PivotGridField field, int listSourceRowIndex, Func<string, object> columnValue)
+        public CustomFieldDataEventArgs(PivotGridField field, Func<string, object> columnValue)
         {
             Field = field;
-            ListSourceRowIndex = listSourceRowIndex;
             this.columnValue = columnValue;
         }
 
         public PivotGridField Field { get; private set; }
-        public int ListSourceRowIndex { get; private set; }
         public object Value { get; set; }
 
         public object GetListSourceColumnValue(string columnName)
@@ -311,7 +309,7 @@ namespace DevExpress.XtraPivotGrid
             {
                 if (field.UnboundType == UnboundColumnType.Bound)
                     return read(row, field.FieldName);
-                CustomFieldDataEventArgs e = new CustomFieldDataEventArgs(field, row, name => read(row, name));
+                CustomFieldDataEventArgs e = new CustomFieldDataEventArgs(field, name => read(row, name));
                 if (CustomUnboundFieldData != null)
                     CustomUnboundFieldData(this, e);
                 return e.Value;

@@ -1,6 +1,5 @@
 // Stands in for DevExpress.XtraTab.XtraTabControl, XtraTabPage, XtraTabPageCollection,
-// TabHeaderLocation, TabOrientation, TabPageChangingEventArgs/Handler and
-// TabPageChangedEventArgs/Handler (DevExpress.XtraTab): tab pages on the Windows Forms TabControl.
+// TabHeaderLocation, TabOrientation and TabPageChangingEventArgs/Handler (DevExpress.XtraTab): tab pages on the Windows Forms TabControl.
 namespace DevExpress.XtraTab
 {
     using System;
@@ -24,32 +23,16 @@ namespace DevExpress.XtraTab
 
     public class TabPageChangingEventArgs : EventArgs
     {
-        public TabPageChangingEventArgs(XtraTabPage prevPage, XtraTabPage page)
+        public TabPageChangingEventArgs(XtraTabPage page)
         {
-            PrevPage = prevPage;
             Page = page;
         }
 
-        public XtraTabPage PrevPage { get; private set; }
         public XtraTabPage Page { get; private set; }
         public bool Cancel { get; set; }
     }
 
     public delegate void TabPageChangingEventHandler(object sender, TabPageChangingEventArgs e);
-
-    public class TabPageChangedEventArgs : EventArgs
-    {
-        public TabPageChangedEventArgs(XtraTabPage prevPage, XtraTabPage page)
-        {
-            PrevPage = prevPage;
-            Page = page;
-        }
-
-        public XtraTabPage PrevPage { get; private set; }
-        public XtraTabPage Page { get; private set; }
-    }
-
-    public delegate void TabPageChangedEventHandler(object sender, TabPageChangedEventArgs e);
 
     /// <summary>
     /// A tab control; SelectedPageChanging may cancel a change of page.
@@ -66,10 +49,8 @@ namespace DevExpress.XtraTab
 
         private readonly XtraTabPageCollection tabPages;
         private TabHeaderLocation headerLocation;
-        private XtraTabPage shownPage;
 
         public event TabPageChangingEventHandler SelectedPageChanging;
-        public event TabPageChangedEventHandler SelectedPageChanged;
 
         public XtraTabControl()
         {
@@ -106,16 +87,10 @@ namespace DevExpress.XtraTab
             set { SelectedIndex = value; }
         }
 
-        public new DefaultBoolean Multiline
-        {
-            get { return base.Multiline ? DefaultBoolean.True : DefaultBoolean.False; }
-            set { base.Multiline = value == DefaultBoolean.True; }
-        }
-
         public DefaultBoolean MultiLine
         {
-            get { return Multiline; }
-            set { Multiline = value; }
+            get { return Multiline ? DefaultBoolean.True : DefaultBoolean.False; }
+            set { Multiline = value == DefaultBoolean.True; }
         }
 
         protected override void OnSelecting(TabControlCancelEventArgs e)
@@ -123,19 +98,10 @@ namespace DevExpress.XtraTab
             base.OnSelecting(e);
             if (SelectedPageChanging != null && !e.Cancel)
             {
-                TabPageChangingEventArgs args = new TabPageChangingEventArgs(shownPage, e.TabPage as XtraTabPage);
+                TabPageChangingEventArgs args = new TabPageChangingEventArgs(e.TabPage as XtraTabPage);
                 SelectedPageChanging(this, args);
                 e.Cancel = args.Cancel;
             }
-        }
-
-        protected override void OnSelectedIndexChanged(EventArgs e)
-        {
-            base.OnSelectedIndexChanged(e);
-            XtraTabPage previous = shownPage;
-            shownPage = SelectedTabPage;
-            if (SelectedPageChanged != null)
-                SelectedPageChanged(this, new TabPageChangedEventArgs(previous, shownPage));
         }
 
         internal TabPageCollection BasePages
@@ -158,7 +124,6 @@ namespace DevExpress.XtraTab
         {
         }
 
-        public bool PageVisible { get; set; } = true;
     }
 
     /// <summary>

@@ -126,7 +126,6 @@ namespace DevExpress.XtraTreeList
         }
 
         public string KeyFieldName { get; set; }
-        public string ParentFieldName { get; set; }
 
         public TreeListOptionsBehavior OptionsBehavior
         {

@@ -87,7 +87,7 @@ namespace DevExpress.XtraVerticalGrid
                 EditorRow row = RowOf(property);
                 RepositoryItem editor;
                 defaultEditors.TryGetValue(property.PropertyType, out editor);
-                GetCustomRowCellEditEventArgs args = new GetCustomRowCellEditEventArgs(row, 0, editor);
+                GetCustomRowCellEditEventArgs args = new GetCustomRowCellEditEventArgs(row, editor);
                 if (CustomRecordCellEdit != null)
                     CustomRecordCellEdit(this, args);
                 row.Properties.RowEdit = args.RepositoryItem;
@@ -107,15 +107,13 @@ namespace DevExpress.XtraVerticalGrid.Events
     /// </summary>
     public class GetCustomRowCellEditEventArgs : EventArgs
     {
-        public GetCustomRowCellEditEventArgs(BaseRow row, int recordIndex, RepositoryItem repositoryItem)
+        public GetCustomRowCellEditEventArgs(BaseRow row, RepositoryItem repositoryItem)
         {
             Row = row;
-            RecordIndex = recordIndex;
             RepositoryItem = repositoryItem;
         }
 
         public BaseRow Row { get; private set; }
-        public int RecordIndex { get; private set; }
         public RepositoryItem RepositoryItem { get; set; }
     }
 

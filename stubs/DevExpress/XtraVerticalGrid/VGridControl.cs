@@ -54,8 +54,6 @@ namespace DevExpress.XtraVerticalGrid
         public AppearanceObject HideSelectionRow { get; } = new AppearanceObject();
         public AppearanceObject ExpandButton { get; } = new AppearanceObject();
         public AppearanceObject FocusedRecord { get; } = new AppearanceObject();
-        public AppearanceObject ReadOnlyRecordValue { get; } = new AppearanceObject();
-        public AppearanceObject DisabledRecordValue { get; } = new AppearanceObject();
         public AppearanceObject Empty { get; } = new AppearanceObject();
     }
 
@@ -63,7 +61,6 @@ namespace DevExpress.XtraVerticalGrid
     {
         public bool ShowVertLines { get; set; } = true;
         public bool ShowHorzLines { get; set; } = true;
-        public bool ShowButtons { get; set; } = true;
     }
 
     /// <summary>
@@ -175,8 +172,6 @@ namespace DevExpress.XtraVerticalGrid
                     grid.CurrentCell = grid[1, index];
             }
         }
-
-        public int RecordsInterval { get; set; }
 
         public void BeginInit()
         {
@@ -383,7 +378,7 @@ namespace DevExpress.XtraVerticalGrid.Rows
             get { return properties; }
         }
 
-        public VGridRows ChildRows
+        internal VGridRows ChildRows
         {
             get { return childRows; }
         }

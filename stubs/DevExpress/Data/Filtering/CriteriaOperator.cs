@@ -1,6 +1,6 @@
 // Stands in for DevExpress.Data.Filtering (DevExpress.Data): CriteriaOperator, BinaryOperator,
 // GroupOperator, FunctionOperator, OperandProperty, OperandValue, CriteriaOperatorCollection and
-// their operator-type enumerations. A criteria tree that compares equal by content, prints as a
+// their operator-type enumerations (OperandValue is internal here: the product makes none). A criteria tree that compares equal by content, prints as a
 // filter string and is evaluated against a row by the grid's filter.
 namespace DevExpress.Data.Filtering
 {
@@ -87,7 +87,7 @@ namespace DevExpress.Data.Filtering
             PropertyName = propertyName;
         }
 
-        public string PropertyName { get; set; }
+        internal string PropertyName { get; set; }
 
         internal override object Evaluate(Func<string, object> getValue)
         {
@@ -103,7 +103,7 @@ namespace DevExpress.Data.Filtering
     /// <summary>
     /// A constant in a criteria.
     /// </summary>
-    public class OperandValue : CriteriaOperator
+    internal class OperandValue : CriteriaOperator
     {
         public OperandValue(object value)
         {
@@ -135,9 +135,9 @@ namespace DevExpress.Data.Filtering
             OperatorType = type;
         }
 
-        public CriteriaOperator LeftOperand { get; set; }
-        public CriteriaOperator RightOperand { get; set; }
-        public BinaryOperatorType OperatorType { get; set; }
+        internal CriteriaOperator LeftOperand { get; set; }
+        internal CriteriaOperator RightOperand { get; set; }
+        internal BinaryOperatorType OperatorType { get; set; }
 
         internal override object Evaluate(Func<string, object> getValue)
         {
@@ -221,7 +221,7 @@ namespace DevExpress.Data.Filtering
         {
         }
 
-        public GroupOperatorType OperatorType { get; set; }
+        internal GroupOperatorType OperatorType { get; set; }
 
         public CriteriaOperatorCollection Operands
         {
@@ -258,9 +258,9 @@ namespace DevExpress.Data.Filtering
                 this.operands.Add(operand as CriteriaOperator ?? new OperandValue(operand));
         }
 
-        public FunctionOperatorType OperatorType { get; set; }
+        internal FunctionOperatorType OperatorType { get; set; }
 
-        public CriteriaOperatorCollection Operands
+        internal CriteriaOperatorCollection Operands
         {
             get { return operands; }
         }

@@ -44,7 +44,7 @@ namespace DevExpress.Utils.Menu
         /// <summary>
         /// Raises Click, as choosing the item does.
         /// </summary>
-        public void OnClick()
+        internal void OnClick()
         {
             if (Click != null)
                 Click(this, EventArgs.Empty);

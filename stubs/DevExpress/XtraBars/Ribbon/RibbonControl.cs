@@ -119,12 +119,6 @@ namespace DevExpress.XtraBars.Ribbon
             set { manager.Images = value; }
         }
 
-        public object LargeImages
-        {
-            get { return manager.LargeImages; }
-            set { manager.LargeImages = value; }
-        }
-
         public BarAndDockingController Controller
         {
             get { return manager.Controller; }
@@ -151,7 +145,6 @@ namespace DevExpress.XtraBars.Ribbon
         public bool ShowToolbarCustomizeItem { get; set; }
         public RibbonQuickAccessToolbarLocation ToolbarLocation { get; set; }
         public RibbonStatusBar StatusBar { get; set; }
-        public RibbonPage SelectedPage { get; set; }
 
         /// <summary>
         /// A minimized ribbon hides its page menus and keeps only its buttons.
@@ -213,11 +206,7 @@ namespace DevExpress.XtraBars.Ribbon
                     ToolStripMenuItem menu = new ToolStripMenuItem(page.Text);
                     menu.DropDownItems.Add(new ToolStripSeparator());
                     RibbonPage shown = page;
-                    menu.DropDownOpening += delegate
-                    {
-                        SelectedPage = shown;
-                        shown.FillItems(menu.DropDownItems);
-                    };
+                    menu.DropDownOpening += delegate { shown.FillItems(menu.DropDownItems); };
                     base.Items.Add(menu);
                 }
             }

@@ -60,7 +60,6 @@ namespace DevExpress.XtraEditors.Controls
             Visible = visible;
             IsLeft = isLeft;
             Image = image;
-            Shortcut = shortcut;
             ToolTip = toolTip;
             Tag = tag;
         }
@@ -70,9 +69,8 @@ namespace DevExpress.XtraEditors.Controls
         public int Width { get; set; }
         public bool Enabled { get; set; }
         public bool Visible { get; set; }
-        public bool IsLeft { get; set; }
         public Image Image { get; set; }
-        public KeyShortcut Shortcut { get; set; }
+        internal bool IsLeft { get; set; }
         public string ToolTip { get; set; }
         public object Tag { get; set; }
 

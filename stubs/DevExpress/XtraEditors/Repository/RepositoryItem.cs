@@ -3,9 +3,9 @@
 // RepositoryItemLookUpEdit, RepositoryItemSpinEdit, RepositoryItemCalcEdit, RepositoryItemCheckEdit,
 // RepositoryItemProgressBar, RepositoryItemRadioGroup, RepositoryItemPictureEdit,
 // RepositoryItemImageEdit, RepositoryItemPopupContainerEdit, RepositoryItemDateEdit,
-// RepositoryItemTimeEdit, RepositoryItemMemoEdit, RepositoryItemMemoExEdit and
-// RepositoryItemCollection (DevExpress.XtraEditors): an editor's settings, held by the editor as
-// Properties or shared by grid columns and bar items as their in-place editor.
+// RepositoryItemTimeEdit, RepositoryItemHyperLinkEdit and RepositoryItemCollection
+// (DevExpress.XtraEditors): an editor's settings, held by the editor as Properties or shared by grid
+// columns and bar items as their in-place editor.
 namespace DevExpress.XtraEditors.Repository
 {
     using System;
@@ -111,7 +111,7 @@ namespace DevExpress.XtraEditors.Repository
         /// <summary>
         /// The value as this editor shows it: through DisplayFormat.
         /// </summary>
-        public virtual string GetDisplayText(object editValue)
+        internal virtual string GetDisplayText(object editValue)
         {
             if ((editValue == null || editValue == DBNull.Value) && NullText != null)
                 return NullText;
@@ -168,7 +168,6 @@ namespace DevExpress.XtraEditors.Repository
         private readonly EditorButtonCollection buttons = new EditorButtonCollection();
 
         public event ButtonPressedEventHandler ButtonClick;
-        public event ButtonPressedEventHandler ButtonPressed;
 
         public RepositoryItemButtonEdit()
         {
@@ -185,11 +184,8 @@ namespace DevExpress.XtraEditors.Repository
 
         internal void RaiseButtonClick(object editor, EditorButton button)
         {
-            ButtonPressedEventArgs e = new ButtonPressedEventArgs(button);
-            if (ButtonPressed != null)
-                ButtonPressed(editor, e);
             if (ButtonClick != null)
-                ButtonClick(editor, e);
+                ButtonClick(editor, new ButtonPressedEventArgs(button));
         }
     }
 
@@ -260,7 +256,7 @@ namespace DevExpress.XtraEditors.Repository
 
         public object SmallImages { get; set; }
 
-        public override string GetDisplayText(object editValue)
+        internal override string GetDisplayText(object editValue)
         {
             foreach (ImageComboBoxItem item in items)
                 if (Equals(item.Value, editValue))
@@ -317,7 +313,6 @@ namespace DevExpress.XtraEditors.Repository
         public int PopupWidth { get; set; }
         public BestFitMode BestFitMode { get; set; }
         public HeaderClickMode HeaderClickMode { get; set; }
-        public bool ShowHeader { get; set; }
         public bool ImmediatePopup { get; set; }
 
         /// <summary>
@@ -404,26 +399,13 @@ namespace DevExpress.XtraEditors.Repository
 
         public CheckStyles CheckStyle { get; set; }
         public StyleIndeterminate NullStyle { get; set; }
-        public object ValueChecked { get; set; }
-        public object ValueUnchecked { get; set; }
         public object ValueGrayed { get; set; }
         public int RadioGroupIndex { get; set; }
     }
 
     public class RepositoryItemProgressBar : RepositoryItem
     {
-        private int minimum;
         private int maximum = 100;
-
-        public int Minimum
-        {
-            get { return minimum; }
-            set
-            {
-                minimum = value;
-                OnChanged();
-            }
-        }
 
         public int Maximum
         {
@@ -437,7 +419,6 @@ namespace DevExpress.XtraEditors.Repository
 
         public int Step { get; set; }
         public bool ShowTitle { get; set; }
-        public bool PercentView { get; set; }
         public ProgressViewStyle ProgressViewStyle { get; set; }
         public Color StartColor { get; set; }
         public Color EndColor { get; set; }
@@ -492,14 +473,6 @@ namespace DevExpress.XtraEditors.Repository
     }
 
     public class RepositoryItemTimeEdit : RepositoryItemButtonEdit
-    {
-    }
-
-    public class RepositoryItemMemoEdit : RepositoryItemTextEdit
-    {
-    }
-
-    public class RepositoryItemMemoExEdit : RepositoryItemButtonEdit
     {
     }
 

@@ -117,7 +117,6 @@ namespace DevExpress.XtraGrid.Columns
                 return View != null && View.GridControl != null ? View.GridControl.ShownWidth(this) : width;
             }
         }
-        public int MaxWidth { get; set; }
 
         public ColumnSortOrder SortOrder
         {
@@ -130,9 +129,9 @@ namespace DevExpress.XtraGrid.Columns
             }
         }
 
-        public int SortIndex { get; set; }
+        internal int SortIndex { get; set; }
 
-        public int GroupIndex
+        internal int GroupIndex
         {
             get { return groupIndex; }
             set
@@ -141,11 +140,6 @@ namespace DevExpress.XtraGrid.Columns
                 if (View != null)
                     View.RefreshData();
             }
-        }
-
-        public int AbsoluteIndex
-        {
-            get { return View == null ? -1 : View.Columns.IndexOf(this); }
         }
 
         public FormatInfo DisplayFormat
@@ -159,7 +153,6 @@ namespace DevExpress.XtraGrid.Columns
         public ShowButtonModeEnum ShowButtonMode { get; set; }
         public string ToolTip { get; set; }
         public int ImageIndex { get; set; }
-        public ColumnSortMode SortMode { get; set; }
 
         public AppearanceObject AppearanceCell
         {
@@ -225,14 +218,6 @@ namespace DevExpress.XtraGrid.Columns
         }
     }
 
-    public enum ColumnSortMode
-    {
-        Default,
-        Value,
-        DisplayText,
-        Custom
-    }
-
     /// <summary>
     /// What the user may do with a column.
     /// </summary>
@@ -244,7 +229,6 @@ namespace DevExpress.XtraGrid.Columns
             AllowSort = DefaultBoolean.Default;
             AllowMove = true;
             AllowSize = true;
-            AllowFocus = true;
             ShowInCustomizationForm = true;
         }
 
@@ -254,10 +238,8 @@ namespace DevExpress.XtraGrid.Columns
         public DefaultBoolean AllowGroup { get; set; }
         public bool AllowMove { get; set; }
         public bool AllowSize { get; set; }
-        public bool AllowFocus { get; set; }
         public bool FixedWidth { get; set; }
         public bool ShowInCustomizationForm { get; set; }
-        public bool ShowCaption { get; set; }
     }
 
     /// <summary>
@@ -294,7 +276,7 @@ namespace DevExpress.XtraGrid.Columns
             return null;
         }
 
-        public GridColumn ColumnByName(string name)
+        internal GridColumn ColumnByName(string name)
         {
             foreach (GridColumn column in this)
                 if (column.Name == name)
@@ -305,19 +287,12 @@ namespace DevExpress.XtraGrid.Columns
         /// <summary>
         /// Adds a visible column bound to the field.
         /// </summary>
-        public GridColumn AddField(string fieldName)
+        internal GridColumn AddField(string fieldName)
         {
             GridColumn column = new GridColumn();
             column.FieldName = fieldName;
             Add(column);
             column.Visible = true;
-            return column;
-        }
-
-        public GridColumn AddVisible(string fieldName, string caption)
-        {
-            GridColumn column = AddField(fieldName);
-            column.Caption = caption;
             return column;
         }
 

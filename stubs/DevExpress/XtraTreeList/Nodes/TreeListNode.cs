@@ -74,16 +74,10 @@ namespace DevExpress.XtraTreeList.Nodes
             set { treeNode.SelectedImageIndex = value; }
         }
 
-        public int StateImageIndex
+        internal int StateImageIndex
         {
             get { return treeNode.StateImageIndex; }
             set { treeNode.StateImageIndex = value; }
-        }
-
-        public object this[object columnID]
-        {
-            get { return GetValue(columnID); }
-            set { SetValue(columnID, value); }
         }
 
         internal TreeNode TreeNode
@@ -94,7 +88,7 @@ namespace DevExpress.XtraTreeList.Nodes
         /// <summary>
         /// The node's value in a column, given by field name, column or column index.
         /// </summary>
-        public object GetValue(object columnID)
+        internal object GetValue(object columnID)
         {
             object value;
             return values.TryGetValue(FieldOf(columnID), out value) ? value : null;

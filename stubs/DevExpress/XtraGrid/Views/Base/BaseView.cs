@@ -26,7 +26,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public event EventHandler Click;
         public event EventHandler DoubleClick;
         public event MouseEventHandler MouseDown;
-        public event MouseEventHandler MouseUp;
         public event MouseEventHandler MouseMove;
         public event KeyEventHandler KeyDown;
 
@@ -38,7 +37,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public string Name { get; set; }
         public string PaintStyleName { get; set; } = "Default";
 
-        public bool IsUpdateLocked
+        internal bool IsUpdateLocked
         {
             get { return updateCount > 0; }
         }
@@ -54,26 +53,10 @@ namespace DevExpress.XtraGrid.Views.Base
                 RefreshData();
         }
 
-        public void BeginDataUpdate()
-        {
-            BeginUpdate();
-        }
-
-        public void EndDataUpdate()
-        {
-            EndUpdate();
-        }
-
         /// <summary>
         /// Reads the rows from the data source again and redraws.
         /// </summary>
         public abstract void RefreshData();
-
-        public void LayoutChanged()
-        {
-            if (GridControl != null)
-                GridControl.OnViewLayoutChanged(this);
-        }
 
         public void Invalidate()
         {
@@ -119,12 +102,6 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (MouseDown != null)
                 MouseDown(this, e);
-        }
-
-        internal void RaiseMouseUp(MouseEventArgs e)
-        {
-            if (MouseUp != null)
-                MouseUp(this, e);
         }
 
         internal void RaiseMouseMove(MouseEventArgs e)

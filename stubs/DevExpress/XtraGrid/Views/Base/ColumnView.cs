@@ -37,8 +37,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public event FocusedRowChangedEventHandler FocusedRowChanged;
         public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
-        public event EventHandler SelectionChanged;
-        public event EventHandler ColumnFilterChanged;
 
         protected ColumnView()
         {
@@ -73,11 +71,6 @@ namespace DevExpress.XtraGrid.Views.Base
             get { return rows.Count; }
         }
 
-        public int DataRowCount
-        {
-            get { return rows.Count; }
-        }
-
         internal int VisibleColumnCount
         {
             get { return columns.Count(c => c.Visible); }
@@ -99,12 +92,11 @@ namespace DevExpress.XtraGrid.Views.Base
                 int handle = IsValidRowHandle(value) ? value : GridControl.InvalidRowHandle;
                 if (handle == focusedRowHandle)
                     return;
-                int previous = focusedRowHandle;
                 focusedRowHandle = handle;
                 if (GridControl != null)
                     GridControl.OnFocusedRowChanged(this);
                 if (FocusedRowChanged != null)
-                    FocusedRowChanged(this, new FocusedRowChangedEventArgs(previous, handle));
+                    FocusedRowChanged(this, new FocusedRowChangedEventArgs(handle));
             }
         }
 
@@ -121,8 +113,6 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 filterCriteria = value;
                 RefreshData();
-                if (ColumnFilterChanged != null)
-                    ColumnFilterChanged(this, EventArgs.Empty);
             }
         }
 
@@ -140,7 +130,7 @@ namespace DevExpress.XtraGrid.Views.Base
             get { return new ViewFilter(this); }
         }
 
-        public bool IsValidRowHandle(int rowHandle)
+        internal bool IsValidRowHandle(int rowHandle)
         {
             return rowHandle >= 0 && rowHandle < rows.Count;
         }
@@ -154,20 +144,10 @@ namespace DevExpress.XtraGrid.Views.Base
             return IsValidRowHandle(rowHandle) ? rows[rowHandle] : null;
         }
 
-        public object GetFocusedRow()
-        {
-            return GetRow(focusedRowHandle);
-        }
-
         public DataRow GetDataRow(int rowHandle)
         {
             DataRowView view = GetRow(rowHandle) as DataRowView;
             return view == null ? null : view.Row;
-        }
-
-        public DataRow GetFocusedDataRow()
-        {
-            return GetDataRow(focusedRowHandle);
         }
 
         public object GetRowCellValue(int rowHandle, GridColumn column)
@@ -180,15 +160,10 @@ namespace DevExpress.XtraGrid.Views.Base
             return ValueOf(GetRow(rowHandle), fieldName);
         }
 
-        public object GetFocusedRowCellValue(string fieldName)
-        {
-            return GetRowCellValue(focusedRowHandle, fieldName);
-        }
-
         /// <summary>
         /// Writes a cell's value into the data source.
         /// </summary>
-        public void SetRowCellValue(int rowHandle, GridColumn column, object value)
+        internal void SetRowCellValue(int rowHandle, GridColumn column, object value)
         {
             object row = GetRow(rowHandle);
             if (row == null || column == null)
@@ -219,8 +194,7 @@ namespace DevExpress.XtraGrid.Views.Base
             string text = column.ColumnEdit != null ? column.ColumnEdit.GetDisplayText(value) : column.DisplayFormat.GetDisplayText(value);
             if (CustomColumnDisplayText != null)
             {
-                CustomColumnDisplayTextEventArgs e = new CustomColumnDisplayTextEventArgs(column, value, text, GetDataSourceRowIndex(rowHandle));
-                e.GroupRowHandle = rowHandle;
+                CustomColumnDisplayTextEventArgs e = new CustomColumnDisplayTextEventArgs(column, value, text, rowHandle);
                 CustomColumnDisplayText(this, e);
                 text = e.DisplayText;
             }
@@ -276,32 +250,10 @@ namespace DevExpress.XtraGrid.Views.Base
             return selectedRows.Where(IsValidRowHandle).ToArray();
         }
 
-        public void SelectRow(int rowHandle)
-        {
-            if (IsValidRowHandle(rowHandle) && !selectedRows.Contains(rowHandle))
-            {
-                selectedRows.Add(rowHandle);
-                OnSelectionChanged();
-            }
-        }
-
-        public void ClearSelection()
-        {
-            selectedRows.Clear();
-            OnSelectionChanged();
-        }
-
         internal void SetSelectedRows(IEnumerable<int> handles)
         {
             selectedRows.Clear();
             selectedRows.AddRange(handles);
-            OnSelectionChanged();
-        }
-
-        private void OnSelectionChanged()
-        {
-            if (SelectionChanged != null)
-                SelectionChanged(this, EventArgs.Empty);
         }
 
         /// <summary>
@@ -340,7 +292,7 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>
         /// Takes the grid control's data source.
         /// </summary>
-        internal void SetDataSource(object dataSource, string dataMember)
+        internal void SetDataSource(object dataSource)
         {
             if (boundList != null)
                 boundList.ListChanged -= OnListChanged;
@@ -348,7 +300,7 @@ namespace DevExpress.XtraGrid.Views.Base
             object resolved = dataSource;
             DataSet set = dataSource as DataSet;
             if (set != null)
-                resolved = !string.IsNullOrEmpty(dataMember) ? set.Tables[dataMember] : set.Tables.Count > 0 ? set.Tables[0] : null;
+                resolved = set.Tables.Count > 0 ? set.Tables[0] : null;
             RealTimeSource realTime = resolved as RealTimeSource;
             source = realTime != null ? RealTimeSource.ListOf(realTime.DataSource) : RealTimeSource.ListOf(resolved);
             properties = realTime != null ? realTime.GetItemProperties()
@@ -356,7 +308,7 @@ namespace DevExpress.XtraGrid.Views.Base
             boundList = source as IBindingList;
             if (boundList != null)
                 boundList.ListChanged += OnListChanged;
-            if (columns.Count == 0 && optionsBehavior.AutoPopulateColumns && source != null)
+            if (columns.Count == 0 && source != null)
                 PopulateColumns();
             RefreshData();
         }

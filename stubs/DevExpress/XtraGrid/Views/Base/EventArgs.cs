@@ -1,6 +1,6 @@
 // Stands in for DevExpress.XtraGrid.Views.Base.ShowButtonModeEnum, ShowFilterPanelMode,
-// CustomColumnDisplayTextEventArgs/Handler, FocusedRowChangedEventArgs/Handler, RowCellCustomDrawEventArgs
-// and ViewFilter (DevExpress.XtraGrid): the enumerations and event data of column views.
+// CustomColumnDisplayTextEventArgs/Handler, FocusedRowChangedEventArgs/Handler and ViewFilter
+// (DevExpress.XtraGrid): the enumerations and event data of column views.
 namespace DevExpress.XtraGrid.Views.Base
 {
     using System;
@@ -27,36 +27,33 @@ namespace DevExpress.XtraGrid.Views.Base
     /// </summary>
     public class CustomColumnDisplayTextEventArgs : EventArgs
     {
-        public CustomColumnDisplayTextEventArgs(GridColumn column, object value, string displayText, int listSourceRowIndex)
+        public CustomColumnDisplayTextEventArgs(GridColumn column, object value, string displayText, int rowHandle)
         {
             Column = column;
             Value = value;
             DisplayText = displayText;
-            ListSourceRowIndex = listSourceRowIndex;
+            GroupRowHandle = rowHandle;
         }
 
         public GridColumn Column { get; private set; }
         public object Value { get; private set; }
         public string DisplayText { get; set; }
-        public int ListSourceRowIndex { get; private set; }
 
         /// <summary>
         /// The handle of the row whose cell this is.
         /// </summary>
-        public int GroupRowHandle { get; internal set; }
+        public int GroupRowHandle { get; private set; }
     }
 
     public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);
 
     public class FocusedRowChangedEventArgs : EventArgs
     {
-        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
+        public FocusedRowChangedEventArgs(int focusedRowHandle)
         {
-            PrevFocusedRowHandle = prevFocusedRowHandle;
             FocusedRowHandle = focusedRowHandle;
         }
 
-        public int PrevFocusedRowHandle { get; private set; }
         public int FocusedRowHandle { get; private set; }
     }
 
@@ -77,11 +74,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public CriteriaOperator Criteria
         {
             get { return view.ActiveFilterCriteria; }
-        }
-
-        public void Clear()
-        {
-            view.ActiveFilterCriteria = null;
         }
     }
 }

@@ -13,7 +13,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool ReadOnly { get; set; }
         public bool KeepFocusedRowOnUpdate { get; set; } = true;
         public bool AllowIncrementalSearch { get; set; }
-        public bool AutoPopulateColumns { get; set; } = true;
     }
 }
 
@@ -44,8 +43,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowFooter { get; set; }
         public bool ShowPreviewLines { get; set; }
         public bool ShowChildrenInGroupPanel { get; set; }
-        public bool EnableAppearanceEvenRow { get; set; }
-        public bool EnableAppearanceOddRow { get; set; }
         public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
     }
 
@@ -70,8 +67,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool AllowFilter { get; set; } = true;
         public bool AllowSort { get; set; } = true;
         public bool AllowGroup { get; set; } = true;
-        public bool AllowColumnMoving { get; set; } = true;
-        public bool AllowColumnResizing { get; set; } = true;
     }
 
     public class GridOptionsNavigation
@@ -82,7 +77,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridOptionsMenu
     {
         public bool EnableFooterMenu { get; set; } = true;
-        public bool EnableColumnMenu { get; set; } = true;
     }
 
     public class GridOptionsPrint

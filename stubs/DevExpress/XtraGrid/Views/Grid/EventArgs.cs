@@ -19,17 +19,15 @@ namespace DevExpress.XtraGrid.Views.Grid
     /// </summary>
     public class RowCellStyleEventArgs : EventArgs
     {
-        public RowCellStyleEventArgs(int rowHandle, GridColumn column, object cellValue, AppearanceObject appearance)
+        public RowCellStyleEventArgs(int rowHandle, GridColumn column, AppearanceObject appearance)
         {
             RowHandle = rowHandle;
             Column = column;
-            CellValue = cellValue;
             Appearance = appearance;
         }
 
         public int RowHandle { get; private set; }
         public GridColumn Column { get; private set; }
-        public object CellValue { get; private set; }
         public AppearanceObject Appearance { get; private set; }
     }
 
@@ -68,19 +66,15 @@ namespace DevExpress.XtraGrid.Views.Grid
     /// </summary>
     public class PopupMenuShowingEventArgs : EventArgs
     {
-        public PopupMenuShowingEventArgs(GridMenuType menuType, GridViewMenu menu, GridHitInfo hitInfo, Point point)
+        public PopupMenuShowingEventArgs(GridMenuType menuType, GridViewMenu menu)
         {
             MenuType = menuType;
             Menu = menu;
-            HitInfo = hitInfo;
-            Point = point;
             Allow = true;
         }
 
         public GridMenuType MenuType { get; private set; }
         public GridViewMenu Menu { get; set; }
-        public GridHitInfo HitInfo { get; private set; }
-        public Point Point { get; private set; }
         public bool Allow { get; set; }
     }
 
@@ -154,17 +148,13 @@ namespace DevExpress.XtraGrid.Views.Grid
     /// </summary>
     public class ColumnHeaderCustomDrawEventArgs : EventArgs
     {
-        public ColumnHeaderCustomDrawEventArgs(Graphics graphics, GridColumn column, Rectangle bounds, AppearanceObject appearance)
+        public ColumnHeaderCustomDrawEventArgs(GridColumn column, AppearanceObject appearance)
         {
-            Graphics = graphics;
             Column = column;
-            Bounds = bounds;
             Appearance = appearance;
         }
 
-        public Graphics Graphics { get; private set; }
         public GridColumn Column { get; private set; }
-        public Rectangle Bounds { get; private set; }
         public AppearanceObject Appearance { get; private set; }
         public bool Handled { get; set; }
     }

@@ -139,7 +139,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     Copy(condition.Appearance, result);
             }
             if (RowCellStyle != null)
-                RowCellStyle(this, new RowCellStyleEventArgs(rowHandle, column, GetRowCellValue(rowHandle, column), result));
+                RowCellStyle(this, new RowCellStyleEventArgs(rowHandle, column, result));
             return result;
         }
 
@@ -179,30 +179,17 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         /// <summary>
-        /// The total of a summary item over all rows: Sum, Min, Max, Count, Average, or the
-        /// CustomSummaryCalculate handlers' result.
+        /// The total of a summary item over all rows: Sum, Min, Max, Count, Average, or what the
+        /// CustomSummaryCalculate handlers set.
         /// </summary>
         internal object CalculateSummary(GridSummaryItem item)
         {
             if (item.SummaryType == SummaryItemType.Custom)
             {
-                CustomSummaryEventArgs start = new CustomSummaryEventArgs(GridControl.InvalidRowHandle, null, item, CustomSummaryProcess.Start);
+                CustomSummaryEventArgs e = new CustomSummaryEventArgs(item);
                 if (CustomSummaryCalculate != null)
-                    CustomSummaryCalculate(this, start);
-                object total = start.TotalValue;
-                for (int i = 0; i < RowCount; i++)
-                {
-                    CustomSummaryEventArgs step = new CustomSummaryEventArgs(i, GetRowCellValue(i, item.FieldName), item, CustomSummaryProcess.Calculate);
-                    step.TotalValue = total;
-                    if (CustomSummaryCalculate != null)
-                        CustomSummaryCalculate(this, step);
-                    total = step.TotalValue;
-                }
-                CustomSummaryEventArgs end = new CustomSummaryEventArgs(GridControl.InvalidRowHandle, null, item, CustomSummaryProcess.Finalize);
-                end.TotalValue = total;
-                if (CustomSummaryCalculate != null)
-                    CustomSummaryCalculate(this, end);
-                return item.SummaryValue = end.TotalValue;
+                    CustomSummaryCalculate(this, e);
+                return e.TotalValue;
             }
             decimal sum = 0;
             decimal? min = null;
@@ -224,12 +211,12 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             switch (item.SummaryType)
             {
-                case SummaryItemType.Sum: return item.SummaryValue = sum;
-                case SummaryItemType.Min: return item.SummaryValue = min;
-                case SummaryItemType.Max: return item.SummaryValue = max;
-                case SummaryItemType.Count: return item.SummaryValue = count;
-                case SummaryItemType.Average: return item.SummaryValue = count == 0 ? (decimal?)null : sum / count;
-                default: return item.SummaryValue = null;
+                case SummaryItemType.Sum: return sum;
+                case SummaryItemType.Min: return min;
+                case SummaryItemType.Max: return max;
+                case SummaryItemType.Count: return count;
+                case SummaryItemType.Average: return count == 0 ? (decimal?)null : sum / count;
+                default: return null;
             }
         }
 

@@ -4,7 +4,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
     using DevExpress.XtraGrid.Columns;
 
-    public enum GridHitTest
+    internal enum GridHitTest
     {
         None,
         RowCell,
@@ -18,14 +18,14 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
     /// </summary>
     public class GridHitInfo
     {
-        public GridHitInfo(GridHitTest hitTest, int rowHandle, GridColumn column)
+        internal GridHitInfo(GridHitTest hitTest, int rowHandle, GridColumn column)
         {
             HitTest = hitTest;
             RowHandle = rowHandle;
             Column = column;
         }
 
-        public GridHitTest HitTest { get; private set; }
+        internal GridHitTest HitTest { get; private set; }
         public int RowHandle { get; private set; }
         public GridColumn Column { get; private set; }
 
@@ -39,7 +39,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
             get { return HitTest == GridHitTest.RowCell; }
         }
 
-        public bool InColumn
+        internal bool InColumn
         {
             get { return HitTest == GridHitTest.Column; }
         }
@@ -47,11 +47,6 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public bool InColumnPanel
         {
             get { return HitTest == GridHitTest.Column; }
-        }
-
-        public bool IsValid
-        {
-            get { return HitTest != GridHitTest.None; }
         }
 
         /// <summary>
