@@ -23,12 +23,8 @@ namespace DevExpress.Data
     public enum UnboundColumnType
     {
         Bound,
-        Integer,
         Decimal,
-        DateTime,
-        String,
-        Boolean,
-        Object
+        String
     }
 }
 
@@ -37,10 +33,6 @@ namespace DevExpress.Data.PivotGrid
     public enum PivotSummaryType
     {
         Count,
-        Sum,
-        Min,
-        Max,
-        Average,
         Custom
     }
 }

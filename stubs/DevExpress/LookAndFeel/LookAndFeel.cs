@@ -11,7 +11,6 @@ namespace DevExpress.LookAndFeel
         Flat,
         UltraFlat,
         Style3D,
-        Office2003,
         Skin
     }
 

@@ -9,7 +9,6 @@ namespace DevExpress.XtraBars
     public enum BarButtonStyle
     {
         Default,
-        Check,
         DropDown
     }
 
@@ -32,14 +31,12 @@ namespace DevExpress.XtraBars
     public enum BarItemLinkAlignment
     {
         Default,
-        Left,
         Right
     }
 
     public enum BarItemPaintStyle
     {
         Standard,
-        Caption,
         CaptionGlyph
     }
 
@@ -47,8 +44,7 @@ namespace DevExpress.XtraBars
     {
         Always,
         Never,
-        OnlyInCustomizing,
-        OnlyInRuntime
+        OnlyInCustomizing
     }
 
     /// <summary>

@@ -79,7 +79,6 @@ namespace DevExpress.XtraGrid
         Equal,
         NotEqual,
         Between,
-        NotBetween,
         Less,
         Greater,
         GreaterOrEqual,

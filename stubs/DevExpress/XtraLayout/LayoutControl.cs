@@ -37,7 +37,6 @@ namespace DevExpress.XtraLayout
     public enum SizeConstraintsType
     {
         Default,
-        SupportHorzAlignment,
         Custom
     }
 

@@ -26,8 +26,7 @@ namespace DevExpress.XtraNavBar
     [Flags]
     public enum NavBarDragDrop
     {
-        None = 0,
-        Default = 1
+        None = 0
     }
 
     public class NavBarLinkEventArgs : EventArgs

@@ -27,15 +27,13 @@ namespace DevExpress.XtraPivotGrid
     {
         RowArea,
         ColumnArea,
-        FilterArea,
         DataArea
     }
 
     public enum PivotDataArea
     {
         None,
-        ColumnArea,
-        RowArea
+        ColumnArea
     }
 
     [Flags]
@@ -43,16 +41,12 @@ namespace DevExpress.XtraPivotGrid
     {
         All = 15,
         RowArea = 1,
-        ColumnArea = 2,
-        FilterArea = 4,
         DataArea = 8
     }
 
     public enum PivotSortMode
     {
         Default,
-        Value,
-        DisplayText,
         Custom
     }
 
@@ -65,7 +59,6 @@ namespace DevExpress.XtraPivotGrid
     public enum PivotTotalsVisibility
     {
         AutomaticTotals,
-        CustomTotals,
         None
     }
 

@@ -17,7 +17,6 @@ namespace DevExpress.XtraTab
     public enum TabOrientation
     {
         Default,
-        Horizontal,
         Vertical
     }
 

@@ -22,23 +22,19 @@ namespace DevExpress.XtraVerticalGrid
     public enum LayoutViewStyle
     {
         BandsView,
-        SingleRecordView,
-        MultiRecordView
+        SingleRecordView
     }
 
     public enum TreeButtonStyle
     {
         Default,
-        ExplorerBar,
         TreeView
     }
 
     public enum ShowButtonModeEnum
     {
         Default,
-        ShowAlways,
-        ShowForFocusedRow,
-        ShowOnlyInEditor
+        ShowAlways
     }
 
     public class VGridAppearanceCollection

@@ -20,17 +20,13 @@ namespace DevExpress.XtraBars.Ribbon
     {
         Default = 0,
         Large = 1,
-        SmallWithText = 2,
-        SmallWithoutText = 4,
-        All = 7
+        SmallWithText = 2
     }
 
     public enum RibbonQuickAccessToolbarLocation
     {
         Default,
-        Above,
-        Below,
-        Hidden
+        Above
     }
 
     /// <summary>

@@ -6,7 +6,6 @@ namespace DevExpress.XtraEditors.Controls
     public enum BestFitMode
     {
         None,
-        BestFit,
         BestFitResizePopup
     }
 
@@ -33,8 +32,7 @@ namespace DevExpress.XtraEditors.Controls
 
     public enum HeaderClickMode
     {
-        Default,
-        AutoSearch
+        Default
     }
 
     public enum ProgressViewStyle
@@ -53,7 +51,6 @@ namespace DevExpress.XtraEditors.Controls
     public enum StyleIndeterminate
     {
         Grayed,
-        Checked,
         Unchecked
     }
 
@@ -76,7 +73,6 @@ namespace DevExpress.XtraEditors
     public enum LabelAutoSizeMode
     {
         Default,
-        None,
         Horizontal,
         Vertical
     }
@@ -87,10 +83,7 @@ namespace DevExpress.XtraEditors.Mask
     public enum MaskType
     {
         None,
-        Numeric,
-        DateTime,
-        RegEx,
-        Simple
+        RegEx
     }
 
     /// <summary>

@@ -15,8 +15,7 @@ namespace DevExpress.XtraGrid.Columns
     public enum FixedStyle
     {
         None,
-        Left,
-        Right
+        Left
     }
 
     /// <summary>

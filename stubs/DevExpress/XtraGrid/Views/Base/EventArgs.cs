@@ -10,9 +10,7 @@ namespace DevExpress.XtraGrid.Views.Base
     public enum ShowButtonModeEnum
     {
         Default,
-        ShowAlways,
-        ShowForFocusedCell,
-        ShowOnlyInEditor
+        ShowAlways
     }
 
     public enum ShowFilterPanelMode

@@ -25,7 +25,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         None,
         CellFocus,
-        RowFocus,
         RowFullFocus
     }
 

@@ -55,9 +55,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     public enum GridMenuType
     {
         User,
-        Summary,
         Column,
-        Group,
         Row
     }
 
