@@ -11,7 +11,6 @@ namespace DevExpress.LookAndFeel
         Flat,
         UltraFlat,
         Style3D,
-        Office2003,
         Skin
     }
 
@@ -56,12 +55,6 @@ namespace DevExpress.LookAndFeel
         }
 
         public bool UseDefaultLookAndFeel { get; set; }
-        public bool UseWindowsXPTheme { get; set; }
-
-        public void SetSkinStyle(string skinName)
-        {
-            SkinName = skinName;
-        }
 
         private void OnStyleChanged()
         {

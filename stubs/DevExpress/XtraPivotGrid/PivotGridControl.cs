@@ -27,15 +27,13 @@ namespace DevExpress.XtraPivotGrid
     {
         RowArea,
         ColumnArea,
-        FilterArea,
         DataArea
     }
 
     public enum PivotDataArea
     {
         None,
-        ColumnArea,
-        RowArea
+        ColumnArea
     }
 
     [Flags]
@@ -43,16 +41,12 @@ namespace DevExpress.XtraPivotGrid
     {
         All = 15,
         RowArea = 1,
-        ColumnArea = 2,
-        FilterArea = 4,
         DataArea = 8
     }
 
     public enum PivotSortMode
     {
         Default,
-        Value,
-        DisplayText,
         Custom
     }
 
@@ -65,7 +59,6 @@ namespace DevExpress.XtraPivotGrid
     public enum PivotTotalsVisibility
     {
         AutomaticTotals,
-        CustomTotals,
         None
     }
 
@@ -167,15 +160,13 @@ namespace DevExpress.XtraPivotGrid
     {
         private readonly Func<string, object> columnValue;
 
-        public CustomFieldDataEventArgs(PivotGridField field, int listSourceRowIndex, Func<string, object> columnValue)
+        public CustomFieldDataEventArgs(PivotGridField field, Func<string, object> columnValue)
         {
             Field = field;
-            ListSourceRowIndex = listSourceRowIndex;
             this.columnValue = columnValue;
         }
 
         public PivotGridField Field { get; private set; }
-        public int ListSourceRowIndex { get; private set; }
         public object Value { get; set; }
 
         public object GetListSourceColumnValue(string columnName)
@@ -311,7 +302,7 @@ namespace DevExpress.XtraPivotGrid
             {
                 if (field.UnboundType == UnboundColumnType.Bound)
                     return read(row, field.FieldName);
-                CustomFieldDataEventArgs e = new CustomFieldDataEventArgs(field, row, name => read(row, name));
+                CustomFieldDataEventArgs e = new CustomFieldDataEventArgs(field, name => read(row, name));
                 if (CustomUnboundFieldData != null)
                     CustomUnboundFieldData(this, e);
                 return e.Value;
