@@ -138,12 +138,12 @@ namespace Alvero.Provider.MarketData
                 {
                     if (client.IsConnected)
                     {
+                        OnConnected();
+                        OnStatusChanged(ProviderStatus.Connected);
                         ALMELIO.API.Data.Login loginMessage = new ALMELIO.API.Data.Login();
                         loginMessage.SerialNumber = username;
                         loginMessage.Key = username;
                         client.SendData(Alvero.ALMELIO.API.Data.MessageFactory.GetBuffer(loginMessage));
-                        OnConnected();
-                        OnStatusChanged(ProviderStatus.Connected);
                     }
                     else
                     {

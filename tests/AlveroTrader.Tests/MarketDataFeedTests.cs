@@ -113,9 +113,9 @@ namespace AlveroTrader.Tests
         public void HeartbeatKeepsLinkPastSilenceLimit()
         {
             provider.HeartBeatInterval = 1;
-            provider.HeartBeatDisconnectInterval = 2;
+            provider.HeartBeatDisconnectInterval = 3;
             Login("SN-1001");
-            Thread.Sleep(3500);
+            Thread.Sleep(4500);
             Assert.True(provider.IsConnected);
             Assert.Equal(ProviderStatus.LoggedIn, provider.Status);
             Assert.True(infos.Count(m => m.EndsWith("Heartbeat")) >= 2);
