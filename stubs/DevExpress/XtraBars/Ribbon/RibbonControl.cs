@@ -475,7 +475,6 @@ namespace DevExpress.XtraBars.Ribbon
     /// </summary>
     public class RibbonForm : DevExpress.XtraEditors.XtraForm
     {
-        public RibbonControl Ribbon { get; set; }
-        public RibbonStatusBar StatusBar { get; set; }
+        public DevExpress.Utils.DefaultBoolean AllowFormGlass { get; set; }
     }
 }
