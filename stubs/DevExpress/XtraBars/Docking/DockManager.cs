@@ -2,7 +2,8 @@
 // AutoHideContainerCollection and DockingOptions (DevExpress.XtraBars): the dock panels of a form.
 // The layout (each panel's ID, name, caption, dock side, visibility, size and whether it is a
 // tabbed document) saves to XML; restoring it re-creates the panels it names that are missing and
-// drops the run-time panels it does not name.
+// drops the run-time panels it does not name. The controls named in TopZIndexControls dock outside
+// the panels.
 namespace DevExpress.XtraBars.Docking
 {
     using System;
@@ -55,9 +56,24 @@ namespace DevExpress.XtraBars.Docking
         public object Images { get; set; }
         public int DockModeVS2005FadeSpeed { get; set; }
 
+        /// <summary>
+        /// The type names of the form's controls that dock outside the panels (bars, ribbon, status bar).
+        /// </summary>
         public TopZIndexControlCollection TopZIndexControls
         {
             get { return new TopZIndexControlCollection(topZIndexControls); }
+        }
+
+        /// <summary>
+        /// Sends the controls named in TopZIndexControls to the back, so they dock outermost.
+        /// </summary>
+        internal void KeepOuterControlsOutside()
+        {
+            if (Form == null)
+                return;
+            foreach (Control control in Form.Controls.Cast<Control>().ToList())
+                if (topZIndexControls.Contains(control.GetType().FullName) || topZIndexControls.Contains(control.GetType().BaseType.FullName))
+                    control.SendToBack();
         }
 
         public void BeginInit()

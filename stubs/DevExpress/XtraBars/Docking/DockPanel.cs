@@ -7,6 +7,7 @@ namespace DevExpress.XtraBars.Docking
     using System;
     using System.ComponentModel;
     using System.Drawing;
+    using System.Linq;
     using System.Windows.Forms;
     using DevExpress.Utils;
     using DevExpress.XtraBars.Docking2010;
@@ -277,7 +278,12 @@ namespace DevExpress.XtraBars.Docking
             {
                 host.Controls.Add(this);
                 if (base.Dock != DockStyle.Fill)
+                {
                     host.Controls.SetChildIndex(this, 0);
+                    foreach (Control fill in host.Controls.Cast<Control>().Where(c => c != this && c.Dock == DockStyle.Fill).ToList())
+                        fill.BringToFront();
+                }
+                DockManager.KeepOuterControlsOutside();
             }
         }
 
