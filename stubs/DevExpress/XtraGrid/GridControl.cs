@@ -251,8 +251,7 @@ namespace DevExpress.XtraGrid
             syncing = true;
             try
             {
-                if (grid.RowCount != columnView.RowCount)
-                    grid.RowCount = columnView.RowCount;
+                SetRowCount(columnView.RowCount);
                 grid.Invalidate();
             }
             finally
@@ -378,14 +377,24 @@ namespace DevExpress.XtraGrid
                     grid.ColumnHeadersDefaultCellStyle.ForeColor = view.Appearance.HeaderPanel.ForeColor;
                 if (!view.Appearance.Empty.BackColor.IsEmpty)
                     grid.BackgroundColor = view.Appearance.Empty.BackColor;
-                if (grid.RowCount != view.RowCount)
-                    grid.RowCount = view.RowCount;
+                SetRowCount(view.RowCount);
             }
             finally
             {
                 syncing = false;
             }
             UpdateFooter();
+        }
+
+        /// <summary>
+        /// Shows this many rows; a grid without columns shows none.
+        /// </summary>
+        private void SetRowCount(int count)
+        {
+            if (grid.ColumnCount == 0)
+                count = 0;
+            if (grid.RowCount != count)
+                grid.RowCount = count;
         }
 
         private void UpdateFooter()
