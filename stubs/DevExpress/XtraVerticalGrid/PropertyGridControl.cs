@@ -2,7 +2,8 @@
 // DevExpress.XtraVerticalGrid.Events.GetCustomRowCellEditEventArgs/Handler
 // (DevExpress.XtraVerticalGrid): an object's properties on the Windows Forms PropertyGrid. Its rows
 // are named "row" + property name as DevExpress names them; FocusedRow is the selected one, and
-// CustomRecordCellEdit handlers are asked for each row's editor when an object is selected.
+// CustomRecordCellEdit handlers are asked for each row's editor when an object is selected (see
+// RowEditors.cs for how the editors are used).
 namespace DevExpress.XtraVerticalGrid
 {
     using System;
@@ -30,7 +31,32 @@ namespace DevExpress.XtraVerticalGrid
 
         public event GetCustomRowCellEditEventHandler CustomRecordCellEdit;
 
+        private object selectedObject;
+        private RowEditorProvider provider;
+
         public bool AutoGenerateRows { get; set; }
+
+        /// <summary>
+        /// The object whose properties are shown; the grid shows it with the rows' editors.
+        /// </summary>
+        public new object SelectedObject
+        {
+            get { return selectedObject; }
+            set
+            {
+                if (provider != null)
+                    TypeDescriptor.RemoveProvider(provider, selectedObject);
+                provider = null;
+                selectedObject = value;
+                Dictionary<string, RepositoryItem> editors = ChooseEditors();
+                if (value != null && editors.Count > 0)
+                {
+                    provider = new RowEditorProvider(value, editors);
+                    TypeDescriptor.AddProvider(provider, value);
+                }
+                base.SelectedObject = value;
+            }
+        }
 
         public DefaultEditorsCollection DefaultEditors
         {
@@ -71,16 +97,17 @@ namespace DevExpress.XtraVerticalGrid
         }
 
         /// <summary>
-        /// A new object gets its rows, and the CustomRecordCellEdit handlers choose each row's editor
-        /// (a DefaultEditors entry for its type unless they choose another).
+        /// Makes the new object's rows; the CustomRecordCellEdit handlers choose each row's editor
+        /// (a DefaultEditors entry for its type unless they choose another). Gives the editors by
+        /// property name.
         /// </summary>
-        protected override void OnSelectedObjectsChanged(EventArgs e)
+        private Dictionary<string, RepositoryItem> ChooseEditors()
         {
-            base.OnSelectedObjectsChanged(e);
+            Dictionary<string, RepositoryItem> editors = new Dictionary<string, RepositoryItem>();
             rows.Clear();
-            if (SelectedObject == null)
-                return;
-            foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(SelectedObject))
+            if (selectedObject == null)
+                return editors;
+            foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(selectedObject))
             {
                 if (!property.IsBrowsable)
                     continue;
@@ -91,7 +118,10 @@ namespace DevExpress.XtraVerticalGrid
                 if (CustomRecordCellEdit != null)
                     CustomRecordCellEdit(this, args);
                 row.Properties.RowEdit = args.RepositoryItem;
+                if (args.RepositoryItem != null)
+                    editors[property.Name] = args.RepositoryItem;
             }
+            return editors;
         }
     }
 }

@@ -466,6 +466,22 @@ namespace DevExpress.XtraEditors.Repository
         public bool PopupSizeable { get; set; }
         public Size PopupFormMinSize { get; set; }
         public bool CloseOnOuterMouseClick { get; set; }
+
+        internal bool RaiseQueryPopUp(object sender)
+        {
+            CancelEventArgs e = new CancelEventArgs();
+            if (QueryPopUp != null)
+                QueryPopUp(sender, e);
+            return !e.Cancel;
+        }
+
+        internal object RaiseQueryResultValue(object sender, object value)
+        {
+            QueryResultValueEventArgs e = new QueryResultValueEventArgs { Value = value };
+            if (QueryResultValue != null)
+                QueryResultValue(sender, e);
+            return e.Value;
+        }
     }
 
     public class RepositoryItemDateEdit : RepositoryItemButtonEdit
