@@ -3,8 +3,9 @@
 // (DevExpress.XtraVerticalGrid), and DevExpress.XtraVerticalGrid.Rows.BaseRow, EditorRow,
 // CategoryRow and RowProperties: a grid of unbound rows (caption and value) shown in a Windows
 // Forms DataGridView; a category row shows or hides its child rows as it is expanded. Typing in a
-// value cell sets the row's Properties.Value. The layout (row order, visibility, expansion) saves
-// to XML.
+// value cell, or choosing in the drop-down of a row edited by a combo box or look-up editor, sets the
+// row's Properties.Value and raises the editor's EditValueChanged. The layout (row order,
+// visibility, expansion) saves to XML.
 namespace DevExpress.XtraVerticalGrid
 {
     using System;
@@ -16,6 +17,7 @@ namespace DevExpress.XtraVerticalGrid
     using System.Windows.Forms;
     using System.Xml;
     using DevExpress.Utils;
+    using DevExpress.XtraEditors;
     using DevExpress.XtraEditors.Repository;
     using DevExpress.XtraVerticalGrid.Rows;
 
@@ -128,6 +130,12 @@ namespace DevExpress.XtraVerticalGrid
             grid.Columns[0].Width = 100;
             grid.Columns[1].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
             grid.CellValueChanged += OnCellValueChanged;
+            grid.CurrentCellDirtyStateChanged += delegate
+            {
+                if (grid.IsCurrentCellDirty && grid.CurrentCell is DataGridViewComboBoxCell)
+                    grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
+            };
+            grid.DataError += delegate(object sender, DataGridViewDataErrorEventArgs e) { e.ThrowException = false; };
             grid.CellClick += OnCellClick;
             grid.DragEnter += delegate(object sender, DragEventArgs e) { OnDragEnter(e); };
             grid.DragOver += delegate(object sender, DragEventArgs e) { OnDragOver(e); };
@@ -208,8 +216,7 @@ namespace DevExpress.XtraVerticalGrid
                 if (!row.Visible)
                     continue;
                 CategoryRow category = row as CategoryRow;
-                int index = grid.Rows.Add((category != null ? (row.Expanded ? "- " : "+ ") : string.Empty) + row.Properties.Caption,
-                    category != null ? null : row.Properties.DisplayText);
+                int index = grid.Rows.Add((category != null ? (row.Expanded ? "- " : "+ ") : string.Empty) + row.Properties.Caption, null);
                 shown.Add(row);
                 DataGridViewRow gridRow = grid.Rows[index];
                 if (category != null)
@@ -223,10 +230,37 @@ namespace DevExpress.XtraVerticalGrid
                         gridRow.DefaultCellStyle.Font = appearance.Category.Font;
                 }
                 else
+                {
+                    gridRow.Cells[1] = ValueCell(row);
                     gridRow.Cells[1].ReadOnly = row.Properties.ReadOnly;
+                }
                 if (row.Expanded || category == null)
                     Add(row.ChildRows);
             }
+        }
+
+        /// <summary>
+        /// A drop-down cell for a row edited with a combo box (its items) or a look-up editor (its
+        /// data source), else a text cell showing the value.
+        /// </summary>
+        private static DataGridViewCell ValueCell(BaseRow row)
+        {
+            RepositoryItemComboBox combo = row.Properties.RowEdit as RepositoryItemComboBox;
+            RepositoryItemLookUpEdit lookUp = row.Properties.RowEdit as RepositoryItemLookUpEdit;
+            if (combo == null && lookUp == null)
+                return new DataGridViewTextBoxCell { Value = row.Properties.DisplayText };
+            DataGridViewComboBoxCell cell = new DataGridViewComboBoxCell { FlatStyle = FlatStyle.Flat };
+            if (combo != null)
+                foreach (object item in combo.Items)
+                    cell.Items.Add(item);
+            else
+            {
+                cell.DisplayMember = lookUp.DisplayMember;
+                cell.ValueMember = lookUp.ValueMember;
+                cell.DataSource = lookUp.DataSource;
+            }
+            cell.Value = row.Properties.Value;
+            return cell;
         }
 
         private void OnCellClick(object sender, DataGridViewCellEventArgs e)
@@ -239,7 +273,18 @@ namespace DevExpress.XtraVerticalGrid
         {
             if (filling || e.RowIndex < 0 || e.RowIndex >= shown.Count || e.ColumnIndex != 1)
                 return;
-            shown[e.RowIndex].Properties.SetValueQuietly(grid[1, e.RowIndex].Value);
+            BaseRow row = shown[e.RowIndex];
+            object value = grid[1, e.RowIndex].Value;
+            row.Properties.SetValueQuietly(value);
+            RepositoryItemComboBox combo = row.Properties.RowEdit as RepositoryItemComboBox;
+            if (combo != null)
+            {
+                ComboBoxEdit editor = combo.CreateEditor();
+                editor.EditValue = value;
+                combo.RaiseEditValueChanged(editor);
+            }
+            else if (row.Properties.RowEdit != null)
+                row.Properties.RowEdit.RaiseEditValueChanged(this);
         }
 
         /// <summary>

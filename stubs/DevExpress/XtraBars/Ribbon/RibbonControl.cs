@@ -462,7 +462,7 @@ namespace DevExpress.XtraBars.Ribbon
             itemLinks.Changed += delegate { itemLinks.FillItems(Items, false); };
         }
 
-        public new BarItemLinkCollection ItemLinks
+        public BarItemLinkCollection ItemLinks
         {
             get { return itemLinks; }
         }
