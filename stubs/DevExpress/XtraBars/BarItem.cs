@@ -2,7 +2,7 @@
 // BarSubItem, BarEditItem, BarItemLink, BarItemLinkCollection, LinkPersistInfo and
 // LinksInfo (DevExpress.XtraBars): the commands of bars, menus and ribbons. Each link of an item
 // becomes a Windows Forms ToolStripItem (a button on a tool strip, a menu item in a menu); clicking
-// it raises the item's ItemClick and its manager's ItemClick.
+// it raises the item's ItemClick and its manager's ItemClick. A BarEditItem shows its editor.
 namespace DevExpress.XtraBars
 {
     using System;
@@ -13,6 +13,8 @@ namespace DevExpress.XtraBars
     using System.Windows.Forms;
     using DevExpress.Utils;
     using DevExpress.XtraBars.Ribbon;
+    using DevExpress.XtraEditors;
+    using DevExpress.XtraEditors.Controls;
     using DevExpress.XtraEditors.Repository;
 
     /// <summary>
@@ -342,26 +344,68 @@ namespace DevExpress.XtraBars
             }
         }
 
+        /// <summary>
+        /// The editor Edit describes (a combo box, look-up, radio group, check box, progress bar or
+        /// text editor) on the tool strip; its value and this item's EditValue follow each other.
+        /// </summary>
         protected override ToolStripItem CreateItem(BarItemLink link, bool inMenu)
         {
             RepositoryItemComboBox combo = Edit as RepositoryItemComboBox;
+            RepositoryItemLookUpEdit lookUp = Edit as RepositoryItemLookUpEdit;
+            RepositoryItemRadioGroup radio = Edit as RepositoryItemRadioGroup;
+            RepositoryItemCheckEdit check = Edit as RepositoryItemCheckEdit;
+            RepositoryItemProgressBar progress = Edit as RepositoryItemProgressBar;
             if (combo != null)
             {
-                ToolStripComboBox box = new ToolStripComboBox();
-                foreach (object entry in combo.Items)
-                    box.Items.Add(entry);
-                box.SelectedIndexChanged += delegate { EditValue = box.SelectedItem; };
-                box.TextUpdate += delegate { EditValue = box.Text; };
-                return box;
+                ComboBoxEdit editor = combo.CreateEditor();
+                editor.DropDown += delegate { editor.Properties.Assign(combo); };
+                editor.EditValueChanged += delegate { EditValue = editor.EditValue; };
+                return new EditorHost(editor, () => editor.EditValue, v => editor.EditValue = v);
             }
-            ToolStripTextBox text = new ToolStripTextBox();
-            text.TextChanged += delegate { EditValue = text.Text; };
-            return text;
+            if (lookUp != null)
+            {
+                LookUpEdit editor = new LookUpEdit();
+                EventHandler fill = delegate
+                {
+                    editor.Properties.DisplayMember = lookUp.DisplayMember;
+                    editor.Properties.ValueMember = lookUp.ValueMember;
+                    editor.Properties.DataSource = lookUp.DataSource;
+                };
+                fill(null, EventArgs.Empty);
+                editor.DropDown += fill;
+                editor.EditValueChanged += delegate { EditValue = editor.EditValue; };
+                return new EditorHost(editor, () => editor.EditValue, v => editor.EditValue = v);
+            }
+            if (radio != null)
+            {
+                RadioGroup editor = new RadioGroup();
+                foreach (RadioGroupItem choice in radio.Items)
+                    editor.Properties.Items.Add(new RadioGroupItem(choice.Value, choice.Description));
+                editor.Height = 20 * Math.Max(1, radio.Items.Count);
+                editor.EditValueChanged += delegate { EditValue = editor.EditValue; };
+                return new EditorHost(editor, () => editor.EditValue, v => editor.EditValue = v);
+            }
+            if (check != null)
+            {
+                CheckEdit editor = new CheckEdit();
+                editor.Properties.Caption = check.Caption;
+                editor.EditValueChanged += delegate { EditValue = editor.EditValue; };
+                return new EditorHost(editor, () => editor.EditValue, v => editor.EditValue = v);
+            }
+            if (progress != null)
+            {
+                ProgressBarControl editor = new ProgressBarControl();
+                editor.Properties.Maximum = progress.Maximum;
+                return new EditorHost(editor, () => editor.EditValue, v => editor.EditValue = v);
+            }
+            TextEdit text = new TextEdit();
+            text.EditValueChanged += delegate { EditValue = text.EditValue; };
+            return new EditorHost(text, () => text.EditValue, v => text.EditValue = v);
         }
 
         protected override void UpdateItem(ToolStripItem item)
         {
-            ToolStripControlHost host = item as ToolStripControlHost;
+            EditorHost host = item as EditorHost;
             if (host == null)
             {
                 base.UpdateItem(item);
@@ -371,21 +415,24 @@ namespace DevExpress.XtraBars
             host.Visible = Visibility != BarItemVisibility.Never && Visibility != BarItemVisibility.OnlyInCustomizing;
             if (Width > 0)
                 host.Width = Width;
-            string text = editValue == null ? string.Empty : editValue.ToString();
-            ToolStripComboBox box = item as ToolStripComboBox;
-            if (box != null)
+            if (!Equals(host.Get(), editValue))
+                host.Set(editValue);
+        }
+
+        /// <summary>
+        /// A tool strip item holding an editor, with its value's getter and setter.
+        /// </summary>
+        private class EditorHost : ToolStripControlHost
+        {
+            internal EditorHost(Control editor, Func<object> get, Action<object> set)
+                : base(editor)
             {
-                if (!Equals(box.SelectedItem, editValue))
-                {
-                    int index = editValue == null ? -1 : box.Items.IndexOf(editValue);
-                    if (index >= 0)
-                        box.SelectedIndex = index;
-                    else if (box.Text != text)
-                        box.Text = text;
-                }
+                Get = get;
+                Set = set;
             }
-            else if (host.Text != text)
-                host.Text = text;
+
+            internal Func<object> Get { get; private set; }
+            internal Action<object> Set { get; private set; }
         }
     }
 
