@@ -33,6 +33,7 @@ namespace Alvero.Trader.UserControls.Financials
             this.fieldYearEndMonth = new DevExpress.XtraPivotGrid.PivotGridField();
             this.fieldLineItem = new DevExpress.XtraPivotGrid.PivotGridField();
             this.fieldShortName = new DevExpress.XtraPivotGrid.PivotGridField();
+            this.layoutControl1 = new DevExpress.XtraLayout.LayoutControl();
             this.cbPubFinancials = new DevExpress.XtraEditors.ComboBoxEdit();
             this.pivotGridControl1 = new DevExpress.XtraPivotGrid.PivotGridControl();
             this.financialsBindingSource = new System.Windows.Forms.BindingSource(this.components);
@@ -110,6 +111,7 @@ namespace Alvero.Trader.UserControls.Financials
             this.cbPubFinancials.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbPubFinancials.Size = new System.Drawing.Size(100, 20);
+            this.cbPubFinancials.SelectedValueChanged += new System.EventHandler(this.cbPubFinancials_SelectedValueChanged);
             this.cbPubFinancials.TabIndex = 0;
             // 
             // pivotGridControl1
@@ -210,6 +212,7 @@ namespace Alvero.Trader.UserControls.Financials
             this.chCompareMode.Location = new System.Drawing.Point(0, 0);
             this.chCompareMode.Name = "chCompareMode";
             this.chCompareMode.Size = new System.Drawing.Size(75, 14);
+            this.chCompareMode.Properties.Caption = "Compare Mode";
             this.chCompareMode.TabIndex = 0;
             // 
             // layoutControlGroup1
@@ -285,6 +288,10 @@ namespace Alvero.Trader.UserControls.Financials
             this.AllowDrop = true;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.layoutControl1.Controls.AddRange(new System.Windows.Forms.Control[] { this.pivotGridControl1, this.cbPubFinancials, this.chCompareMode });
+            this.layoutControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.layoutControl1.Root = this.layoutControlGroup1;
+            this.Controls.Add(this.layoutControl1);
             this.Name = "FinancialsControl";
             this.Size = new System.Drawing.Size(554, 384);
             this.DragDrop += new System.Windows.Forms.DragEventHandler(this.FinancialsControl_DragDrop);
