@@ -183,6 +183,7 @@ namespace Alvero.Trader.UserControls.Financials
             try
             {
                 field.FilterValues.Clear();
+                field.FilterValues.FilterType = DevExpress.XtraPivotGrid.PivotFilterType.Included;
                 // Only rows whose Description exactly equals the combo text stay visible.
                 field.FilterValues.Add(filterstring);
             }

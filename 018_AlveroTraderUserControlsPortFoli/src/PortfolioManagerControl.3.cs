@@ -44,7 +44,7 @@ namespace Alvero.Trader.UserControls.PortFolioManager
             styleFormatRed.ApplyToRow = false;
             styleFormatRed.Condition = DevExpress.XtraGrid.FormatConditionEnum.Less;
             styleFormatRed.Value1 = 0;
-            styleFormatRed.Column = gvHoldings.Columns["Day Gain%"];
+            styleFormatRed.Column = gvHoldings.Columns["Day %Gain"];
             gvHoldings.FormatConditions.Add(styleFormatRed);
 
             styleFormatRed = new DevExpress.XtraGrid.StyleFormatCondition();
@@ -54,7 +54,7 @@ namespace Alvero.Trader.UserControls.PortFolioManager
             styleFormatRed.ApplyToRow = false;
             styleFormatRed.Condition = DevExpress.XtraGrid.FormatConditionEnum.Less;
             styleFormatRed.Value1 = 0;
-            styleFormatRed.Column = gvHoldings.Columns["TTL Gain"];
+            styleFormatRed.Column = gvHoldings.Columns["Tot Gain"];
             gvHoldings.FormatConditions.Add(styleFormatRed);
 
             styleFormatRed = new DevExpress.XtraGrid.StyleFormatCondition();
@@ -64,7 +64,7 @@ namespace Alvero.Trader.UserControls.PortFolioManager
             styleFormatRed.ApplyToRow = false;
             styleFormatRed.Condition = DevExpress.XtraGrid.FormatConditionEnum.Less;
             styleFormatRed.Value1 = 0;
-            styleFormatRed.Column = gvHoldings.Columns["TTL Gain%"];
+            styleFormatRed.Column = gvHoldings.Columns["Tot %Gain"];
             gvHoldings.FormatConditions.Add(styleFormatRed);
 
             DevExpress.XtraGrid.StyleFormatCondition styleFormatGreen = new DevExpress.XtraGrid.StyleFormatCondition();
@@ -84,7 +84,7 @@ namespace Alvero.Trader.UserControls.PortFolioManager
             styleFormatGreen.ApplyToRow = false;
             styleFormatGreen.Condition = DevExpress.XtraGrid.FormatConditionEnum.Greater;
             styleFormatGreen.Value1 = 0;
-            styleFormatGreen.Column = gvHoldings.Columns["Day Gain%"];
+            styleFormatGreen.Column = gvHoldings.Columns["Day %Gain"];
             gvHoldings.FormatConditions.Add(styleFormatGreen);
 
             styleFormatGreen = new DevExpress.XtraGrid.StyleFormatCondition();
@@ -94,7 +94,7 @@ namespace Alvero.Trader.UserControls.PortFolioManager
             styleFormatGreen.ApplyToRow = false;
             styleFormatGreen.Condition = DevExpress.XtraGrid.FormatConditionEnum.Greater;
             styleFormatGreen.Value1 = 0;
-            styleFormatGreen.Column = gvHoldings.Columns["TTL Gain"];
+            styleFormatGreen.Column = gvHoldings.Columns["Tot Gain"];
             gvHoldings.FormatConditions.Add(styleFormatGreen);
 
             styleFormatGreen = new DevExpress.XtraGrid.StyleFormatCondition();
@@ -104,7 +104,7 @@ namespace Alvero.Trader.UserControls.PortFolioManager
             styleFormatGreen.ApplyToRow = false;
             styleFormatGreen.Condition = DevExpress.XtraGrid.FormatConditionEnum.Greater;
             styleFormatGreen.Value1 = 0;
-            styleFormatGreen.Column = gvHoldings.Columns["TTL Gain%"];
+            styleFormatGreen.Column = gvHoldings.Columns["Tot %Gain"];
             gvHoldings.FormatConditions.Add(styleFormatGreen);
 
             DevExpress.XtraGrid.StyleFormatCondition styleFormatBlue = new DevExpress.XtraGrid.StyleFormatCondition();
@@ -124,7 +124,7 @@ namespace Alvero.Trader.UserControls.PortFolioManager
             styleFormatBlue.ApplyToRow = false;
             styleFormatBlue.Condition = DevExpress.XtraGrid.FormatConditionEnum.Equal;
             styleFormatBlue.Value1 = 0;
-            styleFormatBlue.Column = gvHoldings.Columns["Day Gain%"];
+            styleFormatBlue.Column = gvHoldings.Columns["Day %Gain"];
             gvHoldings.FormatConditions.Add(styleFormatBlue);
 
             styleFormatBlue = new DevExpress.XtraGrid.StyleFormatCondition();
@@ -134,7 +134,7 @@ namespace Alvero.Trader.UserControls.PortFolioManager
             styleFormatBlue.ApplyToRow = false;
             styleFormatBlue.Condition = DevExpress.XtraGrid.FormatConditionEnum.Equal;
             styleFormatBlue.Value1 = 0;
-            styleFormatBlue.Column = gvHoldings.Columns["TTL Gain"];
+            styleFormatBlue.Column = gvHoldings.Columns["Tot Gain"];
             gvHoldings.FormatConditions.Add(styleFormatBlue);
 
             styleFormatBlue = new DevExpress.XtraGrid.StyleFormatCondition();
@@ -144,7 +144,7 @@ namespace Alvero.Trader.UserControls.PortFolioManager
             styleFormatBlue.ApplyToRow = false;
             styleFormatBlue.Condition = DevExpress.XtraGrid.FormatConditionEnum.Equal;
             styleFormatBlue.Value1 = 0;
-            styleFormatBlue.Column = gvHoldings.Columns["TTL Gain%"];
+            styleFormatBlue.Column = gvHoldings.Columns["Tot %Gain"];
             gvHoldings.FormatConditions.Add(styleFormatBlue);
 
         }

@@ -315,10 +315,10 @@ namespace Alvero.Trader.UserControls.PortFolioManager
             // Each chart gets its own new table, so it starts empty and is not shared with the
             // holdings grid.
             ccHoldingsIns.Series[0].DataSource = new PositionTable();
-            // The instrument chart takes the position name as its argument and the Value field as
+            // The instrument chart takes the position name as its argument and the Current Value field as
             // its value; both must exist as columns in PositionTable.
             ccHoldingsIns.SeriesTemplate.ArgumentDataMember = "Position";
-            ccHoldingsIns.SeriesTemplate.ValueDataMembersSerializable = "Value";
+            ccHoldingsIns.SeriesTemplate.ValueDataMembersSerializable = "Current Value";
 
             ccHoldingsSec.Series[0].DataSource = new SectorHoldingsTable();
 
@@ -366,11 +366,11 @@ namespace Alvero.Trader.UserControls.PortFolioManager
            
             // Group summaries look up columns by field name; a name that does not match a column
             // in PositionTable yields a null column, and that summary then has nothing to sum.
-            gvHoldings.GroupSummary.AddRange(new DevExpress.XtraGrid.GridSummaryItem[]{new DevExpress.XtraGrid.GridGroupSummaryItem(DevExpress.Data.SummaryItemType.Sum, "Current Value", gvHoldings.Columns.ColumnByFieldName("Value"), "{0:#.##}"),
+            gvHoldings.GroupSummary.AddRange(new DevExpress.XtraGrid.GridSummaryItem[]{new DevExpress.XtraGrid.GridGroupSummaryItem(DevExpress.Data.SummaryItemType.Sum, "Current Value", gvHoldings.Columns.ColumnByFieldName("Current Value"), "{0:#.##}"),
                                                  new DevExpress.XtraGrid.GridGroupSummaryItem(DevExpress.Data.SummaryItemType.Sum, "Buy Value", gvHoldings.Columns.ColumnByFieldName("Buy Value"), "{0:#.##}"),
-                                                 new DevExpress.XtraGrid.GridGroupSummaryItem(DevExpress.Data.SummaryItemType.Sum, "Prev Value", gvHoldings.Columns.ColumnByFieldName("Prev. Value"), "{0:#.##}"),
+                                                 new DevExpress.XtraGrid.GridGroupSummaryItem(DevExpress.Data.SummaryItemType.Sum, "Prev Value", gvHoldings.Columns.ColumnByFieldName("Prev Value"), "{0:#.##}"),
                                                  new DevExpress.XtraGrid.GridGroupSummaryItem(DevExpress.Data.SummaryItemType.Sum, "Day Gain", gvHoldings.Columns.ColumnByFieldName("Day Gain"), "{0:#.##}"),
-                                                 new DevExpress.XtraGrid.GridGroupSummaryItem(DevExpress.Data.SummaryItemType.Sum, "Tot Gain", gvHoldings.Columns.ColumnByFieldName("TTL Gain"), "{0:#.##}") });
+                                                 new DevExpress.XtraGrid.GridGroupSummaryItem(DevExpress.Data.SummaryItemType.Sum, "Tot Gain", gvHoldings.Columns.ColumnByFieldName("Tot Gain"), "{0:#.##}") });
 
             gvHoldings.OptionsBehavior.Editable = false;
 

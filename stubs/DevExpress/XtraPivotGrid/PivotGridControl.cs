@@ -1,13 +1,13 @@
 // Stands in for DevExpress.XtraPivotGrid.PivotGridControl, PivotGridField, PivotGridFieldCollection,
 // PivotGridFieldOptions, PivotGridFieldFilterValues, PivotGridFieldSortBySummaryInfo,
-// PivotGridFieldToolTips, PivotGridOptionsDataField, PivotArea, PivotDataArea,
+// PivotGridFieldToolTips, PivotGridOptionsDataField, PivotFilterType, PivotArea, PivotDataArea,
 // PivotGridAllowedAreas, PivotSortMode, PivotSortOrder, PivotTotalsVisibility,
 // CustomFieldDataEventArgs/Handler and PivotGridCustomFieldSortEventArgs/Handler
 // (DevExpress.XtraPivotGrid): a pivot table of a list shown in a Windows Forms DataGridView. The
 // row-area fields' values head the rows, the column-area fields' values head the columns, and each
 // cell sums the data-area field over the list rows that fall in it. Unbound fields get their values
 // from CustomUnboundFieldData; custom-sorted fields order their values by CustomFieldSort. A field's
-// FilterValues are excluded, as DevExpress's default filter type does. The field layout saves to XML.
+// FilterValues are excluded (the default filter type) or alone included. The field layout saves to XML.
 namespace DevExpress.XtraPivotGrid
 {
     using System;
@@ -96,6 +96,13 @@ namespace DevExpress.XtraPivotGrid
     /// </summary>
     public class PivotGridFieldFilterValues : Collection<object>
     {
+        public PivotFilterType FilterType { get; set; }
+    }
+
+    public enum PivotFilterType
+    {
+        Excluded,
+        Included
     }
 
     /// <summary>
@@ -311,7 +318,7 @@ namespace DevExpress.XtraPivotGrid
             List<PivotGridField> columnFields = Area(PivotArea.ColumnArea);
             PivotGridField dataField = Area(PivotArea.DataArea).FirstOrDefault();
             List<int> rows = Enumerable.Range(0, list.Count)
-                .Where(i => fields.All(f => f.FilterValues.Count == 0 || !f.FilterValues.Contains(value(i, f)))).ToList();
+                .Where(i => fields.All(f => f.FilterValues.Count == 0 || f.FilterValues.Contains(value(i, f)) == (f.FilterValues.FilterType == PivotFilterType.Included))).ToList();
             List<int> rowKeys = Distinct(rows, rowFields, value);
             List<int> columnKeys = Distinct(rows, columnFields, value);
             foreach (PivotGridField field in rowFields)
