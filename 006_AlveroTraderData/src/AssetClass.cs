@@ -35,6 +35,8 @@ namespace Alvero.Trader.Data
         EquityCash = Stock,
         IndexOption = OPTION_ON_EQUITY_INDEX,
         EquityOption = Option,
-        DeliverableFX = Forex
+        DeliverableFX = Forex,
+        FunD = UnitTrust,
+        FixedIncome = Bond
     }
 }

@@ -105,6 +105,7 @@ namespace Alvero.Trader.Data
         Trigger = 11,
         PerFIXStop = 12,
         Stoploss = StopLoss,
+        Stop = StopLoss,
 
 
     }

@@ -17,6 +17,7 @@ namespace Alvero.Trader.UserControls.Financials
             {
                 components.Dispose();
             }
+            Alvero.Trader.Managers.FinancialsManager.UpdateFinished -= FinancialsManager_UpdateFinished;
             base.Dispose(disposing);
         }
 

@@ -409,9 +409,9 @@ namespace Alvero.Trader.UserControls.PortFolioManager
             // tells them apart through ToString().
             cePortfolios.Properties.Items.Clear();
             cePortfolios.Properties.Items.Add("-ALL-");
-            // With Sorted on, the pseudo-entries are ordered together with the names, so index 0
-            // is only the first item after sorting.
-            cePortfolios.Properties.Sorted = true;
+            // Sorted stays off: sorted, "*NEW*" would come first and index 0 would open the create
+            // dialog.
+            cePortfolios.Properties.Sorted = false;
             cePortfolios.Properties.Items.AddRange(PortfoliosManager.GetPortfolioLists().ToArray());
             cePortfolios.Properties.Items.Add("*NEW*");
             // When no portfolio is given, index 0 is selected, which raises SelectedIndexChanged

@@ -181,7 +181,7 @@ namespace Alvero.Trader.UserControls.PortFolioManager
                             switch (ins.AssetClass)
                             {
                                 case (AssetClass.Equity):
-                                    pt.InstrumentType = InstrumentTypes.Option;
+                                    pt.InstrumentType = InstrumentTypes.Stock;
                                     break;
                                 case (AssetClass.FunD):
                                     pt.InstrumentType = InstrumentTypes.Fund;

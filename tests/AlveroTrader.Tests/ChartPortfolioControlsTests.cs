@@ -6,8 +6,11 @@ using System.Windows.Forms;
 using Alvero.Serialization.Fast;
 using Alvero.Trader.Data;
 using Alvero.Trader.Data.Financial;
+using Alvero.Trader.Data.Portfolios;
 using Alvero.Trader.Managers;
 using Alvero.Trader.UserControls.Financials;
+using Alvero.Trader.UserControls.PortFolioManager;
+using DevExpress.XtraEditors;
 using Xceed.Compression;
 using Xunit;
 
@@ -15,8 +18,33 @@ namespace AlveroTrader.Tests
 {
     // Jobs J45-J46: the chart, financials and portfolio controls of parts 016-018, on a form as Main hosts them.
     [Collection("Managers")]
-    public class ChartPortfolioControlsTests
+    public class ChartPortfolioControlsTests : IClassFixture<LiveFeed>
     {
+        private readonly LiveFeed feed;
+
+        public ChartPortfolioControlsTests(LiveFeed feed)
+        {
+            this.feed = feed;
+        }
+
+        /// <summary>
+        /// Pumps the form's messages until the condition holds (bounded).
+        /// </summary>
+        private static void Pump(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.True(condition());
+        }
+
+        private static T Named<T>(Control parent, string name) where T : Control
+        {
+            return Find<T>(parent).Single(c => c.Name == name);
+        }
         private static string NewSymbol(string prefix)
         {
             return prefix + Guid.NewGuid().ToString("N").Substring(0, 5).ToUpper();
@@ -78,6 +106,55 @@ namespace AlveroTrader.Tests
                 Assert.Contains("Total assets", cells);
                 Assert.Contains("1,234.5", cells);
                 Assert.DoesNotContain("Turnover", cells);
+            }
+        }
+    
+        [Fact]
+        public void PortfolioCreatedWithABuyShowsTheHoldingValuedAtTheLatestQuote()
+        {
+            string symbol = feed.Subscribe(NewSymbol("H"));
+            TestExchange exchange = new TestExchange(107);
+            InstrumentManager.AddProvider(exchange);
+            exchange.Define(new Instrument { Symbol = symbol, Name = "Holding " + symbol, Exchange = Exchange.ALMELIO, AssetClass = AssetClass.Stock, SectorCode = "TEST" });
+            Pump(() => InstrumentManager.GetInstrument(symbol) != null);
+
+            PortfolioManagerControl control = new PortfolioManagerControl();
+            using (Form form = Host(control))
+            {
+                control.IniUserControl();
+                ComboBoxEdit portfolios = Named<ComboBoxEdit>(control, "cePortfolios");
+                Assert.Equal("-ALL-", portfolios.SelectedItem.ToString());
+
+                // "*NEW*" opens the dialog modally; a timer fills it in and presses OK.
+                Timer fill = new Timer { Interval = 50 };
+                fill.Tick += delegate
+                {
+                    frmNewPortfolio dialog = Application.OpenForms.OfType<frmNewPortfolio>().FirstOrDefault();
+                    if (dialog == null)
+                        return;
+                    fill.Stop();
+                    dialog.Controls["teName"].Text = "Test " + symbol;
+                    ((Button)dialog.Controls["btnOK"]).PerformClick();
+                };
+                fill.Start();
+                portfolios.SelectedItem = "*NEW*";
+                Assert.Equal("Test " + symbol, portfolios.SelectedItem.ToString());
+
+                DevExpress.XtraTab.XtraTabControl tabs = Named<DevExpress.XtraTab.XtraTabControl>(control, "tcPortFolio");
+                tabs.SelectedTabPageIndex = 1;
+                Named<Button>(control, "btnNew").PerformClick();
+                Named<ComboBoxEdit>(control, "ceInstrumentType").EditValue = InstrumentTypes.Equity;
+                Named<LookUpEdit>(control, "leInstrument").EditValue = symbol;
+                Named<ComboBoxEdit>(control, "ceTransactionType").EditValue = TransActionTypes.Bought;
+                Named<CalcEdit>(control, "cePrice").EditValue = 10;
+                Named<CalcEdit>(control, "ceQuantity").EditValue = 100;
+                Named<Button>(control, "btnSaveTransAction").PerformClick();
+                tabs.SelectedTabPageIndex = 0;
+
+                DataGridView holdings = Find<DataGridView>(Named<DevExpress.XtraGrid.GridControl>(control, "gcHoldings")).Single();
+                Pump(() => Cells(holdings).Contains("Holding " + symbol));
+                feed.Server.Process(symbol + ",1249,1251,1250,5");
+                Pump(() => Cells(holdings).Contains("1,250.00"));
             }
         }
     }

@@ -19,7 +19,23 @@ namespace Alvero.Trader.Data.Portfolios {
 
         Security = Instrument,
 
-        Managed = UnitTrust
+        Managed = UnitTrust,
+
+        Stock = Instrument,
+
+        Equity = Instrument,
+
+        Forex = StructuredProduct + 1,
+
+        Bond,
+
+        Option,
+
+        Fund = UnitTrust,
+
+        Derivative = Future,
+
+        InterestRate = Bond
     }
 
     #endregion
@@ -46,7 +62,14 @@ namespace Alvero.Trader.Data.Portfolios {
         TakeOff , 
         Withdrawal, 
         Cost,
-        Other = Miscellanious
+        Other = Miscellanious,
+        Bought = Buy,
+        Additional = Cost + 1,
+        Charges = Cost,
+        InitialDeposit = Additional + 1,
+        Transfer,
+        Fee = Cost,
+        Tax = Transfer + 1
         #endregion
 
     };

@@ -15,6 +15,8 @@ namespace DevExpress.XtraEditors
     {
         private readonly RepositoryItemComboBox properties = new RepositoryItemComboBox();
         private bool applying;
+        private object outside;
+        private bool setting;
 
         public event EventHandler EditValueChanged;
 
@@ -28,18 +30,30 @@ namespace DevExpress.XtraEditors
             get { return properties; }
         }
 
+        /// <summary>
+        /// A value set that is not in the list is kept as it is while its text stays shown.
+        /// </summary>
         public object EditValue
         {
-            get { return SelectedItem ?? (object)Text; }
+            get { return SelectedItem ?? outside ?? Text; }
             set
             {
                 int index = value == null ? -1 : Items.IndexOf(value);
-                if (index >= 0)
-                    SelectedIndex = index;
-                else
+                outside = index >= 0 ? null : value;
+                setting = true;
+                try
                 {
-                    SelectedIndex = -1;
-                    Text = value == null ? string.Empty : value.ToString();
+                    if (index >= 0)
+                        SelectedIndex = index;
+                    else
+                    {
+                        SelectedIndex = -1;
+                        Text = value == null ? string.Empty : value.ToString();
+                    }
+                }
+                finally
+                {
+                    setting = false;
                 }
             }
         }
@@ -80,6 +94,8 @@ namespace DevExpress.XtraEditors
         protected override void OnTextChanged(EventArgs e)
         {
             base.OnTextChanged(e);
+            if (!setting)
+                outside = null;
             if (!applying && SelectedIndex < 0)
                 OnEditValueChanged(EventArgs.Empty);
         }
@@ -96,7 +112,7 @@ namespace DevExpress.XtraEditors
     /// A combo box bound to Properties.DataSource: it shows DisplayMember and EditValue is the
     /// ValueMember of the chosen row.
     /// </summary>
-    public class LookUpEdit : ComboBox
+    public partial class LookUpEdit : ComboBox
     {
         private readonly RepositoryItemLookUpEdit properties = new RepositoryItemLookUpEdit();
         private bool applying;

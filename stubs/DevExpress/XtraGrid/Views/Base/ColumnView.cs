@@ -20,7 +20,7 @@ namespace DevExpress.XtraGrid.Views.Base
     /// <summary>
     /// A view of rows and columns.
     /// </summary>
-    public abstract class ColumnView : BaseView
+    public abstract partial class ColumnView : BaseView
     {
         private readonly GridColumnCollection columns;
         private readonly GridColumnSortInfoCollection sortInfo = new GridColumnSortInfoCollection();
