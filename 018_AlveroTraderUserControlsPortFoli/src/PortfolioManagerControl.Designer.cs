@@ -36,6 +36,36 @@ namespace Alvero.Trader.UserControls.PortFolioManager
             this.tpAlerts = new DevExpress.XtraTab.XtraTabPage();
             this.gcHoldings = new DevExpress.XtraGrid.GridControl();
             this.gvHoldings = new DevExpress.XtraGrid.Views.Grid.GridView();
+            this.colPosition = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colType = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colBuyQty = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colSellQty = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colAvgBuyPrice = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colAvgSellPrice = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colBuyValue = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colSellValue = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colPriceDate = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colRullingPrice = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colPrevValue = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colCurrentValue = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colDayGain = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colDayPerGain = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colTotGain = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colTotPerGain = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colID = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colSymbol = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colSectorCode = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colSectorName = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colId2 = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colInstrument = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colSymbol1 = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colSector = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colCurrentValue1 = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colCondition = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colConditionValue = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colTriggered = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colDateTriggered = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colTimeTriggered = new DevExpress.XtraGrid.Columns.GridColumn();
             this.gcTransActions = new DevExpress.XtraGrid.GridControl();
             this.gvTransActions = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.gcAlerts = new DevExpress.XtraGrid.GridControl();
@@ -148,6 +178,27 @@ namespace Alvero.Trader.UserControls.PortFolioManager
             this.gcHoldings.KeyDown += new System.Windows.Forms.KeyEventHandler(this.gcHoldings_KeyDown);
             this.gvHoldings.GridControl = this.gcHoldings;
             this.gvHoldings.Name = "gvHoldings";
+            this.gvHoldings.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] {
+                Column(this.colPosition, "colPosition", "Position", 0),
+                Column(this.colType, "colType", "Type", 1),
+                Column(this.colBuyQty, "colBuyQty", "Buy Qty", 2),
+                Column(this.colSellQty, "colSellQty", "Sell Qty", 3),
+                Column(this.colAvgBuyPrice, "colAvgBuyPrice", "Avg Buy Price", 4),
+                Column(this.colAvgSellPrice, "colAvgSellPrice", "Avg Sell Price", 5),
+                Column(this.colBuyValue, "colBuyValue", "Buy Value", 6),
+                Column(this.colSellValue, "colSellValue", "Sell Value", 7),
+                Column(this.colPriceDate, "colPriceDate", "Price Date", 8),
+                Column(this.colRullingPrice, "colRullingPrice", "Rulling Price", 9),
+                Column(this.colPrevValue, "colPrevValue", "Prev Value", 10),
+                Column(this.colCurrentValue, "colCurrentValue", "Current Value", 11),
+                Column(this.colDayGain, "colDayGain", "Day Gain", 12),
+                Column(this.colDayPerGain, "colDayPerGain", "Day %Gain", 13),
+                Column(this.colTotGain, "colTotGain", "Tot Gain", 14),
+                Column(this.colTotPerGain, "colTotPerGain", "Tot %Gain", 15),
+                Column(this.colID, "colID", "ID", -1),
+                Column(this.colSymbol, "colSymbol", "Symbol", 16),
+                Column(this.colSectorCode, "colSectorCode", "SectorCode", -1),
+                Column(this.colSectorName, "colSectorName", "SectorName", 17) });
             this.gcTransActions.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gcTransActions.MainView = this.gvTransActions;
             this.gcTransActions.Name = "gcTransActions";
@@ -169,6 +220,17 @@ namespace Alvero.Trader.UserControls.PortFolioManager
             this.gcAlerts.DoubleClick += new System.EventHandler(this.gcAlerts_DoubleClick);
             this.gvAlerts.GridControl = this.gcAlerts;
             this.gvAlerts.Name = "gvAlerts";
+            this.gvAlerts.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] {
+                Column(this.colId2, "colId2", "Id", -1),
+                Column(this.colInstrument, "colInstrument", "Instrument", 0),
+                Column(this.colSymbol1, "colSymbol1", "Symbol", 1),
+                Column(this.colSector, "colSector", "Sector", 2),
+                Column(this.colCurrentValue1, "colCurrentValue1", "Current Value", 3),
+                Column(this.colCondition, "colCondition", "Condition", 4),
+                Column(this.colConditionValue, "colConditionValue", "Condition Value", 5),
+                Column(this.colTriggered, "colTriggered", "Triggered", 6),
+                Column(this.colDateTriggered, "colDateTriggered", "Triggered Date", 7),
+                Column(this.colTimeTriggered, "colTimeTriggered", "Triggered Time", 8) });
             // 
             // charts: one series each, bound by SetupCharts and SetDataSource
             // 
@@ -279,6 +341,15 @@ namespace Alvero.Trader.UserControls.PortFolioManager
             this.DragEnter += new System.Windows.Forms.DragEventHandler(this.PortfolioManager_DragEnter);
             this.DragLeave += new System.EventHandler(this.PortfolioManager_DragLeave);
             this.ResumeLayout(false);
+        }
+
+        private static DevExpress.XtraGrid.Columns.GridColumn Column(DevExpress.XtraGrid.Columns.GridColumn column, string name, string fieldName, int visibleIndex)
+        {
+            column.Name = name;
+            column.FieldName = fieldName;
+            column.Caption = fieldName;
+            column.VisibleIndex = visibleIndex;
+            return column;
         }
 
         private static DevExpress.XtraCharts.Series NewSeries(string name, string argument, string value)

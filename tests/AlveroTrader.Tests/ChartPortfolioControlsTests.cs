@@ -106,6 +106,10 @@ namespace AlveroTrader.Tests
                 Assert.Contains("Total assets", cells);
                 Assert.Contains("1,234.5", cells);
                 Assert.DoesNotContain("Turnover", cells);
+
+                // The statement filter follows the combo.
+                Named<ComboBoxEdit>(control, "cbPubFinancials").SelectedIndex = 1;
+                Assert.Contains("Turnover", Cells(Find<DataGridView>(control).Single()));
             }
         }
     
