@@ -333,6 +333,7 @@ namespace Alvero.Trader.UserControls.EasyChart
         {
 
             OrderLineObject obj = Object as OrderLineObject;
+            if (obj == null) return;
             // The dragged line's first control point gives the new price. The edit dialog opens
             // only when it differs from the order price.
             double newprice = obj.ControlPoints[0].Y;
@@ -374,7 +375,7 @@ namespace Alvero.Trader.UserControls.EasyChart
         {
             OrderLineObject obj = Object as OrderLineObject;
             startEditOrder = obj;
-            double newprice = obj.ControlPoints[0].Y;
+            double newprice = Object.ControlPoints[0].Y;
         }
 
         void sizeTool_OnChartPropertiesEvent(string showControl)

@@ -1,13 +1,17 @@
-// Stands in for Easychart.Finance's chart look enums (StockRenderType, MouseAction, LatestValueType, ScaleType, StickRenderType); the chart settings store them as ints, and their members come with the chart control that reads them.
+// Stands in for Easychart.Finance's chart look enums (StockRenderType, MouseAction, LatestValueType, ScaleType, StickRenderType, ChartDragMode, ValueTextMode); the chart settings store them as ints.
 namespace Easychart.Finance
 {
-    public enum StockRenderType { }
+    public enum StockRenderType { Bar, Line, Curve }
 
-    public enum MouseAction { }
+    public enum MouseAction { LeftDown, LeftDownSingleArea }
 
-    public enum LatestValueType { }
+    public enum LatestValueType { ClosePrice }
 
-    public enum ScaleType { }
+    public enum ScaleType { OpenEnd }
 
-    public enum StickRenderType { }
+    public enum StickRenderType { TransparentEmpty }
+
+    public enum ChartDragMode { MouseWheel }
+
+    public enum ValueTextMode { CompareStock }
 }

@@ -14,9 +14,17 @@ namespace Easychart.Finance
         WEEK,
         MONTH,
         QUARTER,
-        YEAR
+        YEAR,
+        Tick = TICK,
+        Day = DAY,
+        Week = WEEK,
+        Month = MONTH,
+        Year = YEAR,
+        Aggregate,
+        AnyTime
     }
 
+    [Serializable]
     public class DataCycle
     {
         public DataCycleBase CycleBase;
@@ -26,6 +34,20 @@ namespace Easychart.Finance
         {
             CycleBase = cycleBase;
             Repeat = repeat;
+        }
+
+        /// <summary>One day a bar.</summary>
+        public static DataCycle Day
+        {
+            get { return new DataCycle(DataCycleBase.DAY, 1); }
+        }
+
+        /// <summary>A cycle from its name and repeat, e.g. "MINUTE5"; no digits means a repeat of 1.</summary>
+        public static DataCycle Parse(string s)
+        {
+            int i = 0;
+            while (i < s.Length && !char.IsDigit(s, i)) i++;
+            return new DataCycle((DataCycleBase)Enum.Parse(typeof(DataCycleBase), s.Substring(0, i), true), i < s.Length ? int.Parse(s.Substring(i)) : 1);
         }
 
         /// <summary>The start of the bar that holds the time; a tick is a bar of its own.</summary>
@@ -52,7 +74,16 @@ namespace Easychart.Finance
         /// <summary>The base name and the repeat, e.g. "DAY1".</summary>
         public override string ToString()
         {
-            return CycleBase.ToString() + Repeat;
+            return BaseName(CycleBase) + Repeat;
+        }
+
+        /// <summary>The upper-case name of the base ("DAY" rather than its alias "Day").</summary>
+        internal static string BaseName(DataCycleBase b)
+        {
+            foreach (string name in Enum.GetNames(typeof(DataCycleBase)))
+                if (name == name.ToUpperInvariant() && (DataCycleBase)Enum.Parse(typeof(DataCycleBase), name) == b)
+                    return name;
+            return b.ToString();
         }
 
         public override bool Equals(object obj)

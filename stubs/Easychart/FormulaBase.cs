@@ -18,6 +18,20 @@ namespace Easychart.Finance
     public class FormulaBase
     {
         public IDataProvider DataProvider;
+        /// <summary>The parameter names in the order AddParam declared them.</summary>
+        public readonly System.Collections.Generic.List<string> Params = new System.Collections.Generic.List<string>();
+
+        /// <summary>Sets the parameter of that name (any case).</summary>
+        public void SetParam(string name, double value)
+        {
+            GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.IgnoreCase).SetValue(this, value);
+        }
+
+        /// <summary>The parameter's current value.</summary>
+        public double GetParam(string name)
+        {
+            return Convert.ToDouble(GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.IgnoreCase).GetValue(this));
+        }
 
         public virtual FormulaPackage Run(IDataProvider DP)
         {
@@ -57,6 +71,7 @@ namespace Easychart.Finance
         /// </summary>
         protected void AddParam(string name, string def, string min, string max, string desc, FormulaParamType type)
         {
+            Params.Add(name);
             FieldInfo field = GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.IgnoreCase);
             field.SetValue(this, double.Parse(def, System.Globalization.CultureInfo.InvariantCulture));
         }

@@ -13,6 +13,9 @@ namespace Easychart.Finance
         private string attrs = "";
 
         public string Name;
+        /// <summary>The pen and width the line is drawn with.</summary>
+        public System.Drawing.Pen LinePen = new System.Drawing.Pen(System.Drawing.Color.Blue);
+        public int LineWidth = 1;
 
         public FormulaData(double[] data)
         {

@@ -8,9 +8,17 @@ using Alvero.Trader.Data;
 using Alvero.Trader.Data.Financial;
 using Alvero.Trader.Data.Portfolios;
 using Alvero.Trader.Managers;
+using Alvero.Trader.Shared;
+using Alvero.Trader.Shared.Chart;
+using Alvero.Trader.UserControls.EasyChart;
 using Alvero.Trader.UserControls.Financials;
 using Alvero.Trader.UserControls.PortFolioManager;
 using DevExpress.XtraEditors;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Nodes;
+using Easychart.Finance;
+using Easychart.Finance.Win;
+using FML.Custom;
 using Xceed.Compression;
 using Xunit;
 
@@ -159,6 +167,71 @@ namespace AlveroTrader.Tests
                 Pump(() => Cells(holdings).Contains("Holding " + symbol));
                 feed.Server.Process(symbol + ",1249,1251,1250,5");
                 Pump(() => Cells(holdings).Contains("1,250.00"));
+            }
+        }
+
+        /// <summary>Drops the drag object on the control as a tree-list node, as the side bars do.</summary>
+        private static void Drop(Control target, DragObjectClass drag)
+        {
+            TreeListNode node = new TreeList().AppendNode(new object[] { "" }, null);
+            node.Tag = drag;
+            DragEventArgs args = new DragEventArgs(new DataObject(typeof(TreeListNode).FullName, node), 0, 10, 10, DragDropEffects.Copy, DragDropEffects.Copy);
+            foreach (string handler in new[] { "OnDragEnter", "OnDragDrop" })
+                typeof(Control).GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(target, new object[] { args });
+        }
+
+        [Fact]
+        public void ChartLoadsTheDailyBarsOfASymbolAndAddsADroppedIndicator()
+        {
+            string symbol = NewSymbol("C");
+            DateTime day1 = DateTime.Today.AddDays(-2), day2 = DateTime.Today.AddDays(-1);
+            BarTickManager.Database.SaveDailyBar(day1, symbol, new Daily { Date = day1, Open = 10, High = 12, Low = 9, Close = 10, Volume = 100 });
+            BarTickManager.Database.SaveDailyBar(day2, symbol, new Daily { Date = day2, Open = 11, High = 15, Low = 10, Close = 14, Volume = 200 });
+            string folder = Path.Combine(Path.GetTempPath(), "plugins-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.Copy(typeof(LowerC).Assembly.Location, Path.Combine(folder, Path.GetFileName(typeof(LowerC).Assembly.Location)));
+            PluginManager.Load(folder);
+
+            UserChartControl control = new UserChartControl(ChartDataType.Historical);
+            using (Form form = Host(control))
+            {
+                control.IniUserControl();
+                control.LoadData(new DragObjectClass(DragObjectTypes.Symbol, ControlTypes.Chart, new Instrument { Symbol = symbol }));
+                ChartWinControl chart = Find<ChartWinControl>(control).Single();
+                Assert.Equal(new double[] { 10, 14 }, chart.Chart.DataProvider["CLOSE"]);
+
+                // The indicator dialog opens modally; a timer presses OK (new pane).
+                Timer ok = new Timer { Interval = 50 };
+                ok.Tick += delegate
+                {
+                    frmParams dialog = Application.OpenForms.OfType<frmParams>().FirstOrDefault();
+                    if (dialog == null)
+                        return;
+                    ok.Stop();
+                    ((Button)dialog.Controls["btnOK"]).PerformClick();
+                };
+                ok.Start();
+                Drop(chart, new DragObjectClass(DragObjectTypes.Indicator, ControlTypes.Chart, new LowerC().DisplayName));
+                Assert.Equal("MAIN#;Custom.LowerC", chart.DefaultFormulas);
+                Assert.Equal(new double[] { 5, 7 }, chart.Areas[1].FormulaDataArray.Single().Data);
+            }
+        }
+
+        [Fact]
+        public void TradeOnTheBusUpdatesTheLiveChartsLastBar()
+        {
+            string symbol = feed.Subscribe(NewSymbol("L"));
+            UserChartControl control = new UserChartControl(ChartDataType.Live);
+            using (Form form = Host(control))
+            {
+                control.IniUserControl();
+                control.LoadData(new DragObjectClass(DragObjectTypes.Symbol, ControlTypes.Chart, new Instrument { Symbol = symbol }));
+                ChartWinControl chart = Find<ChartWinControl>(control).Single();
+                feed.Server.Process(symbol + ",99,101,100,5");
+                Pump(() => chart.Chart.DataProvider["CLOSE"].LastOrDefault() == 100);
+                feed.Server.Process(symbol + ",101,103,102,5");
+                Pump(() => chart.Chart.DataProvider["CLOSE"].LastOrDefault() == 102);
+                Assert.True(chart.Chart.DataProvider["HIGH"].Last() >= 102);
             }
         }
     }

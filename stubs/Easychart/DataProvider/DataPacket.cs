@@ -8,6 +8,7 @@ namespace Easychart.Finance.DataProvider
         public string Symbol;
         /// <summary>The trade's time in OLE Automation days, as the DATE series holds it.</summary>
         public double DoubleDate;
+        public double Open;
         public double Close;
         public double Volume;
 
@@ -15,6 +16,7 @@ namespace Easychart.Finance.DataProvider
         {
             Symbol = symbol;
             DoubleDate = time.ToOADate();
+            Open = price;
             Close = price;
             Volume = size;
         }

@@ -31,6 +31,13 @@ namespace Easychart.Finance.DataProvider
             }
         }
 
+        /// <summary>Drops the loaded bars.</summary>
+        public void Destroy()
+        {
+            lock (loaded)
+                loaded.Clear();
+        }
+
         /// <summary>Merges the trade into the bars of its symbol when they are loaded.</summary>
         public void AddNewPacket(DataPacket packet)
         {

@@ -3,12 +3,197 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Drawing;
+using System.IO;
 using System.Reflection;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Easychart.Finance.Win;
 
 namespace Easychart.Finance.Objects
 {
+    public delegate void ObjectEventHandler(object sender, BaseObject Object);
+
+    /// <summary>
+    /// The drawings of one chart: draws them over it, creates the active tool's object on a click,
+    /// drags an object by its first point, and reads and writes them (with the chart's indicators
+    /// and pane sizes) as XML.
+    /// </summary>
     public class ObjectManager
     {
+        private readonly ChartWinControl chart;
+        private readonly List<BaseObject> objects = new List<BaseObject>();
+        private ObjectInit drawTool;
+        private BaseObject creating, dragging;
+
+        public event ObjectEventHandler AfterCreateStart;
+        public event ObjectEventHandler StartDrag;
+        public event ObjectEventHandler StopDrag;
+
+        public BaseObject SelectedObject;
+        /// <summary>When set, labels are typed on the chart rather than asked for.</summary>
+        public bool InPlaceTextEdit;
+        /// <summary>The indicators and pane sizes the last ReadXml found.</summary>
+        public string Indicators = "";
+        public string AreaPercent = "";
+
+        public ObjectManager(ChartWinControl chart, object propertyGrid, object objectGrid)
+        {
+            this.chart = chart;
+            chart.Paint += OnPaint;
+            chart.MouseDown += OnMouseDown;
+            chart.MouseMove += OnMouseMove;
+            chart.MouseUp += OnMouseUp;
+        }
+
+        public List<BaseObject> Objects
+        {
+            get { return objects; }
+        }
+
+        /// <summary>Adds an object made by code (an order or trade line) and redraws.</summary>
+        public void AddExternalObject(BaseObject o)
+        {
+            objects.Add(o);
+            Invalidate();
+        }
+
+        public void SetDrawToolEvent(ObjectInit tool)
+        {
+            drawTool = tool;
+        }
+
+        public void Clear()
+        {
+            objects.Clear();
+            Invalidate();
+        }
+
+        /// <summary>Detaches from the chart.</summary>
+        public void Delete()
+        {
+            chart.Paint -= OnPaint;
+            chart.MouseDown -= OnMouseDown;
+            chart.MouseMove -= OnMouseMove;
+            chart.MouseUp -= OnMouseUp;
+        }
+
+        public void Invalidate()
+        {
+            chart.Invalidate();
+        }
+
+        /// <summary>Ends the creation of the object being drawn.</summary>
+        public void PostMouseUp()
+        {
+            creating = null;
+            Invalidate();
+        }
+
+        public void CancelCreate(BaseObject o)
+        {
+            objects.Remove(o);
+            creating = null;
+            Invalidate();
+        }
+
+        private void OnPaint(object sender, PaintEventArgs e)
+        {
+            foreach (BaseObject o in objects.ToArray())
+                using (Pen pen = new Pen(o == SelectedObject ? Color.Red : o.LineColor, o.LineWidth))
+                    o.Draw(e.Graphics, pen, o.ControlPoints.Select(chart.ToPixel).ToArray(), chart.MainArea);
+        }
+
+        /// <summary>With a tool active a click starts its object; else a click on an object's first point (within 5 pixels up or down) starts a drag.</summary>
+        private void OnMouseDown(object sender, MouseEventArgs e)
+        {
+            ObjectPoint at = chart.FromPixel(e.Location);
+            if (drawTool != null)
+            {
+                creating = (BaseObject)Activator.CreateInstance(drawTool.ObjectType);
+                creating.ObjectType = drawTool;
+                creating.Name = drawTool.Name;
+                if (drawTool.InitMethod != null)
+                    drawTool.ObjectType.GetMethod(drawTool.InitMethod).Invoke(creating, null);
+                for (int i = 0; i < creating.ControlPoints.Length; i++)
+                    creating.ControlPoints[i] = at;
+                drawTool = null;
+                objects.Add(creating);
+                chart.ObjectsChanged();
+                AfterCreateStart?.Invoke(this, creating);
+                return;
+            }
+            dragging = objects.LastOrDefault(o => Math.Abs(chart.ToPixel(o.ControlPoints[0]).Y - e.Y) <= 5);
+            if (dragging != null)
+            {
+                SelectedObject = dragging;
+                StartDrag?.Invoke(this, dragging);
+            }
+        }
+
+        private void OnMouseMove(object sender, MouseEventArgs e)
+        {
+            ObjectPoint at = chart.FromPixel(e.Location);
+            if (creating != null)
+                creating.ControlPoints[creating.ControlPoints.Length - 1] = at;
+            else if (dragging != null)
+            {
+                double dy = at.Y - dragging.ControlPoints[0].Y;
+                for (int i = 0; i < dragging.ControlPoints.Length; i++)
+                    dragging.ControlPoints[i].Y += dy;
+            }
+            else
+                return;
+            Invalidate();
+        }
+
+        private void OnMouseUp(object sender, MouseEventArgs e)
+        {
+            if (creating != null)
+                PostMouseUp();
+            else if (dragging != null)
+            {
+                BaseObject o = dragging;
+                dragging = null;
+                StopDrag?.Invoke(this, o);
+            }
+        }
+
+        /// <summary>Writes the drawings (type, tool, name, points) and the chart's indicators and pane sizes.</summary>
+        public void WriteXml(string fileName)
+        {
+            new XElement("Chart",
+                new XAttribute("Indicators", chart.DefaultFormulas ?? ""),
+                new XAttribute("AreaPercent", chart.AreaPercent ?? ""),
+                objects.Where(o => !(o is PriceLineObject) || o.GetType() == typeof(PriceLineObject)).Select(o => new XElement("Object",
+                    new XAttribute("Type", o.GetType().FullName),
+                    new XAttribute("Tool", o.ObjectType == null ? "" : o.ObjectType.Name),
+                    new XAttribute("Name", o.Name),
+                    o.ControlPoints.Select(p => new XElement("Point", new XAttribute("X", p.X), new XAttribute("Y", p.Y)))))).Save(fileName);
+        }
+
+        /// <summary>Reads a file WriteXml wrote; with clear set the current drawings go first.</summary>
+        public void ReadXml(string fileName, bool clear)
+        {
+            XElement root = XElement.Load(fileName);
+            if (clear) objects.Clear();
+            Indicators = (string)root.Attribute("Indicators");
+            AreaPercent = (string)root.Attribute("AreaPercent");
+            foreach (XElement x in root.Elements("Object"))
+            {
+                Type t = typeof(BaseObject).Assembly.GetType((string)x.Attribute("Type"));
+                ObjectInit tool = alCategory.Cast<ObjectCategory>().SelectMany(c => c.ObjectList.Cast<ObjectInit>()).FirstOrDefault(i => i.ObjectType == t && i.Name == (string)x.Attribute("Tool"));
+                BaseObject o = (BaseObject)Activator.CreateInstance(t);
+                o.ObjectType = tool;
+                if (tool != null && tool.InitMethod != null)
+                    t.GetMethod(tool.InitMethod).Invoke(o, null);
+                o.Name = (string)x.Attribute("Name");
+                o.ControlPoints = x.Elements("Point").Select(p => new ObjectPoint { X = (double)p.Attribute("X"), Y = (double)p.Attribute("Y") }).ToArray();
+                objects.Add(o);
+            }
+            Invalidate();
+        }
+
         /// <summary>The ObjectCategory groups of the loaded drawing tools.</summary>
         public static ArrayList alCategory = new ArrayList();
 

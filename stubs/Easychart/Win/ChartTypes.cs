@@ -1,7 +1,11 @@
-// Stands in for Easychart.Finance.Win's mouse enums (MouseWheelMode, MouseZoomMode); the chart settings store them as ints, and their members come with the chart control that reads them.
+// Stands in for Easychart.Finance.Win's mouse and grid enums (MouseWheelMode, MouseZoomMode, ShowLineMode, ZoomCenterPosition); the chart settings store them as ints.
 namespace Easychart.Finance.Win
 {
-    public enum MouseWheelMode { }
+    public enum MouseWheelMode { CreateChartSpace }
 
-    public enum MouseZoomMode { }
+    public enum MouseZoomMode { SameSize }
+
+    public enum ShowLineMode { OnChart }
+
+    public enum ZoomCenterPosition { DefSpaceStart }
 }
