@@ -17,6 +17,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using Easychart.Finance;
+using Easychart.Finance.Objects;
 using Easychart.Finance.Win;
 using FML.Custom;
 using Xceed.Compression;
@@ -214,6 +215,37 @@ namespace AlveroTrader.Tests
                 Drop(chart, new DragObjectClass(DragObjectTypes.Indicator, ControlTypes.Chart, new LowerC().DisplayName));
                 Assert.Equal("MAIN#;Custom.LowerC", chart.DefaultFormulas);
                 Assert.Equal(new double[] { 5, 7 }, chart.Areas[1].FormulaDataArray.Single().Data);
+            }
+        }
+
+        private static void Mouse(Control target, string handler, int y)
+        {
+            typeof(Control).GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(target, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 100, y, 0) });
+        }
+
+        [Fact]
+        public void DraggingADrawingThatIsNoOrderLineMovesIt()
+        {
+            string symbol = NewSymbol("D");
+            DateTime day = DateTime.Today.AddDays(-1);
+            BarTickManager.Database.SaveDailyBar(day, symbol, new Daily { Date = day, Open = 10, High = 20, Low = 10, Close = 15, Volume = 100 });
+            UserChartControl control = new UserChartControl(ChartDataType.Historical);
+            using (Form form = Host(control))
+            {
+                control.IniUserControl();
+                control.LoadData(new DragObjectClass(DragObjectTypes.Symbol, ControlTypes.Chart, new Instrument { Symbol = symbol }));
+                ChartWinControl chart = Find<ChartWinControl>(control).Single();
+                chart.Refresh();
+                Drop(chart, new DragObjectClass(DragObjectTypes.DrawToolbox, ControlTypes.Chart, new ObjectInit("Horizontal Line", typeof(LineObject), "InitHLine", "Line", "HLine")));
+                Mouse(chart, "OnMouseDown", 100);
+                Mouse(chart, "OnMouseUp", 100);
+                BaseObject line = (BaseObject)chart.ChartObjectsMenu.DropDownItems[0].Tag;
+                double price = line.ControlPoints[0].Y;
+
+                Mouse(chart, "OnMouseDown", 100);
+                Mouse(chart, "OnMouseMove", 150);
+                Mouse(chart, "OnMouseUp", 150);
+                Assert.True(line.ControlPoints[0].Y < price);
             }
         }
 

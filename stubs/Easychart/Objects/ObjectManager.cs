@@ -107,6 +107,7 @@ namespace Easychart.Finance.Objects
         /// <summary>With a tool active a click starts its object; else a click on an object's first point (within 5 pixels up or down) starts a drag.</summary>
         private void OnMouseDown(object sender, MouseEventArgs e)
         {
+            if (e.Button != MouseButtons.Left) return;
             ObjectPoint at = chart.FromPixel(e.Location);
             if (drawTool != null)
             {
@@ -165,7 +166,8 @@ namespace Easychart.Finance.Objects
             new XElement("Chart",
                 new XAttribute("Indicators", chart.DefaultFormulas ?? ""),
                 new XAttribute("AreaPercent", chart.AreaPercent ?? ""),
-                objects.Where(o => !(o is PriceLineObject) || o.GetType() == typeof(PriceLineObject)).Select(o => new XElement("Object",
+                // Order and last-trade lines belong to the session, not the template.
+                objects.Where(o => !(o is OrderLineObject || o is CloseLineObject)).Select(o => new XElement("Object",
                     new XAttribute("Type", o.GetType().FullName),
                     new XAttribute("Tool", o.ObjectType == null ? "" : o.ObjectType.Name),
                     new XAttribute("Name", o.Name),

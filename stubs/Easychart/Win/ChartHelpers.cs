@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace Easychart.Finance.Win
 {
-    /// <summary>Sends the key presses of the application to a chart while the mouse is over it.</summary>
+    /// <summary>Gives a chart the keyboard while the mouse is over it.</summary>
     public class KeyMessageFilter : IMessageFilter
     {
         private const int WM_KEYDOWN = 0x100;
@@ -19,14 +19,15 @@ namespace Easychart.Finance.Win
         {
             KeyMessageFilter filter = new KeyMessageFilter(chart);
             Application.AddMessageFilter(filter);
+            chart.MouseEnter += (s, e) => chart.Focus();
             chart.Disposed += (s, e) => Application.RemoveMessageFilter(filter);
         }
 
+        /// <summary>A key pressed with the mouse over the chart but the focus elsewhere moves the focus to the chart; the key goes on.</summary>
         public bool PreFilterMessage(ref Message m)
         {
-            if (m.Msg != WM_KEYDOWN || chart.IsDisposed || chart.Focused || !chart.ClientRectangle.Contains(chart.PointToClient(Control.MousePosition)))
-                return false;
-            chart.Focus();
+            if (m.Msg == WM_KEYDOWN && !chart.IsDisposed && !chart.Focused && chart.IsHandleCreated && chart.ClientRectangle.Contains(chart.PointToClient(Control.MousePosition)))
+                chart.Focus();
             return false;
         }
     }

@@ -23,8 +23,7 @@ namespace Easychart.Finance.Win
         private string defaultFormulas = "MAIN#";
         private DataCycle currentDataCycle = new DataCycle(DataCycleBase.DAY, 1);
         private readonly FormulaChart chart = new FormulaChart();
-        private RectangleF mainArea;
-        private double mainMin, mainMax;
+        private Scale main;
         private int first, shown;
 
         public event EventHandler BeforeCycleChange;
@@ -133,7 +132,7 @@ namespace Easychart.Finance.Win
         /// <summary>The price pane as last drawn.</summary>
         internal RectangleF MainArea
         {
-            get { return mainArea; }
+            get { return main.Rect; }
         }
 
         /// <summary>Recomputes the formulas and redraws.</summary>
@@ -241,40 +240,50 @@ namespace Easychart.Finance.Win
             return joined;
         }
 
+        /// <summary>A pane as drawn: its rectangle and the value range of its height.</summary>
+        private struct Scale
+        {
+            public RectangleF Rect;
+            public double Min, Max;
+
+            public float Y(double value)
+            {
+                return Max == Min ? Rect.Top + Rect.Height / 2 : (float)(Rect.Top + (Max - value) / (Max - Min) * Rect.Height);
+            }
+        }
+
         /// <summary>The pixel of a date and price in the price pane.</summary>
         internal PointF ToPixel(ObjectPoint p)
         {
             double[] dates = chart.DataProvider == null ? new double[0] : chart.DataProvider["DATE"];
             int bar = Array.FindIndex(dates, d => d >= p.X);
             if (bar < 0) bar = dates.Length - 1;
-            return new PointF(BarX(bar), PriceY(p.Y));
+            return new PointF(BarX(bar), main.Y(p.Y));
         }
 
         /// <summary>The date and price at a pixel of the price pane.</summary>
         internal ObjectPoint FromPixel(Point p)
         {
             double[] dates = chart.DataProvider == null ? new double[0] : chart.DataProvider["DATE"];
-            int bar = shown == 0 ? 0 : first + (int)((p.X - mainArea.Left) / BarWidth);
-            double price = mainArea.Height <= 0 ? 0 : mainMax - (p.Y - mainArea.Top) / mainArea.Height * (mainMax - mainMin);
+            int bar = first + (int)((p.X - main.Rect.Left) / BarWidth);
+            double price = main.Rect.Height <= 0 ? 0 : main.Max - (p.Y - main.Rect.Top) / main.Rect.Height * (main.Max - main.Min);
             return new ObjectPoint { X = dates.Length == 0 ? 0 : dates[Math.Max(0, Math.Min(dates.Length - 1, bar))], Y = price };
         }
 
         private float BarWidth
         {
-            get { return mainArea.Width / Math.Max(1, shown + (int)AfterBars); }
+            get { return main.Rect.Width / Math.Max(1, shown + (int)AfterBars); }
         }
 
         private float BarX(int bar)
         {
-            return mainArea.Left + (bar - first + 0.5f) * BarWidth;
+            return main.Rect.Left + (bar - first + 0.5f) * BarWidth;
         }
 
-        private float PriceY(double price)
-        {
-            return mainMax == mainMin ? mainArea.Top + mainArea.Height / 2 : (float)(mainArea.Top + (mainMax - price) / (mainMax - mainMin) * mainArea.Height);
-        }
-
-        /// <summary>Draws each pane: the price pane its bars (or a close line) and every pane its formula lines, scaled to the values shown.</summary>
+        /// <summary>
+        /// Draws each pane scaled to the values it shows: the price pane its bars (a close line
+        /// for the Line and Curve types), every pane its formula lines, and the range at the right.
+        /// </summary>
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
@@ -290,36 +299,30 @@ namespace Easychart.Finance.Win
             for (int i = 0; i < chart.Areas.Count; i++)
             {
                 FormulaArea area = chart.Areas[i];
-                RectangleF rect = new RectangleF(0, top, ClientSize.Width - 50, (float)(height * weights[i] / weights.Sum()));
-                top += rect.Height;
-                var values = area.FormulaDataArray.SelectMany(f => f.Data.Skip(first)).Concat(area.IsMain ? h.Skip(first).Concat(l.Skip(first)) : new double[0]).Where(v => !double.IsNaN(v) && !double.IsInfinity(v)).ToArray();
+                Scale pane = new Scale { Rect = new RectangleF(0, top, ClientSize.Width - 50, (float)(height * weights[i] / weights.Sum())) };
+                top += pane.Rect.Height;
+                double[] values = area.FormulaDataArray.SelectMany(f => f.Data.Skip(first)).Concat(area.IsMain ? h.Skip(first).Concat(l.Skip(first)) : new double[0]).Where(v => !double.IsNaN(v) && !double.IsInfinity(v)).ToArray();
                 if (values.Length == 0) continue;
-                mainArea = rect;
-                mainMin = values.Min();
-                mainMax = values.Max();
-                g.DrawRectangle(Pens.Gray, rect.X, rect.Y, rect.Width, rect.Height);
-                g.DrawString(mainMax.ToString("0.##"), Font, Brushes.Black, rect.Right + 2, rect.Top);
-                g.DrawString(mainMin.ToString("0.##"), Font, Brushes.Black, rect.Right + 2, rect.Bottom - 13);
-                if (area.IsMain)
-                {
-                    if (StockRenderType == StockRenderType.Line || StockRenderType == StockRenderType.Curve)
-                        DrawLine(g, Pens.Black, c);
-                    else
-                        for (int b = first; b < c.Length; b++)
-                        {
-                            float x = BarX(b), w = Math.Max(1, BarWidth / 3);
-                            Pen pen = c[b] >= o[b] ? Pens.Green : Pens.Red;
-                            g.DrawLine(pen, x, PriceY(h[b]), x, PriceY(l[b]));
-                            g.DrawLine(pen, x - w, PriceY(o[b]), x, PriceY(o[b]));
-                            g.DrawLine(pen, x, PriceY(c[b]), x + w, PriceY(c[b]));
-                        }
-                }
+                pane.Min = values.Min();
+                pane.Max = values.Max();
+                if (area.IsMain) main = pane;
+                g.DrawRectangle(Pens.Gray, pane.Rect.X, pane.Rect.Y, pane.Rect.Width, pane.Rect.Height);
+                g.DrawString(pane.Max.ToString("0.##"), Font, Brushes.Black, pane.Rect.Right + 2, pane.Rect.Top);
+                g.DrawString(pane.Min.ToString("0.##"), Font, Brushes.Black, pane.Rect.Right + 2, pane.Rect.Bottom - 13);
+                if (area.IsMain && (StockRenderType == StockRenderType.Line || StockRenderType == StockRenderType.Curve))
+                    DrawLine(g, Pens.Black, c, pane);
+                else if (area.IsMain)
+                    for (int b = first; b < c.Length; b++)
+                    {
+                        float x = BarX(b), w = Math.Max(1, BarWidth / 3);
+                        Pen pen = c[b] >= o[b] ? Pens.Green : Pens.Red;
+                        g.DrawLine(pen, x, pane.Y(h[b]), x, pane.Y(l[b]));
+                        g.DrawLine(pen, x - w, pane.Y(o[b]), x, pane.Y(o[b]));
+                        g.DrawLine(pen, x, pane.Y(c[b]), x + w, pane.Y(c[b]));
+                    }
                 foreach (FormulaData f in area.FormulaDataArray)
-                    DrawLine(g, f.LinePen, f.Data);
+                    DrawLine(g, f.LinePen, f.Data, pane);
             }
-            mainArea = new RectangleF(0, 0, ClientSize.Width - 50, (float)(height * weights[0] / weights.Sum()));
-            var main = chart.Areas[0].FormulaDataArray.SelectMany(f => f.Data.Skip(first)).Concat(h.Skip(first)).Concat(l.Skip(first)).Where(v => !double.IsNaN(v)).ToArray();
-            if (main.Length > 0) { mainMin = main.Min(); mainMax = main.Max(); }
         }
 
         /// <summary>The pane's share of the height: its AreaPercent entry, else 3 for the price pane and 1 for the others.</summary>
@@ -331,13 +334,13 @@ namespace Easychart.Finance.Win
             return area.IsMain ? 3 : 1;
         }
 
-        private void DrawLine(Graphics g, Pen pen, double[] data)
+        private void DrawLine(Graphics g, Pen pen, double[] data, Scale pane)
         {
             PointF? last = null;
             for (int b = first; b < data.Length; b++)
             {
                 if (double.IsNaN(data[b])) { last = null; continue; }
-                PointF p = new PointF(BarX(b), PriceY(data[b]));
+                PointF p = new PointF(BarX(b), pane.Y(data[b]));
                 if (last != null) g.DrawLine(pen, last.Value, p);
                 last = p;
             }
