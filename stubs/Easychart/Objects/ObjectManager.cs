@@ -184,7 +184,8 @@ namespace Easychart.Finance.Objects
             foreach (XElement x in root.Elements("Object"))
             {
                 Type t = typeof(BaseObject).Assembly.GetType((string)x.Attribute("Type"));
-                ObjectInit tool = alCategory.Cast<ObjectCategory>().SelectMany(c => c.ObjectList.Cast<ObjectInit>()).FirstOrDefault(i => i.ObjectType == t && i.Name == (string)x.Attribute("Tool"));
+                MethodInfo reg = t.GetMethod("RegObject", BindingFlags.Public | BindingFlags.Static, null, Type.EmptyTypes, null);
+                ObjectInit tool = reg == null ? null : ((ObjectInit[])reg.Invoke(null, null)).FirstOrDefault(i => i.Name == (string)x.Attribute("Tool"));
                 BaseObject o = (BaseObject)Activator.CreateInstance(t);
                 o.ObjectType = tool;
                 if (tool != null && tool.InitMethod != null)
