@@ -55,6 +55,7 @@ namespace Easychart.Finance.Objects
         public void AddExternalObject(BaseObject o)
         {
             objects.Add(o);
+            chart.ObjectsChanged();
             Invalidate();
         }
 
@@ -66,6 +67,7 @@ namespace Easychart.Finance.Objects
         public void Clear()
         {
             objects.Clear();
+            chart.ObjectsChanged();
             Invalidate();
         }
 
@@ -194,6 +196,7 @@ namespace Easychart.Finance.Objects
                 o.ControlPoints = x.Elements("Point").Select(p => new ObjectPoint { X = (double)p.Attribute("X"), Y = (double)p.Attribute("Y") }).ToArray();
                 objects.Add(o);
             }
+            chart.ObjectsChanged();
             Invalidate();
         }
 

@@ -286,11 +286,17 @@ namespace Easychart.Finance.Win
         /// </summary>
         protected override void OnPaint(PaintEventArgs e)
         {
-            base.OnPaint(e);
             Graphics g = e.Graphics;
             g.Clear(BackColor);
             IDataProvider dp = chart.DataProvider;
-            if (dp == null || chart.Areas.Count == 0) return;
+            if (dp != null && chart.Areas.Count > 0)
+                DrawPanes(g, dp);
+            // The drawings (ObjectManager) are painted over the panes.
+            base.OnPaint(e);
+        }
+
+        private void DrawPanes(Graphics g, IDataProvider dp)
+        {
             double[] o = dp["OPEN"], h = dp["HIGH"], l = dp["LOW"], c = dp["CLOSE"];
             shown = Math.Min(c.Length, StockBars > 0 ? StockBars : c.Length);
             first = c.Length - shown;
