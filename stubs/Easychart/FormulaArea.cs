@@ -64,8 +64,6 @@ namespace Easychart.Finance
     /// <summary>A trading session of an exchange day.</summary>
     public class TimePeriod
     {
-        public double Time1;
-        public double Time2;
     }
 
     /// <summary>An exchange's trading sessions and time zone, for intraday charts.</summary>
