@@ -117,15 +117,17 @@ namespace AlveroTrader.Tests
             TestExchange exchange = new TestExchange(102);
             ProviderManager.AddProvider(exchange);
             Instrument share = new Instrument { Symbol = "AGL", Name = "Anglo", Exchange = Exchange.ALMELIO, AssetClass = AssetClass.Stock, SectorCode = "MINING" };
-            FutureInstrument future = new FutureInstrument { Symbol = "ALSI-DEC", Name = "Top 40 Dec", Exchange = Exchange.SYVIRIX_EQUITY_DERIVATIVES, AssetClass = AssetClass.FUTURE, AssetSubClass = AssetSubClass.IndexFuture, SectorCode = "ALSI", ExpiryDate = DateTime.Today.AddMonths(1) };
+            // A sector of its own, so that no other test's contract is the near one already.
+            string sector = "S" + Guid.NewGuid().ToString("N").Substring(0, 5).ToUpper();
+            FutureInstrument future = new FutureInstrument { Symbol = sector + "-DEC", Name = "Top 40 Dec", Exchange = Exchange.SYVIRIX_EQUITY_DERIVATIVES, AssetClass = AssetClass.FUTURE, AssetSubClass = AssetSubClass.IndexFuture, SectorCode = sector, ExpiryDate = DateTime.Today.AddMonths(1) };
             exchange.Define(share, future);
-            Wait(() => BarTickManager.IsNearContract("ALSI-DEC"));
+            Wait(() => BarTickManager.IsNearContract(future.Symbol));
 
             InstrumentManager.Close();
             InstrumentManager.Init();
             Assert.Equal("Anglo", InstrumentManager.GetInstrument("AGL").Name);
             Assert.Equal("MINING", InstrumentManager.GetInstrument("AGL").Sector.Code);
-            Assert.Equal(DateTime.Today.AddMonths(1), Assert.IsType<FutureInstrument>(InstrumentManager.GetInstrument("ALSI-DEC")).ExpiryDate);
+            Assert.Equal(DateTime.Today.AddMonths(1), Assert.IsType<FutureInstrument>(InstrumentManager.GetInstrument(future.Symbol)).ExpiryDate);
         }
 
         [Fact]
