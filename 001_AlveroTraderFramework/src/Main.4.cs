@@ -49,9 +49,8 @@ namespace Alvero.Trader.Framework
         private void iRenameLayout_ItemClick(object sender, ItemClickEventArgs e)
         {
             string msg = "Rename Layout";
-            // msg goes in holding the dialog title, and whatever it holds on return is shown in
-            // the alert.
-            Forms.Utilities.RenameLayoutDialogue(ref msg);
+            // msg comes back holding the outcome, which is shown in the alert.
+            Forms.Utilities.RenameLayoutDialogue(out msg);
             this.DisplayLastLoadedLayout();
             // inform use
 
@@ -63,9 +62,8 @@ namespace Alvero.Trader.Framework
         {
 
             string msg = "Delete Layout";
-            // msg goes in holding the dialog title, and whatever it holds on return is shown in
-            // the alert.
-            Forms.Utilities.DeleteLayout(ref msg);
+            // msg comes back holding the outcome, which is shown in the alert.
+            Forms.Utilities.DeleteLayout(out msg);
 
             // inform use
             AlertMessageManager_AlertMessage(this, new AlertMessageEventArgs("Layout Delete", msg, AlertIcon.Info, ""));

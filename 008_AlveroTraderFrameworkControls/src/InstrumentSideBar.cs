@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using Alvero.Trader.Data;
 using Alvero.Trader.Shared.WinForm.Controls;
-using Alvero.Trader.Shared.WinForm.GridCellFormatting;
 using DevExpress.XtraBars;
 using Alvero.Providers;
 using Alvero.Trader.Data.WatchList;

@@ -462,7 +462,7 @@ namespace Alvero.Trader.Framework.Forms
                 ICryptoTransform Decryptor = TDESAlgorithm.CreateDecryptor();
                 Results = Decryptor.TransformFinalBlock( DataToDecrypt, 0, DataToDecrypt.Length );
             }
-            catch( Exception xE ) { string mess = xE.Message; return mess; }
+            catch( Exception xE ) { string mess = xE.Message; return xE is CryptographicException ? "Bad Data." : mess; }
             finally
             {
                 TDESAlgorithm.Clear();

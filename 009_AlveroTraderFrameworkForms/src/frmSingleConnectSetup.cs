@@ -134,7 +134,7 @@
                   // unchanged.
                   if ((tbUsername.Text.Length > 0) && (tbPassword.Text.Length > 0))
                   {
-                      IProvider provider = ProviderManager.Providers[key];
+                      IProvider provider = ProviderManager.GetProvider(key);
                       provider.UserName = tbUsername.Text;
                       provider.Password = tbPassword.Text;
                       SingleLoginManager.SaveProviderPasswordAndState(key, tbPassword.Text, UseThisProvider);
@@ -160,7 +160,7 @@
               else
               {
                   bool isLoaded = false;
-                  IProvider provider = ProviderManager.Providers[key];
+                  IProvider provider = ProviderManager.GetProvider(key);
                   if (provider != null)
                   {
                       if (provider.UserName.Length > 0)

@@ -37,7 +37,7 @@ namespace Alvero.Trader.Framework.Forms
             // symbol that GetInstrument expects.
             luSymbolSearch.Properties.DataSource = InstrumentManager.GetInstrumentQuickSearchSource();
             luSymbolSearch.Properties.ValueMember = "Symbol";
-            if (DefaultAppSettings.QuickSearch == SearchType.CompanyName) luSymbolSearch.Properties.DisplayMember = "Name";
+            if (DefaultAppSettings.QuickSearch == SearchType.Name) luSymbolSearch.Properties.DisplayMember = "Name";
             else luSymbolSearch.Properties.DisplayMember = "Symbol";
             
             // Col up the columsn

@@ -14,7 +14,7 @@ namespace Alvero.Trader.Framework.Forms
         private System.Threading.ManualResetEvent downloadcomplete;
         private System.Collections.Generic.Queue<MTOM_Library.MtomWebService.FileUpdate> downloadqueue;
         private bool runworkqueue;
-        private NLog.Logger log;
+        private NLog.Logger log = NLog.LogManager.GetCurrentClassLogger();
         private string serialNumber;
         private string applicationName;
         private bool isUpgrade = false;

@@ -41,6 +41,12 @@ namespace Easychart.Finance
             get { return GetType().FullName; }
         }
 
+        /// <summary>The formula's class name, e.g. "LowerC".</summary>
+        public string Name
+        {
+            get { return GetType().Name; }
+        }
+
         /// <summary>The full name without the leading "FML.", e.g. "Custom.LowerC"; GetFormulaByName takes it.</summary>
         public string DisplayName
         {

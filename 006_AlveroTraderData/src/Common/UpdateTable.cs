@@ -68,6 +68,14 @@ namespace Alvero.Trader.Data.Common
             this.updatetype = updatetype;
             this.updatestate = updatestate;
         }
+
+        /// <summary>
+        /// The command is kept in the state slot.
+        /// </summary>
+        public UpdateTable(DateTime updatedate, UpdateTypes updatetype, DataDownloadCommands command)
+            : this(updatedate, (int)updatetype, (int)command)
+        {
+        }
         #endregion
 
         #region Public Methods

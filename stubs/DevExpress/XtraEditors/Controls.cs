@@ -160,7 +160,7 @@ namespace DevExpress.XtraEditors
     /// <summary>
     /// A list of check boxes.
     /// </summary>
-    public class CheckedListBoxControl : CheckedListBox, System.ComponentModel.ISupportInitialize
+    public partial class CheckedListBoxControl : CheckedListBox, System.ComponentModel.ISupportInitialize
     {
         /// <summary>
         /// Raised after an item's check state changed.

@@ -7,7 +7,7 @@ namespace DevExpress.XtraEditors
     /// <summary>
     /// A list box of items.
     /// </summary>
-    public class ListBoxControl : ListBox, System.ComponentModel.ISupportInitialize
+    public partial class ListBoxControl : ListBox, System.ComponentModel.ISupportInitialize
     {
         void System.ComponentModel.ISupportInitialize.BeginInit()
         {
