@@ -9,7 +9,7 @@ namespace Xceed.FileSystem
     {
         public DiskFile(string fullName)
         {
-            FullName = Xceed.Zip.QuickZip.Norm(fullName);
+            FullName = fullName;
         }
 
         public string FullName { get; private set; }
@@ -27,7 +27,7 @@ namespace Xceed.FileSystem
         /// <summary>Adds the file to the archive's root.</summary>
         public void CopyTo(Xceed.Zip.ZipArchive destination, bool replaceExistingFiles)
         {
-            destination.AddFile(FullName, Path.GetFileName(FullName), replaceExistingFiles);
+            destination.AddFile(FullName, Path.GetFileName(Xceed.Zip.QuickZip.Norm(FullName)), replaceExistingFiles);
         }
     }
 

@@ -1,5 +1,5 @@
 // Stands in for Xceed.Zip (Xceed Zip for .NET): QuickZip and Licenser, handing on to
-// System.IO.Compression's zip archives. Paths may use '\' as on Windows.
+// System.IO.Compression's zip archives. Paths may use '\' as on Windows (the program runs with MONO_IOMAP=all).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,11 +18,24 @@ namespace Xceed.Zip
         /// <summary>Adds files (paths, the name part may hold wildcards) to the archive, creating it if missing.</summary>
         public static void Zip(string zipFileName, bool replaceExistingFiles, bool recursive, bool preservePaths, params string[] filesToZip)
         {
-            using (System.IO.Compression.ZipArchive zip = ZipFile.Open(Norm(zipFileName), ZipArchiveMode.Update))
+            using (System.IO.Compression.ZipArchive zip = ZipFile.Open(zipFileName, ZipArchiveMode.Update))
             {
                 foreach (string item in filesToZip)
                 {
                     string path = Norm(item);
+                    if (Path.GetFileName(path).IndexOfAny(new[] { '*', '?' }) < 0)
+                    {
+                        // Opened by the caller's own path (File.Exists does not map it under Mono);
+                        // a missing file is left out.
+                        try
+                        {
+                            Add(zip, item, Path.GetFileName(path), replaceExistingFiles);
+                        }
+                        catch (IOException)
+                        {
+                        }
+                        continue;
+                    }
                     string dir = Path.GetDirectoryName(path);
                     if (string.IsNullOrEmpty(dir)) dir = ".";
                     foreach (string file in Directory.GetFiles(dir, Path.GetFileName(path), recursive ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly))
@@ -37,15 +50,19 @@ namespace Xceed.Zip
         /// <summary>Extracts the entries whose name (or path) matches one of the masks.</summary>
         public static void Unzip(string zipFileName, string destinationFolder, bool replaceExistingFiles, bool recursive, bool preservePaths, params string[] filesToUnzip)
         {
-            using (System.IO.Compression.ZipArchive zip = ZipFile.OpenRead(Norm(zipFileName)))
+            using (System.IO.Compression.ZipArchive zip = ZipFile.OpenRead(zipFileName))
             {
                 foreach (ZipArchiveEntry entry in zip.Entries)
                 {
                     if (entry.Name.Length == 0 || !Matches(entry.FullName, filesToUnzip)) continue;
-                    string target = Path.Combine(Norm(destinationFolder), preservePaths ? entry.FullName : entry.Name);
+                    // Built with the caller's separators, so the file system maps it as it maps the caller's paths.
+                    string target = destinationFolder.TrimEnd('\\', '/') + "\\" + (preservePaths ? entry.FullName.Replace('/', '\\') : entry.Name);
                     if (File.Exists(target) && !replaceExistingFiles) continue;
-                    Directory.CreateDirectory(Path.GetDirectoryName(target));
-                    entry.ExtractToFile(target, true);
+                    string dir = target.Substring(0, target.LastIndexOf('\\'));
+                    if (!Directory.Exists(dir)) Directory.CreateDirectory(dir);
+                    using (Stream source = entry.Open())
+                    using (FileStream file = new FileStream(target, FileMode.Create))
+                        source.CopyTo(file);
                 }
             }
         }
@@ -53,7 +70,7 @@ namespace Xceed.Zip
         /// <summary>Deletes the entries that match one of the masks.</summary>
         public static void Remove(string zipFileName, params string[] filesToRemove)
         {
-            using (System.IO.Compression.ZipArchive zip = ZipFile.Open(Norm(zipFileName), ZipArchiveMode.Update))
+            using (System.IO.Compression.ZipArchive zip = ZipFile.Open(zipFileName, ZipArchiveMode.Update))
             {
                 foreach (ZipArchiveEntry entry in new List<ZipArchiveEntry>(zip.Entries))
                 {
