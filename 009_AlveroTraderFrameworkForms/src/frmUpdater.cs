@@ -880,8 +880,7 @@ namespace Alvero.Trader.Framework.Forms
                 for (int i = 0; i < files.Length; i++)
                 {
                     System.Threading.Thread.Sleep(200);
-                    string[] arr = files[i].Split(char.Parse("\\"));
-                    applicationName = arr[arr.Length - 1];
+                    applicationName = System.IO.Path.GetFileName(files[i]);
                     if (applicationName != "")
                     {
                         if(System.IO.File.Exists(System.Windows.Forms.Application.StartupPath + "\\" + applicationName))

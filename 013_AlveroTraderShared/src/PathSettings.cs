@@ -197,7 +197,7 @@ namespace Alvero.Trader.Shared
             {
                 if (!Directory.Exists(updatePath))
                     Directory.CreateDirectory(updatePath);
-                return updatePath.ToLower();
+                return updatePath;
             }
         }
 

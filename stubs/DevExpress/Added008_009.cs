@@ -13,6 +13,14 @@ namespace DevExpress.XtraEditors
             get { return (ListBoxItemCollection)base.Items; }
         }
 
+        /// <summary>
+        /// The selected item (the list holds no value member).
+        /// </summary>
+        public new object SelectedValue
+        {
+            get { return SelectedItem; }
+        }
+
         protected override ObjectCollection CreateItemCollection()
         {
             return new ListBoxItemCollection(this);
@@ -30,6 +38,14 @@ namespace DevExpress.XtraEditors
                 if (items == null) items = new CheckedListBoxItemCollection(this);
                 return items;
             }
+        }
+
+        /// <summary>
+        /// The selected item (the list holds no value member).
+        /// </summary>
+        public new object SelectedValue
+        {
+            get { return SelectedItem; }
         }
 
         internal CheckedListBox.ObjectCollection BaseItems

@@ -142,19 +142,26 @@ namespace UpdateServer
         }
 
         /// <summary>
-        /// A file named by its path under the served folder, with '\' as the client splits it.
+        /// A file named by its bare name, which the client saves it under.
         /// </summary>
         private string FileEntry(string element, string file)
         {
-            string name = file.Substring(folder.Length + 1).Replace('/', '\\');
+            string name = Path.GetFileName(file);
             return "<" + element + "><FileName>" + SecurityElement.Escape(name) + "</FileName><FileSize>" + new FileInfo(file).Length + "</FileSize></" + element + ">";
         }
 
+        /// <summary>
+        /// The served file of that name, from the update or the upgrade folder.
+        /// </summary>
         private string Local(string name)
         {
-            string path = Path.GetFullPath(Path.Combine(folder, name.Replace('\\', '/')));
-            if (!path.StartsWith(folder + "/", StringComparison.Ordinal)) throw new InvalidOperationException("Outside the served folder");
-            return path;
+            name = Path.GetFileName(name.Replace('\\', '/'));
+            foreach (string sub in new[] { "update", "upgrade" })
+            {
+                string path = Path.Combine(folder, sub, name);
+                if (File.Exists(path)) return path;
+            }
+            throw new FileNotFoundException("Not served: " + name);
         }
 
         private static byte[] Chunk(string path, long offset, int size)

@@ -13,7 +13,13 @@ using Alvero.Trader.Framework.Forms;
 using Alvero.Trader.Managers;
 using Alvero.Trader.Shared;
 using Alvero.Trader.Shared.Chart;
+using Alvero.Provider.MarketData;
+using Alvero.Trader.Data.Common;
 using DevExpress.XtraEditors;
+using FeedServer;
+using MTOM_Library.MtomWebService;
+using UpdateServer;
+using Xceed.Compression;
 using Xunit;
 
 namespace AlveroTrader.Tests
@@ -161,6 +167,146 @@ namespace AlveroTrader.Tests
 
                 Assert.Equal("B11SRCH", search.Results.Single().Symbol);
             }
+        }
+        private static MDProvider MarketDataProvider()
+        {
+            MDProvider md = ProviderManager.GetProvider(0) as MDProvider;
+            if (md == null)
+            {
+                md = new MDProvider();
+                ProviderManager.AddProvider(md);
+            }
+            return md;
+        }
+
+        [Fact]
+        public void ConnectionSettingsOkSavesTheEditedProviderThroughProviderManager()
+        {
+            MDProvider md = MarketDataProvider();
+            using (frmSingleConnectSettings form = new frmSingleConnectSettings())
+            {
+                form.Show();
+                var list = Find<CheckedListBoxControl>(form, "clbProviders");
+                list.SelectedIndex = Enumerable.Range(0, list.Items.Count).Single(i => ((ListBoxWrap)list.Items[i].Value).Obj == md);
+                Edit(Find<DevExpress.DXperience.Demos.XtraPropertyGrid>(form, "Properties").PropertyGrid.SelectedObject, "Password", "b11-pw");
+                Click(form, "btnOK");
+            }
+            ProviderManager.Init();
+            Assert.Equal("b11-pw", ProviderManager.GetProvider(0).Password);
+        }
+
+        [Fact]
+        public void SingleLoginFileOpensWithItsPasswordOnlyAndConnectsTheProvidersItLists()
+        {
+            string usersFile = Path.GetTempFileName();
+            File.WriteAllLines(usersFile, new[] { "SN-1001" });
+            MarketDataServer server = new MarketDataServer(0, usersFile);
+            server.Start();
+            MDProvider md = MarketDataProvider();
+            md.ServerAddress = "127.0.0.1";
+            md.Port = server.Port;
+            ProviderManager.SerialNumber = "SN-1001";
+            string file = StartupPath + "\\dirofile.dft";
+            try
+            {
+                using (frmProviderSingleLogin form = new frmProviderSingleLogin())
+                {
+                    File.WriteAllText(file, form.EncryptString(LicenseManagerV2.SerialNumber + "|,,0,1", "secret"));
+                    // As Main handles it: the file goes, then the listed providers connect.
+                    form.onProviderSingleLogin += list => { File.Delete(file); ProviderManager.ConnectAllProviders(list); };
+                    form.Show();
+                    Find<TextEdit>(form, "tbPassword").Text = "wrong";
+                    Click(form, "btnConnectAll");
+                    Assert.Equal("Incorrect Password", Find<LabelControl>(form, "lbErrorMess").Text);
+                    Assert.False(md.IsConnected);
+
+                    Find<TextEdit>(form, "tbPassword").Text = "secret";
+                    Click(form, "btnConnectAll");
+                }
+                Pump(() => ProviderManager.IsMarketDataConnected(0));
+                Assert.False(File.Exists(file));
+            }
+            finally
+            {
+                ProviderManager.DisconnectProvider(0);
+                server.Stop();
+                File.Delete(usersFile);
+            }
+        }
+
+        [Fact]
+        public void UpgradeIsListedDownloadedFromTheUpdateServiceAndInstalled()
+        {
+            string served = Path.Combine(Path.GetTempPath(), "update-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(served, "upgrade"));
+            string content = Path.Combine(served, "b11-upgraded.txt");
+            File.WriteAllText(content, new string('u', 70000));
+            using (ZipArchive zip = ZipFile.Open(Path.Combine(served, "upgrade", "b11tool.zip"), ZipArchiveMode.Create))
+                zip.CreateEntryFromFile(content, "b11-upgraded.txt");
+            File.WriteAllText(Path.Combine(served, "upgrade", "notes.txt"), "Version 2");
+            int port = FreePort();
+            string installed = Path.Combine(StartupPath, "b11-upgraded.txt");
+            using (new UpdateService(served, port))
+            {
+                MTOM.ServiceUrl = "http://127.0.0.1:" + port + "/MTOM.asmx";
+                frmUpdater form = new frmUpdater(true, LicenseManagerV2.SerialNumber, false);
+                System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 100 };
+                bool clicked = false;
+                System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+                user.Tick += (sender, e) =>
+                {
+                    // The user starts the download once the upgrade is listed, then confirms the closing message.
+                    Button download = Find<Button>(form, "btnDownload");
+                    if (!clicked && download.Enabled && form.Visible)
+                    {
+                        clicked = true;
+                        download.PerformClick();
+                    }
+                    foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Text == "Application Upgraded").ToList())
+                        open.Close();
+                    if (form.UpgradeComplete || watch.Elapsed.TotalSeconds > 30)
+                        form.Close();
+                };
+                user.Start();
+                form.ShowDialog();
+                user.Dispose();
+                Assert.True(form.UpgradeComplete);
+            }
+            Assert.Equal(70000, new FileInfo(installed).Length);
+            Assert.StartsWith("Version 2", File.ReadAllText(Path.Combine(StartupPath, "notes.txt")));
+            File.Delete(installed);
+            File.Delete(Path.Combine(StartupPath, "notes.txt"));
+            File.Delete(PathSettings.UpdatePath + "b11tool.zip");
+            Directory.Delete(served, true);
+        }
+
+        private static int FreePort()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        [Fact]
+        public void DownloadedInstrumentActionFileIsImportedWithoutShowingTheUpdater()
+        {
+            TestExchange exchange = new TestExchange(113);
+            InstrumentManager.AddProvider(exchange);
+            exchange.Define(new Instrument { Symbol = "B11DEL", Name = "Delisted Holdings", Exchange = Exchange.ALMELIO, AssetClass = AssetClass.Stock, SectorCode = "MINING" });
+            Pump(() => InstrumentManager.GetInstrument("B11DEL") != null);
+            string name = DateTime.Today.ToString("yyyy-MM-dd") + ".iacti";
+            using (BinaryWriter writer = new BinaryWriter(new CompressedStream(File.Create(PathSettings.UpdatePath + name))))
+            {
+                InstrumentActions actions = new InstrumentActions();
+                actions.Actions = new System.Collections.Generic.List<InstrumentActionData> { new InstrumentActionData { Action = InstrumentAction.Delist, Data = new DelistInstrument { InstrumentName = "Delisted Holdings" } } };
+                actions.Write(writer);
+            }
+
+            new frmUpdater().DoDataBaseUpdate(name);
+
+            Assert.Null(InstrumentManager.GetInstrument("B11DEL"));
         }
     }
 }
