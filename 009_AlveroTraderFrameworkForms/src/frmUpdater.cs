@@ -14,7 +14,7 @@ namespace Alvero.Trader.Framework.Forms
         private System.Threading.ManualResetEvent downloadcomplete;
         private System.Collections.Generic.Queue<MTOM_Library.MtomWebService.FileUpdate> downloadqueue;
         private bool runworkqueue;
-        private NLog.Logger log;
+        private NLog.Logger log = NLog.LogManager.GetCurrentClassLogger();
         private string serialNumber;
         private string applicationName;
         private bool isUpgrade = false;
@@ -880,8 +880,7 @@ namespace Alvero.Trader.Framework.Forms
                 for (int i = 0; i < files.Length; i++)
                 {
                     System.Threading.Thread.Sleep(200);
-                    string[] arr = files[i].Split(char.Parse("\\"));
-                    applicationName = arr[arr.Length - 1];
+                    applicationName = System.IO.Path.GetFileName(files[i]);
                     if (applicationName != "")
                     {
                         if(System.IO.File.Exists(System.Windows.Forms.Application.StartupPath + "\\" + applicationName))
