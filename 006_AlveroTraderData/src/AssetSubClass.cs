@@ -9,6 +9,7 @@ namespace Alvero.Trader.Data
     {
         None, Stock, Index, Bond, Agricultural, CanDo, Dividend, Commodity, Currency, InterestRate, Future, SingleStockFuture, IndexFuture,
         DeliverableFuture, Volatility, CFD, Stink,
-        IndividualFuture = SingleStockFuture, RealWorld = Agricultural, FX = Currency
+        IndividualFuture = SingleStockFuture, RealWorld = Agricultural, FX = Currency,
+        MiniIndex = Stink + 1, Warrant
     }
 }

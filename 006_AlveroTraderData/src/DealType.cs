@@ -13,5 +13,11 @@ namespace Alvero.Trader.Data {
         Broker,
         Client,
         EndOfDay,
+        Dealer,
+        Equity,
+        Hot,
+        Nfsa,
+        Nfsp,
+        NFSO,
     }
 }

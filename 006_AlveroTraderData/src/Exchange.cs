@@ -48,5 +48,6 @@ namespace Alvero.Trader.Data
         CFX = CBOT + 1,
 
         NFX = CBOT + 2,
+        IFSE,
     }
 }

@@ -26,6 +26,8 @@ namespace Alvero.Trader.Data {
         HIDDEN,
         PARTICIPATION,
         STOPLOSS,
+        CPAIR = ConsiderationPair,
+        VPAIR = VolumePair,
     }
 
     public enum FeeType

@@ -367,7 +367,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
 
 													// TopMost and CenterParent keep the form in front
 													// and centred on the owner, which is this control.
-													var frmReportOnlyDeal = new frmReportOnlyDeal(cRef, SyvirixMessageNumber.ReportRequest, Origin.CorrectAllocation) { TopMost = true, StartPosition = FormStartPosition.CenterParent };
+													var frmReportOnlyDeal = new frmReportOnlyDeal(cRef, SyvirixMessageNumber.AllocationCorrection, Origin.Allocation_Correction) { TopMost = true, StartPosition = FormStartPosition.CenterParent };
 													frmReportOnlyDeal.Show(this);
 												}
 											};
@@ -382,7 +382,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
 													// reference comes from the focused row.
 													var cRef = gridViewExecutionReports.GetRowCellValue(gridViewExecutionReports.FocusedRowHandle, this.gridViewExecutionReports.Columns["Report ID"]).ToString();
 
-													var frmReportOnlyDeal = new frmReportOnlyDeal(cRef, SyvirixMessageNumber.ReportCancellation, Origin.CancelDeal) { TopMost = true, StartPosition = FormStartPosition.CenterParent };
+													var frmReportOnlyDeal = new frmReportOnlyDeal(cRef, SyvirixMessageNumber.DeleteReportOnlyDeal, Origin.Report_Only_Cancellation) { TopMost = true, StartPosition = FormStartPosition.CenterParent };
 													frmReportOnlyDeal.Show(this);
 												}
 											};

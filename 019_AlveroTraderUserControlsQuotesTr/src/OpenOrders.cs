@@ -408,8 +408,8 @@ namespace Alvero.Trader.UserControls.QuotesTrading {
             var trigger = double.Parse(gridViewOpenOrders.GetRowCellValue(gridViewOpenOrders.FocusedRowHandle, gridViewOpenOrders.Columns["TriggerPrice"]).ToString());
 
             // Any side text other than exactly "Sell" is sent as a buy.
-            Data.Side s = Alvero.Trader.Data.Side.BUY;
-            if (side == "Sell") s = Alvero.Trader.Data.Side.SELL;
+            Data.Side s = Alvero.Trader.Data.Side.Buy;
+            if (side == "Sell") s = Alvero.Trader.Data.Side.Sell;
                         
             // The instrument is looked up by the row's symbol. If it is not found, or no venue
             // supports its exchange, the user gets a message and no form opens.

@@ -96,7 +96,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             var instrument = InstrumentManager.GetInstrument(symbol);
             if (instrument != null)
             {
-                if (instrument.AssetClass != AssetClass.Continuous)
+                if (instrument.AssetClass != AssetClass.Stock)
                 {
                     XtraMessageBox.Show("Symbol : " + symbol + " can not be traded!", "Invalid Symbol",
                         MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -43,7 +43,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
 
             switch (atype)
             {
-                case AlgoType.CapitalProtection:
+                case AlgoType.CPAIR:
 
                     if (string.IsNullOrEmpty((string)tbCPInsBuy.EditValue) || string.IsNullOrEmpty((string)tbCPInsSell.EditValue))
                     {
@@ -69,7 +69,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                     }                    
                     break;
 
-                case AlgoType.VolumePercentage:
+                case AlgoType.VPAIR:
 
                     if (string.IsNullOrEmpty((string)tbVPInsBuy.EditValue) || string.IsNullOrEmpty((string)tbVPInsSell.EditValue))
                     {
@@ -190,7 +190,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                     }
                     break;
 
-                case AlgoType.Arbitrage:
+                case AlgoType.ABS_PAIR:
 
                     if (string.IsNullOrEmpty((string)tbAPInsBuy.EditValue) || string.IsNullOrEmpty((string)tbAPInsSell.EditValue))
                     {
@@ -272,7 +272,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             {
                 // Only instruments of the Future or CFD asset class pass. An unknown symbol gets
                 // the same message and stops before any order is built.
-                if ((instr.AssetClass != AssetClass.Future) && (instr.AssetClass != AssetClass.CFD))
+                if ((instr.AssetClass != AssetClass.Future) && (instr.AssetClass != AssetClass.ContractForDifference))
                 {
                     XtraMessageBox.Show("Symbol : " + symbol + " can not be traded!", "Invalid Symbol", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;

@@ -12,9 +12,7 @@ using Alvero.Trader.Shared;
 using Alvero.Trader.UserControls.Base;
 using Retlang.Core;
 using System.Threading;
-using Alvero.Trader.Shared.SV;
 using Alvero.Trader.UserControls.EasyChart;
-using FilterCriteria = Alvero.Trader.Data.FilterCriteria;
 using Instrument = Alvero.Trader.Data.Instrument;
 using EasyChart = Alvero.Trader.UserControls.EasyChart.EasyChart;
 
@@ -285,12 +283,12 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                             if (dp.Exchange == Exchange.SYVIRIX)
                                 dirps.Add(provider);
                             break;
-                        case Exchange.GARDEVEX:
-                            if (dp.Exchange == Exchange.GARDEVEX)
+                        case Exchange.GardeVexCurrencies:
+                            if (dp.Exchange == Exchange.GardeVexCurrencies)
                                 dirps.Add(provider);
                             break;
-                        case Exchange.SYVIRIX_AGRI:
-                            if (dp.Exchange == Exchange.SYVIRIX_AGRI)
+                        case Exchange.SyvirixAgricultural:
+                            if (dp.Exchange == Exchange.SyvirixAgricultural)
                                 dirps.Add(provider);
                             break;
                     }
@@ -332,7 +330,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                         tpSyvirix.PageEnabled = true;
                         syvirixInitialized = true;
                         break;
-                    case Exchange.GARDEVEX:
+                    case Exchange.GardeVexCurrencies:
                         AddProviderBokers(lookupYXBroker, ep, dirps);
                         if (ep != null)
                         {
@@ -347,7 +345,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                         tpGardeVex.PageEnabled = true;
                         gardeVexInitialized = true;
                         break;
-                    case Exchange.SYVIRIX_AGRI:
+                    case Exchange.SyvirixAgricultural:
                         AddProviderBokers(lookupBrokerSyvirixAgri, ep, dirps);
                         if (ep != null)
                         {
@@ -541,11 +539,11 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                         tcTabOrderTypes.SelectedTabPage = tpSyvirix;
                         SetUpDecimals(spinOrderPrice, instrument);
                         break;
-                    case Exchange.GARDEVEX:
+                    case Exchange.GardeVexCurrencies:
                         tcTabOrderTypes.SelectedTabPage = tpGardeVex;
                         SetUpDecimals(spinYXOrderPrice, instrument);
                         break;
-                    case Exchange.SYVIRIX_AGRI:
+                    case Exchange.SyvirixAgricultural:
                         tcTabOrderTypes.SelectedTabPage = tpSyvirixAgri;
                         SetUpDecimals(spinOrderPriceSyvirixAgri, instrument);
                         break;

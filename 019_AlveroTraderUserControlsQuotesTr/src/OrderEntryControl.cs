@@ -21,20 +21,11 @@ using DevExpress.Data;
 using System.Reflection;
 using DevExpress.XtraTab;
 using DevExpress.Data.Filtering;
-using Alvero.Trader.Config.Instruments;
-using Alvero.Trader.Config.Risk;
 using Alvero.Trader.Data;
 using Alvero.Trader.Shared;
 using Alvero.Trader.UserControls.Base;
-using Alvero.Trader.Shared.ControlBase;
-using Alvero.Trader.Shared.ImageLists;
 using Alvero.Trader.Managers;
-using Alvero.Trader.Shared.Reporter;
-using Alvero.Trader.Providers;
-using Alvero.Syvirix.API.Data;
 using Alvero.Providers;
-using Alvero.Trader.Config.Account;
-using Alvero.Trader.UserControls.QuotePads;
 
 namespace Alvero.Trader.UserControls.QuotesTrading 
 {
@@ -463,7 +454,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                 }
                 tpSyvirix.Select();
             }
-            else if (instrument.Exchange == Exchange.GARDEVEX)
+            else if (instrument.Exchange == Exchange.GardeVexCurrencies)
             {
                 if (!gardeVexInitialized)
                 {
@@ -487,7 +478,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                 }
                 tpGardeVex.Select();
             }
-            else if (instrument.Exchange == Exchange.SAFEXAGRI)
+            else if (instrument.Exchange == Exchange.SyvirixAgricultural)
             {
                 tpSyvirixAgri.Select();
             }

@@ -114,7 +114,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         /// <summary>
         /// Only the symbol is taken from the instrument.
         /// </summary>
-        public override void UpdateInstrument(Instrument instrument)
+        public override void UpdateInstrument(Alvero.Trader.Data.Instrument instrument)
         {
             rowSymbol.Properties.Value = instrument.Symbol;
         }
@@ -256,10 +256,10 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         private void AddSSFDealTypes()
         {
             cbSSFDealType.Items.Clear();
-            cbSSFDealType.Items.Add(OpenClose.O);
-            cbSSFDealType.Items.Add(OpenClose.C);
+            cbSSFDealType.Items.Add(OpenClose.Open);
+            cbSSFDealType.Items.Add(OpenClose.Close);
 
-            rowSSFDealType.Properties.Value = OpenClose.O;
+            rowSSFDealType.Properties.Value = OpenClose.Open;
         }
 
         private void AddPrimeBrokers(IExecutionProvider defaultprovider)
@@ -309,8 +309,8 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             }
             else
             {
-                cbDealType.Items.Add(DealType.None);
-                rowDealType.Properties.Value = DealType.None;
+                cbDealType.Items.Add(DealType.UNKNOWN);
+                rowDealType.Properties.Value = DealType.UNKNOWN;
             }
         }
 

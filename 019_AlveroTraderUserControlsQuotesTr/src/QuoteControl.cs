@@ -538,12 +538,12 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                     {
                         // In the Syvirix flavour, only these asset classes can be ordered. Any other
                         // class, or an unknown symbol, stops with a message.
-                        if (instr.AssetClass != AssetClass.SingleStockFuture
-                            && instr.AssetClass != AssetClass.Currency
+                        if (instr.AssetClass != AssetClass.EquityFuture
+                            && instr.AssetClass != AssetClass.Forex
                             && instr.AssetClass != AssetClass.Index
-                            && instr.AssetClass != AssetClass.GeneralIndex
-                            && instr.AssetClass != AssetClass.CommodityIndex
-                            && instr.AssetClass != AssetClass.MiscellaneousIndex)
+                            && instr.AssetClass != AssetClass.Index
+                            && instr.AssetClass != AssetClass.Index
+                            && instr.AssetClass != AssetClass.Index)
                         {
                             XtraMessageBox.Show("Symbol : " + symbol + " can not be traded!",
                                 "Invalid Symbol",

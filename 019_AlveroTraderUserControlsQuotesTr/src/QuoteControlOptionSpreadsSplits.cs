@@ -296,7 +296,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                 {
                     if (instrument != null)
                     {
-                        if (instrument.AssetClass != AssetClass.Future && instrument.AssetClass != AssetClass.Option && instrument.AssetClass != AssetClass.MultiLeg && instrument.AssetClass != AssetClass.Commodity && instrument.AssetClass != AssetClass.DeltaOption && instrument.AssetClass != AssetClass.Spread)
+                        if (instrument.AssetClass != AssetClass.Future && instrument.AssetClass != AssetClass.Option && instrument.AssetClass != AssetClass.FuturesSplit && instrument.AssetClass != AssetClass.Commodity && instrument.AssetClass != AssetClass.FuturesDeltaOption && instrument.AssetClass != AssetClass.FuturesSpread)
                         {
                             XtraMessageBox.Show("Symbol : " + sym + " can not be traded!", "Invalid Symbol", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return;
@@ -740,18 +740,18 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             switch (type)
             {
                 case "FuturesOption":
-                    BarTickManager.AddSubscriberGroup(AssetClass.Option);
+                    BarTickManager.AddSubscriberGroup(AssetClass.FuturesOption);
                     break;
 
                 case "FuturesSpread":
-                    BarTickManager.AddSubscriberGroup(AssetClass.Spread);
+                    BarTickManager.AddSubscriberGroup(AssetClass.FuturesSpread);
                     break;
 
                 case "FuturesSplit":
-                    BarTickManager.AddSubscriberGroup(AssetClass.Split);
+                    BarTickManager.AddSubscriberGroup(AssetClass.FuturesSplit);
                     break;
                 case "FuturesDeltaOption":
-                    BarTickManager.AddSubscriberGroup(AssetClass.DeltaOption);
+                    BarTickManager.AddSubscriberGroup(AssetClass.FuturesDeltaOption);
                     break;
                 case "Future":
                     BarTickManager.AddSubscriberGroup(AssetClass.Future);
@@ -764,18 +764,18 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             switch (type)
             {
                 case "FuturesOption":
-                    BarTickManager.RemoveSubscriberGroup(AssetClass.Option);
+                    BarTickManager.RemoveSubscriberGroup(AssetClass.FuturesOption);
                     break;
 
                 case "FuturesSpread":
-                    BarTickManager.RemoveSubscriberGroup(AssetClass.Spread);
+                    BarTickManager.RemoveSubscriberGroup(AssetClass.FuturesSpread);
                     break;
 
                 case "FuturesSplit":
-                    BarTickManager.RemoveSubscriberGroup(AssetClass.Split);
+                    BarTickManager.RemoveSubscriberGroup(AssetClass.FuturesSplit);
                     break;
                 case "FuturesDeltaOption":
-                    BarTickManager.RemoveSubscriberGroup(AssetClass.DeltaOption);
+                    BarTickManager.RemoveSubscriberGroup(AssetClass.FuturesDeltaOption);
                     break;
                 case "Future":
                     BarTickManager.RemoveSubscriberGroup(AssetClass.Future);
@@ -1274,12 +1274,12 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             frmAddStrikeOSS frm = new frmAddStrikeOSS();
             if (type == "FuturesOption")
             {
-                frm.Init(AssetClass.Option);
+                frm.Init(AssetClass.FuturesOption);
             }
             else if (type == "FuturesDeltaOption")
             {
 
-                frm.Init(AssetClass.DeltaOption);
+                frm.Init(AssetClass.FuturesDeltaOption);
             }
             frm.Show(this);
         }

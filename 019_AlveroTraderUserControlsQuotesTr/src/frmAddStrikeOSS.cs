@@ -39,7 +39,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         private SpinEdit spinStrike;
         private LookUpEdit lookupFuture;
         private bool busycalculating = false;
-        private AssetClass assetclass = AssetClass.OptionOnStockFuture;
+        private AssetClass assetclass = AssetClass.FuturesOption;
         private Instrument future = null;
         private OptionType ot = OptionType.Put;
         private IContainer components = null;
@@ -165,7 +165,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                 this.CalculateOptionPrice();
             }
 
-            if (this.assetclass == AssetClass.OptionOnStockFuture)
+            if (this.assetclass == AssetClass.FuturesOption)
             {
                 // Calculate initial values
                 this.CalculateOptionVolatility();
@@ -199,7 +199,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             // The "#" format rounds to a whole number with no decimals, and a zero strike gives an
             // empty string. For example, 1250.4 gives "1250".
             string strikeprice = ((double) this.spinStrike.Value).ToString("#");
-            if (this.assetclass == AssetClass.OptionOnStockFuture)
+            if (this.assetclass == AssetClass.FuturesOption)
             {
                 // For example, future "ABC", strike 1250 and a call give "ABC 1250 C".
                 return this.future.Symbol + " " + strikeprice + " " + putcall;

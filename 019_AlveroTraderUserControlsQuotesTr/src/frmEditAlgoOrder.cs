@@ -89,7 +89,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             switch (order.AlgoType)
             {
                 case "C_PAIR":
-                    if (order.Side == Side.B)
+                    if (order.Side == Side.Buy)
                     {
                         tbCPInsBuy.EditValue = order.Symbol;
 
@@ -103,7 +103,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                         }
                     }
 
-                    if (order.Side == Side.S)
+                    if (order.Side == Side.Sell)
                     {
                         tbCPInsSell.EditValue = order.Symbol;
 
@@ -148,7 +148,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                 case "VOL_PAIR":
                     // The volume of the edited order's leg stays editable. The paired leg's volume
                     // is shown for reference and disabled.
-                    if (order.Side == Side.B)
+                    if (order.Side == Side.Buy)
                     {
                         tbVPInsBuy.EditValue = order.Symbol;
                         spinVPBuyVolume.EditValue = order.OrderQty;
@@ -163,7 +163,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                         }
                     }
 
-                    if (order.Side == Side.S)
+                    if (order.Side == Side.Sell)
                     {
                         tbVPInsSell.EditValue = order.Symbol;
                         spinVPSellVolume.EditValue = order.OrderQty;
@@ -370,7 +370,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                     case "VOL_PAIR":
                         // Only this order's own leg quantity is written back. The paired order's
                         // volume is shown disabled and is never sent from here.
-                        if (tmpOrder.Side == Side.B)
+                        if (tmpOrder.Side == Side.Buy)
                         {
                             tmpOrder.OrderQty = int.Parse(spinVPBuyVolume.EditValue.ToString());
                         }
@@ -678,7 +678,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
 
             if (selectedIns != null)
             {
-                if (selectedIns.AssetClass != AssetClass.STK)
+                if (selectedIns.AssetClass != AssetClass.Stock)
                 {
                     XtraMessageBox.Show("Symbol : " + symbol + " can not be traded!", "Invalid Symbol", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;

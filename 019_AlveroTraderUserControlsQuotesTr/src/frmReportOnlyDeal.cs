@@ -21,7 +21,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         public frmReportOnlyDeal()
         {
             InitializeComponent();
-            PopulateControls(new ReportOnlyDeal { MessageNumber = SyvirixMessageNumber.RO_Trade });
+            PopulateControls(new ReportOnlyDeal { MessageNumber = SyvirixMessageNumber.InsertReportOnlyDeal });
         }
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         {
             InitializeComponent();
             ReportOnlyDeal deal = FuturesAccountManager.GetReportOnlyDeal(sequenceNumber);
-            deal.MessageNumber = SyvirixMessageNumber.RO_Trade_Amend;
+            deal.MessageNumber = SyvirixMessageNumber.EditReportOnlyDeal;
             PopulateControls(deal);
         }
 
@@ -57,7 +57,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                                        DealsDealer = deal.Trader,
                                        DealsMember = deal.Broker,
                                        DealsPrincipal = deal.Account,
-                                       Origin = Origin.Electronic,
+                                       Origin = Origin.On_Screen,
                                        Qty = deal.LastQty,
                                        ReferenceCode = deal.ClientOrderID,
                                        SubAccount = deal.SubAccount,
@@ -65,7 +65,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                                        TradeTime = deal.TransactTime
                                    };
             d.Origin = origin;
-            if (origin == Origin.Assignment)
+            if (origin == Origin.Assign_Send)
             {
                 // An assignment is reported from the opposite side, so an executed Buy becomes a
                 // Sell. Any other side value stays as it is.
@@ -92,7 +92,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             _deal = deal;
             dtTime.Value = DateTime.Now;
             // Only Futures and FuturesOption are offered; FuturesOption is shown as "Option".
-            var source = (from Data.AssetClass x in Enum.GetValues(typeof(Data.AssetClass)) where x == Data.AssetClass.Futures || x == Data.AssetClass.FuturesOption select new AssetClassValue { Name = x.ToString().Replace("FuturesOption", "Option"), AssetClass = x }).ToList();
+            var source = (from Data.AssetClass x in Enum.GetValues(typeof(Data.AssetClass)) where x == Data.AssetClass.Future || x == Data.AssetClass.FuturesOption select new AssetClassValue { Name = x.ToString().Replace("FuturesOption", "Option"), AssetClass = x }).ToList();
 
             cbContractType.DataSource = source;
             cbContractType.SelectedIndexChanged += (o, args) =>
@@ -101,7 +101,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                                                            var s = FuturesAccountManager.GetInstruments(
                                Data.Exchange.IFSE,
                                ac,
-                               Data.OptionType.NotApplicable);
+                               Data.OptionType.None);
                                                            lookupContract.Properties.DataSource = s;
                                                            // Resetting to None first makes the next assignment
                                                            // a real change of value, so the popup is fitted
@@ -114,7 +114,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             cbCallPut.SelectedIndexChanged += (o, args) =>
                                                   {
                                                       Data.OptionType ot = (Data.OptionType) cbCallPut.SelectedItem;
-                                                      if (ot != Data.OptionType.NotApplicable)
+                                                      if (ot != Data.OptionType.None)
                                                       {
                                                           Data.AssetClass ac =((AssetClassValue)cbContractType.SelectedItem).AssetClass;
                                                           var s = FuturesAccountManager.GetInstruments(
@@ -143,7 +143,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             cbTradeType.ValueMember = "Value";
             cbTradeType.DisplayMember = "Reason";
             // FirstOrDefault leaves no selection if Normal is not in the list.
-            cbTradeType.SelectedItem = reasonSource.Where(x => x.Value == ReportOnlyReason.Normal).FirstOrDefault();
+            cbTradeType.SelectedItem = reasonSource.Where(x => x.Value == ReportOnlyReason.Normal_Trade).FirstOrDefault();
 
             // MaxLength only limits typing, not Text set from code. That is why the prefill below
             // cuts stored values to the same lengths; for example, a 12-character reference code
@@ -162,9 +162,9 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             // blank deal keeps the defaults set above.
             if (_deal.SequenceNumber > 0 || _deal.AssignSequence>0)
             {
-                if (_deal.MessageNumber == SyvirixMessageNumber.RO_Trade_Amend_Delete)
+                if (_deal.MessageNumber == SyvirixMessageNumber.DeleteReportOnlyDeal)
                 {//AMEND/DELETE SCREEN
-                    _deal.Reason = ReportOnlyReason.AllocationOut;//AMEND/DELETE SCREEN SHOUD BE - 'ALLOCATION OUT'
+                    _deal.Reason = ReportOnlyReason.Allocation_Correction;//AMEND/DELETE SCREEN SHOUD BE - 'ALLOCATION OUT'
                 }
                 
                 cbBuySell.SelectedItem = _deal.BuySell;
@@ -254,7 +254,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             var instruments = FuturesAccountManager.GetInstruments(
                 Data.Exchange.IFSE,
                 ((AssetClassValue)cbContractType.SelectedItem).AssetClass,
-                Data.OptionType.NotApplicable);
+                Data.OptionType.None);
             lookupContract.Properties.DataSource = instruments;
             lookupContract.Properties.DisplayMember = "Symbol";
             lookupContract.Properties.ValueMember = "Symbol";
