@@ -14,6 +14,8 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraVerticalGrid;
+using Instrument = Alvero.Trader.Data.Instrument;
+using OrderType = Alvero.Trader.Data.OrderType;
 
 namespace Alvero.Trader.UserControls.QuotesTrading
 {
@@ -114,7 +116,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         /// <summary>
         /// Only the symbol is taken from the instrument.
         /// </summary>
-        public override void UpdateInstrument(Alvero.Trader.Data.Instrument instrument)
+        public override void UpdateInstrument(Instrument instrument)
         {
             rowSymbol.Properties.Value = instrument.Symbol;
         }

@@ -46,7 +46,7 @@ namespace Alvero.Providers
         public string SyvirixAccount { get; set; }
         public string CFDAccount { get; set; }
         public string IxbezoCFDAccount { get; set; }
-        public string IxbezoDefaultCounterparty { get; set; }
+        public bool IxbezoDefaultCounterparty { get; set; }
     }
 
     public class OrderSubmitErrorEventArgs : EventArgs

@@ -141,6 +141,15 @@ namespace DevExpress.XtraEditors
             }
         }
 
+        /// <summary>
+        /// The index of the chosen row; -1, or an index past the rows, chooses none.
+        /// </summary>
+        public int ItemIndex
+        {
+            get { return SelectedIndex; }
+            set { SelectedIndex = value < Items.Count ? value : -1; }
+        }
+
         public bool IsPopupOpen
         {
             get { return DroppedDown; }

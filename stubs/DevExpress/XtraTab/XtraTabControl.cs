@@ -123,6 +123,15 @@ namespace DevExpress.XtraTab
         {
         }
 
+        /// <summary>
+        /// A disabled page keeps its header but its editors take no input.
+        /// </summary>
+        public bool PageEnabled
+        {
+            get { return Enabled; }
+            set { Enabled = value; }
+        }
+
     }
 
     /// <summary>

@@ -73,6 +73,14 @@ namespace DevExpress.XtraGrid.Views.Base
                 SaveLayoutToXml(stream);
         }
 
+        /// <summary>
+        /// Saves the column layout; every option set saves the whole layout here.
+        /// </summary>
+        public void SaveLayoutToXml(string xmlFile, DevExpress.Utils.OptionsLayoutBase options)
+        {
+            SaveLayoutToXml(xmlFile);
+        }
+
         public abstract void SaveLayoutToXml(Stream stream);
 
         /// <summary>
