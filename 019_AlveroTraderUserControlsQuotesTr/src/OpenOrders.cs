@@ -429,7 +429,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading {
             
             // The order form gets the row's values as read. The venue check above only confirms
             // that at least one provider exists.
-            var edit = new frmEditOrder(orderID, account, symbol, quantity, price, s, trigger);
+            var edit = new Alvero.Trader.Managers.frmEditOrder(orderID, account, symbol, quantity, price, s, trigger);
             edit.ShowDialog(this);
             // This runs only after the modal form has closed.
             gridViewOpenOrders.FocusedColumn = gridViewOpenOrders.Columns[2];

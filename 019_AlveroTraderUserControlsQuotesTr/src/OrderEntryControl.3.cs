@@ -573,11 +573,12 @@ namespace Alvero.Trader.UserControls.QuotesTrading
 
             List<DateTime> exdates = new List<DateTime>();
 
-            exdates.Add(new DateTime(2012, 12, 20));
-            exdates.Add(new DateTime(2013, 3, 21));
-            exdates.Add(new DateTime(2013, 6, 20));
-            exdates.Add(new DateTime(2013, 9, 19));
-            exdates.Add(new DateTime(2013, 12, 19));
+            // The quarterly expiries from this quarter on: the third Thursday of March, June,
+            // September and December.
+            for (DateTime month = new DateTime(DateTime.Today.Year, (DateTime.Today.Month + 2) / 3 * 3, 1); exdates.Count < 5; month = month.AddMonths(3))
+            {
+                exdates.Add(month.AddDays(((int)DayOfWeek.Thursday - (int)month.DayOfWeek + 7) % 7 + 14));
+            }
            
             exdates.Sort();
 

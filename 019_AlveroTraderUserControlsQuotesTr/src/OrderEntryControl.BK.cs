@@ -14,7 +14,6 @@ using Retlang.Core;
 using System.Threading;
 using Alvero.Trader.UserControls.EasyChart;
 using Instrument = Alvero.Trader.Data.Instrument;
-using EasyChart = Alvero.Trader.UserControls.EasyChart.EasyChart;
 
 namespace Alvero.Trader.UserControls.QuotesTrading
 {

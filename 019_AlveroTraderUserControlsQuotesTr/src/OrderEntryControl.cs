@@ -569,7 +569,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                     DragObjectClass obj = (DragObjectClass)((TreeListNode)e.Data.GetData(format[i])).Tag;
                     switch(obj.DragObjectType) 
                     {
-                        case DragObjectTypes.INSTRUMENT:
+                        case DragObjectTypes.Symbol:
                         case DragObjectTypes.QUOTEPAD:
                             dragObject = obj;
                             e.Effect = DragDropEffects.Copy;
@@ -592,7 +592,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             {
                 switch (dragObject.DragObjectType)
                 {
-                    case DragObjectTypes.INSTRUMENT:
+                    case DragObjectTypes.Symbol:
                         this.UpdateInstrument((Instrument)dragObject.DragObject);
                         break;
                     default:

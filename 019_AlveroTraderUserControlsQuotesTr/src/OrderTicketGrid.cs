@@ -363,8 +363,8 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             SingleOrder singleOrder = new SingleOrder();
 
             singleOrder.Symbol = (string)rowSymbol.Properties.Value;
-            // The counterparty name fills both Account and CounterParty.Name.
-            singleOrder.Account = (string)rowCounterParty.Properties.Value;
+            // The account is the provider's default account; the counterparty name fills CounterParty.Name.
+            singleOrder.Account = ((IExecutionProvider)rowProvider.Properties.Value).DefaultAccount;
             singleOrder.CounterParty.Name = (string)rowCounterParty.Properties.Value;
             singleOrder.Side = (Side)rowSide.Properties.Value;
             singleOrder.ProviderId = ((IProvider)rowProvider.Properties.Value).Id;
@@ -487,7 +487,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                         DragObjectClass dragmenus = (DragObjectClass)tnode.Tag;
                         switch (dragmenus.DragObjectType)
                         {
-                            case DragObjectTypes.Instrument:
+                            case DragObjectTypes.Symbol:
                             case DragObjectTypes.FuturesSSF:
                                 dragObject = dragmenus;
                                 e.Effect = DragDropEffects.Copy;
@@ -515,7 +515,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                 // FuturesSSF, is passed to the base drag-drop event.
                 switch (dragObject.DragObjectType)
                 {
-                    case DragObjectTypes.Instrument:
+                    case DragObjectTypes.Symbol:
                         rowSymbol.Properties.Value = ((Instrument)dragObject.DragObject).Symbol;
                         break;
                     default:

@@ -183,14 +183,17 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             this.gridviewQuotes.PopupMenuShowing += new DevExpress.XtraGrid.Views.Grid.PopupMenuShowingEventHandler(this.gridviewQuotes_PopupMenuShowing);
             this.gridviewQuotes.MouseDown += new System.Windows.Forms.MouseEventHandler(this.gridviewQuotes_MouseDown);
             this.gridviewQuotes.DoubleClick += new System.EventHandler(this.gridviewQuotes_DoubleClick);
+            this.gridviewQuotes.MasterRowExpanded += new DevExpress.XtraGrid.Views.Grid.CustomMasterRowEventHandler(this.gridviewQuotes_MasterRowExpanded);
             // 
             // btnOneClickOrderBuy
             // 
             this.btnOneClickOrderBuy.Name = "btnOneClickOrderBuy";
+            this.btnOneClickOrderBuy.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.btnOneClickOrderBuy_Click);
             // 
             // btnOneClickOrderSell
             // 
             this.btnOneClickOrderSell.Name = "btnOneClickOrderSell";
+            this.btnOneClickOrderSell.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.btnOneClickOrderSell_Click);
             // 
             // QuoteControl
             // 

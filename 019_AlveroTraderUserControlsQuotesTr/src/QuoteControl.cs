@@ -901,7 +901,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
 
         private void gridviewQuotes_MasterRowExpanded(object sender, CustomMasterRowEventArgs e)
         {           
-  
+            AdjustChildView((GridView)gridviewQuotes.GetDetailView(e.RowHandle, e.RelationIndex));
         }
 
         #endregion GridEventHandling
@@ -978,7 +978,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                 LoadInstrument(dragObject.DragObject as Instrument);
             }
 
-            if (dragObject.DragObjectType == DragObjectTypes.Watchlist)
+            if (dragObject.DragObjectType == DragObjectTypes.Watchlist || dragObject.DragObjectType == DragObjectTypes.BarContent)
             {
                 LoadWatchlist(dragObject.DragObject as Watchlist);
             }
@@ -1193,7 +1193,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                     DragObjectClass item = (DragObjectClass)((TreeListNode)e.Data.GetData(format)).Tag;
                     switch (item.DragObjectType)
                     {
-                        case DragObjectTypes.Instrument:
+                        case DragObjectTypes.Symbol:
                         case DragObjectTypes.BasicWatchListItem:
                         case DragObjectTypes.Watchlist:
                             dragObject = item;
@@ -1219,7 +1219,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             {
                 switch (dragObject.DragObjectType)
                 {
-                    case DragObjectTypes.Instrument:
+                    case DragObjectTypes.Symbol:
                         if (dragObject.DragObject != null)
                             LoadInstrument((Instrument)dragObject.DragObject);
                         break;

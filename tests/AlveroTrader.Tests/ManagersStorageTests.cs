@@ -227,16 +227,16 @@ namespace AlveroTrader.Tests
         public bool NeedsLogin { get; set; }
         public bool CanChangePassword => true;
         public bool ShowTradeAlerts => false;
-        public List<Exchange> SupportedExchanges => null;
+        public List<Exchange> SupportedExchanges => new List<Exchange>();
         public List<AssetClass> SupportedAssetClasses => null;
         public List<AssetSubClass> SupportedAssetSubClasses => null;
-        public List<OrderType> SupportedOrderTypes => null;
+        public List<OrderType> SupportedOrderTypes => new List<OrderType>();
         public string DefaultAccount => "ACC";
         public int DefaultOrderQuantity => 1;
         public string DefaultBroker => "BRK";
-        public List<string> Brokers => null;
-        public List<CounterParty> CounterParties => null;
-        public List<AccountInfo> Accounts => null;
+        public List<string> Brokers => new List<string>();
+        public List<CounterParty> CounterParties => new List<CounterParty>();
+        public List<AccountInfo> Accounts => new List<AccountInfo>();
 
         public void Init() { }
         public void Connect() { }

@@ -17,7 +17,16 @@ namespace DevExpress.Utils
                 return string.Empty;
             IFormattable formattable = value as IFormattable;
             if (FormatType != FormatType.None && !string.IsNullOrEmpty(FormatString) && formattable != null)
-                return formattable.ToString(FormatString, null);
+            {
+                // A format string the value's type does not know shows the plain value.
+                try
+                {
+                    return formattable.ToString(FormatString, null);
+                }
+                catch (FormatException)
+                {
+                }
+            }
             return value.ToString();
         }
     }

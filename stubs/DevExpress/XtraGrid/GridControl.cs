@@ -362,7 +362,9 @@ namespace DevExpress.XtraGrid
                 grid.ColumnHeadersVisible = view.OptionsView.ShowColumnHeaders;
                 grid.RowHeadersVisible = view.OptionsView.ShowIndicator;
                 grid.MultiSelect = view.OptionsSelection.MultiSelect;
-                grid.AutoSizeColumnsMode = view.OptionsView.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
+                // Columns fixed to the left cannot share the width the fill mode shares out.
+                grid.AutoSizeColumnsMode = view.OptionsView.ColumnAutoWidth && !view.VisibleColumns.Any(c => c.Fixed == FixedStyle.Left)
+                    ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
                 bool horizontal = view.OptionsView.ShowHorzLines && view.OptionsView.ShowHorizontalLines != DefaultBoolean.False;
                 bool vertical = view.OptionsView.ShowVertLines && view.OptionsView.ShowVerticalLines != DefaultBoolean.False;
                 grid.CellBorderStyle = horizontal && vertical ? DataGridViewCellBorderStyle.Single

@@ -334,7 +334,7 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemSpinEdit : RepositoryItemButtonEdit
     {
         private decimal minValue;
-        private decimal maxValue = 100;
+        private decimal maxValue;
         private decimal increment = 1;
         private bool isFloatValue = true;
 

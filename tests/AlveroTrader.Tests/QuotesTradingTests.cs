@@ -1,0 +1,193 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Alvero.Provider.MarketData;
+using Alvero.Providers;
+using Alvero.Trader.Data;
+using Alvero.Trader.Data.WatchList;
+using Alvero.Trader.Managers;
+using Alvero.Trader.Shared;
+using Alvero.Trader.UserControls.QuotesTrading;
+using DevExpress.XtraEditors;
+using FeedServer;
+using Xunit;
+
+namespace AlveroTrader.Tests
+{
+    /// <summary>
+    /// A PerFIX link (provider 125, the one order entry's PerFIX tabs send to) with one equity
+    /// client and broker; it keeps the orders it is sent and defines instruments.
+    /// </summary>
+    public class PerFixLink : TestExchange, IPerFIXProvider
+    {
+        public readonly List<SingleOrder> Sent = new List<SingleOrder>();
+
+        public PerFixLink() : base(125) { }
+
+        public new List<Exchange> SupportedExchanges => new List<Exchange> { Exchange.ALMELIO };
+        public new List<CounterParty> CounterParties => new List<CounterParty> { new CounterParty { Id = 1, Name = "Broker One", SupportedDealTypes = new List<DealType> { DealType.Nfsa } } };
+        public new List<OrderType> SupportedOrderTypes => new List<OrderType> { OrderType.Limit };
+        public new void SendNewOrderSingle(SingleOrder order) { Sent.Add(order); }
+        public Dictionary<int, List<string>> AlgoPermissions => new Dictionary<int, List<string>>();
+        public List<PerFixClient> GetClients() => new List<PerFixClient> { new PerFixClient { Name = "Client One", CanTradeEquity = true, PELNETIXAccount = "EQ1" } };
+        public DefaultOrderTab GetDefaultOrderTab() => DefaultOrderTab.Equity;
+        public event EventHandler<OrderSubmitErrorEventArgs> OrderSubmitError;
+        public event EventHandler<OrderSubmitErrorEventArgs> OrderCancelSubmitError;
+        public event EventHandler<OrderNotificationEventArgs> OrderNotificationReport;
+    }
+
+    // Jobs J40 and J42: the quote grid and order entry of part 019.
+    [Collection("Managers")]
+    public class QuotesTradingTests : IClassFixture<LiveFeed>
+    {
+        private readonly LiveFeed feed;
+        private static readonly PerFixLink link = new PerFixLink();
+
+        public QuotesTradingTests(LiveFeed feed)
+        {
+            this.feed = feed;
+            OrderManager.AddProvider(link);
+            InstrumentManager.AddProvider(link);
+            // The live-data check before an order reads the feed provider's entry.
+            if (!ProviderManager.Providers.ContainsKey(0))
+                ProviderManager.Providers.Add(0, new MDProvider());
+        }
+
+        private static void Pump(Func<bool> condition, string what = null)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.True(condition(), what);
+        }
+
+        private static Form Host(Control control)
+        {
+            Form form = new Form { Size = new System.Drawing.Size(900, 600) };
+            control.Dock = DockStyle.Fill;
+            form.Controls.Add(control);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        private static T Named<T>(Control parent, string name) where T : Control
+        {
+            return Find<T>(parent).Single(c => c.Name == name);
+        }
+
+        private static IEnumerable<T> Find<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is T)
+                    yield return (T)c;
+                foreach (T t in Find<T>(c))
+                    yield return t;
+            }
+        }
+
+        /// <summary>
+        /// Answers every message box with Yes while it lives, and keeps their texts.
+        /// </summary>
+        private sealed class MessageBoxes : IDisposable
+        {
+            public readonly List<string> Texts = new List<string>();
+            private readonly Timer timer = new Timer { Interval = 50 };
+
+            public MessageBoxes()
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        Texts.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+                        f.DialogResult = DialogResult.Yes;
+                    }
+                };
+                timer.Start();
+            }
+
+            public void Dispose()
+            {
+                timer.Dispose();
+            }
+        }
+
+        private static string NewSymbol(string prefix)
+        {
+            return prefix + Guid.NewGuid().ToString("N").Substring(0, 5).ToUpper();
+        }
+
+        private string QuotedFuture(string prefix, AssetSubClass subclass)
+        {
+            string symbol = NewSymbol(prefix) + " IDX";
+            link.Define(new FutureInstrument { Symbol = symbol, Name = "Future " + symbol, Exchange = Exchange.ALMELIO, SectorCode = "TEST", AssetClass = AssetClass.Future, AssetSubClass = subclass, StrikeInterval = 100, ContractSize = 10, ExpiryDate = DateTime.Today.AddDays(90) });
+            Pump(() => InstrumentManager.GetInstrument(symbol) != null);
+            feed.Subscribe(symbol);
+            feed.Server.Process(symbol + ",1000,1002,1001,5");
+            Pump(() => BarTickManager.GetLatestFullQuote(symbol).LastTrade.Price == 1001);
+            return symbol;
+        }
+
+        [Fact]
+        public void QuoteGridLoadsTheRibbonWatchListAndShowsTheFeedsQuote()
+        {
+            string symbol = feed.Subscribe(NewSymbol("W"));
+            Watchlist watchlist = new Watchlist("List " + symbol, "test", DateTime.Now);
+            watchlist.InstrumentSymbols.Add(new InstrumentSymbol(watchlist.Name, symbol, "Watched " + symbol));
+            QuoteControl control = new QuoteControl();
+            using (Form form = Host(control))
+            {
+                control.IniUserControl();
+                control.LoadData(new DragObjectClass(DragObjectTypes.BarContent, ControlTypes.WatchList, watchlist));
+                feed.Server.Process(symbol + ",250,251,250.5,7");
+                DataGridView grid = Find<DataGridView>(control).Single();
+                Pump(() => grid.Rows.Cast<DataGridViewRow>().Any(r => r.Cells.Cast<DataGridViewCell>().Any(c => Convert.ToString(c.Value) == symbol)
+                    && r.Cells.Cast<DataGridViewCell>().Any(c => Convert.ToString(c.Value) == "251")));
+            }
+        }
+
+        [Fact]
+        public void OrderEntrySendsALimitOrderToTheClientsAccount()
+        {
+            string symbol = QuotedFuture("E", AssetSubClass.Future);
+            OrderEntryControl control = new OrderEntryControl();
+            using (Form form = Host(control))
+            using (MessageBoxes boxes = new MessageBoxes())
+            {
+                control.IniUserControl();
+                control.Init(symbol, 1001.5, 300);
+                Named<SimpleButton>(control, "btnBuy").PerformClick();
+                SingleOrder order = link.Sent.Single(o => o.Symbol == symbol);
+                Assert.Equal(OrderType.Limit, order.OrderType);
+                Assert.Equal(Side.Buy, order.Side);
+                Assert.Equal(1001.5, order.OrderPrice);
+                Assert.Equal(300, order.OrderQty);
+                Assert.Equal("EQ1", order.Account);
+                Assert.Equal(DealType.DMA, order.DealType);
+            }
+        }
+
+        [Fact]
+        public void OrderEntryRefusesAnOrderWithoutQuantity()
+        {
+            string symbol = QuotedFuture("Z", AssetSubClass.Future);
+            OrderEntryControl control = new OrderEntryControl();
+            using (Form form = Host(control))
+            using (MessageBoxes boxes = new MessageBoxes())
+            {
+                control.IniUserControl();
+                control.Init(symbol, 1001.5, 0);
+                Named<SimpleButton>(control, "btnSell").PerformClick();
+                Assert.Contains("The order quantity can not be 0 or less!", boxes.Texts);
+                Assert.DoesNotContain(link.Sent, o => o.Symbol == symbol);
+            }
+        }
+    }
+}
