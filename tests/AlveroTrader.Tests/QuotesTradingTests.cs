@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Alvero.Provider.MarketData;
 using Alvero.Providers;
+using Alvero.Telnedor.Provider.Current;
 using Alvero.Trader.Data;
 using Alvero.Trader.Data.WatchList;
 using Alvero.Trader.Managers;
@@ -12,6 +14,7 @@ using Alvero.Trader.Shared;
 using Alvero.Trader.UserControls.QuotesTrading;
 using DevExpress.XtraEditors;
 using FeedServer;
+using TelnedorServer;
 using Xunit;
 
 namespace AlveroTrader.Tests
@@ -38,7 +41,7 @@ namespace AlveroTrader.Tests
         public event EventHandler<OrderNotificationEventArgs> OrderNotificationReport;
     }
 
-    // Jobs J40 and J42: the quote grid and order entry of part 019.
+    // Jobs J40 and J42: the quote grid, the order ticket and order entry of part 019.
     [Collection("Managers")]
     public class QuotesTradingTests : IClassFixture<LiveFeed>
     {
@@ -150,6 +153,55 @@ namespace AlveroTrader.Tests
                 DataGridView grid = Find<DataGridView>(control).Single();
                 Pump(() => grid.Rows.Cast<DataGridViewRow>().Any(r => r.Cells.Cast<DataGridViewCell>().Any(c => Convert.ToString(c.Value) == symbol)
                     && r.Cells.Cast<DataGridViewCell>().Any(c => Convert.ToString(c.Value) == "251")));
+            }
+        }
+
+        [Fact]
+        public void OrderTicketSendsAnOrderTheTradingServerAcknowledges()
+        {
+            string usersFile = Path.GetTempFileName();
+            File.WriteAllLines(usersFile, new[] { "ticket,secret,Ann,Lee,TEEM,ACC9=50" });
+            TradingServer server = new TradingServer(0, usersFile);
+            server.Process("CONTRACT,YMAZ DEC26,Yellow maize:1,1,100,3500,2026-12-17");
+            server.Start();
+            TelnedorProvider provider = new TelnedorProvider { ServerAddress = "127.0.0.1", Port = server.Port, UserName = "ticket", Password = "secret", ShowTradeAlerts = false, Exchange = Exchange.SYVIRIX, DefaultAccount = "ACC9" };
+            ProviderManager.AddProvider(provider);
+            provider.NeedsLogin = false;
+            OrderTicketGrid control = new OrderTicketGrid();
+            try
+            {
+                ProviderManager.ConnectProvider(provider.Id);
+                Pump(() => provider.IsConnected && provider.IsAuthenticated, "login");
+                using (Form form = Host(control))
+                {
+                    control.IniUserControl();
+                    var rows = Find<DevExpress.XtraVerticalGrid.VGridControl>(control).Single().Rows.ToList();
+                    rows.Single(r => r.Name == "rowSymbol").Properties.Value = "YMAZ DEC26";
+                    rows.Single(r => r.Name == "rowProvider").Properties.Value = provider;
+                    rows.Single(r => r.Name == "rowOrderQty").Properties.Value = 4;
+                    rows.Single(r => r.Name == "rowOrderPrice").Properties.Value = 3150m;
+                    Named<SimpleButton>(control, "btnPlaceOrder").PerformClick();
+                    Pump(() => OrderManager.OrdersList.Any(o => o.Symbol == "YMAZ DEC26" && o.OrderStatus == OrderStatus.New));
+                    SingleOrder order = OrderManager.OrdersList.Single(o => o.Symbol == "YMAZ DEC26");
+                    Assert.Equal("ACC9", order.Account);
+                    Assert.Equal(4, order.OrderQty);
+                    Assert.Equal(3150, order.OrderPrice);
+                }
+            }
+            finally
+            {
+                // The ticket stays subscribed to the provider events after it closes; detach it.
+                foreach (string name in new[] { "ProviderConnectedEvent", "ProviderDisconnectedEvent" })
+                {
+                    FieldInfo field = typeof(ProviderManager).GetField(name, BindingFlags.NonPublic | BindingFlags.Static);
+                    Delegate handlers = (Delegate)field.GetValue(null);
+                    foreach (Delegate d in handlers == null ? new Delegate[0] : handlers.GetInvocationList())
+                        if (d.Target == control)
+                            field.SetValue(null, Delegate.Remove((Delegate)field.GetValue(null), d));
+                }
+                provider.Disconnect();
+                server.Stop();
+                File.Delete(usersFile);
             }
         }
 
