@@ -408,8 +408,8 @@ namespace Alvero.Trader.UserControls.QuotesTrading {
             var trigger = double.Parse(gridViewOpenOrders.GetRowCellValue(gridViewOpenOrders.FocusedRowHandle, gridViewOpenOrders.Columns["TriggerPrice"]).ToString());
 
             // Any side text other than exactly "Sell" is sent as a buy.
-            Data.Side s = Alvero.Trader.Data.Side.BUY;
-            if (side == "Sell") s = Alvero.Trader.Data.Side.SELL;
+            Data.Side s = Alvero.Trader.Data.Side.Buy;
+            if (side == "Sell") s = Alvero.Trader.Data.Side.Sell;
                         
             // The instrument is looked up by the row's symbol. If it is not found, or no venue
             // supports its exchange, the user gets a message and no form opens.
@@ -429,7 +429,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading {
             
             // The order form gets the row's values as read. The venue check above only confirms
             // that at least one provider exists.
-            var edit = new frmEditOrder(orderID, account, symbol, quantity, price, s, trigger);
+            var edit = new Alvero.Trader.Managers.frmEditOrder(orderID, account, symbol, quantity, price, s, trigger);
             edit.ShowDialog(this);
             // This runs only after the modal form has closed.
             gridViewOpenOrders.FocusedColumn = gridViewOpenOrders.Columns[2];

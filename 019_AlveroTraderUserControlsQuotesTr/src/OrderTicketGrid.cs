@@ -14,6 +14,8 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraVerticalGrid;
+using Instrument = Alvero.Trader.Data.Instrument;
+using OrderType = Alvero.Trader.Data.OrderType;
 
 namespace Alvero.Trader.UserControls.QuotesTrading
 {
@@ -256,10 +258,10 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         private void AddSSFDealTypes()
         {
             cbSSFDealType.Items.Clear();
-            cbSSFDealType.Items.Add(OpenClose.O);
-            cbSSFDealType.Items.Add(OpenClose.C);
+            cbSSFDealType.Items.Add(OpenClose.Open);
+            cbSSFDealType.Items.Add(OpenClose.Close);
 
-            rowSSFDealType.Properties.Value = OpenClose.O;
+            rowSSFDealType.Properties.Value = OpenClose.Open;
         }
 
         private void AddPrimeBrokers(IExecutionProvider defaultprovider)
@@ -309,8 +311,8 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             }
             else
             {
-                cbDealType.Items.Add(DealType.None);
-                rowDealType.Properties.Value = DealType.None;
+                cbDealType.Items.Add(DealType.UNKNOWN);
+                rowDealType.Properties.Value = DealType.UNKNOWN;
             }
         }
 
@@ -361,8 +363,8 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             SingleOrder singleOrder = new SingleOrder();
 
             singleOrder.Symbol = (string)rowSymbol.Properties.Value;
-            // The counterparty name fills both Account and CounterParty.Name.
-            singleOrder.Account = (string)rowCounterParty.Properties.Value;
+            // The account is the provider's default account; the counterparty name fills CounterParty.Name.
+            singleOrder.Account = ((IExecutionProvider)rowProvider.Properties.Value).DefaultAccount;
             singleOrder.CounterParty.Name = (string)rowCounterParty.Properties.Value;
             singleOrder.Side = (Side)rowSide.Properties.Value;
             singleOrder.ProviderId = ((IProvider)rowProvider.Properties.Value).Id;
@@ -485,7 +487,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                         DragObjectClass dragmenus = (DragObjectClass)tnode.Tag;
                         switch (dragmenus.DragObjectType)
                         {
-                            case DragObjectTypes.Instrument:
+                            case DragObjectTypes.Symbol:
                             case DragObjectTypes.FuturesSSF:
                                 dragObject = dragmenus;
                                 e.Effect = DragDropEffects.Copy;
@@ -513,7 +515,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                 // FuturesSSF, is passed to the base drag-drop event.
                 switch (dragObject.DragObjectType)
                 {
-                    case DragObjectTypes.Instrument:
+                    case DragObjectTypes.Symbol:
                         rowSymbol.Properties.Value = ((Instrument)dragObject.DragObject).Symbol;
                         break;
                     default:

@@ -538,12 +538,12 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                     {
                         // In the Syvirix flavour, only these asset classes can be ordered. Any other
                         // class, or an unknown symbol, stops with a message.
-                        if (instr.AssetClass != AssetClass.SingleStockFuture
-                            && instr.AssetClass != AssetClass.Currency
+                        if (instr.AssetClass != AssetClass.EquityFuture
+                            && instr.AssetClass != AssetClass.Forex
                             && instr.AssetClass != AssetClass.Index
-                            && instr.AssetClass != AssetClass.GeneralIndex
-                            && instr.AssetClass != AssetClass.CommodityIndex
-                            && instr.AssetClass != AssetClass.MiscellaneousIndex)
+                            && instr.AssetClass != AssetClass.Index
+                            && instr.AssetClass != AssetClass.Index
+                            && instr.AssetClass != AssetClass.Index)
                         {
                             XtraMessageBox.Show("Symbol : " + symbol + " can not be traded!",
                                 "Invalid Symbol",
@@ -901,7 +901,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
 
         private void gridviewQuotes_MasterRowExpanded(object sender, CustomMasterRowEventArgs e)
         {           
-  
+            AdjustChildView((GridView)gridviewQuotes.GetDetailView(e.RowHandle, e.RelationIndex));
         }
 
         #endregion GridEventHandling
@@ -978,7 +978,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                 LoadInstrument(dragObject.DragObject as Instrument);
             }
 
-            if (dragObject.DragObjectType == DragObjectTypes.Watchlist)
+            if (dragObject.DragObjectType == DragObjectTypes.Watchlist || dragObject.DragObjectType == DragObjectTypes.BarContent)
             {
                 LoadWatchlist(dragObject.DragObject as Watchlist);
             }
@@ -1193,7 +1193,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                     DragObjectClass item = (DragObjectClass)((TreeListNode)e.Data.GetData(format)).Tag;
                     switch (item.DragObjectType)
                     {
-                        case DragObjectTypes.Instrument:
+                        case DragObjectTypes.Symbol:
                         case DragObjectTypes.BasicWatchListItem:
                         case DragObjectTypes.Watchlist:
                             dragObject = item;
@@ -1219,7 +1219,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             {
                 switch (dragObject.DragObjectType)
                 {
-                    case DragObjectTypes.Instrument:
+                    case DragObjectTypes.Symbol:
                         if (dragObject.DragObject != null)
                             LoadInstrument((Instrument)dragObject.DragObject);
                         break;
