@@ -246,9 +246,21 @@ namespace AlveroTrader.Tests
             }
         }
 
-        // Passes on its own and with the other forms tests; after the whole suite the upgrade check's
-        // completion never arrives (not yet found why).
-        [Fact(Skip = "upgrade check does not complete when run after the whole suite")]
+        /// <summary>
+        /// Posts to the message queue of the thread that made it. Under Mono every
+        /// WindowsFormsSynchronizationContext posts through one control, made on the thread that made
+        /// the process's first control: in the whole suite another test's thread, which nobody pumps.
+        /// </summary>
+        private sealed class ThisThreadContext : SynchronizationContext
+        {
+            private readonly Control marshal = new Control();
+
+            public ThisThreadContext() { marshal.CreateControl(); }
+
+            public override void Post(SendOrPostCallback d, object state) => marshal.BeginInvoke(d, state);
+        }
+
+        [Fact]
         public void UpgradeIsListedDownloadedFromTheUpdateServiceAndInstalled()
         {
             string served = Path.Combine(Path.GetTempPath(), "update-" + Guid.NewGuid().ToString("N"));
@@ -264,8 +276,10 @@ namespace AlveroTrader.Tests
             {
                 MTOM.ServiceUrl = "http://127.0.0.1:" + port + "/MTOM.asmx";
                 // The program's UI thread: the updater's workers report back through its message queue.
+                // The form's controls would install Mono's shared context over it: keep them from it.
                 SynchronizationContext testContext = SynchronizationContext.Current;
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                WindowsFormsSynchronizationContext.AutoInstall = false;
+                SynchronizationContext.SetSynchronizationContext(new ThisThreadContext());
                 frmUpdater form = new frmUpdater(true, LicenseManagerV2.SerialNumber, false);
                 System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 100 };
                 bool clicked = false;
@@ -288,6 +302,7 @@ namespace AlveroTrader.Tests
                 form.ShowDialog();
                 user.Dispose();
                 SynchronizationContext.SetSynchronizationContext(testContext);
+                WindowsFormsSynchronizationContext.AutoInstall = true;
                 Assert.True(form.UpgradeComplete);
             }
             Assert.Equal(70000, new FileInfo(installed).Length);

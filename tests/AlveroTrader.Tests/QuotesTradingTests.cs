@@ -41,7 +41,8 @@ namespace AlveroTrader.Tests
         public event EventHandler<OrderNotificationEventArgs> OrderNotificationReport;
     }
 
-    // Jobs J40 and J42: the quote grid, the order ticket and order entry of part 019.
+    // Jobs J40, J41 and J42: the quote grid, the options grid's add-strike dialog, the order ticket
+    // and order entry of part 019.
     [Collection("Managers")]
     public class QuotesTradingTests : IClassFixture<LiveFeed>
     {
@@ -153,6 +154,31 @@ namespace AlveroTrader.Tests
                 DataGridView grid = Find<DataGridView>(control).Single();
                 Pump(() => grid.Rows.Cast<DataGridViewRow>().Any(r => r.Cells.Cast<DataGridViewCell>().Any(c => Convert.ToString(c.Value) == symbol)
                     && r.Cells.Cast<DataGridViewCell>().Any(c => Convert.ToString(c.Value) == "251")));
+            }
+        }
+
+        [Fact]
+        public void OptionsGridsAddStrikeDialogPricesTheOptionOnItsFuture()
+        {
+            string symbol = QuotedFuture("O", AssetSubClass.IndexFuture);
+            // The dialog opens on InstrumentManager's first future: this test's future comes first.
+            List<KeyValuePair<string, Instrument>> instruments = InstrumentManager.Instruments.OrderBy(p => p.Key != symbol).ToList();
+            InstrumentManager.Instruments.Clear();
+            instruments.ForEach(p => InstrumentManager.Instruments.Add(p.Key, p.Value));
+            QuoteControlOptionSpreadsSplits control = new QuoteControlOptionSpreadsSplits();
+            using (Form form = Host(control))
+            {
+                control.IniUserControl();
+                control.LoadData(new DragObjectClass(DragObjectTypes.WatchlistContent, ControlTypes.ChartControl, "FuturesOption"));
+                Find<ToolStrip>(control).SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Text == "Add Strike").PerformClick();
+                using (frmAddStrikeOSS dialog = Application.OpenForms.OfType<frmAddStrikeOSS>().Single())
+                {
+                    Named<SpinEdit>(dialog, "spinStrike").Value = 1000;
+                    Named<RadioGroup>(dialog, "radioGroup1").SelectedIndex = 1;
+                    Named<SpinEdit>(dialog, "spinVolatility").Value = 20;
+                    // Black-76 call on the last trade 1001, strike 1000, 90 days, 20%: 40.13 a unit, 10 units.
+                    Assert.Equal(401m, Named<SpinEdit>(dialog, "spinOrderPrice").Value);
+                }
             }
         }
 
