@@ -23,7 +23,6 @@ using Alvero.Trader.UserControls.EasyChart;
 using Alvero.Trader.UserControls.PortFolioManager;
 using Alvero.Trader.UserControls.QuotesTrading;
 using Alvero.Trader.UserControls.Financials;
-using Alvero.Trader.UserControls.Managers;
 using Alvero.Trader.Framework.Forms;
 using Alvero.Trader.Data;
 
@@ -385,18 +384,18 @@ namespace Alvero.Trader.Framework
           }
           break;
         case ControlTypes.VerticalQuoteControl:
-          CreateControl(new TradeControl(), newObject);
+          CreateControl(new OrderEntryControl(appFlavour), newObject);
           break;
         case ControlTypes.NonStandardQuoteControl:
           break;
         case ControlTypes.WatchList:
-          CreateControl(new WatchList(), newObject);
+          CreateControl(new QuoteControl(appFlavour), newObject);
           break;
         case ControlTypes.QuoteTrader:
-          CreateControl(new QuoteTrader(), newObject);
+          CreateControl(new OrderEntryControl(appFlavour), newObject);
           break;
         case ControlTypes.Card:
-          CreateControl(new Card(), newObject);
+          CreateControl(new DepthControl(), newObject);
           break;
         case ControlTypes.OpenOrders:
           CreateControl(new OpenOrders(), newObject);
@@ -411,7 +410,7 @@ namespace Alvero.Trader.Framework
           CreateControl(new ExecutionReports(), newObject);
           break;
         case ControlTypes.AlertView:
-          CreateControl(new AlertControl(), newObject);
+          CreateControl(new PortfolioManagerControl(appFlavour), newObject);
           break;
         case ControlTypes.PortFolioManager:
           CreateControl(new PortfolioManagerControl(appFlavour), newObject);
@@ -425,7 +424,7 @@ namespace Alvero.Trader.Framework
           CreateControl(new NewsControl(), newObject);
           break;
         case ControlTypes.StatutoryControl:
-          CreateControl(new StatutoryControl(), newObject);
+          CreateControl(new SENSViewer(), newObject);
           break;
         default:
           break;

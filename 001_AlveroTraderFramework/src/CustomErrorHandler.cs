@@ -13,7 +13,7 @@ namespace Alvero.Trader.Framework
 
         public CustomErrorHandler()
         {
-            log = NLog.LogManager.GetCurrentClassLogger();
+            log = global::NLog.LogManager.GetCurrentClassLogger();
         }
 
         public void OnUnhandledException(object sender, UnhandledExceptionEventArgs e)

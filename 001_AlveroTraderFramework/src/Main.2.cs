@@ -14,7 +14,6 @@ using DevExpress.XtraBars.Docking;
 using Alvero.Trader.UserControls.Base;
 
 using Alvero.Trader.UserControls.Financials;
-using Alvero.Trader.UserControls.Managers;
 using Alvero.Trader.UserControls.EasyChart;
 using Alvero.Trader.UserControls.QuotesTrading;
 using Alvero.Trader.UserControls.PortFolioManager;
@@ -183,19 +182,19 @@ namespace Alvero.Trader.Framework
                     break;
                 case ControlTypes.TRADECONTROL:
                     retVal = CreateControl(
-                                            new TradeControl(),
+                                            new OrderEntryControl(appFlavour),
                                             newObject
                                             );
                     break;
                 case ControlTypes.WATCHLIST:
                     retVal = CreateControl(
-                                            new WatchList(),
+                                            new QuoteControl(appFlavour),
                                             newObject
                                             );
                     break;
                 case ControlTypes.QUOTETRADER:
                     retVal = CreateControl(
-                                            new QuoteTrader(),
+                                            new OrderEntryControl(appFlavour),
                                             newObject
                                             );
                     break;
@@ -207,7 +206,7 @@ namespace Alvero.Trader.Framework
                     break;
                 case ControlTypes.REFERENCE_CARD:
                     retVal = CreateControl(
-                                            new Card(),
+                                            new DepthControl(),
                                             newObject
                                             );
                     break;
@@ -258,7 +257,7 @@ namespace Alvero.Trader.Framework
 
                 case ControlTypes.ALERTMANAGER:
                     retVal = CreateControl(
-                                            new AlertControl(), 
+                                            new PortfolioManagerControl(appFlavour), 
                                             newObject
                                             );
                     break;
@@ -285,7 +284,7 @@ namespace Alvero.Trader.Framework
                     break;
                 case ControlTypes.STATUTORYVIEW:
                     retVal = CreateControl(
-                                            new StatutoryControl(), 
+                                            new SENSViewer(), 
                                             newObject
                                             );
                     break;

@@ -6,7 +6,6 @@ using System.IO;
 using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
-using System.Runtime.Serialization.Soap;
 using System.Runtime.Serialization.Formatters;
 using System.Runtime.Serialization.Formatters.Soap;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -30,24 +29,15 @@ using Alvero.Trader.Utilities;
 using Alvero.Trader.Framework;
 using Alvero.Trader.Framework.Forms;
 
-using Alvero.Trader.Telnedor.Forms;
-using Alvero.Trader.Telnedor.Exposure;
-using Alvero.Trader.Telnedor.Projections;
-using Alvero.Trader.Telnedor.Financials;
-using Alvero.Trader.Telnedor.UserControls;
 using Alvero.Trader.UserControls.Base;
-using Alvero.Trader.UserControls.Managers;
-using Alvero.Trader.UserControls.Correlation;
 using Alvero.Trader.UserControls.EasyChart;
 using Alvero.Trader.UserControls.QuotesTrading;
-using Alvero.Trader.UserControls.OrdersTrades;
 using Alvero.Trader.UserControls.Financials;
 using Alvero.Trader.UserControls.PortFolioManager;
-using Alvero.Trader.UserControls.SensitivityAnalysis;
 using Alvero.Trader.DDE.Server;
 
 using Alvero.Provider.MarketData;
-using Alvero.Providers.TelnedorCurrent;
+using Alvero.Telnedor.Provider.Current;
 
 
 using DevExpress.Data;
@@ -260,10 +250,10 @@ namespace Alvero.Trader.Framework
         private void RenameTabPage(object sender, EventArgs e)
         {
             Input fm = new Input();
-            fm.OnNameChange += new InputFormEventDelegate(OnChangeTabPageName);
+            fm.OnNameChange += new Forms.InputFormEventDelegate(OnChangeTabPageName);
             fm.TopMost = true;
             fm.ShowDialog(this);
-            fm.OnNameChange -= new InputFormEventDelegate(OnChangeTabPageName);
+            fm.OnNameChange -= new Forms.InputFormEventDelegate(OnChangeTabPageName);
         }
 
         private void RebalanceTabbedPage()

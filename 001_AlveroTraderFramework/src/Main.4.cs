@@ -33,7 +33,6 @@ using Alvero.Trader.Data;
 using Alvero.Trader.Framework.Forms;
 using Alvero.Trader.UserControls.Base;
 using Alvero.Trader.UserControls.Financials;
-using Alvero.Trader.UserControls.Managers;
 
 namespace Alvero.Trader.Framework
 {

@@ -20,6 +20,7 @@ using DevExpress.DXperience.Demos;
 
 using Alvero.Trader.Shared;
 using Alvero.Trader.Data;
+using Alvero.Trader.Data.WatchList;
 using Alvero.Trader.Managers;
 
 using NLog;
@@ -44,7 +45,7 @@ namespace Alvero.Trader.Framework
         ArrayList floatingControlHosts = new ArrayList();
         ArrayList floatingControlHostIDs = new ArrayList();
         private Hashtable stylesettings = new Hashtable();
-        static private NLog.Logger log;
+        static private global::NLog.Logger log;
         private bool stillLoading = true;
         private int defaultMessageDelay = 5000;
         List<Alvero.Trader.Data.Instrument> insList = new List<Alvero.Trader.Data.Instrument>();
@@ -238,7 +239,7 @@ namespace Alvero.Trader.Framework
             // The flavour must reach ApplicationSettings and LicenseManagerV2 before the licence
             // is validated.
             Alvero.Trader.Shared.ApplicationSettings.ApplicationFlavour = this.appFlavour;
-            log = NLog.LogManager.GetCurrentClassLogger();
+            log = global::NLog.LogManager.GetCurrentClassLogger();
             Alvero.Trader.Data.StopWatch.Start();
 
             // Validate LICENSE
@@ -335,10 +336,10 @@ namespace Alvero.Trader.Framework
             // Both buses are pooled, so OnQuote and OnUncrossing run on pool threads, not the UI
             // thread. Only messages accepted by MatchQuote reach them.
             quoteBus = Alvero.Trader.Managers.BarTickManager.ChangeQuoteBusFactory.CreatePooledAndStart();
-            quoteBus.Subscribe<Alvero.Trader.Data.FullQuote>(new TopicSelector<string>(q => MatchQuote(q)), q => OnQuote(q));
+            quoteBus.Subscribe<Alvero.Trader.Data.FullQuote>(new TopicSelector<string>(q => MatchQuote(q)), OnQuote);
 
             uncrossingBus = Alvero.Trader.Managers.BarTickManager.UncrossingBusFactory.CreatePooledAndStart();
-            uncrossingBus.Subscribe<Alvero.Trader.Data.UncrossingPrice>(new TopicSelector<string>(q => MatchQuote(q)), q => OnUncrossing(q));
+            uncrossingBus.Subscribe<Alvero.Trader.Data.UncrossingPrice>(new TopicSelector<string>(q => MatchQuote(q)), OnUncrossing);
 
             AlertMessageManager.AlertMessage += new EventHandler<AlertMessageEventArgs>(AlertMessageManager_AlertMessage);
 
@@ -360,7 +361,7 @@ namespace Alvero.Trader.Framework
 
             // This runs last, after the buses and alert handlers are subscribed, so data from
             // auto-connected providers has listeners.
-            Alvero.Trader.Managers.ProviderManager.ConnectAllAutoProviders();
+            if (LicenseManagerV2.Rights(LicenseLevels.BronzeLevel)) Alvero.Trader.Managers.ProviderManager.ConnectAllAutoProviders();
             
         }
         /// <summary>

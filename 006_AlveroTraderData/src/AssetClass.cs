@@ -37,6 +37,7 @@ namespace Alvero.Trader.Data
         EquityOption = Option,
         DeliverableFX = Forex,
         FunD = UnitTrust,
-        FixedIncome = Bond
+        FixedIncome = Bond,
+        CompanyIndex = ContractForDifference + 1
     }
 }

@@ -49,5 +49,6 @@ namespace Alvero.Trader.Data
 
         NFX = CBOT + 2,
         IFSE,
+        BINARY,
     }
 }

@@ -6,13 +6,13 @@ using DevExpress.XtraEditors;
 namespace Alvero.Trader.NLog.Target
 {
     /// <summary>
-    /// NLog target that prepends each formatted message to a DevExpress memo edit found by form
-    /// name and control name.
+    /// NLog target that prepends each formatted message to the text of a memo edit (or rich text box)
+    /// found by form name and control name.
     /// </summary>
     [Target("AlveroMemoEditTarget")]
     public sealed class AlveroMemoEditTarget : TargetWithLayout
     {
-        private MemoEdit mytarget;
+        private Control mytarget;
         private string formName;
         private string controlName;
         public string FormName {
@@ -42,7 +42,7 @@ namespace Alvero.Trader.NLog.Target
             {
                 // The memo edit is found once and cached; until it exists, every write searches
                 // the open forms again.
-                this.mytarget = (MemoEdit)this.FindControl();
+                this.mytarget = this.FindControl();
             }
             if (this.mytarget == null)
             {
@@ -70,7 +70,7 @@ namespace Alvero.Trader.NLog.Target
             if (form == null) {
                 return null;
             }
-            MemoEdit memo = (MemoEdit)this.FindControl(this.ControlName, form);
+            Control memo = this.FindControl(this.ControlName, form);
             if (memo == null) {
                 return null;
             }

@@ -476,5 +476,7 @@ namespace DevExpress.XtraBars.Ribbon
     public class RibbonForm : DevExpress.XtraEditors.XtraForm
     {
         public DevExpress.Utils.DefaultBoolean AllowFormGlass { get; set; }
+        public RibbonControl Ribbon { get; set; }
+        public RibbonStatusBar StatusBar { get; set; }
     }
 }
