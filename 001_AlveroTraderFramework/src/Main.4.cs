@@ -960,7 +960,7 @@ namespace Alvero.Trader.Framework
                     iSaveDefaultLayout_ItemClick(null, null);
                 }
             }
-            System.Windows.Forms.Application.Exit();	// Shuts down all threads cleanly
+            if (e.CloseReason != CloseReason.ApplicationExitCall) System.Windows.Forms.Application.Exit();	// Shuts down all threads cleanly
         }
 
 

@@ -58,7 +58,8 @@ namespace Alvero.Trader.Framework
         }
 
         /// <summary>
-        /// Fades the splash out and closes it.
+        /// Fades the splash out and disposes it (a close would be refused while a modal dialog of the
+        /// main thread disables the other forms), which ends the splash thread.
         /// </summary>
         public static void Fadeout()
         {
@@ -74,7 +75,7 @@ namespace Alvero.Trader.Framework
                     form.Refresh();
                     Thread.Sleep(20);
                 }
-                form.Close();
+                form.Dispose();
             });
         }
     }
