@@ -7,7 +7,7 @@ using Alvero.Trader.NLog.Target;
 
 namespace Alvero.Trader.Framework
 {
-    static class Program
+    public static class Program
     {
         /// <summary>
         /// The program's start: error handlers, logging, working folder, splash, then the main window

@@ -1,0 +1,139 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Threading;
+using System.Windows.Forms;
+using Alvero.Trader.Framework;
+using Alvero.Trader.Managers;
+using Alvero.Trader.Shared;
+using Alvero.Trader.Shared.Chart;
+using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraEditors;
+using NLog;
+using Xunit;
+
+namespace AlveroTrader.Tests
+{
+    public class FrameworkStartTests
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        // A Main whose own constructor (the licence check) never ran; with components, if asked.
+        private static Main UnstartedMain(bool withComponents)
+        {
+            Main main = (Main)FormatterServices.GetUninitializedObject(typeof(Main));
+            if (withComponents)
+            {
+                typeof(RibbonForm).GetConstructor(Type.EmptyTypes).Invoke(main, null);
+                typeof(Main).GetMethod("InitializeComponent", Any).Invoke(main, null);
+            }
+            return main;
+        }
+
+        [Fact]
+        public void AppSettingsSavedOnCloseAreLoadedAtStart()
+        {
+            Main main = UnstartedMain(false);
+            string grid = DefaultAppSettings.GridLook;
+            bool confirm = DefaultAppSettings.ConfirmSave;
+            // A settings folder of its own: the test host's folder name has capitals, which SettingsPath lower-cases.
+            FieldInfo folder = typeof(PathSettings).GetField("settingsPath", BindingFlags.Static | BindingFlags.NonPublic);
+            object hostFolder = folder.GetValue(null);
+            folder.SetValue(null, Path.Combine(Path.GetTempPath(), "alvero-start-settings") + Path.DirectorySeparatorChar);
+            try
+            {
+                DefaultAppSettings.GridLook = "Office Blue";
+                DefaultAppSettings.ConfirmSave = !confirm;
+                typeof(Main).GetMethod("SaveDefaultAppSettings", Any).Invoke(main, null);
+                DefaultAppSettings.GridLook = "Plain";
+                DefaultAppSettings.ConfirmSave = confirm;
+
+                typeof(Main).GetMethod("LoadDefaultAppSettings", Any).Invoke(main, null);
+
+                Assert.Equal("Office Blue", DefaultAppSettings.GridLook);
+                Assert.Equal(!confirm, DefaultAppSettings.ConfirmSave);
+            }
+            finally
+            {
+                File.Delete(PathSettings.SettingsPath + "AppSettings.alvero");
+                folder.SetValue(null, hostFolder);
+                DefaultAppSettings.GridLook = grid;
+                DefaultAppSettings.ConfirmSave = confirm;
+            }
+        }
+
+        [Fact]
+        public void LogLineReachesTheMainWindowsStatusLog()
+        {
+            Main main = UnstartedMain(true);
+            ListBoxControl list = (ListBoxControl)typeof(Main).GetField("lbLogInfo", Any).GetValue(main);
+            // Shown without its Load and Shown handlers, which check the licence and log the providers in.
+            main.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main, typeof(Main).GetMethod("Main_Load", Any));
+            main.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main, typeof(Main).GetMethod("Main_Shown", Any));
+            main.Show();
+            try
+            {
+                Program.ConfigureLogging();
+                LogManager.GetLogger("Main").Info("Provider connected");
+                for (int i = 0; i < 500 && list.Items.Count == 0; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+                Assert.EndsWith(" Provider connected", (string)list.Items[0]);
+            }
+            finally
+            {
+                LogManager.Configuration = null;
+                main.Dispose();
+            }
+        }
+
+        [Fact]
+        public void RefusedLicenceLeavesTheProgramUnlicensedWithoutAnException()
+        {
+            Assert.True(LicenseManagerV2.ResetLicense());
+            var propertyGrid = ChartManager.ChartPropertyGrid;
+            System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 };
+            bool registrationShown = false;
+            closer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f is RegisterForm).ToList())
+                {
+                    registrationShown = true;
+                    form.Close();
+                }
+            };
+            closer.Start();
+            Main main = null;
+            try
+            {
+                main = new Main();
+                Assert.True(registrationShown);
+                Assert.False(LicenseManagerV2.Licensed);
+                Assert.False(LicenseManagerV2.Rights(LicenseLevels.BronzeLevel));
+            }
+            finally
+            {
+                closer.Dispose();
+                ChartManager.ChartPropertyGrid = propertyGrid;
+                if (main != null)
+                {
+                    Detach(main, typeof(WatchListsManager), typeof(ProgressUpdateManager), typeof(AlertMessageManager), typeof(UserControlManager));
+                    main.Dispose();
+                }
+            }
+        }
+
+        // Takes the main window's handlers off the managers' static events, so later tests do not reach it.
+        private static void Detach(object target, params Type[] types)
+        {
+            foreach (Type type in types)
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
+                    if (field.GetValue(null) is Delegate handlers)
+                        field.SetValue(null, handlers.GetInvocationList().Where(d => d.Target != target).Aggregate((Delegate)null, Delegate.Combine));
+        }
+    }
+}
