@@ -16,6 +16,7 @@ using Xunit;
 
 namespace AlveroTrader.Tests
 {
+    [Collection("Managers")]
     public class FrameworkStartTests
     {
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
