@@ -33,7 +33,6 @@ using Alvero.Trader.Data;
 using Alvero.Trader.Framework.Forms;
 using Alvero.Trader.UserControls.Base;
 using Alvero.Trader.UserControls.Financials;
-using Alvero.Trader.UserControls.Managers;
 
 namespace Alvero.Trader.Framework
 {
@@ -961,7 +960,7 @@ namespace Alvero.Trader.Framework
                     iSaveDefaultLayout_ItemClick(null, null);
                 }
             }
-            System.Windows.Forms.Application.Exit();	// Shuts down all threads cleanly
+            if (e.CloseReason != CloseReason.ApplicationExitCall) System.Windows.Forms.Application.Exit();	// Shuts down all threads cleanly
         }
 
 
