@@ -22,7 +22,7 @@ namespace AlveroTrader.Tests
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
         // A Main whose own constructor (the licence check) never ran; with components, if asked.
-        private static Main UnstartedMain(bool withComponents)
+        internal static Main UnstartedMain(bool withComponents)
         {
             Main main = (Main)FormatterServices.GetUninitializedObject(typeof(Main));
             if (withComponents)
@@ -129,7 +129,7 @@ namespace AlveroTrader.Tests
         }
 
         // Takes the main window's handlers off the managers' static events, so later tests do not reach it.
-        private static void Detach(object target, params Type[] types)
+        internal static void Detach(object target, params Type[] types)
         {
             foreach (Type type in types)
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
