@@ -798,20 +798,20 @@ namespace Alvero.Trader.Managers
 		
         /// <summary>
         /// Accept and delete reuse the stored deal with a new message number, and send it through
-        /// provider 101.
+        /// the SYVIRIX trading provider.
         /// </summary>
         public static void AcceptReportOnlyDeal(int sequenceNumber)
         {
             var rd = ReportOnlyDeals.FirstOrDefault(i => i.SequenceNumber == sequenceNumber);
             rd.MessageNumber = SyvirixMessageNumber.ReportOnlyAccept;
-            AddEditReportOnlyDeal(rd, 101);
+            AddEditReportOnlyDeal(rd, (byte)(100 + Exchange.SYVIRIX));
         }
 
         public static void DeleteReportOnlyDeal(int sequenceNumber)
         {
             var rd = ReportOnlyDeals.FirstOrDefault(i => i.SequenceNumber == sequenceNumber);
 			rd.MessageNumber = SyvirixMessageNumber.ReportOnlyDelete;
-            AddEditReportOnlyDeal(rd, 101);
+            AddEditReportOnlyDeal(rd, (byte)(100 + Exchange.SYVIRIX));
         }
 
         /// <summary>

@@ -434,6 +434,13 @@ namespace Alvero.Trader.Managers
 					sector.Name = "GardeVex";
 					break;
 				}
+				case Exchange.SYVIRIX:
+				{
+					sector.Description = "South African Futures Exchange";
+					sector.Code = Exchange.SYVIRIX.ToString();
+					sector.Name = "Syvirix";
+					break;
+				}
 				case Exchange.OTHER:
 				{
 					sector.Description = "Other Exchanges";

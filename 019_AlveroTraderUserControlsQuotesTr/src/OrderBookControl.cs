@@ -187,14 +187,18 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             gridviewOpenOrders.Columns["Fill"].ColumnEdit = progressFill;
 
             riICNotifications.SmallImages = CustomImageList.Notifications;
-            gridviewOpenOrders.Columns["Info"].OptionsColumn.AllowGroup = DevExpress.Utils.DefaultBoolean.False;
-            gridviewOpenOrders.Columns["Info"].Caption = "";
-            gridviewOpenOrders.Columns["Info"].OptionsColumn.AllowMove = false;
-            gridviewOpenOrders.Columns["Info"].OptionsColumn.AllowSize = false;
-            // The width of 24 fits the single notification glyph. Item values 0 to 2 map to the
-            // image indexes of the same number.
-            gridviewOpenOrders.Columns["Info"].Width = 24;
-            gridviewOpenOrders.Columns["Info"].ColumnEdit = riICNotifications;
+            // Only the Calranor and IxbeZo flavours' orders table has the Info column.
+            if (gridviewOpenOrders.Columns["Info"] != null)
+            {
+                gridviewOpenOrders.Columns["Info"].OptionsColumn.AllowGroup = DevExpress.Utils.DefaultBoolean.False;
+                gridviewOpenOrders.Columns["Info"].Caption = "";
+                gridviewOpenOrders.Columns["Info"].OptionsColumn.AllowMove = false;
+                gridviewOpenOrders.Columns["Info"].OptionsColumn.AllowSize = false;
+                // The width of 24 fits the single notification glyph. Item values 0 to 2 map to the
+                // image indexes of the same number.
+                gridviewOpenOrders.Columns["Info"].Width = 24;
+                gridviewOpenOrders.Columns["Info"].ColumnEdit = riICNotifications;
+            }
 
             AddStyleConditions();
 

@@ -403,7 +403,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
 
             // Whether this is a new trade, an amend or an amend/delete is carried by
             // _deal.MessageNumber, which the constructor set.
-            FuturesAccountManager.AddEditReportOnlyDeal(_deal, (byte)'e');
+            FuturesAccountManager.AddEditReportOnlyDeal(_deal, (byte)(100 + Data.Exchange.SYVIRIX));
         }
 
         void buttonCancel_Click(object sender, EventArgs e)

@@ -23,7 +23,8 @@ namespace TelnedorServer
     /// ACCOUNT=limit;ACCOUNT=limit"), sends them the contracts, their accounts and the current
     /// depths, acknowledges, cancels and rejects orders, replaces them (the order is deleted and
     /// entered again under its reference with a new number), fills them on command, merges and
-    /// assigns deals and changes passwords. Lines: "CONTRACT,name,description,instnum,nominal,imr,
+    /// assigns deals, books, amends, accepts and deletes report-only deals and changes passwords;
+    /// a cancel of an order it does not hold is answered with an info message. Lines: "CONTRACT,name,description,instnum,nominal,imr,
     /// settlement yyyy-MM-dd", "DEPTH,contract,bid,bid qty,offer,offer qty,last,high,low,volume,
     /// change", "TRADE,contract,price,size" and "FILL,order seq[,qty[,price]]".
     /// </summary>
@@ -37,10 +38,12 @@ namespace TelnedorServer
         private readonly Dictionary<long, Order> orders = new Dictionary<long, Order>();
         private readonly Dictionary<long, Deal> deals = new Dictionary<long, Deal>();
         private readonly Dictionary<string, Position> positions = new Dictionary<string, Position>();
+        private readonly Dictionary<int, Alvero.Syvirix.API.ReportOnlyDeal> reportOnlyDeals = new Dictionary<int, Alvero.Syvirix.API.ReportOnlyDeal>();
         private readonly List<Session> sessions = new List<Session>();
         private readonly object sync = new object();
         private long lastSeq;
         private long lastDealSeq;
+        private int lastReportOnlySeq;
 
         /// <summary>
         /// Raised with every message a logged-in client sends, decoded.
@@ -212,11 +215,11 @@ namespace TelnedorServer
             {
                 case 21:
                     msg = reader.ReadInt32();
-                    Cancel(session, orders.Values.FirstOrDefault(o => o.Seq == (int)msg));
+                    Cancel(session, orders.Values.FirstOrDefault(o => o.Seq == (int)msg), msg);
                     break;
                 case 25:
                     msg = reader.ReadString();
-                    Cancel(session, orders.Values.FirstOrDefault(o => o.ReferenceCode == (string)msg));
+                    Cancel(session, orders.Values.FirstOrDefault(o => o.ReferenceCode == (string)msg), msg);
                     break;
                 case 88:
                     msg = reader.ReadString();
@@ -243,11 +246,11 @@ namespace TelnedorServer
                     Order order = orders.Values.FirstOrDefault(o => o.Seq.ToString() == c.OrderId || o.Seq.ToString() == c.OriginalClientOrderID);
                     if (!c.IsReplace || order == null)
                     {
-                        Cancel(session, order);
+                        Cancel(session, order, c.OrderId);
                     }
                     else
                     {
-                        Cancel(session, order);
+                        Cancel(session, order, c.OrderId);
                         NewOrder(session, order.Principle, order.Contract, order.BuySell, c.OrderQuantity, c.OrderPrice, order.ReferenceCode);
                     }
                     break;
@@ -255,7 +258,7 @@ namespace TelnedorServer
                     Alvero.Syvirix.API.ReportOnlyDeal rod = new Alvero.Syvirix.API.ReportOnlyDeal();
                     rod.Read2(reader);
                     msg = rod;
-                    Send(session, 251, data);
+                    ReportOnly(session, rod);
                     break;
                 default:
                     msg = Deserialize(data);
@@ -392,14 +395,54 @@ namespace TelnedorServer
             Send(session, 214, Serialize(new OrderAction { MyAction = Action.Insert, OrderData = order }));
         }
 
-        private void Cancel(Session session, Order order)
+        private void Cancel(Session session, Order order, object id)
         {
-            if (order != null)
+            if (order == null)
             {
-                orders.Remove(order.Seq);
-                order.State = 'S';
-                Send(session, 214, Serialize(new OrderAction { MyAction = Action.Delete, OrderData = order }));
+                Send(session, 30, Serialize("Order " + id + " does not exist"));
+                return;
             }
+            orders.Remove(order.Seq);
+            order.State = 'S';
+            Send(session, 214, Serialize(new OrderAction { MyAction = Action.Delete, OrderData = order }));
+        }
+
+        /// <summary>
+        /// Books a new report-only deal under the next sequence number (status 'P', pending the
+        /// counterparty), amends or accepts (status 'A') a booked one, or deletes it; the deal goes
+        /// back as added, edited or deleted. An unknown sequence number is answered with an info
+        /// message.
+        /// </summary>
+        private void ReportOnly(Session session, Alvero.Syvirix.API.ReportOnlyDeal rod)
+        {
+            Alvero.Syvirix.API.ReportOnlyDeal booked;
+            if (rod.MessageNumber == Alvero.Syvirix.API.SyvirixMessageNumber.InsertReportOnlyDeal || rod.MessageNumber == Alvero.Syvirix.API.SyvirixMessageNumber.AllocationCorrection)
+            {
+                rod.SequenceNumber = ++lastReportOnlySeq;
+                rod.Action = Alvero.Syvirix.API.FileActions.Inst_Add;
+                rod.Status = 'P';
+                rod.UserDealer = session.User;
+                rod.EnterDate = DateTime.Today;
+                rod.EnterTime = DateTime.Now;
+                reportOnlyDeals[rod.SequenceNumber] = rod;
+            }
+            else if (!reportOnlyDeals.TryGetValue(rod.SequenceNumber, out booked))
+            {
+                Send(session, 30, Serialize("Report only deal " + rod.SequenceNumber + " does not exist"));
+                return;
+            }
+            else if (rod.MessageNumber == Alvero.Syvirix.API.SyvirixMessageNumber.DeleteReportOnlyDeal)
+            {
+                reportOnlyDeals.Remove(rod.SequenceNumber);
+                rod.Action = Alvero.Syvirix.API.FileActions.Inst_Delete;
+            }
+            else
+            {
+                rod.Action = Alvero.Syvirix.API.FileActions.Inst_Edit;
+                rod.Status = rod.MessageNumber == Alvero.Syvirix.API.SyvirixMessageNumber.AcceptReportOnlyDeal ? 'A' : booked.Status;
+                reportOnlyDeals[rod.SequenceNumber] = rod;
+            }
+            Send(session, 251, Write(rod.Write2));
         }
 
         private void Fill(Order order, int qty, double price)

@@ -58,7 +58,7 @@ namespace AlveroTrader.Tests
                 ProviderManager.Providers.Add(0, new MDProvider());
         }
 
-        private static void Pump(Func<bool> condition, string what = null)
+        internal static void Pump(Func<bool> condition, string what = null)
         {
             DateTime end = DateTime.Now.AddSeconds(10);
             while (!condition() && DateTime.Now < end)
@@ -69,7 +69,7 @@ namespace AlveroTrader.Tests
             Assert.True(condition(), what);
         }
 
-        private static Form Host(Control control)
+        internal static Form Host(Control control)
         {
             Form form = new Form { Size = new System.Drawing.Size(900, 600) };
             control.Dock = DockStyle.Fill;
@@ -79,12 +79,12 @@ namespace AlveroTrader.Tests
             return form;
         }
 
-        private static T Named<T>(Control parent, string name) where T : Control
+        internal static T Named<T>(Control parent, string name) where T : Control
         {
             return Find<T>(parent).Single(c => c.Name == name);
         }
 
-        private static IEnumerable<T> Find<T>(Control parent) where T : Control
+        internal static IEnumerable<T> Find<T>(Control parent) where T : Control
         {
             foreach (Control c in parent.Controls)
             {
@@ -98,7 +98,7 @@ namespace AlveroTrader.Tests
         /// <summary>
         /// Answers every message box with Yes while it lives, and keeps their texts.
         /// </summary>
-        private sealed class MessageBoxes : IDisposable
+        internal sealed class MessageBoxes : IDisposable
         {
             public readonly List<string> Texts = new List<string>();
             private readonly Timer timer = new Timer { Interval = 50 };

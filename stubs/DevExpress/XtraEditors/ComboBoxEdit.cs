@@ -16,6 +16,7 @@ namespace DevExpress.XtraEditors
         private readonly RepositoryItemComboBox properties = new RepositoryItemComboBox();
         private bool applying;
         private object outside;
+        private object bound;
         private bool setting;
 
         public event EventHandler EditValueChanged;
@@ -116,6 +117,8 @@ namespace DevExpress.XtraEditors
     {
         private readonly RepositoryItemLookUpEdit properties = new RepositoryItemLookUpEdit();
         private bool applying;
+        private object outside;
+        private object bound;
 
         public event EventHandler EditValueChanged;
 
@@ -129,15 +132,24 @@ namespace DevExpress.XtraEditors
             get { return properties; }
         }
 
+        /// <summary>
+        /// A value set that no row of the list has is kept as it is, with no row chosen.
+        /// </summary>
         public object EditValue
         {
-            get { return SelectedIndex < 0 ? null : SelectedValue; }
+            get { return SelectedIndex < 0 ? outside : SelectedValue; }
             set
             {
+                outside = null;
                 if (value == null || value == DBNull.Value)
                     SelectedIndex = -1;
                 else
                     SelectedValue = value;
+                if (value != null && value != DBNull.Value && SelectedIndex < 0)
+                {
+                    outside = value;
+                    OnEditValueChanged(EventArgs.Empty);
+                }
             }
         }
 
@@ -174,13 +186,16 @@ namespace DevExpress.XtraEditors
                 AutoCompleteMode = DropDownStyle == ComboBoxStyle.DropDown ? AutoCompleteMode.SuggestAppend : AutoCompleteMode.None;
                 if (properties.PopupWidth > 0)
                     DropDownWidth = properties.PopupWidth;
-                if (!Equals(DataSource, properties.DataSource) || DisplayMember != (properties.DisplayMember ?? string.Empty)
+                if (!Equals(bound, properties.DataSource) || DisplayMember != (properties.DisplayMember ?? string.Empty)
                     || ValueMember != (properties.ValueMember ?? string.Empty))
                 {
                     DataSource = null;
                     DisplayMember = properties.DisplayMember ?? string.Empty;
                     ValueMember = properties.ValueMember ?? string.Empty;
-                    DataSource = properties.DataSource;
+                    bound = properties.DataSource;
+                    // A plain sequence (a query) is bound as the list of its rows.
+                    DataSource = bound is System.Collections.IList || bound is System.ComponentModel.IListSource || !(bound is System.Collections.IEnumerable)
+                        ? bound : System.Linq.Enumerable.ToList(System.Linq.Enumerable.Cast<object>((System.Collections.IEnumerable)bound));
                     SelectedIndex = -1;
                 }
             }
@@ -193,6 +208,8 @@ namespace DevExpress.XtraEditors
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
             base.OnSelectedIndexChanged(e);
+            if (SelectedIndex >= 0)
+                outside = null;
             if (!applying)
                 OnEditValueChanged(EventArgs.Empty);
         }

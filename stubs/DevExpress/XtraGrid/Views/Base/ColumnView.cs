@@ -30,6 +30,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private List<object> rows = new List<object>();
         private IList source;
         private IBindingList boundList;
+        private System.Collections.Specialized.INotifyCollectionChanged boundCollection;
         private PropertyDescriptorCollection properties = PropertyDescriptorCollection.Empty;
         private CriteriaOperator filterCriteria;
         private int focusedRowHandle = GridControl.InvalidRowHandle;
@@ -296,7 +297,10 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (boundList != null)
                 boundList.ListChanged -= OnListChanged;
+            if (boundCollection != null)
+                boundCollection.CollectionChanged -= OnCollectionChanged;
             boundList = null;
+            boundCollection = null;
             object resolved = dataSource;
             DataSet set = dataSource as DataSet;
             if (set != null)
@@ -308,9 +312,18 @@ namespace DevExpress.XtraGrid.Views.Base
             boundList = source as IBindingList;
             if (boundList != null)
                 boundList.ListChanged += OnListChanged;
+            // An observable collection (not a binding list) tells of its changes this way.
+            boundCollection = boundList == null ? source as System.Collections.Specialized.INotifyCollectionChanged : null;
+            if (boundCollection != null)
+                boundCollection.CollectionChanged += OnCollectionChanged;
             if (columns.Count == 0 && source != null)
                 PopulateColumns();
             RefreshData();
+        }
+
+        private void OnCollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
+        {
+            OnListChanged(sender, new ListChangedEventArgs(ListChangedType.Reset, -1));
         }
 
         private void OnListChanged(object sender, ListChangedEventArgs e)

@@ -1,0 +1,275 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Alvero.Telnedor.Provider.Current;
+using Alvero.Trader.Data;
+using Alvero.Trader.Managers;
+using Alvero.Trader.UserControls.QuotesTrading;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using TelnedorServer;
+using Xunit;
+using static AlveroTrader.Tests.QuotesTradingTests;
+using Exchange = Alvero.Trader.Data.Exchange;
+using OrderType = Alvero.Trader.Data.OrderType;
+using Side = Alvero.Trader.Data.Side;
+using OrderStatus = Alvero.Trader.Data.OrderStatus;
+
+namespace AlveroTrader.Tests
+{
+    /// <summary>
+    /// The trading-server stand-in with one dealer and two accounts, and the SYVIRIX Telnedor
+    /// provider logged in to it.
+    /// </summary>
+    public class TradingDesk : IDisposable
+    {
+        public readonly string UsersFile = Path.GetTempFileName();
+        public readonly TradingServer Server;
+        public readonly TelnedorProvider Provider;
+        public readonly ConcurrentQueue<object> Received = new ConcurrentQueue<object>();
+
+        public TradingDesk()
+        {
+            File.WriteAllLines(UsersFile, new[] { "desk,secret,Ann,Lee,TEEM,DESK1=500;DESK2=500" });
+            Server = new TradingServer(0, UsersFile);
+            Server.Process("CONTRACT,SMAZ DEC26,Sorghum:1,1,100,3500,2026-12-17");
+            Server.Received += (nr, msg) => Received.Enqueue(msg);
+            Server.Start();
+            // The managers keep the first provider of an id for the whole run; an earlier test's
+            // SYVIRIX provider is pointed at this server.
+            Provider = OrderManager.GetProvider(108) as TelnedorProvider;
+            if (Provider == null)
+            {
+                Provider = new TelnedorProvider { Exchange = Exchange.SYVIRIX };
+                ProviderManager.AddProvider(Provider);
+            }
+            Provider.ServerAddress = "127.0.0.1";
+            Provider.Port = Server.Port;
+            Provider.UserName = "desk";
+            Provider.Password = "secret";
+            Provider.ShowTradeAlerts = false;
+            Provider.NeedsLogin = false;
+            Provider.Connect();
+            Pump(() => Provider.IsAuthenticated && InstrumentManager.GetInstrument("SMAZ DEC26") != null, "login");
+        }
+
+        public void Dispose()
+        {
+            Provider.Disconnect();
+            Server.Stop();
+            File.Delete(UsersFile);
+        }
+    }
+
+    // Jobs J43 and J44: the order book, open orders, positions, deals and report-only deals of
+    // part 019, through OrderManager and FuturesAccountManager and the trading-server stand-in.
+    [Collection("Managers")]
+    public class OrdersAccountsTests : IClassFixture<TradingDesk>
+    {
+        private readonly TradingDesk desk;
+
+        public OrdersAccountsTests(TradingDesk desk)
+        {
+            this.desk = desk;
+        }
+
+        private SingleOrder Place(string account, int qty, double price)
+        {
+            SingleOrder order = new SingleOrder { ProviderId = desk.Provider.Id, Account = account, Symbol = "SMAZ DEC26", OrderQty = qty, OrderPrice = price, Side = Side.Buy, OrderType = OrderType.Limit };
+            OrderManager.SendNewOrderSingle(order);
+            Pump(() => OrderManager.OrdersList.Find(order.ClientOrderID)?.OrderStatus == OrderStatus.New, "order acknowledged");
+            return OrderManager.OrdersList.Find(order.ClientOrderID);
+        }
+
+        private static GridView View(Control control, string grid)
+        {
+            return (GridView)Named<GridControl>(control, grid).MainView;
+        }
+
+        private static int Row(GridView view, string field, object value)
+        {
+            Pump(() => Enumerable.Range(0, view.RowCount).Any(i => Equals(view.GetRowCellValue(i, field), value)), field + " = " + value);
+            return Enumerable.Range(0, view.RowCount).First(i => Equals(view.GetRowCellValue(i, field), value));
+        }
+
+        /// <summary>Left-clicks a cell of the grid, as the mouse does.</summary>
+        private static void Click(GridView view, int row, string field)
+        {
+            DataGridView grid = Find<DataGridView>(view.GridControl).First();
+            DataGridViewColumn column = grid.Columns.Cast<DataGridViewColumn>().Single(c => ((DevExpress.XtraGrid.Columns.GridColumn)c.Tag).FieldName == field);
+            grid.CurrentCell = grid[column.Index, row];
+            System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(column.Index, row, false);
+            MouseEventArgs down = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + 2, 0);
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { down });
+            typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(column.Index, row) });
+        }
+
+        /// <summary>Chooses an item of the row's context menu.</summary>
+        private static void Choose(GridView view, string caption)
+        {
+            var menu = new DevExpress.XtraGrid.Menu.GridViewMenu(view);
+            var args = new PopupMenuShowingEventArgs(GridMenuType.Row, menu);
+            typeof(GridView).GetMethod("RaisePopupMenuShowing", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { args });
+            var item = args.Menu.Items.Single(i => i.Caption == caption);
+            typeof(DevExpress.Utils.Menu.DXMenuItem).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item, null);
+        }
+
+        /// <summary>Runs the action on the form of type T once it is open.</summary>
+        private static Timer OnForm<T>(Action<T> action) where T : Form
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (form == null || !form.Visible)
+                    return;
+                timer.Stop();
+                action(form);
+            };
+            timer.Start();
+            return timer;
+        }
+
+        [Fact]
+        public void CancelFromTheOrderBookCancelsTheOrderAtTheServer()
+        {
+            SingleOrder order = Place("DESK1", 5, 3100);
+            OrderBookControl control = new OrderBookControl();
+            using (Form form = Host(control))
+            {
+                control.IniUserControl();
+                GridView view = View(control, "gridOpenOrders");
+                Click(view, Row(view, "ID", order.ClientOrderID), "X");
+                Pump(() => Equals(view.GetRowCellValue(Row(view, "ID", order.ClientOrderID), "Status"), "Cancelled"), "row cancelled");
+                Assert.Equal(OrderStatus.Cancelled, OrderManager.OrdersList.Find(order.ClientOrderID).OrderStatus);
+            }
+        }
+
+        [Fact]
+        public void EditFromOpenOrdersChangesPriceAndQuantity()
+        {
+            SingleOrder order = Place("DESK1", 5, 3100);
+            OpenOrders control = new OpenOrders();
+            using (Form form = Host(control))
+            using (MessageBoxes boxes = new MessageBoxes())
+            using (OnForm<frmEditOrder>(f =>
+            {
+                ((NumericUpDown)f.Controls["nudQty"]).Value = 8;
+                ((NumericUpDown)f.Controls["nudPrice"]).Value = 3125;
+                ((Button)f.Controls["btnOK"]).PerformClick();
+            }))
+            {
+                control.IniUserControl();
+                GridView view = View(control, "gridOpenOrder");
+                Click(view, Row(view, "ID", order.ClientOrderID), "Y");
+                Assert.Empty(boxes.Texts);
+                Pump(() => Equals(view.GetRowCellValue(Row(view, "ID", order.ClientOrderID), "Price"), 3125.0), "row repriced");
+                Assert.Equal(8, view.GetRowCellValue(Row(view, "ID", order.ClientOrderID), "Qty"));
+            }
+        }
+
+        [Fact]
+        public void AFillMovesThePositionRow()
+        {
+            SingleOrder order = Place("DESK2", 5, 3100);
+            Positions control = new Positions();
+            using (Form form = Host(control))
+            {
+                control.IniUserControl();
+                GridView view = View(control, "gridPositions");
+                int before = FuturesAccountManager.GetPosition("DESK2", "SMAZ DEC26")?.Bought ?? 0;
+                desk.Server.Process("FILL," + order.OrderID + ",2");
+                Pump(() => Equals(view.GetRowCellValue(Row(view, "Account", "DESK2"), "Bought"), before + 2), "position bought");
+            }
+        }
+
+        [Fact]
+        public void AssignDealFromTheDealsSendsTheAssignment()
+        {
+            SingleOrder order = Place("DESK1", 4, 3177);
+            desk.Server.Process("FILL," + order.OrderID);
+            ExecutionReports control = new ExecutionReports();
+            using (Form form = Host(control))
+            using (OnForm<frmAssignDeal>(f =>
+            {
+                Named<DevExpress.XtraEditors.TextEdit>(f, "tbAccount").Text = "DESK2";
+                Named<DevExpress.XtraEditors.SpinEdit>(f, "spinQty").Value = 1;
+                Named<DevExpress.XtraEditors.SimpleButton>(f, "btnOK").PerformClick();
+            }))
+            {
+                control.IniUserControl();
+                GridView view = View(control, "gridExecutionReports");
+                Click(view, Row(view, "Price", 3177.0), "Account");
+                Choose(view, "Assign Deal");
+                Ralmedex.Telnedor.AssignDeal sent = null;
+                Pump(() => (sent = desk.Received.OfType<Ralmedex.Telnedor.AssignDeal>().LastOrDefault()) != null, "assignment sent");
+                Assert.Equal(1, sent.Qty);
+                Assert.Equal("DESK2", sent.Principle);
+                Pump(() => Enumerable.Range(0, view.RowCount).Any(i => Equals(view.GetRowCellValue(i, "Price"), 3177.0) && Equals(view.GetRowCellValue(i, "Account"), "DESK2")), "assigned deal row");
+            }
+        }
+
+        [Fact]
+        public void ReportOnlyDealIsInsertedAndAccepted()
+        {
+            ReportOnlyDeals control = new ReportOnlyDeals();
+            using (Form form = Host(control))
+            using (OnForm<frmReportOnlyDeal>(f =>
+            {
+                Named<DevExpress.XtraEditors.LookUpEdit>(f, "lookupContract").EditValue = "SMAZ DEC26";
+                Named<DevExpress.XtraEditors.LookUpEdit>(f, "lookupAccount").EditValue = "DESK1";
+                Named<NumericUpDown>(f, "numQuantity").Value = 3;
+                Named<NumericUpDown>(f, "numericPrice").Value = 3333;
+                Named<Button>(f, "buttonSubmit").PerformClick();
+            }))
+            {
+                control.IniUserControl();
+                GridView view = View(control, "gridReportOnlyDeals");
+                Choose(view, "Insert");
+                int row = Row(view, "DealPrice", 3333.0);
+                Assert.Equal('P', view.GetRowCellValue(row, "Status"));
+                Assert.Equal("DESK1", view.GetRowCellValue(row, "DealsPrincipal"));
+                view.FocusedRowHandle = row;
+                Choose(view, "Accept");
+                Pump(() => Equals(view.GetRowCellValue(Row(view, "DealPrice", 3333.0), "Status"), 'A'), "accepted");
+            }
+        }
+
+        [Fact]
+        public void CancellingAnOrderTheServerNoLongerHoldsReportsThatItDoesNotExist()
+        {
+            SingleOrder order = Place("DESK1", 6, 3050);
+            // Another session of the dealer cancels the order; this one still shows it working.
+            TelnedorProvider other = new TelnedorProvider { Exchange = Exchange.SYVIRIX, ServerAddress = "127.0.0.1", Port = desk.Server.Port, UserName = "desk", Password = "secret", NeedsLogin = false };
+            BlockingCollection<string> messages = new BlockingCollection<string>();
+            EventHandler<Alvero.Providers.ProviderInfoErrorEventArgs> shown = (s, e) => messages.Add(e.InfoError.Message);
+            ProviderManager.ProviderShowMessage += shown;
+            OrderBookControl control = new OrderBookControl();
+            try
+            {
+                other.Connect();
+                Pump(() => other.IsAuthenticated, "second login");
+                other.SendOrderCancelRequest(new OrderCancelRequest { OriginalClientOrderID = order.OrderID, OrderType = OrderType.Limit });
+                using (Form form = Host(control))
+                {
+                    control.IniUserControl();
+                    GridView view = View(control, "gridOpenOrders");
+                    Click(view, Row(view, "ID", order.ClientOrderID), "X");
+                    string message;
+                    Assert.True(messages.TryTake(out message, 10000));
+                    Assert.Equal("Order " + order.OrderID + " does not exist", message);
+                    Assert.Equal(OrderStatus.New, OrderManager.OrdersList.Find(order.ClientOrderID).OrderStatus);
+                }
+            }
+            finally
+            {
+                ProviderManager.ProviderShowMessage -= shown;
+                other.Disconnect();
+            }
+        }
+    }
+}
