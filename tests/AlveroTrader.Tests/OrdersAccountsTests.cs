@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Alvero.Telnedor.Provider.Current;
 using Alvero.Trader.Data;
@@ -118,20 +119,34 @@ namespace AlveroTrader.Tests
             typeof(DevExpress.Utils.Menu.DXMenuItem).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item, null);
         }
 
-        /// <summary>Runs the action on the form of type T once it is open.</summary>
-        private static Timer OnForm<T>(Action<T> action) where T : Form
+        /// <summary>Runs the action on the form of type T, on its own thread, once it is shown.</summary>
+        private static IDisposable OnForm<T>(Action<T> action) where T : Form
         {
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
+            Watch watch = new Watch();
+            new Thread(() =>
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault();
-                if (form == null || !form.Visible)
-                    return;
-                timer.Stop();
-                action(form);
-            };
-            timer.Start();
-            return timer;
+                while (!watch.Stopped)
+                {
+                    T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.IsHandleCreated && f.Visible);
+                    if (form != null)
+                    {
+                        form.BeginInvoke(new MethodInvoker(() => action(form)));
+                        return;
+                    }
+                    Thread.Sleep(50);
+                }
+            }) { IsBackground = true }.Start();
+            return watch;
+        }
+
+        private sealed class Watch : IDisposable
+        {
+            public volatile bool Stopped;
+
+            public void Dispose()
+            {
+                Stopped = true;
+            }
         }
 
         [Fact]
@@ -161,6 +176,7 @@ namespace AlveroTrader.Tests
                 ((NumericUpDown)f.Controls["nudQty"]).Value = 8;
                 ((NumericUpDown)f.Controls["nudPrice"]).Value = 3125;
                 ((Button)f.Controls["btnOK"]).PerformClick();
+                f.Close();
             }))
             {
                 control.IniUserControl();
