@@ -119,15 +119,15 @@ namespace AlveroTrader.Tests
             typeof(DevExpress.Utils.Menu.DXMenuItem).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item, null);
         }
 
-        /// <summary>Runs the action on the form of type T, on its own thread, once it is shown.</summary>
-        private static IDisposable OnForm<T>(Action<T> action) where T : Form
+        /// <summary>Runs the action on the (matching) form of type T, on its own thread, once it is shown.</summary>
+        private static IDisposable OnForm<T>(Action<T> action, Func<T, bool> match = null) where T : Form
         {
             Watch watch = new Watch();
             new Thread(() =>
             {
                 while (!watch.Stopped)
                 {
-                    T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.IsHandleCreated && f.Visible);
+                    T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.IsHandleCreated && f.Visible && (match == null || match(f)));
                     if (form != null)
                     {
                         form.BeginInvoke(new MethodInvoker(() => action(form)));
@@ -155,6 +155,7 @@ namespace AlveroTrader.Tests
             SingleOrder order = Place("DESK1", 5, 3100);
             OrderBookControl control = new OrderBookControl();
             using (Form form = Host(control))
+            using (OnForm<Form>(f => f.Close(), f => f.GetType().Name == "MessageBoxForm"))
             {
                 control.IniUserControl();
                 GridView view = View(control, "gridOpenOrders");
@@ -271,6 +272,7 @@ namespace AlveroTrader.Tests
                 Pump(() => other.IsAuthenticated, "second login");
                 other.SendOrderCancelRequest(new OrderCancelRequest { OriginalClientOrderID = order.OrderID, OrderType = OrderType.Limit });
                 using (Form form = Host(control))
+                using (OnForm<Form>(f => f.Close(), f => f.GetType().Name == "MessageBoxForm"))
                 {
                     control.IniUserControl();
                     GridView view = View(control, "gridOpenOrders");
