@@ -262,7 +262,7 @@ namespace Alvero.Trader.Framework
                 pButton.ActAsDropDown = true;
                 pButton.DropDownControl = pMnuProvider;
                 pButton.DropDownEnabled = true;
-                pButton.ItemClick += new ItemClickEventHandler(bbiProvider_ItemClick);
+                pButton.ItemPress += new ItemClickEventHandler(bbiProvider_ItemClick);
                 
                 // Enabled only once at least one provider exists. With an empty provider set it
                 // keeps its designer state.
@@ -279,7 +279,7 @@ namespace Alvero.Trader.Framework
 
         private void bbiProvider_ItemClick(object sender, ItemClickEventArgs e)
         {
-            // Runs when a status button is clicked, so the popup's Connect, Disconnect and
+            // Runs when a status button is pressed, so the popup's Connect, Disconnect and
             // Settings items act on that button's provider.
             foreach(BarItemLink bl in pMnuProvider.ItemLinks)
             {

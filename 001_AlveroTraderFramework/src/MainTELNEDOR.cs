@@ -55,16 +55,16 @@ namespace Alvero.Trader.Framework
                                 case 232:
                                     Alvero.Trader.Managers.ProviderManager.UpdateProvider((byte)srv.ProviderKey, (int)srv.Port, srv.IpAddress);
                                     break;
-                                case 101:
+                                case 100 + (int)Exchange.SYVIRIX:
                                     Alvero.Trader.Managers.ProviderManager.UpdateProvider((byte)srv.ProviderKey, (int)srv.Port, srv.IpAddress);
                                     break;
-                                case 102:
+                                case 100 + (int)Exchange.ALMELIO:
                                     Alvero.Trader.Managers.ProviderManager.UpdateProvider((byte)srv.ProviderKey, (int)srv.Port, srv.IpAddress);
                                     break;
                                 case 104:
                                     Alvero.Trader.Managers.ProviderManager.UpdateProvider((byte)srv.ProviderKey, (int)srv.Port, srv.IpAddress);
                                     break;
-                                case 103:
+                                case 100 + (int)Exchange.CFX:
                                     break;
                             }
 
@@ -113,16 +113,16 @@ namespace Alvero.Trader.Framework
                                 case 232:
                                     Alvero.Trader.Managers.ProviderManager.UpdateProvider((byte)srv.ProviderKey, (int)srv.Port, srv.IpAddress);
                                     break;
-                                case 101:
+                                case 100 + (int)Exchange.SYVIRIX:
                                     Alvero.Trader.Managers.ProviderManager.UpdateProvider((byte)srv.ProviderKey, (int)srv.Port, srv.IpAddress);
                                     break;
-                                case 102:
+                                case 100 + (int)Exchange.ALMELIO:
                                     Alvero.Trader.Managers.ProviderManager.UpdateProvider((byte)srv.ProviderKey, (int)srv.Port, srv.IpAddress);
                                     break;
                                 case 104:
                                     Alvero.Trader.Managers.ProviderManager.UpdateProvider((byte)srv.ProviderKey, (int)srv.Port, srv.IpAddress);
                                     break;
-                                case 103:
+                                case 100 + (int)Exchange.CFX:
                                     break;
                             }
 

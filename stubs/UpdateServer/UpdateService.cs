@@ -1,8 +1,10 @@
 // Stands in for the update web service (namespace urn:alvero-mtom): an HttpListener on 127.0.0.1
-// answering the SOAP calls GetUpdateTables, CheckForUpgradeFiles, GetFileSize and DownloadChunk
-// from the files of a folder. Data updates lie in <folder>/update named yyyy-MM-dd.<type>
-// (e.g. 2026-12-01.iacti); program upgrade files lie in <folder>/upgrade, with release notes in
-// <folder>/upgrade/notes.txt (not offered as a file).
+// answering the SOAP calls GetUpdateTables, CheckForUpgradeFiles, GetFileSize, DownloadChunk and
+// GetProviderSettings from the files of a folder. Data updates lie in <folder>/update named
+// yyyy-MM-dd.<type> (e.g. 2026-12-01.iacti); program upgrade files lie in <folder>/upgrade, with
+// release notes in <folder>/upgrade/notes.txt (not offered as a file). The serials it knows are in
+// <folder>/serials.txt, one a line; the provider addresses it gives them in <folder>/providers.txt,
+// one "key,address,port" a line.
 namespace UpdateServer
 {
     using System;
@@ -74,6 +76,9 @@ namespace UpdateServer
                 case "GetFileSize":
                     result = new FileInfo(Local(Arg(call, "fileName"))).Length.ToString(CultureInfo.InvariantCulture);
                     break;
+                case "GetProviderSettings":
+                    result = GetProviderSettings(Arg(call, "serialNumber"));
+                    break;
                 case "DownloadChunk":
                     result = Convert.ToBase64String(Chunk(Local(Arg(call, "fileName")), long.Parse(Arg(call, "offset")), int.Parse(Arg(call, "bufferSize"))));
                     break;
@@ -137,8 +142,38 @@ namespace UpdateServer
                 }
             }
             string notes = Path.Combine(dir, "notes.txt");
-            return "<UpgradeAvailable>" + (count > 0 ? "true" : "false") + "</UpgradeAvailable><FileUpgrades>" + files
+            return "<ValidSerial>" + (Known(Arg(call, "serialNumber")) ? "true" : "false") + "</ValidSerial>"
+                + "<UpgradeAvailable>" + (count > 0 ? "true" : "false") + "</UpgradeAvailable><FileUpgrades>" + files
                 + "</FileUpgrades><ReleaseNotes>" + SecurityElement.Escape(File.Exists(notes) ? File.ReadAllText(notes) : "") + "</ReleaseNotes>";
+        }
+
+        /// <summary>
+        /// The providers' addresses, for a serial the service knows.
+        /// </summary>
+        private string GetProviderSettings(string serial)
+        {
+            StringBuilder sb = new StringBuilder();
+            string file = Path.Combine(folder, "providers.txt");
+            if (Known(serial) && File.Exists(file))
+            {
+                foreach (string line in File.ReadAllLines(file))
+                {
+                    string[] fields = line.Split(',');
+                    if (fields.Length < 3) continue;
+                    sb.Append("<ProviderSettings><ProviderKey>" + int.Parse(fields[0]) + "</ProviderKey><Port>" + int.Parse(fields[2])
+                        + "</Port><IpAddress>" + SecurityElement.Escape(fields[1].Trim()) + "</IpAddress></ProviderSettings>");
+                }
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// True for a serial listed in serials.txt.
+        /// </summary>
+        private bool Known(string serial)
+        {
+            string file = Path.Combine(folder, "serials.txt");
+            return File.Exists(file) && Array.Exists(File.ReadAllLines(file), s => s.Trim() == serial);
         }
 
         /// <summary>

@@ -31,6 +31,7 @@ namespace DevExpress.XtraBars
         private string hint;
 
         public event ItemClickEventHandler ItemClick;
+        public event ItemClickEventHandler ItemPress;
 
         public string Name { get; set; }
         public int Id { get; set; }
@@ -107,6 +108,15 @@ namespace DevExpress.XtraBars
                 ItemClick(this, e);
             if (Manager != null)
                 Manager.RaiseItemClick(e);
+        }
+
+        /// <summary>
+        /// The link was pressed: a drop-down button raises ItemPress (not ItemClick) as its menu opens.
+        /// </summary>
+        internal void OnPress(BarItemLink link)
+        {
+            if (ItemPress != null)
+                ItemPress(this, new ItemClickEventArgs(this, link));
         }
 
         /// <summary>
@@ -210,7 +220,11 @@ namespace DevExpress.XtraBars
             }
             ToolStripDropDownItem button = ActAsDropDown ? (ToolStripDropDownItem)new ToolStripDropDownButton() : new ToolStripSplitButton();
             button.DropDownItems.Add(new ToolStripSeparator());
-            button.DropDownOpening += delegate { DropDownControl.FillItems(button.DropDownItems); };
+            button.DropDownOpening += delegate
+            {
+                OnPress(link);
+                DropDownControl.FillItems(button.DropDownItems);
+            };
             ToolStripSplitButton split = button as ToolStripSplitButton;
             if (split != null)
                 split.ButtonClick += delegate { OnClick(link); };

@@ -1,0 +1,216 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Alvero.Telnedor.Provider.Current;
+using Alvero.Trader.Framework;
+using Alvero.Trader.Managers;
+using Alvero.Trader.Shared;
+using CDI.AlertPOP;
+using DevExpress.XtraEditors;
+using TelnedorServer;
+using UpdateServer;
+using Xunit;
+
+namespace AlveroTrader.Tests
+{
+    // Jobs J06-J09 from the main window: reset connection settings and the first-run set-up through the
+    // provider-settings web service, the provider status-bar popup against the trading server, and the
+    // start-up update check. Behind the licence: a serial registered locally (the licence service refuses
+    // it), the program's providers made by Main.LoadProviders, the update stand-in at the program's default address.
+    [Collection("Managers")]
+    public class MainProvidersUpdateTests : IDisposable
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        private const string Serial = "DRB-17000-00000-0000-0000";
+        private static readonly FieldInfo SettingsFolder = typeof(PathSettings).GetField("settingsPath", BindingFlags.Static | BindingFlags.NonPublic);
+        private readonly object hostFolder = SettingsFolder.GetValue(null);
+        private readonly string licenceUrl = LicenseManagerV2.LicenseServiceUrl;
+        private readonly SynchronizationContext testContext = SynchronizationContext.Current;
+        private readonly string served = Path.Combine(Path.GetTempPath(), "b17b-" + Guid.NewGuid().ToString("N"));
+        private readonly UpdateService service;
+        private readonly Main main;
+        private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+        // What the user does to each open window, while modal dialogs wait.
+        private Action<Form> user = form => { };
+
+        public MainProvidersUpdateTests()
+        {
+            SettingsFolder.SetValue(null, served + "/settings/");
+            LicenseManagerV2.LicenseServiceUrl = "http://127.0.0.1:1/";
+            LicenseManagerV2.RegisterUser(new RegistrationInfo { Name = "Ann Lee", SerialNumber = Serial });
+            Directory.CreateDirectory(Path.Combine(served, "upgrade"));
+            File.WriteAllText(Path.Combine(served, "serials.txt"), Serial);
+            File.WriteAllLines(Path.Combine(served, "providers.txt"), new[] { "108,127.0.0.1,9108", "103,127.0.0.1,9103" });
+            service = new UpdateService(served, 8082);
+            // Web-service answers come back through this thread's own message queue (see FormsTests).
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(new ThisThreadContext());
+            main = FrameworkStartTests.UnstartedMain(true);
+            ForgetTradingProviders();
+            Call("LoadProviders");
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    user(form);
+            };
+            timer.Start();
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+            main.Dispose();
+            ForgetTradingProviders();
+            SynchronizationContext.SetSynchronizationContext(testContext);
+            WindowsFormsSynchronizationContext.AutoInstall = true;
+            service.Dispose();
+            LicenseManagerV2.ResetLicense();
+            LicenseManagerV2.LicenseServiceUrl = licenceUrl;
+            SettingsFolder.SetValue(null, hostFolder);
+            Directory.Delete(served, true);
+        }
+
+        private object Call(string method, params object[] args)
+        {
+            return typeof(Main).GetMethod(method, Any).Invoke(main, args);
+        }
+
+        private static void ForgetTradingProviders()
+        {
+            var db = (Db4objects.Db4o.IObjectContainer)typeof(ProviderManager).GetField("db", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            foreach (TelnedorProvider stored in db.Query<TelnedorProvider>())
+                db.Delete(stored);
+            db.Commit();
+            ProviderManager.Providers.Remove(103);
+            ProviderManager.Providers.Remove(108);
+        }
+
+        /// <summary>Pumps the messages until the condition holds (at most 20 s).</summary>
+        private static void Pump(Func<bool> condition)
+        {
+            for (int i = 0; i < 1000 && !condition(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(condition());
+        }
+
+        private sealed class ThisThreadContext : SynchronizationContext
+        {
+            private readonly Control marshal = new Control();
+
+            public ThisThreadContext() { marshal.CreateControl(); }
+
+            public override void Post(SendOrPostCallback d, object state) => marshal.BeginInvoke(d, state);
+        }
+
+        [Fact]
+        public void ResetConnectionSettingsTakesTheProvidersAddressesFromTheService()
+        {
+            user = form => { if (form.GetType().Name == "MessageBoxForm") form.DialogResult = DialogResult.Yes; };
+            Call("iResetProviders_ItemClick", null, null);
+            Pump(() => ProviderManager.GetProvider(108).Port == 9108 && ProviderManager.GetProvider(103).Port == 9103);
+
+            ProviderManager.Init();
+            Assert.Equal("127.0.0.1", ProviderManager.GetProvider(108).ServerAddress);
+            Assert.Equal(9103, ProviderManager.GetProvider(103).Port);
+        }
+
+        [Fact]
+        public void FirstRunSetUpSavesTheProvidersAddressesAndClearsTheFirstSetUp()
+        {
+            bool first = DefaultAppSettings.ProversFirstSetup;
+            DefaultAppSettings.ProversFirstSetup = true;
+            bool wizard = false;
+            // The set-up wizard follows; the user closes it.
+            user = form => { if (form is Alvero.Trader.Framework.Forms.frmSingleConnectSetup) { wizard = true; form.Close(); } };
+            try
+            {
+                Call("Main_Shown", main, EventArgs.Empty);
+                Pump(() => wizard);
+
+                Assert.False(DefaultAppSettings.ProversFirstSetup);
+                DefaultAppSettings.ProversFirstSetup = true;
+                Call("LoadDefaultAppSettings");
+                Assert.False(DefaultAppSettings.ProversFirstSetup);
+                ProviderManager.Init();
+                Assert.Equal(9108, ProviderManager.GetProvider(108).Port);
+            }
+            finally
+            {
+                DefaultAppSettings.ProversFirstSetup = first;
+            }
+        }
+
+        [Fact]
+        public void ProviderPopupConnectsChangesThePasswordAndDisconnects()
+        {
+            string usersFile = Path.Combine(served, "users.txt");
+            File.WriteAllLines(usersFile, new[] { "b17,secret,Ann,Lee,AGRI,ACC1=50" });
+            TradingServer server = new TradingServer(0, usersFile);
+            server.Start();
+            TelnedorProvider provider = (TelnedorProvider)ProviderManager.GetProvider(108);
+            provider.ServerAddress = "127.0.0.1";
+            provider.Port = server.Port;
+            provider.UserName = "b17";
+            provider.Password = "secret";
+            provider.ShowTradeAlerts = false;
+            provider.NeedsLogin = false;
+            user = form =>
+            {
+                if (form is frmChangePassword)
+                {
+                    var edits = form.Controls.OfType<TextEdit>().ToList();
+                    edits[0].Text = "b17";
+                    edits[1].Text = "secret";
+                    edits[2].Text = edits[3].Text = "n3w";
+                    form.Controls.OfType<SimpleButton>().Single(b => b.Text == "OK").PerformClick();
+                }
+            };
+            // Shown without its Load and Shown handlers (the licence and the provider log-in), so the status bar is laid out.
+            main.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main, typeof(Main).GetMethod("Main_Load", Any));
+            main.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main, typeof(Main).GetMethod("Main_Shown", Any));
+            try
+            {
+                Call("AddProviderStatusBars");
+                main.Show();
+                var statusBar = (Control)typeof(Main).GetField("ribbonStatusBar1", Any).GetValue(main);
+                ToolStripDropDownButton button = ((ToolStrip)statusBar).Items.OfType<ToolStripDropDownButton>()
+                    .Single(b => ((DevExpress.XtraBars.BarItemLink)b.Tag).Item.Id == 108);
+                Action<string> choose = caption =>
+                {
+                    button.ShowDropDown();
+                    button.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == caption).PerformClick();
+                };
+
+                choose("Connect");
+                Pump(() => provider.IsAuthenticated);
+                choose("Change Password");
+                Pump(() => File.ReadAllText(usersFile).StartsWith("b17,n3w,"));
+                choose("Disconnect");
+                Pump(() => !provider.IsConnected);
+            }
+            finally
+            {
+                provider.Disconnect();
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void StartUpUpdateCheckAlertsThatANewExecutableIsAvailable()
+        {
+            File.WriteAllText(Path.Combine(served, "upgrade", "b17-tool.exe"), "new");
+            IntPtr handle = main.Handle;
+            Call("AutoCheckForUpdate");
+            Func<NotifyWindow> alert = () => Application.OpenForms.OfType<NotifyWindow>().FirstOrDefault(w => w.Visible);
+            Pump(() => alert() != null);
+            using (NotifyWindow shown = alert())
+                Assert.Contains("New Executable available", shown.Text);
+        }
+    }
+}
