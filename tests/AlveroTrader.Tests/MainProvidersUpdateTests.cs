@@ -38,7 +38,8 @@ namespace AlveroTrader.Tests
 
         public MainProvidersUpdateTests()
         {
-            SettingsFolder.SetValue(null, served + "/settings/");
+            // A settings folder of its own (see FrameworkStartTests), kept: managers made meanwhile keep paths in it.
+            SettingsFolder.SetValue(null, Path.Combine(Path.GetTempPath(), "alvero-b17b-settings") + "/");
             LicenseManagerV2.LicenseServiceUrl = "http://127.0.0.1:1/";
             LicenseManagerV2.RegisterUser(new RegistrationInfo { Name = "Ann Lee", SerialNumber = Serial });
             Directory.CreateDirectory(Path.Combine(served, "upgrade"));
@@ -68,6 +69,7 @@ namespace AlveroTrader.Tests
             WindowsFormsSynchronizationContext.AutoInstall = true;
             service.Dispose();
             LicenseManagerV2.ResetLicense();
+            File.Delete(PathSettings.SettingsPath + "AppSettings.alvero");
             LicenseManagerV2.LicenseServiceUrl = licenceUrl;
             SettingsFolder.SetValue(null, hostFolder);
             Directory.Delete(served, true);
@@ -84,19 +86,24 @@ namespace AlveroTrader.Tests
             foreach (TelnedorProvider stored in db.Query<TelnedorProvider>())
                 db.Delete(stored);
             db.Commit();
-            ProviderManager.Providers.Remove(103);
-            ProviderManager.Providers.Remove(108);
+            // The managers the program's providers were added to keep them by id: a later provider of the same id would not reach them.
+            foreach (Type manager in new[] { typeof(ProviderManager), typeof(OrderManager), typeof(InstrumentManager), typeof(FuturesAccountManager), typeof(BarTickManager), typeof(SENSManager) })
+                if (manager.GetField("providers", BindingFlags.NonPublic | BindingFlags.Static)?.GetValue(null) is System.Collections.IDictionary providers)
+                {
+                    providers.Remove((byte)103);
+                    providers.Remove((byte)108);
+                }
         }
 
         /// <summary>Pumps the messages until the condition holds (at most 20 s).</summary>
-        private static void Pump(Func<bool> condition)
+        private static void Pump(Func<bool> condition, string what = null)
         {
             for (int i = 0; i < 1000 && !condition(); i++)
             {
                 Application.DoEvents();
                 Thread.Sleep(20);
             }
-            Assert.True(condition());
+            Assert.True(condition(), what);
         }
 
         private sealed class ThisThreadContext : SynchronizationContext
@@ -188,11 +195,12 @@ namespace AlveroTrader.Tests
                 };
 
                 choose("Connect");
-                Pump(() => provider.IsAuthenticated);
+                Pump(() => provider.IsAuthenticated, "connected");
                 choose("Change Password");
-                Pump(() => File.ReadAllText(usersFile).StartsWith("b17,n3w,"));
+                Pump(() => File.ReadAllText(usersFile).StartsWith("b17,n3w,"), "password changed");
+                // The provider closes its socket (its IsConnected stays set until the socket reports the close).
                 choose("Disconnect");
-                Pump(() => !provider.IsConnected);
+                Assert.Null(typeof(TelnedorProvider).GetField("client", Any).GetValue(provider));
             }
             finally
             {
