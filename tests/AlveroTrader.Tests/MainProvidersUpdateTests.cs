@@ -80,7 +80,7 @@ namespace AlveroTrader.Tests
             return typeof(Main).GetMethod(method, Any).Invoke(main, args);
         }
 
-        private static void ForgetTradingProviders()
+        internal static void ForgetTradingProviders()
         {
             var db = (Db4objects.Db4o.IObjectContainer)typeof(ProviderManager).GetField("db", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             foreach (TelnedorProvider stored in db.Query<TelnedorProvider>())

@@ -40,14 +40,10 @@ namespace AlveroTrader.Tests
             Server.Process("CONTRACT,SMAZ DEC26,Sorghum:1,1,100,3500,2026-12-17");
             Server.Received += (nr, msg) => Received.Enqueue(msg);
             Server.Start();
-            // The managers keep the first provider of an id for the whole run; an earlier test's
-            // SYVIRIX provider is pointed at this server.
-            Provider = OrderManager.GetProvider(108) as TelnedorProvider;
-            if (Provider == null)
-            {
-                Provider = new TelnedorProvider { Exchange = Exchange.SYVIRIX };
-                ProviderManager.AddProvider(Provider);
-            }
+            // The managers keep the first provider of an id: the desk's SYVIRIX provider is forgotten when it closes.
+            MainProvidersUpdateTests.ForgetTradingProviders();
+            Provider = new TelnedorProvider { Exchange = Exchange.SYVIRIX };
+            ProviderManager.AddProvider(Provider);
             Provider.ServerAddress = "127.0.0.1";
             Provider.Port = Server.Port;
             Provider.UserName = "desk";
@@ -63,6 +59,9 @@ namespace AlveroTrader.Tests
             Provider.Disconnect();
             Server.Stop();
             File.Delete(UsersFile);
+            MainProvidersUpdateTests.ForgetTradingProviders();
+            // Every stand-in numbers its deals from 1: the desk's deals go with it.
+            ((System.Collections.IList)typeof(FuturesAccountManager).GetField("deals", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
         }
     }
 
