@@ -75,7 +75,7 @@ namespace AlveroTrader.Tests
                 Assert.Equal(0, sendMail.SendMailPopup("SolreFen:", "Logfile: 2026-12-13.txt"));
 
                 string sent = Assert.Single(Directory.GetDirectories(outbox));
-                Assert.Equal("To: support@helpdesk.example\nSubject: SolreFen:\nAttachment: 2026-12-13.zip\n\nLogfile: 2026-12-13.txt\n",
+                Assert.Equal("To: " + DefaultAppSettings.SupportEmail + "\nSubject: SolreFen:\nAttachment: 2026-12-13.zip\n\nLogfile: 2026-12-13.txt\n",
                     File.ReadAllText(Path.Combine(sent, "message.txt")));
                 using (ZipArchive zip = ZipFile.OpenRead(Path.Combine(sent, "2026-12-13.zip")))
                 using (StreamReader reader = new StreamReader(Assert.Single(zip.Entries).Open()))
