@@ -25,8 +25,9 @@ namespace Alvero.Trader.Framework
     public partial class Main : DevExpress.XtraBars.Ribbon.RibbonForm
     {
         /// <summary>
-        /// SINGLE_TAB_BASED and TABBED add no panel to dockManagerMain; the other styles do. The
-        /// style is stored in Tag, and each panel gets a unique GUID name.
+        /// SINGLE_TAB_BASED and TABBED add no panel to dockManagerMain and Floating opens a floating
+        /// ControlHost; the other styles add one. The style is stored in Tag, and each panel gets a
+        /// unique GUID name.
         /// </summary>
         void AddDockPage(Alvero.Trader.Shared.ControlHostStyle cntrlStyle)
         {
@@ -38,6 +39,7 @@ namespace Alvero.Trader.Framework
                     break;
                 case Alvero.Trader.Shared.ControlHostStyle.TABBED:
                     break;
+                case Alvero.Trader.Shared.ControlHostStyle.SingleForm:
                 case Alvero.Trader.Shared.ControlHostStyle.TABBED_SINGLE_PAGE:
                     newPanel = dockManagerMain.AddPanel(DockingStyle.Top);
                     newPanel.DockedAsTabbedDocument = true;
@@ -45,9 +47,13 @@ namespace Alvero.Trader.Framework
                 case Alvero.Trader.Shared.ControlHostStyle.VERTICAL_TABBED:
                     newPanel = dockManagerMain.AddPanel(DockingStyle.Float);
                     break;
+                case Alvero.Trader.Shared.ControlHostStyle.AddPage:
                 case Alvero.Trader.Shared.ControlHostStyle.VERTICAL_TABBED_NAV:
                     newPanel = dockManagerMain.AddPanel(DockingStyle.Top);
                     newPanel.DockedAsTabbedDocument = true;
+                    break;
+                case Alvero.Trader.Shared.ControlHostStyle.Floating:
+                    AddFloatingPage(false, cntrlStyle.ToString(), null, System.Drawing.Size.Empty, System.Drawing.Point.Empty, null);
                     break;
             }
 

@@ -86,7 +86,7 @@ namespace Alvero.Trader.Framework
             List<DockPanel> dpHolder = new List<DockPanel>();
 
 
-            // Panels are gathered first and closed in the loop below, so no panel is closed while
+            // Panels are gathered first and removed in the loop below, so no panel is removed while
             // dockManagerMain.Panels is being enumerated.
             foreach (DockPanel dp in dockManagerMain.Panels)
             {
@@ -113,7 +113,7 @@ namespace Alvero.Trader.Framework
             }
 
             // Always handles the head and then removes it, so the loop ends once every gathered
-            // panel has been closed.
+            // panel has been removed.
             while (dpHolder.Count > 0)
             {
 
@@ -137,7 +137,7 @@ namespace Alvero.Trader.Framework
                 }
 
 
-                dpHolder[0].Close();
+                dockManagerMain.RemovePanel(dpHolder[0]);
                 dpHolder.RemoveAt(0);
             }
 

@@ -697,12 +697,12 @@ namespace Alvero.Trader.UserControls.EasyChart
         }
 
         /// <summary>
-        /// Only symbol drags load data; a null or other drag object is ignored.
+        /// Drags carrying an instrument load its data; a null or other drag object is ignored.
         /// </summary>
         public override void LoadData(DragObjectClass dragObject)
         {
             if (dragObject == null) return;
-            if (dragObject.DragObjectType == DragObjectTypes.Symbol) UpdateChart(((Instrument)dragObject.DragObject).Symbol);
+            if (dragObject.DragObject is Instrument) UpdateChart(((Instrument)dragObject.DragObject).Symbol);
         }
 
         /// <summary>

@@ -1,0 +1,212 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Alvero.Trader.Data;
+using Alvero.Trader.Data.WatchList;
+using Alvero.Trader.Framework;
+using Alvero.Trader.Managers;
+using Alvero.Trader.Shared;
+using Alvero.Trader.UserControls.Base;
+using Alvero.Trader.UserControls.EasyChart;
+using Alvero.Trader.UserControls.Financials;
+using Alvero.Trader.UserControls.PortFolioManager;
+using Alvero.Trader.UserControls.QuotesTrading;
+using DevExpress.XtraBars.Docking;
+using NLog;
+using Xunit;
+
+namespace AlveroTrader.Tests
+{
+    // Jobs J04, J05, J14, J15: the main window's component buttons, pages, layouts, instrument
+    // search and keys, on a Main whose constructor (the licence check) never ran.
+    [Collection("Managers")]
+    public class MainPagesLayoutsTests
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        // The unstarted Main with the fields its constructor would have set.
+        private static Main NewMain()
+        {
+            Main main = FrameworkStartTests.UnstartedMain(true);
+            Set(main, "htControlIDs", new Hashtable());
+            Set(main, "stylesettings", new Hashtable());
+            Set(main, "floatingControlHostIDs", new ArrayList());
+            Set(main, "insList", new List<Instrument>());
+            Set(main, "subList", new List<Instrument>());
+            typeof(Main).GetField("log", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, LogManager.GetLogger("Main"));
+            return main;
+        }
+
+        private static void Set(object target, string field, object value)
+        {
+            typeof(Main).GetField(field, Any).SetValue(target, value);
+        }
+
+        private static T Get<T>(Main main, string field)
+        {
+            return (T)typeof(Main).GetField(field, Any).GetValue(main);
+        }
+
+        private static object Call(Main main, string method, params object[] args)
+        {
+            return typeof(Main).GetMethods(Any).Single(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(main, args);
+        }
+
+        private static void Click(Main main, string handler)
+        {
+            Call(main, handler, null, null);
+        }
+
+        // The classes of the user controls the main window's dock pages hold, in panel order.
+        private static List<Type> Pages(Main main)
+        {
+            return Get<DockManager>(main, "dockManagerMain").Panels
+                .SelectMany(p => p.Controls.OfType<UserControlBase>()).Select(c => c.GetType()).ToList();
+        }
+
+        private static void Dispose(Main main)
+        {
+            FrameworkStartTests.Detach(main, typeof(UserControlManager));
+            main.Dispose();
+        }
+
+        [Fact]
+        public void ComponentButtonsAndQuoteGridRequestsOpenTheirControls()
+        {
+            Main main = NewMain();
+            UserControlManager.CreateNewControl += (EventHandler<DragObjectClass>)Delegate.CreateDelegate(typeof(EventHandler<DragObjectClass>), main, "UserControlManager_CreateNewControl");
+            try
+            {
+                var buttons = new (string, Type)[]
+                {
+                    ("bbiTickChart_ItemClick", typeof(UserChartControl)), ("bbiChartCntrl_ItemClick", typeof(UserChartControl)),
+                    ("bbiDepthControl_ItemClick", typeof(DepthControl)), ("bbiCard_ItemClick", typeof(DepthControl)),
+                    ("bbiTradeViewer_ItemClick", typeof(OrderEntryControl)), ("bbiAlertManager_ItemClick", typeof(PortfolioManagerControl)),
+                    ("bbiPortfolioCntrl_ItemClick", typeof(PortfolioManagerControl)), ("bbiNewsWebCntrl_ItemClick", typeof(NewsControl)),
+                    ("bbiOrderTicket_ItemClick", typeof(OrderTicketGrid)), ("bbiOrderBook_ItemClick", typeof(OrderBookControl)),
+                    ("bbiFuturesOptions_ItemClick", typeof(QuoteControlOptionSpreadsSplits)), ("bbiFutures_ItemClick", typeof(QuoteControlOptionSpreadsSplits)),
+                    ("bbiAccountViewer_ItemClick", typeof(FuturesAccountViewer)), ("bbiOpenOrders_ItemClick", typeof(OpenOrders)),
+                    ("bbiPositions_ItemClick", typeof(Positions)), ("bbiTrades_ItemClick", typeof(ExecutionReports)),
+                    ("bbiReportOnlyDeals_ItemClick", typeof(ReportOnlyDeals)),
+                };
+                foreach (var (handler, type) in buttons)
+                {
+                    Click(main, handler);
+                    Assert.Equal(type, Pages(main).Last());
+                }
+                Call(main, "f_OnWatchListSelected", new Watchlist("B17", "", DateTime.Today), EventArgs.Empty);
+                Assert.Equal(typeof(QuoteControl), Pages(main).Last());
+
+                // The quote grid's row menu: Show Depth (floating), Trades, Chart, Spreads.
+                Instrument ins = new Instrument { Symbol = "B17POP", Exchange = Exchange.ALMELIO };
+                UserControlManager.AddControl(new DragObjectClass(DragObjectTypes.Instrument, ControlTypes.MarketDepth, ins) { Category = "float" });
+                Assert.Equal(typeof(DepthControl), Pages(main).Last());
+                Assert.Equal(DockingStyle.Float, Get<DockManager>(main, "dockManagerMain").Panels.Last().Dock);
+                UserControlManager.AddControl(new DragObjectClass(DragObjectTypes.Instrument, ControlTypes.TimeSales, ins));
+                Assert.Equal(typeof(OrderEntryControl), Pages(main).Last());
+                UserControlManager.AddControl(new DragObjectClass(DragObjectTypes.Instrument, ControlTypes.Chart, ins));
+                Assert.Equal(typeof(UserChartControl), Pages(main).Last());
+                UserControlManager.AddControl(new DragObjectClass(DragObjectTypes.FuturesQuote, ControlTypes.SyvirixFuturesQuote,
+                    new FuturesQuoteType { ControlType = ControlTypes.SyvirixFuturesSpread, Type = "FuturesSpread", Symbol = "B17POP" }));
+                Assert.Equal(typeof(QuoteControlOptionSpreadsSplits), Pages(main).Last());
+            }
+            finally
+            {
+                Dispose(main);
+            }
+        }
+
+        [Fact]
+        public void SavedLayoutIsLoadedBackWithTheSameControls()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "b17-layout-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string lastLoaded = DefaultAppSettings.LastLoadedLayout2;
+            Main saved = NewMain();
+            Main loaded = NewMain();
+            try
+            {
+                Click(saved, "bbiDepthControl_ItemClick");
+                Click(saved, "bbiOrderBook_ItemClick");
+                Click(saved, "bbiPortfolioCntrl_ItemClick");
+                Click(saved, "bbiTickChart_ItemClick");
+                Call(saved, "SaveLayout", Path.Combine(dir, "Mine.xml"));
+
+                Call(loaded, "LoadLayout", Path.Combine(dir, "Mine.xml"));
+
+                Assert.Equal(new[] { typeof(DepthControl), typeof(OrderBookControl), typeof(PortfolioManagerControl), typeof(UserChartControl) }, Pages(loaded));
+                Assert.Equal(Path.Combine(dir, "Mine.xml"), DefaultAppSettings.LastLoadedLayout2);
+            }
+            finally
+            {
+                Dispose(saved);
+                Dispose(loaded);
+                DefaultAppSettings.LastLoadedLayout2 = lastLoaded;
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void PageButtonsOpenPagesAndAFloatingHostAndCloseAllTabsClosesThePages()
+        {
+            Main main = NewMain();
+            DockManager docks = Get<DockManager>(main, "dockManagerMain");
+            ControlHost host = null;
+            try
+            {
+                int before = docks.Panels.Count;
+                Click(main, "iAddSingleCntrlPage_ItemClick");
+                Click(main, "iAddNewPage_ItemClick");
+                Assert.Equal(before + 2, docks.Panels.Count);
+                Assert.All(docks.Panels.Skip(before), p => Assert.True(p.DockedAsTabbedDocument && p.Controls.Count == 0));
+                Click(main, "bbiDepthControl_ItemClick");
+                Assert.Equal(before + 2, docks.Panels.Count);
+                Assert.IsType<DepthControl>(docks.Panels.Last().Controls[0]);
+
+                Click(main, "iAddFloatingPage_ItemClick");
+                host = Application.OpenForms.OfType<ControlHost>().Single();
+                Assert.True(host.Visible);
+                Assert.Equal(new object[] { host.ID }, Get<ArrayList>(main, "floatingControlHostIDs").ToArray());
+
+                Click(main, "bbiCloseAllTabs_ItemClick");
+                Assert.Empty(Pages(main));
+                Click(main, "bbiOrderBook_ItemClick");
+                DockPanel page = docks.Panels.Single(p => p.Controls.OfType<OrderBookControl>().Any());
+                Assert.Equal(DockVisibility.Visible, page.Visibility);
+            }
+            finally
+            {
+                if (host != null)
+                    host.Close();
+                Dispose(main);
+            }
+        }
+
+        [Fact]
+        public void FoundInstrumentOpensAChartPageForIt()
+        {
+            Main main = NewMain();
+            Instrument ins = new Instrument { Symbol = "B17FIND", Name = "Findable", Exchange = Exchange.ALMELIO };
+            try
+            {
+                Click(main, "bbiStockSearch_ItemClick");
+                Form search = Application.OpenForms.Cast<Form>().Single(f => f.Text == "Find Instrument ...");
+                // The search grid's double click on the instrument's row, as StockSearchControl raises it.
+                var raise = typeof(Alvero.Trader.Framework.Controls.StockSearchControl).GetField("ControlDoubleClick", Any);
+                ((Delegate)raise.GetValue(search.Controls[0])).DynamicInvoke(new DragObjectClass(DragObjectTypes.ChartGridSingleInstrument, ControlTypes.Chart, ins));
+                search.Close();
+
+                UserChartControl chart = Get<DockManager>(main, "dockManagerMain").Panels.SelectMany(p => p.Controls.OfType<UserChartControl>()).Single();
+                Assert.Equal("B17FIND", ((Easychart.Finance.Win.ChartWinControl)typeof(UserChartControl).GetField("chartControl", Any).GetValue(chart)).Symbol);
+            }
+            finally
+            {
+                Dispose(main);
+            }
+        }
+    }
+}
