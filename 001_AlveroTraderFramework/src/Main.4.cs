@@ -557,9 +557,9 @@ namespace Alvero.Trader.Framework
             }
 
 
-            // 188 is the comma key code (Keys.Oemcomma). Ctrl+, moves to the previous instrument
-            // and Ctrl+. to the next.
-            if (key.Control && key.KeyValue == 188) //,
+            // Ctrl+, moves to the previous instrument and Ctrl+. to the next. KeyCode, not
+            // KeyValue: under Mono KeyValue carries the Ctrl bit too.
+            if (key.Control && key.KeyCode == Keys.Oemcomma) //,
             {
                 // Both insList and subList are bound as DataSource, so each must be a
                 // List<Instrument> or this cast throws.
@@ -585,8 +585,7 @@ namespace Alvero.Trader.Framework
                 }
             }
 
-            // 190 is the period key code (Keys.OemPeriod).
-            if (key.Control && key.KeyValue == 190) // .
+            if (key.Control && key.KeyCode == Keys.OemPeriod) // .
             {
                 if (lookupInstrument.Properties.DataSource != null && ((List<Instrument>)lookupInstrument.Properties.DataSource).Count > 0)
                 {

@@ -121,10 +121,13 @@ namespace AlveroTrader.Tests
         }
 
         [Fact]
-        public void SavedLayoutIsLoadedBackWithTheSameControls()
+        public void SavedDefaultLayoutIsLoadedBackWithTheSameControls()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "b17-layout-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
+            // A layouts folder of its own: the test host's folder name has capitals, which LayoutPath lower-cases.
+            FieldInfo folder = typeof(PathSettings).GetField("layoutPath", BindingFlags.Static | BindingFlags.NonPublic);
+            object hostFolder = folder.GetValue(null);
+            string dir = Path.Combine(Path.GetTempPath(), "b17-layouts-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            folder.SetValue(null, dir);
             string lastLoaded = DefaultAppSettings.LastLoadedLayout2;
             Main saved = NewMain();
             Main loaded = NewMain();
@@ -134,18 +137,19 @@ namespace AlveroTrader.Tests
                 Click(saved, "bbiOrderBook_ItemClick");
                 Click(saved, "bbiPortfolioCntrl_ItemClick");
                 Click(saved, "bbiTickChart_ItemClick");
-                Call(saved, "SaveLayout", Path.Combine(dir, "Mine.xml"));
+                Click(saved, "iSaveDefaultLayout_ItemClick");
 
-                Call(loaded, "LoadLayout", Path.Combine(dir, "Mine.xml"));
+                Click(loaded, "iDefaultLayout_ItemClick");
 
                 Assert.Equal(new[] { typeof(DepthControl), typeof(OrderBookControl), typeof(PortfolioManagerControl), typeof(UserChartControl) }, Pages(loaded));
-                Assert.Equal(Path.Combine(dir, "Mine.xml"), DefaultAppSettings.LastLoadedLayout2);
+                Assert.Equal(PathSettings.LayoutPath + "\\default.xml", DefaultAppSettings.LastLoadedLayout2);
             }
             finally
             {
                 Dispose(saved);
                 Dispose(loaded);
                 DefaultAppSettings.LastLoadedLayout2 = lastLoaded;
+                folder.SetValue(null, hostFolder);
                 Directory.Delete(dir, true);
             }
         }
@@ -202,6 +206,41 @@ namespace AlveroTrader.Tests
 
                 UserChartControl chart = Get<DockManager>(main, "dockManagerMain").Panels.SelectMany(p => p.Controls.OfType<UserChartControl>()).Single();
                 Assert.Equal("B17FIND", ((Easychart.Finance.Win.ChartWinControl)typeof(UserChartControl).GetField("chartControl", Any).GetValue(chart)).Symbol);
+            }
+            finally
+            {
+                Dispose(main);
+            }
+        }
+
+        [Fact]
+        public void CtrlF11ShowsTheControlMenuAndCtrlCommaAndPeriodStepTheInstrumentLookup()
+        {
+            TestExchange exchange = new TestExchange(117);
+            InstrumentManager.AddProvider(exchange);
+            exchange.Define(new Instrument { Symbol = "B17KEYA", Name = "Key A", Exchange = Exchange.ALMELIO, AssetClass = AssetClass.Stock, SectorCode = "B17KEYS" });
+            exchange.Define(new Instrument { Symbol = "B17KEYB", Name = "Key B", Exchange = Exchange.ALMELIO, AssetClass = AssetClass.Stock, SectorCode = "B17KEYS" });
+            for (int i = 0; i < 100 && InstrumentManager.GetInstrument("B17KEYB") == null; i++)
+                System.Threading.Thread.Sleep(50);
+            Main main = NewMain();
+            // Shown without its Load and Shown handlers, which check the licence and log the providers in.
+            main.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main, "Main_Load");
+            main.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main, "Main_Shown");
+            main.Show();
+            try
+            {
+                Call(main, "Main_KeyDown", main, new KeyEventArgs(Keys.Control | Keys.F11));
+                Assert.True(Get<DevExpress.XtraBars.PopupMenu>(main, "popupMenuCntrls").Visible);
+
+                // The lookup's list, filled once at start with the ALMELIO instruments: here these two.
+                Get<List<Instrument>>(main, "insList").AddRange(new[] { InstrumentManager.GetInstrument("B17KEYA"), InstrumentManager.GetInstrument("B17KEYB") });
+                Call(main, "AddInstruments");
+                var lookup = Get<DevExpress.XtraBars.BarEditItem>(main, "lookupInstrumentCntrl");
+                foreach (var (key, symbol) in new[] { (Keys.OemPeriod, "B17KEYA"), (Keys.OemPeriod, "B17KEYB"), (Keys.OemPeriod, "B17KEYB"), (Keys.Oemcomma, "B17KEYA") })
+                {
+                    Call(main, "Main_KeyDown", main, new KeyEventArgs(Keys.Control | key));
+                    Assert.Equal(symbol, lookup.EditValue);
+                }
             }
             finally
             {
