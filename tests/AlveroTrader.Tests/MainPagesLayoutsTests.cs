@@ -68,10 +68,29 @@ namespace AlveroTrader.Tests
                 .SelectMany(p => p.Controls.OfType<UserControlBase>()).Select(c => c.GetType()).ToList();
         }
 
+        // Disposes the main window and takes its controls' handlers off the managers' static
+        // events and the providers' events, so later tests do not reach them.
         private static void Dispose(Main main)
         {
             FrameworkStartTests.Detach(main, typeof(UserControlManager));
+            var controls = new HashSet<object>();
+            var open = new Stack<Control>(Get<DockManager>(main, "dockManagerMain").Panels);
+            while (open.Count > 0)
+                foreach (Control c in open.Pop().Controls)
+                {
+                    controls.Add(c);
+                    open.Push(c);
+                }
             main.Dispose();
+            string[] managers = { "BarTickManager", "FuturesAccountManager", "OrderManager", "PortfoliosManager", "ProviderManager", "WatchListsManager" };
+            var holders = AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name.StartsWith("Alvero"))
+                .SelectMany(a => a.GetTypes()).Where(t => managers.Contains(t.Name))
+                .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).Select(f => (f, (object)null)))
+                .Concat((ProviderManager.Providers == null ? new List<object>() : ProviderManager.Providers.Values.Cast<object>().ToList())
+                    .SelectMany(p => p.GetType().GetFields(Any).Select(f => (f, p))));
+            foreach (var (field, owner) in holders)
+                if (typeof(Delegate).IsAssignableFrom(field.FieldType) && !field.IsInitOnly && !field.IsLiteral && field.GetValue(owner) is Delegate handlers)
+                    field.SetValue(owner, handlers.GetInvocationList().Where(d => !controls.Contains(d.Target)).Aggregate((Delegate)null, Delegate.Combine));
         }
 
         [Fact]
