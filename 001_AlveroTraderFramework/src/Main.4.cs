@@ -86,7 +86,7 @@ namespace Alvero.Trader.Framework
             List<DockPanel> dpHolder = new List<DockPanel>();
 
 
-            // Panels are gathered first and closed in the loop below, so no panel is closed while
+            // Panels are gathered first and removed in the loop below, so no panel is removed while
             // dockManagerMain.Panels is being enumerated.
             foreach (DockPanel dp in dockManagerMain.Panels)
             {
@@ -113,7 +113,7 @@ namespace Alvero.Trader.Framework
             }
 
             // Always handles the head and then removes it, so the loop ends once every gathered
-            // panel has been closed.
+            // panel has been removed.
             while (dpHolder.Count > 0)
             {
 
@@ -137,7 +137,7 @@ namespace Alvero.Trader.Framework
                 }
 
 
-                dpHolder[0].Close();
+                dockManagerMain.RemovePanel(dpHolder[0]);
                 dpHolder.RemoveAt(0);
             }
 
@@ -557,9 +557,9 @@ namespace Alvero.Trader.Framework
             }
 
 
-            // 188 is the comma key code (Keys.Oemcomma). Ctrl+, moves to the previous instrument
-            // and Ctrl+. to the next.
-            if (key.Control && key.KeyValue == 188) //,
+            // Ctrl+, moves to the previous instrument and Ctrl+. to the next. KeyCode, not
+            // KeyValue: under Mono KeyValue carries the Ctrl bit too.
+            if (key.Control && key.KeyCode == Keys.Oemcomma) //,
             {
                 // Both insList and subList are bound as DataSource, so each must be a
                 // List<Instrument> or this cast throws.
@@ -585,8 +585,7 @@ namespace Alvero.Trader.Framework
                 }
             }
 
-            // 190 is the period key code (Keys.OemPeriod).
-            if (key.Control && key.KeyValue == 190) // .
+            if (key.Control && key.KeyCode == Keys.OemPeriod) // .
             {
                 if (lookupInstrument.Properties.DataSource != null && ((List<Instrument>)lookupInstrument.Properties.DataSource).Count > 0)
                 {
