@@ -58,7 +58,7 @@ namespace Alvero.Telnedor.Provider.Current
         }
 
         /// <summary>
-        /// Closes the connection; the receive loop then ends without raising OnDisconnected.
+        /// Closes the connection and raises OnDisconnected once; the receive loop then ends without raising it again.
         /// </summary>
         public void Disconnect()
         {
@@ -67,6 +67,10 @@ namespace Alvero.Telnedor.Provider.Current
             if (t != null)
             {
                 t.Close();
+                if (OnDisconnected != null)
+                {
+                    OnDisconnected();
+                }
             }
         }
 

@@ -198,9 +198,10 @@ namespace AlveroTrader.Tests
                 Pump(() => provider.IsAuthenticated, "connected");
                 choose("Change Password");
                 Pump(() => File.ReadAllText(usersFile).StartsWith("b17,n3w,"), "password changed");
-                // The provider closes its socket (its IsConnected stays set until the socket reports the close).
                 choose("Disconnect");
-                Assert.Null(typeof(TelnedorProvider).GetField("client", Any).GetValue(provider));
+                Assert.False(provider.IsConnected);
+                choose("Connect");
+                Pump(() => provider.IsAuthenticated, "connected again");
             }
             finally
             {
