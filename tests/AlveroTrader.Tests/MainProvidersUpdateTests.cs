@@ -154,7 +154,7 @@ namespace AlveroTrader.Tests
         }
 
         [Fact]
-        public void ProviderPopupConnectsChangesThePasswordAndDisconnects()
+        public void ProviderPopupConnectsChangesThePasswordOpensSettingsAndDisconnects()
         {
             string usersFile = Path.Combine(served, "users.txt");
             File.WriteAllLines(usersFile, new[] { "b17,secret,Ann,Lee,AGRI,ACC1=50" });
@@ -167,6 +167,7 @@ namespace AlveroTrader.Tests
             provider.Password = "secret";
             provider.ShowTradeAlerts = false;
             provider.NeedsLogin = false;
+            object settings = null;
             user = form =>
             {
                 if (form is frmChangePassword)
@@ -176,6 +177,11 @@ namespace AlveroTrader.Tests
                     edits[1].Text = "secret";
                     edits[2].Text = edits[3].Text = "n3w";
                     form.Controls.OfType<SimpleButton>().Single(b => b.Text == "OK").PerformClick();
+                }
+                if (form is Alvero.Trader.Framework.Forms.frmProviderSettings)
+                {
+                    settings = form.Controls.OfType<PropertyGrid>().Single().SelectedObject;
+                    form.Controls.OfType<SimpleButton>().Single(b => b.Text == "Save").PerformClick();
                 }
             };
             // Shown without its Load and Shown handlers (the licence and the provider log-in), so the status bar is laid out.
@@ -198,6 +204,9 @@ namespace AlveroTrader.Tests
                 Pump(() => provider.IsAuthenticated, "connected");
                 choose("Change Password");
                 Pump(() => File.ReadAllText(usersFile).StartsWith("b17,n3w,"), "password changed");
+                choose("Settings");
+                Pump(() => settings != null, "provider settings");
+                Assert.Same(provider, settings);
                 choose("Disconnect");
                 Assert.False(provider.IsConnected);
                 choose("Connect");
