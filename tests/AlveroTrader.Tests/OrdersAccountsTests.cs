@@ -104,8 +104,14 @@ namespace AlveroTrader.Tests
             grid.CurrentCell = grid[column.Index, row];
             System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(column.Index, row, false);
             MouseEventArgs down = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + 2, 0);
+            // Mono's mouse-down raises CellClick itself once the cell is laid out: click it once only.
+            bool clicked = false;
+            DataGridViewCellEventHandler seen = (s, e) => clicked = true;
+            grid.CellClick += seen;
             typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { down });
-            typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(column.Index, row) });
+            grid.CellClick -= seen;
+            if (!clicked)
+                typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(column.Index, row) });
         }
 
         /// <summary>Chooses an item of the row's context menu.</summary>
@@ -164,7 +170,7 @@ namespace AlveroTrader.Tests
             }
         }
 
-        [Fact(Skip = "Passes alone; after the QuotesTrading and Telnedor classes in one run its edit dialog is not answered and the run waits (under investigation)")]
+        [Fact]
         public void EditFromOpenOrdersChangesPriceAndQuantity()
         {
             SingleOrder order = Place("DESK1", 5, 3100);
