@@ -210,6 +210,20 @@ namespace AlveroTrader.Tests
         }
 
         [Fact]
+        public void TheAccountViewerListsTheDeskAccounts()
+        {
+            FuturesAccountViewer control = new FuturesAccountViewer();
+            using (Form form = Host(control))
+            {
+                control.IniUserControl();
+                GridView view = View(control, "gridAccounts");
+                int row = Row(view, "Account", "DESK2");
+                Assert.Equal("Ann Lee", view.GetRowCellValue(row, "Name"));
+                Assert.Equal("SYVIRIX", view.GetRowCellValue(row, "Exchange"));
+            }
+        }
+
+        [Fact]
         public void AssignDealFromTheDealsSendsTheAssignment()
         {
             SingleOrder order = Place("DESK1", 4, 3177);
