@@ -104,8 +104,14 @@ namespace AlveroTrader.Tests
             grid.CurrentCell = grid[column.Index, row];
             System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(column.Index, row, false);
             MouseEventArgs down = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + 2, 0);
+            // Mono's mouse-down raises CellClick itself once the cell is laid out: click it once only.
+            bool clicked = false;
+            DataGridViewCellEventHandler seen = (s, e) => clicked = true;
+            grid.CellClick += seen;
             typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { down });
-            typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(column.Index, row) });
+            grid.CellClick -= seen;
+            if (!clicked)
+                typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(column.Index, row) });
         }
 
         /// <summary>Chooses an item of the row's context menu.</summary>
@@ -164,7 +170,7 @@ namespace AlveroTrader.Tests
             }
         }
 
-        [Fact(Skip = "Passes alone; after the QuotesTrading and Telnedor classes in one run its edit dialog is not answered and the run waits (under investigation)")]
+        [Fact]
         public void EditFromOpenOrdersChangesPriceAndQuantity()
         {
             SingleOrder order = Place("DESK1", 5, 3100);
@@ -200,6 +206,20 @@ namespace AlveroTrader.Tests
                 int before = FuturesAccountManager.GetPosition("DESK2", "SMAZ DEC26")?.Bought ?? 0;
                 desk.Server.Process("FILL," + order.OrderID + ",2");
                 Pump(() => Equals(view.GetRowCellValue(Row(view, "Account", "DESK2"), "Bought"), before + 2), "position bought");
+            }
+        }
+
+        [Fact]
+        public void TheAccountViewerListsTheDeskAccounts()
+        {
+            FuturesAccountViewer control = new FuturesAccountViewer();
+            using (Form form = Host(control))
+            {
+                control.IniUserControl();
+                GridView view = View(control, "gridAccounts");
+                int row = Row(view, "Account", "DESK2");
+                Assert.Equal("Ann Lee", view.GetRowCellValue(row, "Name"));
+                Assert.Equal("SYVIRIX", view.GetRowCellValue(row, "Exchange"));
             }
         }
 
