@@ -26,7 +26,8 @@ namespace TelnedorServer
     /// assigns deals, books, amends, accepts and deletes report-only deals and changes passwords;
     /// a cancel of an order it does not hold is answered with an info message. Lines: "CONTRACT,name,description,instnum,nominal,imr,
     /// settlement yyyy-MM-dd", "DEPTH,contract,bid,bid qty,offer,offer qty,last,high,low,volume,
-    /// change", "TRADE,contract,price,size" and "FILL,order seq[,qty[,price]]".
+    /// change", "TRADE,contract,price,size", "MTM,contract,mark-to-market price,volatility" and
+    /// "FILL,order seq[,qty[,price]]".
     /// </summary>
     public class TradingServer
     {
@@ -131,6 +132,15 @@ namespace TelnedorServer
                             w.Write(DateTime.Now.Ticks);
                             w.Write((float)Parse(f[2]));
                             w.Write(int.Parse(f[3]));
+                        }));
+                        break;
+                    case "MTM":
+                        SendToAll(130, Write(w =>
+                        {
+                            w.Write(f[1]);
+                            w.Write(Parse(f[2]));
+                            w.Write(Parse(f[3]));
+                            for (int i = 0; i < 5; i++) w.Write(0.0);
                         }));
                         break;
                     case "FILL":

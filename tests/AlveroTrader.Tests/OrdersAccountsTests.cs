@@ -35,7 +35,7 @@ namespace AlveroTrader.Tests
 
         public TradingDesk()
         {
-            File.WriteAllLines(UsersFile, new[] { "desk,secret,Ann,Lee,TEEM,DESK1=500;DESK2=500" });
+            File.WriteAllLines(UsersFile, new[] { "desk,secret,Ann,Lee,TEEM,DESK1=500;DESK2=500;DESK3=500" });
             Server = new TradingServer(0, UsersFile);
             Server.Process("CONTRACT,SMAZ DEC26,Sorghum:1,1,100,3500,2026-12-17");
             Server.Received += (nr, msg) => Received.Enqueue(msg);
@@ -210,16 +210,19 @@ namespace AlveroTrader.Tests
         }
 
         [Fact]
-        public void TheAccountViewerListsTheDeskAccounts()
+        public void TheAccountViewerShowsTheProfitOfAFilledPositionAtTheMarkToMarket()
         {
             FuturesAccountViewer control = new FuturesAccountViewer();
             using (Form form = Host(control))
             {
                 control.IniUserControl();
                 GridView view = View(control, "gridAccounts");
-                int row = Row(view, "Account", "DESK2");
-                Assert.Equal("Ann Lee", view.GetRowCellValue(row, "Name"));
-                Assert.Equal("SYVIRIX", view.GetRowCellValue(row, "Exchange"));
+                Assert.Equal("Ann Lee", view.GetRowCellValue(Row(view, "Account", "DESK3"), "Name"));
+                desk.Server.Process("MTM,SMAZ DEC26,3200,20");
+                SingleOrder order = Place("DESK3", 2, 3100);
+                desk.Server.Process("FILL," + order.OrderID);
+                // Bought 2 at 3100, marked at 3200, 100 a point.
+                Pump(() => Equals(view.GetRowCellValue(Row(view, "Account", "DESK3"), "Gross P/L"), 20000.0), "profit shown");
             }
         }
 
