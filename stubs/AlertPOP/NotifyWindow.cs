@@ -8,7 +8,7 @@ namespace CDI.AlertPOP
 {
     public class NotifyWindow : PopupWindow
     {
-        public enum BackgroundStyles { BackwardDiagonalGradient, ForwardDiagonalGradient, HorizontalGradient, VerticalGradient, Solid }
+        public enum BackgroundStyles { Solid }
 
         private readonly Label lblTitle = new Label();
         private readonly Label lblText = new Label();

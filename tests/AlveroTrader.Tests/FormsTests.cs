@@ -251,7 +251,7 @@ namespace AlveroTrader.Tests
         /// WindowsFormsSynchronizationContext posts through one control, made on the thread that made
         /// the process's first control: in the whole suite another test's thread, which nobody pumps.
         /// </summary>
-        private sealed class ThisThreadContext : SynchronizationContext
+        internal sealed class ThisThreadContext : SynchronizationContext
         {
             private readonly Control marshal = new Control();
 

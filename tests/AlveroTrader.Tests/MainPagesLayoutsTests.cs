@@ -51,12 +51,12 @@ namespace AlveroTrader.Tests
             return (T)typeof(Main).GetField(field, Any).GetValue(main);
         }
 
-        private static object Call(Main main, string method, params object[] args)
+        internal static object Call(Main main, string method, params object[] args)
         {
             return typeof(Main).GetMethods(Any).Single(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(main, args);
         }
 
-        private static void Click(Main main, string handler)
+        internal static void Click(Main main, string handler)
         {
             Call(main, handler, null, null);
         }

@@ -48,7 +48,7 @@ namespace AlveroTrader.Tests
             service = new UpdateService(served, 8082);
             // Web-service answers come back through this thread's own message queue (see FormsTests).
             WindowsFormsSynchronizationContext.AutoInstall = false;
-            SynchronizationContext.SetSynchronizationContext(new ThisThreadContext());
+            SynchronizationContext.SetSynchronizationContext(new FormsTests.ThisThreadContext());
             main = FrameworkStartTests.UnstartedMain(true);
             ForgetTradingProviders();
             Call("LoadProviders");
@@ -95,32 +95,12 @@ namespace AlveroTrader.Tests
                 }
         }
 
-        /// <summary>Pumps the messages until the condition holds (at most 20 s).</summary>
-        private static void Pump(Func<bool> condition, string what = null)
-        {
-            for (int i = 0; i < 1000 && !condition(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.True(condition(), what);
-        }
-
-        private sealed class ThisThreadContext : SynchronizationContext
-        {
-            private readonly Control marshal = new Control();
-
-            public ThisThreadContext() { marshal.CreateControl(); }
-
-            public override void Post(SendOrPostCallback d, object state) => marshal.BeginInvoke(d, state);
-        }
-
         [Fact]
         public void ResetConnectionSettingsTakesTheProvidersAddressesFromTheService()
         {
             user = form => { if (form.GetType().Name == "MessageBoxForm") form.DialogResult = DialogResult.Yes; };
             Call("iResetProviders_ItemClick", null, null);
-            Pump(() => ProviderManager.GetProvider(108).Port == 9108 && ProviderManager.GetProvider(103).Port == 9103);
+            QuotesTradingTests.Pump(() => ProviderManager.GetProvider(108).Port == 9108 && ProviderManager.GetProvider(103).Port == 9103);
 
             ProviderManager.Init();
             Assert.Equal("127.0.0.1", ProviderManager.GetProvider(108).ServerAddress);
@@ -138,7 +118,7 @@ namespace AlveroTrader.Tests
             try
             {
                 Call("Main_Shown", main, EventArgs.Empty);
-                Pump(() => wizard);
+                QuotesTradingTests.Pump(() => wizard);
 
                 Assert.False(DefaultAppSettings.ProversFirstSetup);
                 DefaultAppSettings.ProversFirstSetup = true;
@@ -201,16 +181,16 @@ namespace AlveroTrader.Tests
                 };
 
                 choose("Connect");
-                Pump(() => provider.IsAuthenticated, "connected");
+                QuotesTradingTests.Pump(() => provider.IsAuthenticated, "connected");
                 choose("Change Password");
-                Pump(() => File.ReadAllText(usersFile).StartsWith("b17,n3w,"), "password changed");
+                QuotesTradingTests.Pump(() => File.ReadAllText(usersFile).StartsWith("b17,n3w,"), "password changed");
                 choose("Settings");
-                Pump(() => settings != null, "provider settings");
+                QuotesTradingTests.Pump(() => settings != null, "provider settings");
                 Assert.Same(provider, settings);
                 choose("Disconnect");
                 Assert.False(provider.IsConnected);
                 choose("Connect");
-                Pump(() => provider.IsAuthenticated, "connected again");
+                QuotesTradingTests.Pump(() => provider.IsAuthenticated, "connected again");
             }
             finally
             {
@@ -226,7 +206,7 @@ namespace AlveroTrader.Tests
             IntPtr handle = main.Handle;
             Call("AutoCheckForUpdate");
             Func<NotifyWindow> alert = () => Application.OpenForms.OfType<NotifyWindow>().FirstOrDefault(w => w.Visible);
-            Pump(() => alert() != null);
+            QuotesTradingTests.Pump(() => alert() != null);
             using (NotifyWindow shown = alert())
                 Assert.Contains("New Executable available", shown.Text);
         }

@@ -26,28 +26,6 @@ namespace AlveroTrader.Tests
     {
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
-        private static void Click(Main main, string handler)
-        {
-            try
-            {
-                typeof(Main).GetMethod(handler, Any).Invoke(main, new object[] { null, null });
-            }
-            catch (TargetInvocationException e)
-            {
-                throw e.InnerException;
-            }
-        }
-
-        private static void Wait(Func<bool> condition)
-        {
-            for (int i = 0; i < 500 && !condition(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            Assert.True(condition());
-        }
-
         private static T Handler<T>(Main main, string name)
         {
             return (T)(object)Delegate.CreateDelegate(typeof(T), main, typeof(Main).GetMethod(name, Any));
@@ -112,11 +90,11 @@ namespace AlveroTrader.Tests
             };
             try
             {
-                Win32Exception refused = Record.Exception(() => Click(main, "bbiShortCuts_ItemClick")) as Win32Exception;
+                Win32Exception refused = Record.Exception(() => MainPagesLayoutsTests.Click(main, "bbiShortCuts_ItemClick")) as Win32Exception;
                 Assert.True(refused == null || refused.NativeErrorCode != 2);
 
                 closer.Start();
-                Click(main, "iAbout_ItemClick");
+                MainPagesLayoutsTests.Click(main, "iAbout_ItemClick");
                 Assert.True(aboutShown);
             }
             finally
@@ -137,11 +115,11 @@ namespace AlveroTrader.Tests
             typeof(Main).GetMethod("StartDDEThread", Any).Invoke(main, null);
             IProcessBus quoteBus = BarTickManager.ChangeQuoteBusFactory.CreatePooledAndStart();
             quoteBus.Subscribe(new TopicSelector<string>(Handler<Predicate<string>>(main, "MatchQuote")), Handler<OnMessage<FullQuote>>(main, "OnQuote"));
-            Wait(() => typeof(Main).GetField("quotes", Any).GetValue(main) != null);
+            QuotesTradingTests.Pump(() => typeof(Main).GetField("quotes", Any).GetValue(main) != null);
             IProcessBus managers = BarTickManager.ChangeQuoteBusFactory.CreatePooledAndStart();
             try
             {
-                Click(main, "bbiStartDDE_ItemClick");
+                MainPagesLayoutsTests.Click(main, "bbiStartDDE_ItemClick");
                 DdeClient client = new DdeClient("TELNEDOR", "SOL_1");
                 client.Connect();
                 List<string> advised = new List<string>();
@@ -153,15 +131,15 @@ namespace AlveroTrader.Tests
                 quote.Instrument.AssetClass = AssetClass.Equity;
                 quote.LastTrade = new Trade(new DateTime(2026, 12, 13, 10, 15, 0), 410.5, 300);
                 managers.Publish(quote.Instrument.Symbol, quote);
-                Wait(() => { lock (advised) return advised.Count > 0; });
+                QuotesTradingTests.Pump(() => { lock (advised) return advised.Count > 0; });
                 Assert.Equal(new[] { "LAST=410.5\0" }, advised);
 
-                Click(main, "bbiStopDDE_ItemClick");
+                MainPagesLayoutsTests.Click(main, "bbiStopDDE_ItemClick");
                 Assert.Throws<InvalidOperationException>(() => new DdeClient("TELNEDOR", "SOL_1").Connect());
             }
             finally
             {
-                Click(main, "bbiStopDDE_ItemClick");
+                MainPagesLayoutsTests.Click(main, "bbiStopDDE_ItemClick");
                 quoteBus.Stop();
                 managers.Stop();
             }
@@ -180,7 +158,7 @@ namespace AlveroTrader.Tests
             try
             {
                 AlertMessageManager.AddMessageToShow("SENS", "New SENS message : " + sens.HeadLine, AlertIcon.Information, "S9001");
-                Wait(() => Application.OpenForms.OfType<NotifyWindow>().Any());
+                QuotesTradingTests.Pump(() => Application.OpenForms.OfType<NotifyWindow>().Any());
                 NotifyWindow popup = Application.OpenForms.OfType<NotifyWindow>().Single();
                 Assert.Contains("New SENS message", popup.Text);
 
