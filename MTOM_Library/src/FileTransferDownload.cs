@@ -51,11 +51,6 @@ namespace MTOM_Library
         public string LocalSaveFolder { get; set; }
         public bool IncludeHashVerification { get; set; }
 
-        public int ChunkSize
-        {
-            get { return chunkSize; }
-        }
-
         protected override void OnDoWork(DoWorkEventArgs e)
         {
             long offset = e.Argument == null ? 0 : Convert.ToInt64(e.Argument);
