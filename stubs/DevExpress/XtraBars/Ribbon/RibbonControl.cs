@@ -143,7 +143,7 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonStatusBar StatusBar { get; set; }
 
         /// <summary>
-        /// A minimized ribbon hides its page menus and keeps only its buttons.
+        /// A minimized ribbon keeps its page tabs; a click on one shows that page's groups, as when it is not minimized.
         /// </summary>
         public bool Minimized
         {
@@ -193,18 +193,15 @@ namespace DevExpress.XtraBars.Ribbon
             }
             foreach (BarItemLink link in toolbar.ItemLinks)
                 base.Items.Add(link.Item.CreateToolStripItem(link, false));
-            if (!minimized)
+            foreach (RibbonPage page in pages)
             {
-                foreach (RibbonPage page in pages)
-                {
-                    if (!page.Visible)
-                        continue;
-                    ToolStripMenuItem menu = new ToolStripMenuItem(page.Text);
-                    menu.DropDownItems.Add(new ToolStripSeparator());
-                    RibbonPage shown = page;
-                    menu.DropDownOpening += delegate { shown.FillItems(menu.DropDownItems); };
-                    base.Items.Add(menu);
-                }
+                if (!page.Visible)
+                    continue;
+                ToolStripMenuItem menu = new ToolStripMenuItem(page.Text);
+                menu.DropDownItems.Add(new ToolStripSeparator());
+                RibbonPage shown = page;
+                menu.DropDownOpening += delegate { shown.FillItems(menu.DropDownItems); };
+                base.Items.Add(menu);
             }
             foreach (BarItemLink link in pageHeaderItemLinks)
             {
