@@ -1153,7 +1153,7 @@ namespace Alvero.Trader.Managers
                     {
                         if (deals.Contains(e.Data.ExecID))
                         {
-                            deals[deals.IndexOf(e.Data)] = e.Data;
+                            deals[deals.IndexOf(deals[e.Data.ExecID])] = e.Data;
                         }
                         else
                         {
@@ -1237,7 +1237,7 @@ namespace Alvero.Trader.Managers
                     }
                     else
                     {
-                        deals[deals.IndexOf(er)] = er;
+                        deals[deals.IndexOf(deals[er.ExecID])] = er;
                     }
                     er.SymbolName = er.Symbol;
                     if (accounts.Contains(er.Account)) OrderManager.ExecutionReportAction(sender as IExecutionProvider, er, ActionEnum.Add, true);
