@@ -49,8 +49,17 @@ namespace Alvero.TickerPlant.File
             }
         }
 
+        /// <summary>
+        /// Moves the series and its file to the new name; an unknown old name leaves an empty
+        /// series under the new name.
+        /// </summary>
         public void Rename(string oldName, string newName)
         {
+            if (!series.ContainsKey(oldName))
+            {
+                Add(newName);
+                return;
+            }
             FileSeries s = series[oldName];
             System.IO.File.Move(file.PathOf(oldName), file.PathOf(newName));
             series.Remove(oldName);
