@@ -99,7 +99,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                                                        {
                                                            Data.AssetClass ac = ((AssetClassValue)cbContractType.SelectedItem).AssetClass;
                                                            var s = FuturesAccountManager.GetInstruments(
-                               Data.Exchange.IFSE,
+                               Data.Exchange.SYVIRIX,
                                ac,
                                Data.OptionType.None);
                                                            lookupContract.Properties.DataSource = s;
@@ -118,7 +118,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                                                       {
                                                           Data.AssetClass ac =((AssetClassValue)cbContractType.SelectedItem).AssetClass;
                                                           var s = FuturesAccountManager.GetInstruments(
-                                       Data.Exchange.IFSE,
+                                       Data.Exchange.SYVIRIX,
                                        ac,
                                        ot);
                                                           lookupContract.Properties.DataSource = s;
@@ -252,7 +252,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             // Reads cbContractType.SelectedItem, so the contract type must be bound and selected
             // before this runs.
             var instruments = FuturesAccountManager.GetInstruments(
-                Data.Exchange.IFSE,
+                Data.Exchange.SYVIRIX,
                 ((AssetClassValue)cbContractType.SelectedItem).AssetClass,
                 Data.OptionType.None);
             lookupContract.Properties.DataSource = instruments;

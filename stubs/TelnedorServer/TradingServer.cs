@@ -24,6 +24,7 @@ namespace TelnedorServer
     /// depths, acknowledges, cancels and rejects orders, replaces them (the order is deleted and
     /// entered again under its reference with a new number), fills them on command, merges and
     /// assigns deals, books, amends, accepts and deletes report-only deals and changes passwords;
+    /// with the login it also sends the member, dealer and client lists built from the users file;
     /// a cancel of an order it does not hold is answered with an info message. Lines: "CONTRACT,name,description,instnum,nominal,imr,
     /// settlement yyyy-MM-dd", "DEPTH,contract,bid,bid qty,offer,offer qty,last,high,low,volume,
     /// change", "TRADE,contract,price,size", "MTM,contract,mark-to-market price,volatility" and
@@ -338,11 +339,41 @@ namespace TelnedorServer
             Send(session, 240, Serialize(new LoginReplyNew { UserName = name, FirstName = user[2], LastName = user[3], Broker = user[4], SystemType = SystemType.FinancialFutures }));
             Send(session, 114, Serialize(contracts));
             Send(session, 45, Serialize(GetUser(user)));
+            SendLists(session);
             if (depths.Count > 0)
             {
                 Send(session, 121, DepthBytes(depths.Values));
             }
             Send(session, 61, null);
+        }
+
+        /// <summary>
+        /// Sends the member, dealer and client lists of the users file: each broker is a member,
+        /// each user a dealer of its broker and each of a user's accounts a client of that broker.
+        /// Codes and names are cut to the width of their field (a dealer code holds 3 characters).
+        /// </summary>
+        private void SendLists(Session session)
+        {
+            List<string> brokers = users.Values.Select(u => u[4]).Distinct().ToList();
+            Send(session, 42, Records(brokers.Select((b, i) => new Alvero.Syvirix.API.Member { SequenceNumber = i + 1, MemberCode = Cut(b, 5), Description = Cut(b, 50) })));
+            Send(session, 96, Records(users.Values.Select((u, i) => new Alvero.Syvirix.API.Dealer { SequenceNumber = i + 1, MemberSequence = brokers.IndexOf(u[4]) + 1, DealerCode = Cut(u[0], 4), FullName = Cut(u[2] + " " + u[3], 32) })));
+            Send(session, 43, Records(users.Values.SelectMany(u => u[5].Split(';').Select(a => new { User = u, Account = a.Split('=')[0] }))
+                .Select((c, i) => new Alvero.Syvirix.API.ClientData { ClientSequence = i + 1, MemberSequence = brokers.IndexOf(c.User[4]) + 1, ClientCode = Cut(c.Account, 7), ClientName = Cut(c.User[2] + " " + c.User[3], 50), Verified = true })));
+        }
+
+        private static string Cut(string value, int width)
+        {
+            return value.Length < width ? value : value.Substring(0, width - 1);
+        }
+
+        private static byte[] Records<T>(IEnumerable<T> records) where T : Alvero.Syvirix.API.IMessage
+        {
+            List<T> list = records.ToList();
+            return Write(w =>
+            {
+                w.Write(list.Count);
+                list.ForEach(r => r.Write(w));
+            });
         }
 
         private User GetUser(string[] fields)
