@@ -31,7 +31,7 @@ namespace DevExpress.XtraGrid
     {
         internal const int InvalidRowHandle = int.MinValue;
 
-        private readonly DataGridView grid = new DataGridView();
+        private readonly DataGridView grid = new SelectionGrid();
         private readonly TabControl details = new TabControl();
         private readonly Label footer = new Label();
         private readonly ViewCollection viewCollection = new ViewCollection();
@@ -671,8 +671,9 @@ namespace DevExpress.XtraGrid
                 DataGridView.HitTestInfo hit = grid.HitTest(e.X, e.Y);
                 if (hit.RowIndex >= 0 && hit.RowIndex < grid.RowCount && hit.Type == DataGridViewHitTestType.Cell)
                 {
+                    // As in DevExpress, a right click on a row already selected keeps the selection.
                     int column = hit.ColumnIndex >= 0 ? hit.ColumnIndex : 0;
-                    if (column < grid.ColumnCount)
+                    if (column < grid.ColumnCount && !grid.Rows[hit.RowIndex].Selected)
                         grid.CurrentCell = grid[column, hit.RowIndex];
                 }
             }
@@ -688,6 +689,24 @@ namespace DevExpress.XtraGrid
                 PopupMenuShowingEventArgs menuArgs = new PopupMenuShowingEventArgs(type, menu);
                 if (view.RaisePopupMenuShowing(menuArgs) && menuArgs.Menu != null)
                     menuArgs.Menu.Show(this, args.Location);
+            }
+        }
+
+        /// <summary>
+        /// Mono's DataGridView selects the row under the mouse whatever the button: a right click
+        /// on a row already selected gets the selection back.
+        /// </summary>
+        private class SelectionGrid : DataGridView
+        {
+            protected override void OnMouseDown(MouseEventArgs e)
+            {
+                HitTestInfo hit = HitTest(e.X, e.Y);
+                List<DataGridViewRow> kept = e.Button == MouseButtons.Right && hit.RowIndex >= 0 && hit.RowIndex < RowCount && Rows[hit.RowIndex].Selected
+                    ? SelectedRows.Cast<DataGridViewRow>().ToList() : null;
+                base.OnMouseDown(e);
+                if (kept != null)
+                    foreach (DataGridViewRow row in kept)
+                        row.Selected = true;
             }
         }
 
