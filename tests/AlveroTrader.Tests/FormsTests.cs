@@ -341,5 +341,30 @@ namespace AlveroTrader.Tests
 
             Assert.Null(InstrumentManager.GetInstrument("B11DEL"));
         }
+
+        [Fact]
+        public void RenameOfAnInstrumentWithoutTicksCompletesWithoutAMessage()
+        {
+            TestExchange exchange = new TestExchange(113);
+            InstrumentManager.AddProvider(exchange);
+            string id = Guid.NewGuid().ToString("N").Substring(0, 5).ToUpper();
+            exchange.Define(new Instrument { Symbol = "O" + id, Name = "Old " + id, Exchange = Exchange.ALMELIO, AssetClass = AssetClass.Stock, SectorCode = "B18" });
+            Pump(() => InstrumentManager.GetInstrument("O" + id) != null);
+            string name = DateTime.Today.ToString("yyyy-MM-dd") + ".iacti";
+            using (BinaryWriter writer = new BinaryWriter(new CompressedStream(File.Create(PathSettings.UpdatePath + name))))
+            {
+                InstrumentActions actions = new InstrumentActions();
+                actions.Actions = new System.Collections.Generic.List<InstrumentActionData> { new InstrumentActionData { Action = InstrumentAction.Rename, Data = new RenameInstrument { OldName = "Old " + id, Instrument = new Instrument { Symbol = "N" + id, Name = "New " + id } } } };
+                actions.Write(writer);
+            }
+
+            using (QuotesTradingTests.MessageBoxes boxes = new QuotesTradingTests.MessageBoxes())
+            {
+                new frmUpdater().DoDataBaseUpdate(name);
+                Assert.Empty(boxes.Texts);
+            }
+            Assert.NotNull(InstrumentManager.GetInstrument("N" + id));
+            BarTickManager.Database.RemoveSymbol("N" + id);
+        }
     }
 }

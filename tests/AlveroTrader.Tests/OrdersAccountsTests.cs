@@ -35,7 +35,7 @@ namespace AlveroTrader.Tests
 
         public TradingDesk()
         {
-            File.WriteAllLines(UsersFile, new[] { "desk,secret,Ann,Lee,TEEM,DESK1=500;DESK2=500;DESK3=500" });
+            File.WriteAllLines(UsersFile, new[] { "desk,secret,Ann,Lee,TEEM,DESK1=500;DESK2=500;DESK3=500;DESK4=500" });
             Server = new TradingServer(0, UsersFile);
             Server.Process("CONTRACT,SMAZ DEC26,Sorghum:1,1,100,3500,2026-12-17");
             Server.Received += (nr, msg) => Received.Enqueue(msg);
@@ -249,6 +249,93 @@ namespace AlveroTrader.Tests
                 Assert.Equal(1, sent.Qty);
                 Assert.Equal("DESK2", sent.Principle);
                 Pump(() => Enumerable.Range(0, view.RowCount).Any(i => Equals(view.GetRowCellValue(i, "Price"), 3177.0) && Equals(view.GetRowCellValue(i, "Account"), "DESK2")), "assigned deal row");
+            }
+        }
+
+        [Fact]
+        public void AddingTheAccountsDealsReplacesTheDealAndTheProfitFollowsIt()
+        {
+            FuturesAccountViewer control = new FuturesAccountViewer();
+            ConcurrentQueue<string> filled = new ConcurrentQueue<string>();
+            EventHandler<Alvero.Providers.DealEventArgs> seen = (s, e) => { if (e.Data.Account == "DESK4") filled.Enqueue(e.Data.ExecID); };
+            desk.Provider.NewDeal += seen;
+            try
+            {
+                using (Form form = Host(control))
+                {
+                    control.IniUserControl();
+                    desk.Server.Process("MTM,SMAZ DEC26,3200,20");
+                    desk.Server.Process("FILL," + Place("DESK4", 2, 3100).OrderID);
+                    desk.Server.Process("FILL," + Place("DESK4", 1, 3130).OrderID);
+                    Pump(() => FuturesAccountManager.GetPosition("DESK4", "SMAZ DEC26")?.Bought == 3 && filled.Count == 2, "both filled");
+                    string first = filled.First();
+
+                    // The stand-in merges the account's deals: the first becomes 3 at 3110, the second goes.
+                    FuturesAccountManager.AddDeals(first);
+                    Pump(() => FuturesAccountManager.GetExecutionReport(first).LastQty == 3, "deal replaced by the merged one");
+                    FuturesAccountManager.RecalculateMargins("DESK4");
+                    // Bought 3 at an average of 3110, marked at 3200, 100 a point.
+                    GridView view = View(control, "gridAccounts");
+                    Pump(() => Equals(view.GetRowCellValue(Row(view, "Account", "DESK4"), "Gross P/L"), 27000.0), "profit of the merged deal");
+                }
+            }
+            finally
+            {
+                desk.Provider.NewDeal -= seen;
+            }
+        }
+
+        [Fact]
+        public void AddSelectedDealsSendsTheMergeOfTheTwoSelectedDeals()
+        {
+            desk.Server.Process("FILL," + Place("DESK1", 1, 3011).OrderID);
+            desk.Server.Process("FILL," + Place("DESK1", 2, 3012).OrderID);
+            ExecutionReports control = new ExecutionReports();
+            using (Form form = Host(control))
+            {
+                control.IniUserControl();
+                GridView view = View(control, "gridExecutionReports");
+                int first = Row(view, "Price", 3011.0), second = Row(view, "Price", 3012.0);
+                int[] ids = new[] { first, second }.Select(row => int.Parse((string)view.GetRowCellValue(row, "Report ID"))).ToArray();
+                DataGridView grid = Find<DataGridView>(view.GridControl).First();
+                Click(view, first, "Account");
+                grid.Rows[second].Selected = true;      // Ctrl-click
+                // The right click on a selected row opens the menu the control fills; it is chosen from there.
+                PopupMenuShowingEventArgs shown = null;
+                view.PopupMenuShowing += (s, e) => { shown = e; e.Allow = false; };
+                System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(0, second, false);
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Right, 1, cell.X + 2, cell.Y + 2, 0) });
+                var item = shown.Menu.Items.Single(i => i.Caption == "Add Selected Deals");
+                typeof(DevExpress.Utils.Menu.DXMenuItem).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item, null);
+
+                System.Collections.ArrayList sent = null;
+                Pump(() => (sent = desk.Received.OfType<System.Collections.ArrayList>().LastOrDefault()) != null, "merge sent");
+                Assert.Equal(ids.OrderBy(i => i), sent.Cast<int>().OrderBy(i => i));
+            }
+        }
+
+        [Fact]
+        public void TheReportOnlyDealFormOffersTheServersMembersDealersCounterPartiesAndContracts()
+        {
+            // The lists come with a login.
+            bool initialized = false;
+            EventHandler<EventArgs> done = (s, e) => initialized = true;
+            desk.Provider.Initialized += done;
+            desk.Provider.Disconnect();
+            desk.Provider.Connect();
+            Pump(() => initialized, "login");
+            desk.Provider.Initialized -= done;
+            using (frmReportOnlyDeal form = new frmReportOnlyDeal())
+            {
+                Func<string, IEnumerable<string>> offered = lookup => ((System.Collections.IEnumerable)Named<DevExpress.XtraEditors.LookUpEdit>(form, lookup).Properties.DataSource).Cast<object>()
+                    .Select(o => (string)o.GetType().GetProperty(lookup == "lookupDealer" ? "DealerCode" : lookup == "lookupContract" ? "Symbol" : "Account").GetValue(o));
+                Assert.Equal(new[] { "TEEM" }, offered("lookupMember"));
+                Assert.Equal("TEEM", Named<DevExpress.XtraEditors.LookUpEdit>(form, "lookupMember").EditValue);
+                // A dealer code holds three characters.
+                Assert.Equal(new[] { "des" }, offered("lookupDealer"));
+                Assert.Equal("des", Named<DevExpress.XtraEditors.LookUpEdit>(form, "lookupDealer").EditValue);
+                Assert.Equal(new[] { "DESK1", "DESK2", "DESK3", "DESK4", "TEEM" }, offered("lookupCounterParty").OrderBy(a => a));
+                Assert.Contains("SMAZ DEC26", offered("lookupContract"));
             }
         }
 
