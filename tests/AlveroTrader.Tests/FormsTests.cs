@@ -345,7 +345,7 @@ namespace AlveroTrader.Tests
         [Fact]
         public void RenameOfAnInstrumentWithoutTicksCompletesWithoutAMessage()
         {
-            TestExchange exchange = new TestExchange(113);
+            TestExchange exchange = new TestExchange(118);
             InstrumentManager.AddProvider(exchange);
             string id = Guid.NewGuid().ToString("N").Substring(0, 5).ToUpper();
             exchange.Define(new Instrument { Symbol = "O" + id, Name = "Old " + id, Exchange = Exchange.ALMELIO, AssetClass = AssetClass.Stock, SectorCode = "B18" });
