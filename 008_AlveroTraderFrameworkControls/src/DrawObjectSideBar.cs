@@ -1,4 +1,7 @@
 using System.Windows.Forms;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Columns;
+using DevExpress.XtraTreeList.Nodes;
 using Easychart.Finance.Objects;
 using Alvero.Trader.Shared;
 using Alvero.Trader.Shared.Chart;
@@ -6,19 +9,31 @@ using Alvero.Trader.Shared.Chart;
 namespace Alvero.Trader.Framework.Controls
 {
     /// <summary>
-    /// Side bar listing the chart's drawing tools by category; a tool is dragged onto a chart as
-    /// a DrawToolbox payload carrying its ObjectInit.
+    /// Side bar listing the chart's drawing tools by category in a tree list, as IndicatorSideBar
+    /// lists the indicators; a tool node is dragged onto a chart and its Tag, a DrawToolbox
+    /// DragObjectClass carrying the ObjectInit, starts that drawing.
     /// </summary>
     public class DrawObjectSideBar : MenuSideBarBase
     {
-        private TreeView tvTools;
+        private TreeList tlTools;
+        private TreeListColumn treeListColumn1;
 
         public DrawObjectSideBar()
         {
-            tvTools = new TreeView();
-            tvTools.Dock = DockStyle.Fill;
-            tvTools.ItemDrag += new ItemDragEventHandler(tvTools_ItemDrag);
-            Controls.Add(tvTools);
+            tlTools = new TreeList();
+            treeListColumn1 = new TreeListColumn();
+            treeListColumn1.Caption = "Tool";
+            treeListColumn1.FieldName = "Tool";
+            treeListColumn1.Visible = true;
+            treeListColumn1.VisibleIndex = 0;
+            tlTools.Columns.Add(treeListColumn1);
+            tlTools.Dock = DockStyle.Fill;
+            tlTools.OptionsBehavior.DragNodes = true;
+            tlTools.OptionsBehavior.Editable = false;
+            tlTools.OptionsView.ShowColumns = false;
+            tlTools.OptionsView.ShowIndicator = false;
+            tlTools.BeforeDragNode += new BeforeDragNodeEventHandler(tlTools_BeforeDragNode);
+            Controls.Add(tlTools);
         }
 
         /// <summary>
@@ -27,26 +42,26 @@ namespace Alvero.Trader.Framework.Controls
         public void IniControl()
         {
             ChartManager.IniDrawTools();
-            tvTools.ImageList = ChartManager.ilDraw;
-            tvTools.BeginUpdate();
-            tvTools.Nodes.Clear();
+            tlTools.SelectImageList = ChartManager.ilDraw;
+            tlTools.BeginUnboundLoad();
+            tlTools.ClearNodes();
             foreach (ObjectCategory category in ChartManager.Categories)
             {
-                TreeNode categoryNode = tvTools.Nodes.Add(category.CategoryName);
+                TreeListNode categoryNode = tlTools.AppendNode(new object[] { category.CategoryName }, null);
                 foreach (ObjectInit objInit in category.ObjectList)
                 {
-                    TreeNode toolNode = categoryNode.Nodes.Add(objInit.Name, objInit.Name, objInit.Icon, objInit.Icon);
+                    TreeListNode toolNode = tlTools.AppendNode(new object[] { objInit.Name }, categoryNode);
                     toolNode.Tag = new DragObjectClass(DragObjectTypes.DrawToolbox, ControlTypes.DrawTool, objInit);
+                    toolNode.ImageIndex = toolNode.SelectImageIndex = ChartManager.ilDraw.Images.IndexOfKey(objInit.Icon);
                 }
             }
-            tvTools.EndUpdate();
+            tlTools.EndUnboundLoad();
         }
 
-        private void tvTools_ItemDrag(object sender, ItemDragEventArgs e)
+        void tlTools_BeforeDragNode(object sender, BeforeDragNodeEventArgs e)
         {
-            TreeNode node = e.Item as TreeNode;
-            if (node != null && node.Tag != null)
-                DoDragDrop(node.Tag, DragDropEffects.Copy);
+            // Only tool nodes carry a drag object; category nodes are not dragged.
+            if (e.Node.Tag == null) e.CanDrag = false;
         }
     }
 }

@@ -7,6 +7,8 @@ using Alvero.Serialization.Fast;
 using Alvero.Trader.Data;
 using Alvero.Trader.Data.Financial;
 using Alvero.Trader.Data.Portfolios;
+using Alvero.Trader.Framework;
+using Alvero.Trader.Framework.Controls;
 using Alvero.Trader.Managers;
 using Alvero.Trader.Shared;
 using Alvero.Trader.Shared.Chart;
@@ -14,6 +16,7 @@ using Alvero.Trader.UserControls.EasyChart;
 using Alvero.Trader.UserControls.Financials;
 using Alvero.Trader.UserControls.PortFolioManager;
 using DevExpress.XtraEditors;
+using DevExpress.XtraVerticalGrid;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using Easychart.Finance;
@@ -176,6 +179,12 @@ namespace AlveroTrader.Tests
         {
             TreeListNode node = new TreeList().AppendNode(new object[] { "" }, null);
             node.Tag = drag;
+            Drop(target, node);
+        }
+
+        /// <summary>Drops the node on the control, as a tree list's node drag does.</summary>
+        private static void Drop(Control target, TreeListNode node)
+        {
             DragEventArgs args = new DragEventArgs(new DataObject(typeof(TreeListNode).FullName, node), 0, 10, 10, DragDropEffects.Copy, DragDropEffects.Copy);
             foreach (string handler in new[] { "OnDragEnter", "OnDragDrop" })
                 typeof(Control).GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(target, new object[] { args });
@@ -264,6 +273,88 @@ namespace AlveroTrader.Tests
                 feed.Server.Process(symbol + ",101,103,102,5");
                 Pump(() => chart.Chart.DataProvider["CLOSE"].LastOrDefault() == 102);
                 Assert.True(chart.Chart.DataProvider["HIGH"].Last() >= 102);
+            }
+        }
+        // A chart page the ribbon button opens on the main window, with the symbol's daily bars loaded.
+        private static ChartWinControl ChartPage(Main main, string button, string symbol)
+        {
+            MainPagesLayoutsTests.Click(main, button);
+            UserChartControl control = MainPagesLayoutsTests.Controls(main).OfType<UserChartControl>().Last();
+            ChartWinControl chart = Find<ChartWinControl>(control).Single();
+            Drop(chart, new DragObjectClass(DragObjectTypes.Symbol, ControlTypes.Chart, new Instrument { Symbol = symbol }));
+            return chart;
+        }
+
+        private static string DailyBar()
+        {
+            string symbol = NewSymbol("B");
+            DateTime day = DateTime.Today.AddDays(-1);
+            BarTickManager.Database.SaveDailyBar(day, symbol, new Daily { Date = day, Open = 10, High = 20, Low = 10, Close = 15, Volume = 100 });
+            return symbol;
+        }
+
+        [Fact]
+        public void LiveDataChartFromTheRibbonLoadsTheTradesOfADroppedSymbol()
+        {
+            string symbol = feed.Subscribe(NewSymbol("I"));
+            feed.Server.Process(symbol + ",99,101,100,5");
+            Pump(() => BarTickManager.GetTradesToday(symbol).Count == 1);
+            Main main = MainPagesLayoutsTests.NewMain();
+            try
+            {
+                ChartWinControl chart = ChartPage(main, "bbiTickChart_ItemClick", symbol);
+                Assert.Equal(symbol, chart.Symbol);
+                Assert.Equal(100, chart.Chart.DataProvider["CLOSE"].Last());
+            }
+            finally
+            {
+                MainPagesLayoutsTests.Dispose(main);
+            }
+        }
+
+        [Fact]
+        public void DrawToolDraggedFromTheSideBarOntoAChartAddsTheDrawing()
+        {
+            Main main = MainPagesLayoutsTests.NewMain();
+            try
+            {
+                DrawObjectSideBar sideBar = MainPagesLayoutsTests.Get<DrawObjectSideBar>(main, "sbDrawTools");
+                sideBar.IniControl();
+                ChartWinControl chart = ChartPage(main, "bbiChartCntrl_ItemClick", DailyBar());
+                TreeListNode tool = Find<TreeList>(sideBar).Single().Nodes.Cast<TreeListNode>().SelectMany(c => c.Nodes.Cast<TreeListNode>())
+                    .Single(n => ((ObjectInit)((DragObjectClass)n.Tag).DragObject).Name == "Horizontal Line");
+                Drop(chart, tool);
+                Mouse(chart, "OnMouseDown", 100);
+                Mouse(chart, "OnMouseUp", 100);
+                Assert.Equal("Horizontal Line", ((BaseObject)chart.ChartObjectsMenu.DropDownItems.Cast<ToolStripItem>().Single().Tag).Name);
+            }
+            finally
+            {
+                MainPagesLayoutsTests.Dispose(main);
+            }
+        }
+
+        [Fact]
+        public void DrawingChosenFromTheChartObjectsMenuIsShownInThePropertiesGrid()
+        {
+            Main main = MainPagesLayoutsTests.NewMain();
+            PropertyGridControl grid = ChartManager.ChartPropertyGrid;
+            // The main window's Properties panel, handed to ChartManager as the main window's start does.
+            ChartManager.ChartPropertyGrid = MainPagesLayoutsTests.Get<DevExpress.DXperience.Demos.XtraPropertyGrid>(main, "pgProperties").PropertyGrid;
+            try
+            {
+                ChartWinControl chart = ChartPage(main, "bbiChartCntrl_ItemClick", DailyBar());
+                chart.DrawMenu.DropDownItems.Cast<ToolStripMenuItem>().SelectMany(c => c.DropDownItems.Cast<ToolStripItem>()).First(i => i.Text == "Line").PerformClick();
+                Mouse(chart, "OnMouseDown", 100);
+                Mouse(chart, "OnMouseUp", 100);
+                ToolStripItem drawing = chart.ChartObjectsMenu.DropDownItems.Cast<ToolStripItem>().Single();
+                drawing.PerformClick();
+                Assert.Same(drawing.Tag, ChartManager.ChartPropertyGrid.SelectedObject);
+            }
+            finally
+            {
+                ChartManager.ChartPropertyGrid = grid;
+                MainPagesLayoutsTests.Dispose(main);
             }
         }
     }

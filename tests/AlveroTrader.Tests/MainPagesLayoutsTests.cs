@@ -29,7 +29,7 @@ namespace AlveroTrader.Tests
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
         // The unstarted Main with the fields its constructor would have set.
-        private static Main NewMain()
+        internal static Main NewMain()
         {
             Main main = FrameworkStartTests.UnstartedMain(true);
             Set(main, "htControlIDs", new Hashtable());
@@ -46,7 +46,7 @@ namespace AlveroTrader.Tests
             typeof(Main).GetField(field, Any).SetValue(target, value);
         }
 
-        private static T Get<T>(Main main, string field)
+        internal static T Get<T>(Main main, string field)
         {
             return (T)typeof(Main).GetField(field, Any).GetValue(main);
         }
@@ -61,16 +61,21 @@ namespace AlveroTrader.Tests
             Call(main, handler, null, null);
         }
 
-        // The classes of the user controls the main window's dock pages hold, in panel order.
+        // The user controls the main window's dock pages hold, in panel order.
+        internal static List<UserControlBase> Controls(Main main)
+        {
+            return Get<DockManager>(main, "dockManagerMain").Panels.SelectMany(p => p.Controls.OfType<UserControlBase>()).ToList();
+        }
+
+        // The classes of those controls.
         private static List<Type> Pages(Main main)
         {
-            return Get<DockManager>(main, "dockManagerMain").Panels
-                .SelectMany(p => p.Controls.OfType<UserControlBase>()).Select(c => c.GetType()).ToList();
+            return Controls(main).Select(c => c.GetType()).ToList();
         }
 
         // Disposes the main window and takes its controls' handlers off the managers' static
         // events and the providers' events, so later tests do not reach them.
-        private static void Dispose(Main main)
+        internal static void Dispose(Main main)
         {
             FrameworkStartTests.Detach(main, typeof(UserControlManager));
             var controls = new HashSet<object>();

@@ -21,8 +21,9 @@ namespace Easychart.Finance.Objects
         public ObjectInit ObjectType;
         public string Name = "";
         public ObjectPoint[] ControlPoints = new ObjectPoint[2];
-        public Color LineColor = Color.Black;
-        public float LineWidth = 1;
+        /// <summary>The line's colour and width, shown and changed in the chart's property grid.</summary>
+        public Color LineColor { get; set; } = Color.Black;
+        public float LineWidth { get; set; } = 1;
 
         /// <summary>Draws the object through its control points, given in pixels, inside the chart area.</summary>
         public abstract void Draw(Graphics g, Pen pen, PointF[] points, RectangleF area);

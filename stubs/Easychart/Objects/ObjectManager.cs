@@ -1,4 +1,4 @@
-// Stands in for Easychart.Finance.Objects.ObjectManager: here the process-wide list of drawing tools by category.
+// Stands in for Easychart.Finance.Objects.ObjectManager: the drawings of a chart, shown in the property grid when selected, and the process-wide list of drawing tools by category.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -8,6 +8,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using DevExpress.XtraVerticalGrid;
 using Easychart.Finance.Win;
 
 namespace Easychart.Finance.Objects
@@ -16,30 +17,44 @@ namespace Easychart.Finance.Objects
 
     /// <summary>
     /// The drawings of one chart: draws them over it, creates the active tool's object on a click,
-    /// drags an object by its first point, and reads and writes them (with the chart's indicators
-    /// and pane sizes) as XML.
+    /// drags an object by its first point, shows the selected one in the property grid, and reads
+    /// and writes them (with the chart's indicators and pane sizes) as XML.
     /// </summary>
     public class ObjectManager
     {
         private readonly ChartWinControl chart;
+        private readonly PropertyGridControl propertyGrid;
         private readonly List<BaseObject> objects = new List<BaseObject>();
         private ObjectInit drawTool;
-        private BaseObject creating, dragging;
+        private BaseObject creating, dragging, selectedObject;
 
         public event ObjectEventHandler AfterCreateStart;
         public event ObjectEventHandler StartDrag;
         public event ObjectEventHandler StopDrag;
 
-        public BaseObject SelectedObject;
+        /// <summary>The selected drawing; the property grid shows it, and a change there redraws it.</summary>
+        public BaseObject SelectedObject
+        {
+            get { return selectedObject; }
+            set
+            {
+                selectedObject = value;
+                if (propertyGrid != null)
+                    propertyGrid.SelectedObject = value;
+            }
+        }
         /// <summary>When set, labels are typed on the chart rather than asked for.</summary>
         public bool InPlaceTextEdit;
         /// <summary>The indicators and pane sizes the last ReadXml found.</summary>
         public string Indicators = "";
         public string AreaPercent = "";
 
-        public ObjectManager(ChartWinControl chart, object propertyGrid, object objectGrid)
+        public ObjectManager(ChartWinControl chart, PropertyGridControl propertyGrid, object objectGrid)
         {
             this.chart = chart;
+            this.propertyGrid = propertyGrid;
+            if (propertyGrid != null)
+                propertyGrid.PropertyValueChanged += OnPropertyValueChanged;
             chart.Paint += OnPaint;
             chart.MouseDown += OnMouseDown;
             chart.MouseMove += OnMouseMove;
@@ -78,6 +93,13 @@ namespace Easychart.Finance.Objects
             chart.MouseDown -= OnMouseDown;
             chart.MouseMove -= OnMouseMove;
             chart.MouseUp -= OnMouseUp;
+            if (propertyGrid != null)
+                propertyGrid.PropertyValueChanged -= OnPropertyValueChanged;
+        }
+
+        private void OnPropertyValueChanged(object sender, PropertyValueChangedEventArgs e)
+        {
+            Invalidate();
         }
 
         public void Invalidate()
@@ -102,8 +124,15 @@ namespace Easychart.Finance.Objects
         private void OnPaint(object sender, PaintEventArgs e)
         {
             foreach (BaseObject o in objects.ToArray())
-                using (Pen pen = new Pen(o == SelectedObject ? Color.Red : o.LineColor, o.LineWidth))
-                    o.Draw(e.Graphics, pen, o.ControlPoints.Select(chart.ToPixel).ToArray(), chart.MainArea);
+                using (Pen pen = new Pen(o.LineColor, o.LineWidth))
+                {
+                    PointF[] points = o.ControlPoints.Select(chart.ToPixel).ToArray();
+                    o.Draw(e.Graphics, pen, points, chart.MainArea);
+                    // The selected drawing shows a small square on each of its points.
+                    if (o == selectedObject)
+                        foreach (PointF p in points)
+                            e.Graphics.DrawRectangle(Pens.Red, p.X - 3, p.Y - 3, 6, 6);
+                }
         }
 
         /// <summary>With a tool active a click starts its object; else a click on an object's first point (within 5 pixels up or down) starts a drag.</summary>
