@@ -712,7 +712,7 @@ namespace Alvero.Trader.Framework
             {
                 // Only equity, index and company-index quotes reach the DDE queue; other asset
                 // classes are dropped.
-                if ((quote.Instrument.AssetClass == AssetClass.Equity || quote.Instrument.AssetClass == AssetClass.Index) || quote.Instrument.AssetClass == AssetClass.CompanyIndex)
+                if ((quote.Instrument.AssetClass == AssetClass.Stock || quote.Instrument.AssetClass == AssetClass.Index) || quote.Instrument.AssetClass == AssetClass.CompanyIndex)
                 {
                     quotes.Enqueue(quote);
                 }
@@ -745,7 +745,7 @@ namespace Alvero.Trader.Framework
                 FullQuote quote = e.FullQuote;
 
                 // Same asset-class filter as OnQuote. Both feed one queue under the same lock.
-                if ((quote.Instrument.AssetClass == AssetClass.Equity || quote.Instrument.AssetClass == AssetClass.Index) || quote.Instrument.AssetClass == AssetClass.CompanyIndex)
+                if ((quote.Instrument.AssetClass == AssetClass.Stock || quote.Instrument.AssetClass == AssetClass.Index) || quote.Instrument.AssetClass == AssetClass.CompanyIndex)
                 {
                     quotes.Enqueue(quote);
                 }

@@ -910,7 +910,7 @@ client = null;
 					{
 						return SubscribeGroup.Index;
 					}
-				case AssetClass.EquityCash:
+				case AssetClass.Stock:
 					{
 						return SubscribeGroup.Equities;
 					}
@@ -928,7 +928,7 @@ client = null;
 					{
 						return SubscribeGroup.IndexOptions;
 					}
-				case AssetClass.EquityOption:
+				case AssetClass.Option:
 					{
 						return SubscribeGroup.EquityOptions;
 					}
@@ -2643,10 +2643,10 @@ else
 				inst.DisplayFormat = contract.RateFormat;
 				inst.Exchange = exchange;
 				inst.ExpiryDate = contract.SettlementDate;
-				// Contracts start as Index, and only FUTURE types become IndexFuture.
+				// Contracts start as Index, and only FUTURE types become Future.
 				if (contract.FutureType == ContractTypes.FUTURE)
 				{
-					inst.AssetClass = AssetClass.IndexFuture;
+					inst.AssetClass = AssetClass.Future;
 				}
 				if (exchange == Exchange.SYVIRIX)
 				{
@@ -2654,7 +2654,7 @@ else
 				}
 				else if (exchange == Exchange.ALMELIO)
 				{
-					inst.AssetSubClass = AssetSubClass.RealWorld;
+					inst.AssetSubClass = AssetSubClass.Agricultural;
 				}
 				else if (exchange == Exchange.CFX)
 				{
@@ -2717,7 +2717,7 @@ else
 			FutureInstrument baseinst = null;
 
 			// Options and other contracts both look up the underlying name first.
-			if ((inst.AssetClass == AssetClass.EquityOption) || (inst.AssetClass == AssetClass.IndexOption))
+			if ((inst.AssetClass == AssetClass.Option) || (inst.AssetClass == AssetClass.IndexOption))
 			{
 				if (instruments.ContainsKey(depth.UnderlyingName))
 				{
@@ -2749,7 +2749,7 @@ else
 			{
 				inst.ContractSize = baseinst.ContractSize;
 				inst.OptionType = OptionType.NONE;
-				if ((inst.AssetClass == AssetClass.EquityOption) || (inst.AssetClass == AssetClass.IndexOption))
+				if ((inst.AssetClass == AssetClass.Option) || (inst.AssetClass == AssetClass.IndexOption))
 				{
 					inst.OptionType = OptionType.CALL;
 					// A symbol ending in "P" is a put. Every other option is a call.
@@ -2776,7 +2776,7 @@ else
 						inst.StrikePrice = depth.Strike;
 					}
 				}
-				if (inst.AssetClass == AssetClass.EquityOption)
+				if (inst.AssetClass == AssetClass.Option)
 				{
 					// Equity options on individual futures are shown with two decimal places.
 					if (baseinst.AssetSubClass == AssetSubClass.IndividualFuture)
@@ -2834,7 +2834,7 @@ else
 			}
 			else
 			{
-				inst.AssetClass = AssetClass.DeliverableFX;
+				inst.AssetClass = AssetClass.Forex;
 				inst.ExpiryDate = DateTime.MaxValue;
 				inst.Description = depth.Name + " Spot Price";
 				inst.AssetSubClass = AssetSubClass.CFD;
@@ -2894,7 +2894,7 @@ else
 				case ContractTypes.EQUITYOPTION:
 				case ContractTypes.EQUITYOPTIONC:
 					{
-						return AssetClass.EquityOption;
+						return AssetClass.Option;
 					}
 				case ContractTypes.CALLSTRIP:
 					{
@@ -2910,19 +2910,19 @@ else
 			return AssetClass.Index;
 		}
 		/// <summary>
-		/// Default tick sizes: 0.2 for RealWorld, 1.0 for deliverable and FX, 0.01 for individual
+		/// Default tick sizes: 0.2 for Agricultural, 1.0 for deliverable and Currency, 0.01 for individual
 		/// futures and volatility, 1 for everything else.
 		/// </summary>
 		private double GetTickSize(Alvero.Trader.Data.AssetSubClass subclass)
 		{
 			switch (subclass)
 			{
-				case AssetSubClass.RealWorld:
+				case AssetSubClass.Agricultural:
 					{
 						return 0.2;
 					}
 				case AssetSubClass.DeliverableFuture:
-				case AssetSubClass.FX:
+				case AssetSubClass.Currency:
 					{
 						return 1.0;
 					}
@@ -2964,7 +2964,7 @@ else
 						// least two characters.
 						if (group.Substring(0, 2) == "CD")
 						{
-							return AssetSubClass.FX;
+							return AssetSubClass.Currency;
 						}
 						string sub = group.Substring(group.Length - 1, 1);
 						if ((sub == "Q") || (sub == "F") || (sub == "N"))
@@ -3143,7 +3143,7 @@ else
 					supportedAssetClasses = new List<AssetClass>();
 					supportedAssetClasses.Add(AssetClass.Index);
 					supportedAssetClasses.Add(AssetClass.IndexOption);
-					supportedAssetClasses.Add(AssetClass.EquityOption);
+					supportedAssetClasses.Add(AssetClass.Option);
 					supportedAssetClasses.Add(AssetClass.ContractForDifference);
 					supportedAssetClasses.Add(AssetClass.EquityFuture);
 				}
@@ -3166,12 +3166,12 @@ else
 					supportedAssetSubClasses = new List<AssetSubClass>();
 					if (exchange == Exchange.ALMELIO)
 					{
-						supportedAssetSubClasses.Add(AssetSubClass.RealWorld);
+						supportedAssetSubClasses.Add(AssetSubClass.Agricultural);
 					}
 					else if (exchange == Exchange.SYVIRIX)
 					{
 			supportedAssetSubClasses.Add(AssetSubClass.InterestRate);
-			supportedAssetSubClasses.Add(AssetSubClass.FX);
+			supportedAssetSubClasses.Add(AssetSubClass.Currency);
 			supportedAssetSubClasses.Add(AssetSubClass.Stink);
 								supportedAssetSubClasses.Add(AssetSubClass.Volatility);
 					supportedAssetSubClasses.Add(AssetSubClass.DeliverableFuture);

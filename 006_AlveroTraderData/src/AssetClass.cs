@@ -27,17 +27,8 @@ namespace Alvero.Trader.Data
         OPTION_ON_EQUITY_INDEX_DIVIDEND,
         INITIAL_PUBLIC_OFFERING,
         TRADER,
-        Equity = Stock,
-        FUTURE = Future,
-        OPTION_ON_FUTURE = FuturesOption,
         ContractForDifference = TRADER + 1,
-        IndexFuture = Future,
-        EquityCash = Stock,
         IndexOption = OPTION_ON_EQUITY_INDEX,
-        EquityOption = Option,
-        DeliverableFX = Forex,
-        FunD = UnitTrust,
-        FixedIncome = Bond,
         CompanyIndex = ContractForDifference + 1
     }
 }

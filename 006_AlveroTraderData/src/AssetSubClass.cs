@@ -9,7 +9,7 @@ namespace Alvero.Trader.Data
     {
         None, Stock, Index, Bond, Agricultural, CanDo, Dividend, Commodity, Currency, InterestRate, Future, SingleStockFuture, IndexFuture,
         DeliverableFuture, Volatility, CFD, Stink,
-        IndividualFuture = SingleStockFuture, RealWorld = Agricultural, FX = Currency,
+        IndividualFuture = SingleStockFuture,
         MiniIndex = Stink + 1, Warrant
     }
 }

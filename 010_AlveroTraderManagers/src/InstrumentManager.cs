@@ -289,7 +289,7 @@ namespace Alvero.Trader.Managers
 		{
 			foreach (Instrument instrument in instruments.Values)
 			{
-				if (instrument.AssetClass == AssetClass.OPTION_ON_FUTURE)
+				if (instrument.AssetClass == AssetClass.FuturesOption)
 				{
 					if (instrument.Underlying != null)
 					{
@@ -682,7 +682,7 @@ namespace Alvero.Trader.Managers
 			switch (instrument.AssetClass)
 			{
 				case AssetClass.Option:
-				case AssetClass.OPTION_ON_FUTURE:
+				case AssetClass.FuturesOption:
 				case AssetClass.OPTION_ON_EQUITY_INDEX:
 				case AssetClass.OPTION_ON_EQUITY_INDEX_DIVIDEND:
 					return false;
@@ -749,7 +749,7 @@ namespace Alvero.Trader.Managers
 			{
 				if(instrument is FutureInstrument)
 				{
-					if(instrument.AssetClass == AssetClass.FUTURE)
+					if(instrument.AssetClass == AssetClass.Future)
 					{
 						if(instrument.AssetSubClass == AssetSubClass.SingleStockFuture || instrument.AssetSubClass == AssetSubClass.IndexFuture)
 						{

@@ -1444,7 +1444,7 @@ namespace Alvero.Trader.Managers
             Instrument instr = InstrumentManager.GetInstrument(symbol);
             if (instr != null)
             {
-                if (instr.AssetClass == AssetClass.Equity || instr.AssetClass == AssetClass.Future)
+                if (instr.AssetClass == AssetClass.Stock || instr.AssetClass == AssetClass.Future)
                 {
                     return true;
                 }

@@ -180,13 +180,13 @@ namespace Alvero.Trader.UserControls.PortFolioManager
                             // here keep the combo value.
                             switch (ins.AssetClass)
                             {
-                                case (AssetClass.Equity):
+                                case (AssetClass.Stock):
                                     pt.InstrumentType = InstrumentTypes.Stock;
                                     break;
-                                case (AssetClass.FunD):
+                                case (AssetClass.UnitTrust):
                                     pt.InstrumentType = InstrumentTypes.Fund;
                                     break;
-                                case (AssetClass.FixedIncome):
+                                case (AssetClass.Bond):
                                     pt.InstrumentType = InstrumentTypes.Bond;
                                     break;
                             }                            

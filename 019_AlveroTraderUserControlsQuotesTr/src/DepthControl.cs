@@ -53,6 +53,14 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             set { title = value; }
         }
 
+        /// <summary>
+        /// Shows "Depth Viewer : symbol" as the host's caption once a symbol is set.
+        /// </summary>
+        public override void ChangeTitle()
+        {
+            FireActionRequestEvent(ControlActions.ChangeTitle, title);
+        }
+
         public override void IniUserControl()
         {
             base.IniUserControl();
@@ -91,6 +99,15 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         public override void UpdateInstrument(Instrument instrument)
         {
             SetSymbol(instrument.Symbol);
+        }
+
+        /// <summary>
+        /// A drag carrying an instrument (Show Depth on a quote grid's row) shows its depth.
+        /// </summary>
+        public override void LoadData(DragObjectClass dragObject)
+        {
+            if (dragObject != null && dragObject.DragObject is Instrument)
+                UpdateInstrument((Instrument)dragObject.DragObject);
         }
 
         bool MatchQuote(string topic)

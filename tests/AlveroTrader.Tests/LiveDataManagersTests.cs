@@ -201,7 +201,7 @@ namespace AlveroTrader.Tests
             string symbol = "MAR27 " + sector;
             TestExchange exchange = new TestExchange(106);
             InstrumentManager.AddProvider(exchange);
-            exchange.Define(new FutureInstrument { Symbol = symbol, Name = "Bar test", Exchange = Exchange.SYVIRIX_EQUITY_DERIVATIVES, AssetClass = AssetClass.FUTURE, AssetSubClass = AssetSubClass.IndexFuture, SectorCode = sector, ExpiryDate = DateTime.Today.AddMonths(2) });
+            exchange.Define(new FutureInstrument { Symbol = symbol, Name = "Bar test", Exchange = Exchange.SYVIRIX_EQUITY_DERIVATIVES, AssetClass = AssetClass.Future, AssetSubClass = AssetSubClass.IndexFuture, SectorCode = sector, ExpiryDate = DateTime.Today.AddMonths(2) });
             Wait(() => BarTickManager.IsNearContract(symbol));
             AlertsManager.AlertsTable.Update(new Alert("Bar alert", symbol, "Test", (int)AlertCondition.Under, 0, 60));
 

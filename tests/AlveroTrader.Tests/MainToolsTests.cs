@@ -128,7 +128,7 @@ namespace AlveroTrader.Tests
 
                 FullQuote quote = new FullQuote();
                 quote.Instrument.Symbol = "SOL-1";
-                quote.Instrument.AssetClass = AssetClass.Equity;
+                quote.Instrument.AssetClass = AssetClass.Stock;
                 quote.LastTrade = new Trade(new DateTime(2026, 12, 13, 10, 15, 0), 410.5, 300);
                 managers.Publish(quote.Instrument.Symbol, quote);
                 QuotesTradingTests.Pump(() => { lock (advised) return advised.Count > 0; });

@@ -119,7 +119,7 @@ namespace AlveroTrader.Tests
             Instrument share = new Instrument { Symbol = "AGL", Name = "Anglo", Exchange = Exchange.ALMELIO, AssetClass = AssetClass.Stock, SectorCode = "MINING" };
             // A sector of its own, so that no other test's contract is the near one already.
             string sector = "S" + Guid.NewGuid().ToString("N").Substring(0, 5).ToUpper();
-            FutureInstrument future = new FutureInstrument { Symbol = sector + "-DEC", Name = "Top 40 Dec", Exchange = Exchange.SYVIRIX_EQUITY_DERIVATIVES, AssetClass = AssetClass.FUTURE, AssetSubClass = AssetSubClass.IndexFuture, SectorCode = sector, ExpiryDate = DateTime.Today.AddMonths(1) };
+            FutureInstrument future = new FutureInstrument { Symbol = sector + "-DEC", Name = "Top 40 Dec", Exchange = Exchange.SYVIRIX_EQUITY_DERIVATIVES, AssetClass = AssetClass.Future, AssetSubClass = AssetSubClass.IndexFuture, SectorCode = sector, ExpiryDate = DateTime.Today.AddMonths(1) };
             exchange.Define(share, future);
             Wait(() => BarTickManager.IsNearContract(future.Symbol));
 

@@ -9,6 +9,7 @@ using Alvero.Providers;
 using Alvero.Telnedor.Provider.Current;
 using Alvero.Trader.Data;
 using Alvero.Trader.Data.WatchList;
+using Alvero.Trader.Framework;
 using Alvero.Trader.Managers;
 using Alvero.Trader.Shared;
 using Alvero.Trader.UserControls.QuotesTrading;
@@ -128,10 +129,10 @@ namespace AlveroTrader.Tests
             return prefix + Guid.NewGuid().ToString("N").Substring(0, 5).ToUpper();
         }
 
-        private string QuotedFuture(string prefix, AssetSubClass subclass)
+        private string QuotedFuture(string prefix, AssetSubClass subclass, AssetClass assetClass = AssetClass.Future)
         {
             string symbol = NewSymbol(prefix) + " IDX";
-            link.Define(new FutureInstrument { Symbol = symbol, Name = "Future " + symbol, Exchange = Exchange.ALMELIO, SectorCode = "TEST", AssetClass = AssetClass.Future, AssetSubClass = subclass, StrikeInterval = 100, ContractSize = 10, ExpiryDate = DateTime.Today.AddDays(90) });
+            link.Define(new FutureInstrument { Symbol = symbol, Name = "Future " + symbol, Exchange = Exchange.ALMELIO, SectorCode = "TEST", AssetClass = assetClass, AssetSubClass = subclass, StrikeInterval = 100, ContractSize = 10, ExpiryDate = DateTime.Today.AddDays(90) });
             Pump(() => InstrumentManager.GetInstrument(symbol) != null);
             feed.Subscribe(symbol);
             feed.Server.Process(symbol + ",1000,1002,1001,5");
@@ -265,6 +266,55 @@ namespace AlveroTrader.Tests
                 Named<SimpleButton>(control, "btnSell").PerformClick();
                 Assert.Contains("The order quantity can not be 0 or less!", boxes.Texts);
                 Assert.DoesNotContain(link.Sent, o => o.Symbol == symbol);
+            }
+        }
+        // The symbols of the rows a grid shows.
+        private static IEnumerable<string> Symbols(DataGridView grid)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Select(c => Convert.ToString(c.Value));
+        }
+
+        [Fact]
+        public void GlobalFuturesListACurrencyFutureAndGlobalOptionsAFuturesOption()
+        {
+            string future = QuotedFuture("G", AssetSubClass.Currency);
+            string option = QuotedFuture("P", AssetSubClass.Currency, AssetClass.FuturesOption);
+            Main main = MainPagesLayoutsTests.NewMain();
+            try
+            {
+                foreach (var (button, symbol) in new[] { ("bbiFutures_ItemClick", future), ("bbiFuturesOptions_ItemClick", option) })
+                {
+                    MainPagesLayoutsTests.Click(main, button);
+                    DataGridView grid = Find<DataGridView>(MainPagesLayoutsTests.Controls(main).Last()).Single();
+                    Pump(() => Symbols(grid).Contains(symbol), symbol);
+                }
+            }
+            finally
+            {
+                MainPagesLayoutsTests.Dispose(main);
+            }
+        }
+
+        [Fact]
+        public void ShowDepthOpensTheDepthViewerOnTheSymbolsDepth()
+        {
+            string symbol = feed.Subscribe(NewSymbol("D"));
+            feed.Server.Process(symbol + ",250,251,250.5,7");
+            Pump(() => BarTickManager.GetLatestFullQuote(symbol).Quote.Bid == 250);
+            Main main = MainPagesLayoutsTests.NewMain();
+            UserControlManager.CreateNewControl += (EventHandler<DragObjectClass>)Delegate.CreateDelegate(typeof(EventHandler<DragObjectClass>), main, "UserControlManager_CreateNewControl");
+            try
+            {
+                // What the quote grid's Show Depth asks for.
+                UserControlManager.AddControl(new DragObjectClass(DragObjectTypes.Instrument, ControlTypes.MarketDepth, new Instrument { Symbol = symbol }) { Category = "float" });
+                DepthControl depth = (DepthControl)MainPagesLayoutsTests.Controls(main).Last();
+                Assert.Equal("Depth Viewer : " + symbol, depth.Title);
+                DataGridView grid = Find<DataGridView>(depth).Single();
+                Pump(() => Symbols(grid).Contains("250") && Symbols(grid).Contains("251"));
+            }
+            finally
+            {
+                MainPagesLayoutsTests.Dispose(main);
             }
         }
     }
