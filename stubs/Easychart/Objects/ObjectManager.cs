@@ -41,6 +41,7 @@ namespace Easychart.Finance.Objects
                 selectedObject = value;
                 if (propertyGrid != null)
                     propertyGrid.SelectedObject = value;
+                Invalidate();
             }
         }
         /// <summary>When set, labels are typed on the chart rather than asked for.</summary>
