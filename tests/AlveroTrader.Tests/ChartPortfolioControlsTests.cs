@@ -83,7 +83,7 @@ namespace AlveroTrader.Tests
             }
         }
 
-        private static IEnumerable<string> Cells(DataGridView grid)
+        internal static IEnumerable<string> Cells(DataGridView grid)
         {
             return grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Select(c => Convert.ToString(c.FormattedValue));
         }

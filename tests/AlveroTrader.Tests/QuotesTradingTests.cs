@@ -268,12 +268,6 @@ namespace AlveroTrader.Tests
                 Assert.DoesNotContain(link.Sent, o => o.Symbol == symbol);
             }
         }
-        // The symbols of the rows a grid shows.
-        private static IEnumerable<string> Symbols(DataGridView grid)
-        {
-            return grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Select(c => Convert.ToString(c.Value));
-        }
-
         [Fact]
         public void GlobalFuturesListACurrencyFutureAndGlobalOptionsAFuturesOption()
         {
@@ -286,7 +280,7 @@ namespace AlveroTrader.Tests
                 {
                     MainPagesLayoutsTests.Click(main, button);
                     DataGridView grid = Find<DataGridView>(MainPagesLayoutsTests.Controls(main).Last()).Single();
-                    Pump(() => Symbols(grid).Contains(symbol), symbol);
+                    Pump(() => ChartPortfolioControlsTests.Cells(grid).Contains(symbol), symbol);
                 }
             }
             finally
@@ -310,7 +304,7 @@ namespace AlveroTrader.Tests
                 DepthControl depth = (DepthControl)MainPagesLayoutsTests.Controls(main).Last();
                 Assert.Equal("Depth Viewer : " + symbol, depth.Title);
                 DataGridView grid = Find<DataGridView>(depth).Single();
-                Pump(() => Symbols(grid).Contains("250") && Symbols(grid).Contains("251"));
+                Pump(() => ChartPortfolioControlsTests.Cells(grid).Contains("250") && ChartPortfolioControlsTests.Cells(grid).Contains("251"));
             }
             finally
             {
