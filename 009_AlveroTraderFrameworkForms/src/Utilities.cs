@@ -483,14 +483,14 @@ namespace Alvero.Trader.Framework.Forms
         /// </summary>
         private static void CheckPersonalDirs()
         {
-            if (!Directory.Exists(Application.StartupPath + "\\Custom\\"))
+            if (!Directory.Exists(Application.StartupPath + "\\custom\\"))
             {
-                Directory.CreateDirectory(Application.StartupPath + "\\Custom\\");
+                Directory.CreateDirectory(Application.StartupPath + "\\custom\\");
             }
 
-            if (!Directory.Exists(Application.StartupPath + "\\Chart\\"))
+            if (!Directory.Exists(Application.StartupPath + "\\chart\\"))
             {
-                Directory.CreateDirectory(Application.StartupPath + "\\Chart\\");
+                Directory.CreateDirectory(Application.StartupPath + "\\chart\\");
             }
 
             if (!Directory.Exists(Application.StartupPath + "\\layouts\\"))
@@ -498,25 +498,25 @@ namespace Alvero.Trader.Framework.Forms
                 Directory.CreateDirectory(Application.StartupPath + "\\layouts\\");
             }
 
-            if (!Directory.Exists(Application.StartupPath + "\\Data\\Personal\\"))
+            if (!Directory.Exists(Application.StartupPath + "\\data\\Personal\\"))
             {
-                Directory.CreateDirectory(Application.StartupPath + "\\Data\\Personal\\");
+                Directory.CreateDirectory(Application.StartupPath + "\\data\\Personal\\");
             }
         }
 
         /// <summary>
-        /// Each folder is copied into the archive under its own name, so Data\Personal is stored as
-        /// "Personal\", not "Data\Personal\".
+        /// Each folder is copied into the archive under its own name, so data\Personal is stored as
+        /// "Personal\", not "data\Personal\".
         /// </summary>
         private static void BackupPersonalData(string filename)
         {
             ProgressMessage("Backup Started");
             CheckPersonalDirs();
 
-            string[] onlyDirs = new string[] { "\\Custom\\" ,
-                                               "\\Chart\\" ,
+            string[] onlyDirs = new string[] { "\\custom\\" ,
+                                               "\\chart\\" ,
                                                "\\layouts\\" ,
-                                               "\\Data\\Personal\\" 
+                                               "\\data\\Personal\\" 
                                              };
                                              
             Wait(true);
@@ -541,7 +541,7 @@ namespace Alvero.Trader.Framework.Forms
 
             // Explorer's thumbnail cache is copied along with Chart and is taken out of the
             // archive afterwards.
-            string[] removeExt = new string[] { "\\Chart\\images\\Thumbs.db" };
+            string[] removeExt = new string[] { "\\chart\\images\\Thumbs.db" };
             QuickZip.Remove(filename, removeExt);
 
             ProgressMessage("Opening Databases");
@@ -584,8 +584,8 @@ namespace Alvero.Trader.Framework.Forms
 
             CheckPersonalDirs();
 
-            string[] onlyDirs = new string[] { "\\Custom\\",
-                                               "\\Chart\\",
+            string[] onlyDirs = new string[] { "\\custom\\",
+                                               "\\chart\\",
                                                "\\layouts\\"
                                              };
 
@@ -596,11 +596,11 @@ namespace Alvero.Trader.Framework.Forms
                 QuickZip.Unzip(filename, newpath, true, true, true, onlyDir);
             }            
 
-            newpath = Application.StartupPath + "\\Data\\";
+            newpath = Application.StartupPath + "\\data\\";
             onlyDirs = new string[] { "\\Personal\\" };
             ProgressMessage("Restore in Progress, Restoring directory: " + onlyDirs[0]);
-            // Personal was stored at the archive root, so it is extracted into Data to land back
-            // in Data\Personal.
+            // Personal was stored at the archive root, so it is extracted into data to land back
+            // in data\Personal.
             QuickZip.Unzip(filename, newpath, true, true, true, onlyDirs);
 
             ProgressMessage("Opening Databases");

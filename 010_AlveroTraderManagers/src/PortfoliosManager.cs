@@ -97,7 +97,10 @@ namespace Alvero.Trader.Managers
         public static void Open()
         {
             dbPortfolio.Open(dBSettings.PortfoliodB);
-            
+            // Close stopped the quote bus and the update handler: they start again with the database.
+            quoteBus = BarTickManager.QuoteBusFactory.CreatePooledAndStart();
+            quoteBus.Subscribe<FullQuote>(new TopicSelector<string>(MatchQuote), OnQuote);
+            BarTickManager.UpdateFinished += new EventHandler<UpdateEventArgs>(BarTickManager_UpdateFinished);
         }
 
         /// <summary>

@@ -95,12 +95,14 @@ namespace Xceed.Zip
             return path.Replace('\\', '/');
         }
 
-        /// <summary>A mask with a folder part matches the entry's path, one without matches its name.</summary>
+        /// <summary>A mask with a folder part matches the entry's path, one without matches its name;
+        /// a folder (a mask ending with a separator) matches everything under it.</summary>
         private static bool Matches(string entryName, string[] masks)
         {
             foreach (string mask in masks)
             {
                 string m = Norm(mask).TrimStart('/');
+                if (m.EndsWith("/")) m += "*";
                 string subject = m.Contains("/") ? entryName : Path.GetFileName(entryName);
                 string pattern = "^" + Regex.Escape(m).Replace("\\*", ".*").Replace("\\?", ".") + "$";
                 if (Regex.IsMatch(subject, pattern, RegexOptions.IgnoreCase)) return true;

@@ -15,6 +15,7 @@ using Alvero.Trader.Shared;
 using Alvero.Trader.Shared.Chart;
 using Alvero.Provider.MarketData;
 using Alvero.Trader.Data.Common;
+using Alvero.Trader.Data.WatchList;
 using DevExpress.XtraEditors;
 using FeedServer;
 using MTOM_Library.MtomWebService;
@@ -108,6 +109,43 @@ namespace AlveroTrader.Tests
             File.Delete(backup);
             File.Delete(data + "settings.alvero");
             File.Delete(data + "AppSettings.alvero");
+        }
+
+        [Fact]
+        public void BackedUpWatchListDeletedIsBroughtBackByRestore()
+        {
+            string backup = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdzip");
+            string collectionFolder = dBSettings.DBPersonalPath;
+            // The personal stores where the program keeps them (the Managers collection keeps them in its own folder).
+            OpenPersonalStoresIn(StartupPath + "\\data\\Personal\\");
+            try
+            {
+                WatchListsManager.Save(new Watchlist("B21 Banks", "Banks", DateTime.Today));
+                Invoke("BackupPersonalData", backup);
+                WatchListsManager.DeleteWatchList(WatchListsManager.GetWatchList("B21 Banks"));
+
+                Invoke("RestorePersonalData", backup);
+
+                Watchlist restored = WatchListsManager.GetWatchList("B21 Banks");
+                Assert.NotNull(restored);
+                WatchListsManager.DeleteWatchList(restored);
+            }
+            finally
+            {
+                OpenPersonalStoresIn(collectionFolder);
+                File.Delete(backup);
+            }
+        }
+
+        private static void OpenPersonalStoresIn(string folder)
+        {
+            WatchListsManager.Close();
+            PortfoliosManager.Close();
+            AlertsManager.Close();
+            dBSettings.DBPersonalPath = folder;
+            WatchListsManager.Open();
+            PortfoliosManager.Open();
+            AlertsManager.Open();
         }
 
         /// <summary>The file-named step behind the ribbon's backup and restore, past the file dialog.</summary>
