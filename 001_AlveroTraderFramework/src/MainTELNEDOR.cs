@@ -591,7 +591,7 @@ namespace Alvero.Trader.Framework
                 }
             }
             //Telnedor MetaStock
-            if (!ProviderManager.Providers.ContainsKey(101))
+            if (!ProviderManager.Providers.ContainsKey(100 + (int)Exchange.SYVIRIX))
             {
                 TelnedorProvider MetaStockProvider = new TelnedorProvider();
                 MetaStockProvider.ServerAddress = "192.168.0.1";
@@ -608,7 +608,7 @@ namespace Alvero.Trader.Framework
                 ProviderManager.AddProvider(MetaStockProvider);
             }
             //Telnedor Equity
-            if (!ProviderManager.Providers.ContainsKey(102))
+            if (!ProviderManager.Providers.ContainsKey(100 + (int)Exchange.ALMELIO))
             {
                 TelnedorProvider EquityProvider = new TelnedorProvider();
                 EquityProvider.ServerAddress = "192.168.0.1";
@@ -624,8 +624,8 @@ namespace Alvero.Trader.Framework
                 EquityProvider.Exchange = Exchange.ALMELIO;
                 ProviderManager.AddProvider(EquityProvider);
             }
-            //Telnedor Binary
-            if (!ProviderManager.Providers.ContainsKey(104))
+            //Telnedor Binary (the provider keeps BINARY as SYVIRIX, so it has the MetaStock provider's id)
+            if (!ProviderManager.Providers.ContainsKey(100 + (int)Exchange.SYVIRIX))
             {
                 TelnedorProvider BinaryProvider = new TelnedorProvider();
                 BinaryProvider.ServerAddress = "192.168.0.1";

@@ -4,6 +4,7 @@
   using DevExpress.XtraEditors.DXErrorProvider;
   using DevExpress.XtraEditors.Repository;
   using Alvero.Providers;
+  using Alvero.Trader.Data;
   using Alvero.Trader.Managers;
   using Alvero.Trader.Shared;
 
@@ -53,25 +54,27 @@
               // Cleared on every step; tbPassword_KeyUp ticks it again once both fields hold text.
               cbUseThisProvider.Checked = false;
 
+              // A trading step's key is its provider's id, 100 + its Exchange; the SSF and YX connections
+              // are the SYVIRIX provider, which keeps any exchange but ALMELIO and CFX as SYVIRIX.
               switch (CurrentProviderCounter)
               {
                   case 1:
-                      key = 102;
+                      key = 100 + (int)Exchange.ALMELIO;
                       SetFields("Syvirix Equity Derivatives Setup (FIN)" + CurrentProviderCounter.ToString() + " of " + ProviderCount.ToString(), "FIN", "Connection for trading Index and Equity Derivative Futures");
                       break;
 
                   case 2:
-                      key = 232;
+                      key = 100 + (int)Exchange.SYVIRIX;
                       SetFields("Syvirix SSF Setup  " + CurrentProviderCounter.ToString() + " of " + ProviderCount.ToString(), "SSF", "Connection for trading Single Stock Futures");
                       break;
 
                   case 3:
-                      key = 101;
+                      key = 100 + (int)Exchange.SYVIRIX;
                       SetFields("Syvirix Agricultural Derivatives Setup  " + CurrentProviderCounter.ToString() + " of " + ProviderCount.ToString(), "AGRI", "Connection for trading  Agricultural Futures");
                       break;
 
                   case 4:
-                      key = 104;
+                      key = 100 + (int)Exchange.SYVIRIX;
                       SetFields("GardeVex Currencies Derivatives Setup  " + CurrentProviderCounter.ToString() + " of " + ProviderCount.ToString(), "YX", "Connection for trading Currency Futures");
                       break;
 

@@ -134,6 +134,24 @@ namespace AlveroTrader.Tests
         }
 
         [Fact]
+        public void FirstRunSetUpSavesTheTypedUserToTheProviderItNames()
+        {
+            string password = SingleLoginManager.LoadProviderPassword(103);
+            // Its first step names the FIN connection: the program's ALMELIO provider.
+            using (var setup = new Alvero.Trader.Framework.Forms.frmSingleConnectSetup())
+            {
+                setup.Show();
+                setup.Controls.Find("tbUsername", true).Single().Text = "fin-user";
+                setup.Controls.Find("tbPassword", true).Single().Text = "fin-pass";
+                ((SimpleButton)setup.Controls.Find("btnOk", true).Single()).PerformClick();
+            }
+            SingleLoginManager.SaveProviderPasswordAndState(103, password, false);
+
+            ProviderManager.Init();
+            Assert.Equal("fin-user", ProviderManager.GetProvider(100 + (int)Alvero.Trader.Data.Exchange.ALMELIO).UserName);
+        }
+
+        [Fact]
         public void ProviderPopupConnectsChangesThePasswordOpensSettingsAndDisconnects()
         {
             string usersFile = Path.Combine(served, "users.txt");
