@@ -54,7 +54,7 @@ namespace Alvero.Trader.Framework
             {
                 fullErrorMessage = "Unhandled Application Exeption : " + GetException(t.Exception);
                 log.Error(fullErrorMessage);
-                log.TraceException(sender.ToString(), t.Exception);
+                log.TraceException(Convert.ToString(sender), t.Exception);
 
             }
             catch

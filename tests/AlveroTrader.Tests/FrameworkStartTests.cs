@@ -12,6 +12,8 @@ using Alvero.Trader.Shared.Chart;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using NLog;
+using NLog.Config;
+using NLog.Targets;
 using Xunit;
 
 namespace AlveroTrader.Tests
@@ -31,6 +33,64 @@ namespace AlveroTrader.Tests
                 typeof(Main).GetMethod("InitializeComponent", Any).Invoke(main, null);
             }
             return main;
+        }
+
+        // Runs body in an application domain of its own, as a new process of the program: its own first
+        // control and, if given, its own app settings file. Returns what body leaves as "result".
+        internal static object InNewProgramDomain(CrossAppDomainDelegate body, string configFile = null)
+        {
+            AppDomainSetup setup = AppDomain.CurrentDomain.SetupInformation;
+            if (configFile != null)
+                setup.ConfigurationFile = configFile;
+            AppDomain domain = AppDomain.CreateDomain("program", null, setup);
+            try
+            {
+                domain.DoCallBack(body);
+                return domain.GetData("result");
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        // Program.Main's error handler on a UI error: Mono raises Application.ThreadException with a null sender.
+        [Fact]
+        public void UiErrorWithANullSenderIsLoggedAndTheProgramStaysOpen()
+        {
+            Assert.Equal(new[] { "logged", "no fatal error", "open" }, (string[])InNewProgramDomain(UiErrorInTheMainWindow));
+        }
+
+        private static void UiErrorInTheMainWindow()
+        {
+            MemoryTarget memory = new MemoryTarget { Layout = "${message}" };
+            LoggingConfiguration config = new LoggingConfiguration();
+            config.AddRule(LogLevel.Error, LogLevel.Fatal, memory);
+            LogManager.Configuration = config;
+            CustomErrorHandler errorHandler = new CustomErrorHandler();
+            Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+            Application.ThreadException += errorHandler.OnThreadException;
+            Main main = UnstartedMain(true);
+            main.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main, typeof(Main).GetMethod("Main_Load", Any));
+            main.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main, typeof(Main).GetMethod("Main_Shown", Any));
+            main.Load += delegate { throw new InvalidOperationException("B21 error"); };
+            // The user closes a fatal error box and keeps the program from closing, if either shows.
+            bool fatal = false;
+            System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 200 };
+            user.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList())
+                {
+                    fatal |= form.Text == "Fatal Error";
+                    form.DialogResult = DialogResult.Cancel;
+                }
+            };
+            user.Start();
+            main.Show();
+            AppDomain.CurrentDomain.SetData("result", new[] {
+                memory.Logs.Any(l => l.Contains("B21 error")) ? "logged" : "not logged",
+                fatal ? "Fatal Error shown" : "no fatal error",
+                Application.OpenForms.Cast<Form>().Contains(main) ? "open" : "closed" });
         }
 
         [Fact]
