@@ -146,13 +146,15 @@ namespace Alvero.Trader.Framework
 
         public void UpdateMarketDataIPaddress()
         {
+            // The feed's address: app setting "MarketDataServerAddress", else the vendor's.
+            string address = System.Configuration.ConfigurationManager.AppSettings["MarketDataServerAddress"] ?? "pricefeed.example";
             try
             {
                 if (ProviderManager.Providers.ContainsKey(0))
                 {
-                    if (ProviderManager.Providers[0].ServerAddress != "pricefeed.example")
+                    if (ProviderManager.Providers[0].ServerAddress != address)
                     {
-                        ProviderManager.Providers[0].ServerAddress = "pricefeed.example";
+                        ProviderManager.Providers[0].ServerAddress = address;
                         ProviderManager.UpdateProvider(ProviderManager.Providers[0]);
                     }
                 }

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using System.Threading;
 using System.Windows.Forms;
+using Alvero.Provider.MarketData;
 using Alvero.Trader.Framework;
 using Alvero.Trader.Managers;
 using Alvero.Trader.Shared;
@@ -36,13 +37,16 @@ namespace AlveroTrader.Tests
         }
 
         // Runs body in an application domain of its own, as a new process of the program: its own first
-        // control and, if given, its own app settings file. Returns what body leaves as "result".
+        // control, its own working folder (the stores opened there) and, if given, its own app settings
+        // file. Returns what body leaves as "result".
         internal static object InNewProgramDomain(CrossAppDomainDelegate body, string configFile = null)
         {
             AppDomainSetup setup = AppDomain.CurrentDomain.SetupInformation;
             if (configFile != null)
                 setup.ConfigurationFile = configFile;
             AppDomain domain = AppDomain.CreateDomain("program", null, setup);
+            string cwd = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "alvero-" + Guid.NewGuid().ToString("N"))).FullName;
             try
             {
                 domain.DoCallBack(body);
@@ -51,7 +55,22 @@ namespace AlveroTrader.Tests
             finally
             {
                 AppDomain.Unload(domain);
+                Directory.Delete(Environment.CurrentDirectory, true);
+                Environment.CurrentDirectory = cwd;
             }
+        }
+
+        // What the user does to each open window, while modal dialogs wait.
+        internal static System.Windows.Forms.Timer User(Action<Form> user)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    user(form);
+            };
+            timer.Start();
+            return timer;
         }
 
         // Program.Main's error handler on a UI error: Mono raises Application.ThreadException with a null sender.
@@ -76,21 +95,37 @@ namespace AlveroTrader.Tests
             main.Load += delegate { throw new InvalidOperationException("B21 error"); };
             // The user closes a fatal error box and keeps the program from closing, if either shows.
             bool fatal = false;
-            System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 200 };
-            user.Tick += delegate
+            User(form =>
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList())
-                {
-                    fatal |= form.Text == "Fatal Error";
-                    form.DialogResult = DialogResult.Cancel;
-                }
-            };
-            user.Start();
+                if (form == main) return;
+                fatal |= form.Text == "Fatal Error";
+                form.DialogResult = DialogResult.Cancel;
+            });
             main.Show();
             AppDomain.CurrentDomain.SetData("result", new[] {
                 memory.Logs.Any(l => l.Contains("B21 error")) ? "logged" : "not logged",
                 fatal ? "Fatal Error shown" : "no fatal error",
                 Application.OpenForms.Cast<Form>().Contains(main) ? "open" : "closed" });
+        }
+
+        // Main_Load points the market-data provider (provider 0) at the feed the shipped App.config names.
+        [Fact]
+        public void MarketDataProviderTakesTheShippedFeedAddressOnLoad()
+        {
+            string config = Path.Combine(Path.GetDirectoryName(new Uri(typeof(Main).Assembly.CodeBase).LocalPath), "Alvero.Trader.Framework.exe.config");
+            Assert.Equal("127.0.0.1", InNewProgramDomain(LoadWithAMarketDataProvider, config));
+        }
+
+        private static void LoadWithAMarketDataProvider()
+        {
+            ProviderManager.Init();
+            // As LoadProviders makes it for a market-data licence.
+            ProviderManager.AddProvider(new MDProvider { ServerAddress = "pricefeed.example", Port = 10005 });
+            Main main = MainPagesLayoutsTests.NewMain();
+            // The refused licence's message is answered.
+            User(form => form.DialogResult = DialogResult.OK);
+            MainPagesLayoutsTests.Call(main, "Main_Load", main, EventArgs.Empty);
+            AppDomain.CurrentDomain.SetData("result", ProviderManager.GetProvider(0).ServerAddress);
         }
 
         [Fact]

@@ -29,7 +29,7 @@ namespace AlveroTrader.Tests
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
         // The unstarted Main with the fields its constructor would have set.
-        private static Main NewMain()
+        internal static Main NewMain()
         {
             Main main = FrameworkStartTests.UnstartedMain(true);
             Set(main, "htControlIDs", new Hashtable());
