@@ -19,6 +19,9 @@ namespace Alvero.Trader.Framework
         /// </summary>
         public static void Show()
         {
+            // Under Mono every WindowsFormsSynchronizationContext posts through one control, made on the
+            // thread of the process's first control: the calling (UI) thread makes it, not the splash thread.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             ManualResetEvent shown = new ManualResetEvent(false);
             Thread thread = new Thread(delegate()
             {

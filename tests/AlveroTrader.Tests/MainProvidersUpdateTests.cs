@@ -26,6 +26,7 @@ namespace AlveroTrader.Tests
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         private const string Serial = "DRB-17000-00000-0000-0000";
         private static readonly FieldInfo SettingsFolder = typeof(PathSettings).GetField("settingsPath", BindingFlags.Static | BindingFlags.NonPublic);
+        private static readonly string Settings = Path.Combine(Path.GetTempPath(), "alvero-b17b-settings") + "/";
         private readonly object hostFolder = SettingsFolder.GetValue(null);
         private readonly string licenceUrl = LicenseManagerV2.LicenseServiceUrl;
         private readonly SynchronizationContext testContext = SynchronizationContext.Current;
@@ -39,7 +40,7 @@ namespace AlveroTrader.Tests
         public MainProvidersUpdateTests()
         {
             // A settings folder of its own (see FrameworkStartTests), kept: managers made meanwhile keep paths in it.
-            SettingsFolder.SetValue(null, Path.Combine(Path.GetTempPath(), "alvero-b17b-settings") + "/");
+            SettingsFolder.SetValue(null, Settings);
             LicenseManagerV2.LicenseServiceUrl = "http://127.0.0.1:1/";
             LicenseManagerV2.RegisterUser(new RegistrationInfo { Name = "Ann Lee", SerialNumber = Serial });
             Directory.CreateDirectory(Path.Combine(served, "upgrade"));
@@ -105,6 +106,44 @@ namespace AlveroTrader.Tests
             ProviderManager.Init();
             Assert.Equal("127.0.0.1", ProviderManager.GetProvider(108).ServerAddress);
             Assert.Equal(9103, ProviderManager.GetProvider(103).Port);
+        }
+
+        // As Program.Main starts it: the splash first (the process's first control, on a thread of its own
+        // that ends with it), then the main window; the service's answer comes back through Mono's context.
+        [Fact]
+        public void ResetConnectionSettingsAfterTheSplashTakesTheProvidersAddresses()
+        {
+            // The instruments store beside the program is opened by the new process.
+            InstrumentManager.Close();
+            try
+            {
+                Assert.Equal(9108, FrameworkStartTests.InNewProgramDomain(ResetAfterTheSplash));
+            }
+            finally
+            {
+                InstrumentManager.Open();
+            }
+        }
+
+        private static void ResetAfterTheSplash()
+        {
+            Splasher.Show();
+            Splasher.Fadeout();
+            for (int i = 0; i < 500 && Application.OpenForms.Count > 0; i++)
+                Thread.Sleep(10);
+            SettingsFolder.SetValue(null, Settings);
+            InstrumentManager.Init();
+            ProviderManager.Init();
+            Main main = FrameworkStartTests.UnstartedMain(true);
+            MainPagesLayoutsTests.Call(main, "LoadProviders");
+            FrameworkStartTests.User(form => { if (form.GetType().Name == "MessageBoxForm") form.DialogResult = DialogResult.Yes; });
+            MainPagesLayoutsTests.Click(main, "iResetProviders_ItemClick");
+            for (int i = 0; i < 1000 && ProviderManager.GetProvider(108).Port != 9108; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            AppDomain.CurrentDomain.SetData("result", ProviderManager.GetProvider(108).Port);
         }
 
         [Fact]
