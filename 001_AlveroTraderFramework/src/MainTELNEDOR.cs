@@ -146,13 +146,15 @@ namespace Alvero.Trader.Framework
 
         public void UpdateMarketDataIPaddress()
         {
+            // The feed's address: app setting "MarketDataServerAddress", else the vendor's.
+            string address = System.Configuration.ConfigurationManager.AppSettings["MarketDataServerAddress"] ?? "pricefeed.example";
             try
             {
                 if (ProviderManager.Providers.ContainsKey(0))
                 {
-                    if (ProviderManager.Providers[0].ServerAddress != "pricefeed.example")
+                    if (ProviderManager.Providers[0].ServerAddress != address)
                     {
-                        ProviderManager.Providers[0].ServerAddress = "pricefeed.example";
+                        ProviderManager.Providers[0].ServerAddress = address;
                         ProviderManager.UpdateProvider(ProviderManager.Providers[0]);
                     }
                 }
@@ -591,7 +593,7 @@ namespace Alvero.Trader.Framework
                 }
             }
             //Telnedor MetaStock
-            if (!ProviderManager.Providers.ContainsKey(101))
+            if (!ProviderManager.Providers.ContainsKey(100 + (int)Exchange.SYVIRIX))
             {
                 TelnedorProvider MetaStockProvider = new TelnedorProvider();
                 MetaStockProvider.ServerAddress = "192.168.0.1";
@@ -608,7 +610,7 @@ namespace Alvero.Trader.Framework
                 ProviderManager.AddProvider(MetaStockProvider);
             }
             //Telnedor Equity
-            if (!ProviderManager.Providers.ContainsKey(102))
+            if (!ProviderManager.Providers.ContainsKey(100 + (int)Exchange.ALMELIO))
             {
                 TelnedorProvider EquityProvider = new TelnedorProvider();
                 EquityProvider.ServerAddress = "192.168.0.1";
@@ -624,8 +626,8 @@ namespace Alvero.Trader.Framework
                 EquityProvider.Exchange = Exchange.ALMELIO;
                 ProviderManager.AddProvider(EquityProvider);
             }
-            //Telnedor Binary
-            if (!ProviderManager.Providers.ContainsKey(104))
+            //Telnedor Binary (the provider keeps BINARY as SYVIRIX, so it has the MetaStock provider's id)
+            if (!ProviderManager.Providers.ContainsKey(100 + (int)Exchange.SYVIRIX))
             {
                 TelnedorProvider BinaryProvider = new TelnedorProvider();
                 BinaryProvider.ServerAddress = "192.168.0.1";
