@@ -60,7 +60,7 @@ namespace Alvero.Trader.Managers
         #region Constructors
         /// <summary>
         /// The database is opened and the quote bus subscribed when the class is first used. Close
-        /// stops the bus, and Open only reopens the database.
+        /// stops the bus, and Open starts it again with the database.
         /// </summary>
         static PortfoliosManager()
         {
