@@ -1,4 +1,5 @@
 using System;
+using Alvero.Providers;
 using Alvero.Trader.Data;
 using Alvero.Trader.Managers;
 using Alvero.Trader.Shared;
@@ -67,6 +68,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             InitializeComponent();
             quoteBus = BarTickManager.QuoteBusFactory.CreatePooledAndStart();
             quoteBus.Subscribe<FullQuote>(new TopicSelector<string>(MatchQuote), OnQuote);
+            BarTickManager.NewQuoteSnapshot += BarTickManager_NewQuoteSnapshot;
             this.Closing += DepthControl_Closing;
         }
 
@@ -123,8 +125,20 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             }
         }
 
+        /// <summary>
+        /// Depths a trading provider sends as snapshots do not go on the quote bus.
+        /// </summary>
+        void BarTickManager_NewQuoteSnapshot(object sender, FullQuoteSnapshotEventArgs e)
+        {
+            foreach (FullQuote quote in e.FullQuoteList)
+            {
+                if (MatchQuote(quote.Instrument.Symbol)) OnQuote(null, quote);
+            }
+        }
+
         void DepthControl_Closing(object sender, EventArgs e)
         {
+            BarTickManager.NewQuoteSnapshot -= BarTickManager_NewQuoteSnapshot;
             quoteBus.Stop();
             BarTickManager.RemoveSubscribedControl(ID);
         }

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using Alvero.Telnedor.Provider.Current;
 using Alvero.Trader.Data;
 using Alvero.Trader.Managers;
+using Alvero.Trader.Shared;
 using Alvero.Trader.UserControls.QuotesTrading;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
@@ -336,6 +337,23 @@ namespace AlveroTrader.Tests
                 Assert.Equal("des", Named<DevExpress.XtraEditors.LookUpEdit>(form, "lookupDealer").EditValue);
                 Assert.Equal(new[] { "DESK1", "DESK2", "DESK3", "DESK4", "TEEM" }, offered("lookupCounterParty").OrderBy(a => a));
                 Assert.Contains("SMAZ DEC26", offered("lookupContract"));
+            }
+        }
+
+        [Fact]
+        public void DepthViewerFollowsTheTradingServersDepths()
+        {
+            DepthControl depth = new DepthControl();
+            using (Form form = Host(depth))
+            {
+                depth.IniUserControl();
+                depth.LoadData(new DragObjectClass(DragObjectTypes.Instrument, ControlTypes.MarketDepth, InstrumentManager.GetInstrument("SMAZ DEC26")));
+                DataGridView grid = Find<DataGridView>(depth).Single();
+                // The provider raises each depth as a snapshot, which does not go on the quote bus.
+                desk.Server.Process("DEPTH,SMAZ DEC26,3401,4,3409,6,3405,3410,3400,10,5");
+                Pump(() => ChartPortfolioControlsTests.Cells(grid).Contains("3401"), "first depth");
+                desk.Server.Process("DEPTH,SMAZ DEC26,3402,4,3408,6,3405,3410,3400,10,5");
+                Pump(() => ChartPortfolioControlsTests.Cells(grid).Contains("3408"), "next depth");
             }
         }
 
