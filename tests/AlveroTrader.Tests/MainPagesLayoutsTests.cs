@@ -16,6 +16,7 @@ using Alvero.Trader.UserControls.Financials;
 using Alvero.Trader.UserControls.PortFolioManager;
 using Alvero.Trader.UserControls.QuotesTrading;
 using DevExpress.XtraBars.Docking;
+using DevExpress.XtraBars.Ribbon;
 using NLog;
 using Xunit;
 
@@ -91,6 +92,94 @@ namespace AlveroTrader.Tests
             foreach (var (field, owner) in holders)
                 if (typeof(Delegate).IsAssignableFrom(field.FieldType) && !field.IsInitOnly && !field.IsLiteral && field.GetValue(owner) is Delegate handlers)
                     field.SetValue(owner, handlers.GetInvocationList().Where(d => !controls.Contains(d.Target)).Aggregate((Delegate)null, Delegate.Combine));
+        }
+
+        // Opens the ribbon page's tab and clicks the button of that caption, as the user does.
+        private static void ClickRibbon(Main main, string page, string button)
+        {
+            ToolStripMenuItem tab = ((MenuStrip)Get<RibbonControl>(main, "rcMain")).Items.OfType<ToolStripMenuItem>().Single(i => i.Text == page);
+            tab.ShowDropDown();
+            tab.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == button).PerformClick();
+        }
+
+        // Shown without its Load and Shown handlers, which check the licence and log the providers in.
+        private static void Show(Main main)
+        {
+            main.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main, "Main_Load");
+            main.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main, "Main_Shown");
+            main.Show();
+        }
+
+        [Fact]
+        public void MinimizedRibbonsPageTabShowsItsButtonsAndOneOpensItsControl()
+        {
+            Main main = NewMain();
+            Show(main);
+            try
+            {
+                // As Main's constructor leaves it.
+                Get<RibbonControl>(main, "rcMain").Minimized = true;
+                ClickRibbon(main, "Components", "Depth");
+                Assert.Equal(typeof(DepthControl), Pages(main).Last());
+            }
+            finally
+            {
+                Dispose(main);
+            }
+        }
+
+        [Fact]
+        public void TwoPagesOpenedFromTheRibbonAreEachShownByTheirTabs()
+        {
+            Main main = NewMain();
+            Show(main);
+            try
+            {
+                ClickRibbon(main, "Components", "Depth");
+                ClickRibbon(main, "Components", "Portfolio");
+                Application.DoEvents();
+                TabControl tabs = main.Controls.OfType<TabControl>().Single();
+                Assert.Equal(2, tabs.TabCount);
+                foreach (TabPage page in tabs.TabPages)
+                {
+                    tabs.SelectedTab = page;
+                    Application.DoEvents();
+                    // What the user sees in the middle of the document area is the page, not the MdiClient.
+                    Assert.Same(tabs, main.GetChildAtPoint(new System.Drawing.Point(tabs.Left + tabs.Width / 2, tabs.Top + tabs.Height / 2)));
+                    Assert.True(page.Controls.OfType<DockPanel>().Single().Controls.OfType<UserControlBase>().Single().Visible);
+                }
+            }
+            finally
+            {
+                Dispose(main);
+            }
+        }
+
+        [Fact]
+        public void AClickOnTheAutoHideStripShowsThePanelOfThatCaptionWhole()
+        {
+            Main main = NewMain();
+            Show(main);
+            try
+            {
+                AutoHideContainer strip = Get<AutoHideContainer>(main, "hideContainerRight");
+                DockPanel drawTools = Get<DockPanel>(main, "dpDrawTools"), properties = Get<DockPanel>(main, "dpProperties");
+                // The captions run down the strip from the top: Draw Tools, then Properties.
+                int propertiesCaption = TextRenderer.MeasureText(drawTools.Text, strip.Font).Width + 20;
+                foreach (var (y, shown, hidden) in new[] { (propertiesCaption, properties, drawTools), (10, drawTools, properties) })
+                {
+                    typeof(Control).GetMethod("OnMouseClick", Any).Invoke(strip, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, y, 0) });
+                    Application.DoEvents();
+                    Assert.True(shown.Visible);
+                    Assert.False(hidden.Visible);
+                    Assert.True(strip.ClientRectangle.Contains(shown.Bounds));
+                    Assert.Equal(shown.Width, strip.ClientSize.Width - shown.Left);
+                }
+            }
+            finally
+            {
+                Dispose(main);
+            }
         }
 
         [Fact]
@@ -242,10 +331,7 @@ namespace AlveroTrader.Tests
             for (int i = 0; i < 100 && InstrumentManager.GetInstrument("B17KEYB") == null; i++)
                 System.Threading.Thread.Sleep(50);
             Main main = NewMain();
-            // Shown without its Load and Shown handlers, which check the licence and log the providers in.
-            main.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main, "Main_Load");
-            main.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main, "Main_Shown");
-            main.Show();
+            Show(main);
             try
             {
                 Call(main, "Main_KeyDown", main, new KeyEventArgs(Keys.Control | Keys.F11));

@@ -280,7 +280,8 @@ namespace DevExpress.XtraBars.Docking
                 if (base.Dock != DockStyle.Fill)
                 {
                     host.Controls.SetChildIndex(this, 0);
-                    foreach (Control fill in host.Controls.Cast<Control>().Where(c => c != this && c.Dock == DockStyle.Fill).ToList())
+                    // From the back one forward, so the fill-docked controls keep their order (the documents' tabs over the MdiClient).
+                    foreach (Control fill in host.Controls.Cast<Control>().Where(c => c != this && c.Dock == DockStyle.Fill).Reverse().ToList())
                         fill.BringToFront();
                 }
                 DockManager.KeepOuterControlsOutside();
@@ -331,12 +332,12 @@ namespace DevExpress.XtraBars.Docking
 
     /// <summary>
     /// The strip along a side of the form holding auto-hidden panels. It shows their captions;
-    /// clicking it shows or hides the panels.
+    /// clicking a caption shows that panel beside the strip, or hides it again.
     /// </summary>
     public class AutoHideContainer : Panel
     {
         private const int StripWidth = 26;
-        private bool expanded;
+        private Control shown;
 
         public AutoHideContainer()
         {
@@ -346,21 +347,26 @@ namespace DevExpress.XtraBars.Docking
         protected override void OnControlAdded(ControlEventArgs e)
         {
             base.OnControlAdded(e);
-            e.Control.Visible = expanded;
+            e.Control.Visible = false;
         }
 
-        protected override void OnClick(EventArgs e)
+        protected override void OnMouseClick(MouseEventArgs e)
         {
-            expanded = !expanded;
-            int widest = 0;
+            // The caption under the mouse, laid out as OnPaint draws them.
+            Control clicked = null;
+            int y = 4;
             foreach (Control control in Controls)
             {
-                control.Visible = expanded;
-                widest = Math.Max(widest, control.Width);
+                y += TextRenderer.MeasureText(control.Text, Font).Width + 12;
+                if (clicked == null && e.Y < y)
+                    clicked = control;
             }
-            Width = expanded ? StripWidth + widest : StripWidth;
-            Padding = new Padding(expanded ? StripWidth : 0, 0, 0, 0);
-            base.OnClick(e);
+            shown = clicked == shown ? null : clicked;
+            foreach (Control control in Controls)
+                control.Visible = control == shown;
+            Width = shown == null ? StripWidth : StripWidth + shown.Width;
+            Padding = new Padding(shown == null ? 0 : StripWidth, 0, 0, 0);
+            base.OnMouseClick(e);
         }
 
         protected override void OnPaint(PaintEventArgs e)
