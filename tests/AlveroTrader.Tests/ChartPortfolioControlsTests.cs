@@ -123,7 +123,7 @@ namespace AlveroTrader.Tests
         }
     
         [Fact]
-        public void PortfolioCreatedWithABuyShowsTheHoldingValuedAtTheLatestQuote()
+        public void PortfolioCreatedWithTwoBuysShowsTheHoldingValuedAtTheLatestQuote()
         {
             string symbol = feed.Subscribe(NewSymbol("H"));
             TestExchange exchange = new TestExchange(107);
@@ -155,19 +155,23 @@ namespace AlveroTrader.Tests
 
                 DevExpress.XtraTab.XtraTabControl tabs = Named<DevExpress.XtraTab.XtraTabControl>(control, "tcPortFolio");
                 tabs.SelectedTabPageIndex = 1;
-                Named<Button>(control, "btnNew").PerformClick();
-                Named<ComboBoxEdit>(control, "ceInstrumentType").EditValue = InstrumentTypes.Equity;
-                Named<LookUpEdit>(control, "leInstrument").EditValue = symbol;
-                Named<ComboBoxEdit>(control, "ceTransactionType").EditValue = TransActionTypes.Bought;
-                Named<CalcEdit>(control, "cePrice").EditValue = 10;
-                Named<CalcEdit>(control, "ceQuantity").EditValue = 100;
-                Named<Button>(control, "btnSaveTransAction").PerformClick();
+                foreach (int quantity in new[] { 100, 50 })
+                {
+                    Named<Button>(control, "btnNew").PerformClick();
+                    Named<ComboBoxEdit>(control, "ceInstrumentType").EditValue = InstrumentTypes.Equity;
+                    Named<LookUpEdit>(control, "leInstrument").EditValue = symbol;
+                    Named<ComboBoxEdit>(control, "ceTransactionType").EditValue = TransActionTypes.Bought;
+                    Named<CalcEdit>(control, "cePrice").EditValue = 10;
+                    Named<CalcEdit>(control, "ceQuantity").EditValue = quantity;
+                    Named<Button>(control, "btnSaveTransAction").PerformClick();
+                }
                 tabs.SelectedTabPageIndex = 0;
 
                 DataGridView holdings = Find<DataGridView>(Named<DevExpress.XtraGrid.GridControl>(control, "gcHoldings")).Single();
                 Pump(() => Cells(holdings).Contains("Holding " + symbol));
                 feed.Server.Process(symbol + ",1249,1251,1250,5");
-                Pump(() => Cells(holdings).Contains("1,250.00"));
+                // Both buys held: 150 shares at 12.50 (the quote's 1250 cents).
+                Pump(() => Cells(holdings).Contains("1,875.00"));
             }
         }
 

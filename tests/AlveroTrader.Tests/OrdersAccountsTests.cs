@@ -32,12 +32,15 @@ namespace AlveroTrader.Tests
         public readonly TradingServer Server;
         public readonly TelnedorProvider Provider;
         public readonly ConcurrentQueue<object> Received = new ConcurrentQueue<object>();
+        public const string Future = "SSF ANGQ";
 
         public TradingDesk()
         {
             File.WriteAllLines(UsersFile, new[] { "desk,secret,Ann,Lee,TEEM,DESK1=500;DESK2=500;DESK3=500" });
             Server = new TradingServer(0, UsersFile);
             Server.Process("CONTRACT,SMAZ DEC26,Sorghum:1,1,100,3500,2026-12-17");
+            // A single stock future (its group ends in Q) expiring in 90 days.
+            Server.Process("CONTRACT," + Future + ",Anglo:1,1,10,3500," + DateTime.Today.AddDays(90).ToString("yyyy-MM-dd"));
             Server.Received += (nr, msg) => Received.Enqueue(msg);
             Server.Start();
             // The managers keep the first provider of an id: the desk's SYVIRIX provider is forgotten when it closes.
@@ -51,7 +54,7 @@ namespace AlveroTrader.Tests
             Provider.ShowTradeAlerts = false;
             Provider.NeedsLogin = false;
             Provider.Connect();
-            Pump(() => Provider.IsAuthenticated && InstrumentManager.GetInstrument("SMAZ DEC26") != null, "login");
+            Pump(() => Provider.IsAuthenticated && InstrumentManager.GetInstrument(Future) != null, "login");
         }
 
         public void Dispose()

@@ -133,6 +133,12 @@ namespace AlveroTrader.Tests
             string symbol = NewSymbol(prefix) + " IDX";
             link.Define(new FutureInstrument { Symbol = symbol, Name = "Future " + symbol, Exchange = Exchange.ALMELIO, SectorCode = "TEST", AssetClass = AssetClass.Future, AssetSubClass = subclass, StrikeInterval = 100, ContractSize = 10, ExpiryDate = DateTime.Today.AddDays(90) });
             Pump(() => InstrumentManager.GetInstrument(symbol) != null);
+            return Quoted(symbol);
+        }
+
+        // The symbol's quote from the feed: last trade 1001.
+        private string Quoted(string symbol)
+        {
             feed.Subscribe(symbol);
             feed.Server.Process(symbol + ",1000,1002,1001,5");
             Pump(() => BarTickManager.GetLatestFullQuote(symbol).LastTrade.Price == 1001);
@@ -158,26 +164,63 @@ namespace AlveroTrader.Tests
         }
 
         [Fact]
-        public void OptionsGridsAddStrikeDialogPricesTheOptionOnItsFuture()
+        public void OptionsGridsAddStrikeDialogPricesTheOptionOnATelnedorFuture()
         {
-            string symbol = QuotedFuture("O", AssetSubClass.IndexFuture);
-            // The dialog opens on InstrumentManager's first future: this test's future comes first.
-            List<KeyValuePair<string, Instrument>> instruments = InstrumentManager.Instruments.OrderBy(p => p.Key != symbol).ToList();
-            InstrumentManager.Instruments.Clear();
-            instruments.ForEach(p => InstrumentManager.Instruments.Add(p.Key, p.Value));
-            QuoteControlOptionSpreadsSplits control = new QuoteControlOptionSpreadsSplits();
-            using (Form form = Host(control))
+            using (TradingDesk desk = new TradingDesk())
             {
-                control.IniUserControl();
-                control.LoadData(new DragObjectClass(DragObjectTypes.WatchlistContent, ControlTypes.ChartControl, "FuturesOption"));
-                Find<ToolStrip>(control).SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Text == "Add Strike").PerformClick();
-                using (frmAddStrikeOSS dialog = Application.OpenForms.OfType<frmAddStrikeOSS>().Single())
+                string symbol = Quoted(TradingDesk.Future);
+                // The dialog opens on InstrumentManager's first future: this test's future comes first.
+                List<KeyValuePair<string, Instrument>> instruments = InstrumentManager.Instruments.OrderBy(p => p.Key != symbol).ToList();
+                InstrumentManager.Instruments.Clear();
+                instruments.ForEach(p => InstrumentManager.Instruments.Add(p.Key, p.Value));
+                QuoteControlOptionSpreadsSplits control = new QuoteControlOptionSpreadsSplits();
+                using (Form form = Host(control))
                 {
-                    Named<SpinEdit>(dialog, "spinStrike").Value = 1000;
-                    Named<RadioGroup>(dialog, "radioGroup1").SelectedIndex = 1;
-                    Named<SpinEdit>(dialog, "spinVolatility").Value = 20;
-                    // Black-76 call on the last trade 1001, strike 1000, 90 days, 20%: 40.13 a unit, 10 units.
-                    Assert.Equal(401m, Named<SpinEdit>(dialog, "spinOrderPrice").Value);
+                    control.IniUserControl();
+                    control.LoadData(new DragObjectClass(DragObjectTypes.WatchlistContent, ControlTypes.ChartControl, "FuturesOption"));
+                    Find<ToolStrip>(control).SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Text == "Add Strike").PerformClick();
+                    using (frmAddStrikeOSS dialog = Application.OpenForms.OfType<frmAddStrikeOSS>().Single())
+                    {
+                        Assert.Equal(desk.Provider.Id, Named<LookUpEdit>(dialog, "lookupBroker").EditValue);
+                        Named<SpinEdit>(dialog, "spinStrike").Value = 1000;
+                        Named<RadioGroup>(dialog, "radioGroup1").SelectedIndex = 1;
+                        Named<SpinEdit>(dialog, "spinVolatility").Value = 20;
+                        // Black-76 call on the last trade 1001, strike 1000, 90 days, 20%: 40.13 a unit, 10 units.
+                        Assert.Equal(401m, Named<SpinEdit>(dialog, "spinOrderPrice").Value);
+                    }
+                }
+            }
+        }
+
+        [Fact]
+        public void QuoteGridsDoubleClickOnATelnedorContractOpensTheOrderDialogOnItsProvider()
+        {
+            using (TradingDesk desk = new TradingDesk())
+            {
+                string symbol = Quoted("SMAZ DEC26");
+                Watchlist watchlist = new Watchlist("List " + symbol, "test", DateTime.Now);
+                watchlist.InstrumentSymbols.Add(new InstrumentSymbol(watchlist.Name, symbol, "Sorghum"));
+                QuoteControl control = new QuoteControl();
+                using (Form form = Host(control))
+                using (MessageBoxes boxes = new MessageBoxes())
+                {
+                    control.IniUserControl();
+                    control.LoadData(new DragObjectClass(DragObjectTypes.BarContent, ControlTypes.WatchList, watchlist));
+                    DataGridView grid = Find<DataGridView>(control).Single();
+                    Pump(() => grid.RowCount == 1);
+                    // A double click on the row's offer, as the mouse gives it: down, then the double click.
+                    int column = grid.Columns.Cast<DataGridViewColumn>().Single(c => ((DevExpress.XtraGrid.Columns.GridColumn)c.Tag).FieldName == "Offer").Index;
+                    System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(column, 0, false);
+                    MouseEventArgs mouse = new MouseEventArgs(MouseButtons.Left, 2, cell.X + 2, cell.Y + 2, 0);
+                    foreach (string raise in new[] { "OnMouseDown", "OnMouseDoubleClick" })
+                        typeof(Control).GetMethod(raise, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { mouse });
+                    using (frmNewSingleOrder dialog = Application.OpenForms.OfType<frmNewSingleOrder>().Single())
+                    {
+                        LookUpEdit broker = Named<LookUpEdit>(dialog, "lookupBroker");
+                        Assert.Equal(desk.Provider.Id, broker.EditValue);
+                        Assert.Equal(desk.Provider.DefaultBroker, broker.Text);
+                    }
+                    Assert.Empty(boxes.Texts);
                 }
             }
         }

@@ -4,6 +4,8 @@
 namespace DevExpress.XtraEditors
 {
     using System;
+    using System.ComponentModel;
+    using System.Linq;
     using System.Windows.Forms;
     using DevExpress.XtraEditors.Controls;
     using DevExpress.XtraEditors.Repository;
@@ -13,6 +15,7 @@ namespace DevExpress.XtraEditors
     /// </summary>
     public class ComboBoxEdit : ComboBox
     {
+        private static readonly object none = new object();
         private readonly RepositoryItemComboBox properties = new RepositoryItemComboBox();
         private bool applying;
         private object outside;
@@ -32,15 +35,15 @@ namespace DevExpress.XtraEditors
         }
 
         /// <summary>
-        /// A value set that is not in the list is kept as it is while its text stays shown.
+        /// A value set that is not in the list (null too) is kept as it is while its text stays shown.
         /// </summary>
         public object EditValue
         {
-            get { return SelectedItem ?? outside ?? Text; }
+            get { return SelectedItem ?? (outside == none ? null : outside ?? Text); }
             set
             {
                 int index = value == null ? -1 : Items.IndexOf(value);
-                outside = index >= 0 ? null : value;
+                outside = index >= 0 ? null : value ?? none;
                 setting = true;
                 try
                 {
@@ -125,6 +128,7 @@ namespace DevExpress.XtraEditors
         public LookUpEdit()
         {
             properties.Changed += delegate { ApplyProperties(); };
+            FormattingEnabled = true;
         }
 
         public RepositoryItemLookUpEdit Properties
@@ -137,14 +141,14 @@ namespace DevExpress.XtraEditors
         /// </summary>
         public object EditValue
         {
-            get { return SelectedIndex < 0 ? outside : SelectedValue; }
+            get { return SelectedIndex < 0 ? outside : Member(SelectedItem, ValueMember); }
             set
             {
                 outside = null;
                 if (value == null || value == DBNull.Value)
                     SelectedIndex = -1;
                 else
-                    SelectedValue = value;
+                    SelectedIndex = Items.Cast<object>().ToList().FindIndex(row => Equals(Member(row, ValueMember), value));
                 if (value != null && value != DBNull.Value && SelectedIndex < 0)
                 {
                     outside = value;
@@ -219,6 +223,24 @@ namespace DevExpress.XtraEditors
             if (EditValueChanged != null)
                 EditValueChanged(this, e);
             properties.RaiseEditValueChanged(this);
+        }
+
+        /// <summary>
+        /// A row shows its DisplayMember, whatever its Browsable attribute (list binding skips the non-browsable ones).
+        /// </summary>
+        protected override void OnFormat(ListControlConvertEventArgs e)
+        {
+            e.Value = Member(e.ListItem, DisplayMember) ?? e.Value;
+            base.OnFormat(e);
+        }
+
+        /// <summary>
+        /// The row's member of that name, or the row itself when it has none.
+        /// </summary>
+        private static object Member(object row, string name)
+        {
+            PropertyDescriptor member = row == null || string.IsNullOrEmpty(name) ? null : TypeDescriptor.GetProperties(row).Find(name, true);
+            return member == null ? row : member.GetValue(row);
         }
     }
 }

@@ -79,6 +79,15 @@ namespace DevExpress.XtraEditors
             set { Value = value == null || value == DBNull.Value ? 0 : Clamp(Convert.ToDecimal(value)); }
         }
 
+        /// <summary>
+        /// A number outside the range is brought into it, as EditValue does.
+        /// </summary>
+        public new decimal Value
+        {
+            get { return base.Value; }
+            set { base.Value = Clamp(value); }
+        }
+
         protected virtual RepositoryItemSpinEdit CreateProperties()
         {
             return new RepositoryItemSpinEdit();
