@@ -163,7 +163,7 @@ namespace DevExpress.XtraBars
             item.Enabled = enabled;
             item.Visible = visibility != BarItemVisibility.Never && visibility != BarItemVisibility.OnlyInCustomizing && (link == null || link.Visible);
             item.ToolTipText = hint ?? (SuperTip != null ? SuperTip.ToString() : null);
-            item.DisplayStyle = item.Image == null || PaintStyle == BarItemPaintStyle.CaptionGlyph || item is ToolStripMenuItem
+            item.DisplayStyle = item.Image == null || PaintStyle == BarItemPaintStyle.CaptionGlyph || item is ToolStripMenuItem || item.Owner is StatusStrip
                 ? ToolStripItemDisplayStyle.ImageAndText : ToolStripItemDisplayStyle.Image;
             if (item.Image == null)
                 item.DisplayStyle = ToolStripItemDisplayStyle.Text;

@@ -370,7 +370,8 @@ namespace DevExpress.XtraGrid
                 grid.CellBorderStyle = horizontal && vertical ? DataGridViewCellBorderStyle.Single
                     : horizontal ? DataGridViewCellBorderStyle.SingleHorizontal
                     : vertical ? DataGridViewCellBorderStyle.SingleVertical : DataGridViewCellBorderStyle.None;
-                if (!view.Appearance.HeaderPanel.BackColor.IsEmpty)
+                // A skin paints the headers itself: as in DevExpress, the header panel's back colour counts in the other paint styles only.
+                if (!view.Appearance.HeaderPanel.BackColor.IsEmpty && view.PaintStyleName != "Skin")
                 {
                     grid.EnableHeadersVisualStyles = false;
                     grid.ColumnHeadersDefaultCellStyle.BackColor = view.Appearance.HeaderPanel.BackColor;
@@ -518,6 +519,16 @@ namespace DevExpress.XtraGrid
             {
                 e.Paint(e.CellBounds, DataGridViewPaintParts.All);
                 TextRenderer.DrawText(e.Graphics, e.RowIndex == expandedRow ? "-" : "+", Font, e.CellBounds, ForeColor);
+                e.Handled = true;
+            }
+            else if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && view.GetCellEditor(e.RowIndex, ColumnAt(e.ColumnIndex)) is RepositoryItemButtonEdit buttons
+                && buttons.TextEditStyle != DevExpress.XtraEditors.Controls.TextEditStyles.Standard)
+            {
+                // A button cell without a text editor: its visible buttons, each named by its caption or else its tooltip.
+                e.Paint(e.CellBounds, DataGridViewPaintParts.Background | DataGridViewPaintParts.Border);
+                foreach (DevExpress.XtraEditors.Controls.EditorButton button in buttons.Buttons.Where(b => b.Visible))
+                    ButtonRenderer.DrawButton(e.Graphics, Rectangle.Inflate(e.CellBounds, -1, -1), string.IsNullOrEmpty(button.Caption) ? button.ToolTip : button.Caption,
+                        Font, false, System.Windows.Forms.VisualStyles.PushButtonState.Normal);
                 e.Handled = true;
             }
         }

@@ -448,7 +448,7 @@ namespace DevExpress.XtraBars.Ribbon
     }
 
     /// <summary>
-    /// The status bar under a ribbon: a StatusStrip of item links.
+    /// The status bar under a ribbon: a StatusStrip of item links, each showing its caption beside its glyph.
     /// </summary>
     public class RibbonStatusBar : StatusStrip
     {
@@ -456,7 +456,12 @@ namespace DevExpress.XtraBars.Ribbon
 
         public RibbonStatusBar()
         {
-            itemLinks.Changed += delegate { itemLinks.FillItems(Items, false); };
+            itemLinks.Changed += delegate
+            {
+                itemLinks.FillItems(Items, false);
+                foreach (BarItemLink link in itemLinks)
+                    link.Item.Refresh();
+            };
         }
 
         public BarItemLinkCollection ItemLinks
