@@ -251,8 +251,8 @@ namespace AlveroTrader.Tests
                     rows.Single(r => r.Name == "rowOrderQty").Properties.Value = 4;
                     rows.Single(r => r.Name == "rowOrderPrice").Properties.Value = 3150m;
                     Named<SimpleButton>(control, "btnPlaceOrder").PerformClick();
-                    Pump(() => OrderManager.OrdersList.Any(o => o.Symbol == "YMAZ DEC26" && o.OrderStatus == OrderStatus.New));
-                    SingleOrder order = OrderManager.OrdersList.Single(o => o.Symbol == "YMAZ DEC26");
+                    Pump(() => OrderManager.OrdersList.ToArray().Any(o => o.Symbol == "YMAZ DEC26" && o.OrderStatus == OrderStatus.New));
+                    SingleOrder order = OrderManager.OrdersList.ToArray().Single(o => o.Symbol == "YMAZ DEC26");
                     Assert.Equal("ACC9", order.Account);
                     Assert.Equal(4, order.OrderQty);
                     Assert.Equal(3150, order.OrderPrice);
