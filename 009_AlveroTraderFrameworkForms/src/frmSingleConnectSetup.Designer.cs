@@ -20,6 +20,7 @@ namespace Alvero.Trader.Framework.Forms
             this.tbPassword = new DevExpress.XtraEditors.TextEdit();
             this.btnCancel = new DevExpress.XtraEditors.SimpleButton();
             this.btnOk = new DevExpress.XtraEditors.SimpleButton();
+            this.btnSkip = new DevExpress.XtraEditors.SimpleButton();
             this.gbLoginDetails = new DevExpress.XtraEditors.GroupControl();
             this.cbLoginAtStartup = new DevExpress.XtraEditors.CheckEdit();
             this.cbRememberPassword = new DevExpress.XtraEditors.CheckEdit();
@@ -84,6 +85,15 @@ namespace Alvero.Trader.Framework.Forms
             this.btnOk.TabIndex = 4;
             this.btnOk.Text = "Next";
             this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
+            // 
+            // btnSkip
+            // 
+            this.btnSkip.Location = new System.Drawing.Point(118, 189);
+            this.btnSkip.Name = "btnSkip";
+            this.btnSkip.Size = new System.Drawing.Size(75, 23);
+            this.btnSkip.TabIndex = 5;
+            this.btnSkip.Text = "Skip";
+            this.btnSkip.Click += new System.EventHandler(this.btnSkip_Click);
             // 
             // gbLoginDetails
             // 
@@ -171,6 +181,7 @@ namespace Alvero.Trader.Framework.Forms
             this.Controls.Add(this.gbDesctioption);
             this.Controls.Add(this.gbLoginDetails);
             this.Controls.Add(this.btnOk);
+            this.Controls.Add(this.btnSkip);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.lbTitle);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
@@ -196,6 +207,7 @@ namespace Alvero.Trader.Framework.Forms
         private DevExpress.XtraEditors.TextEdit tbPassword;
         private DevExpress.XtraEditors.SimpleButton btnCancel;
         private DevExpress.XtraEditors.SimpleButton btnOk;
+        private DevExpress.XtraEditors.SimpleButton btnSkip;
         private DevExpress.XtraEditors.GroupControl gbLoginDetails;
         private DevExpress.XtraEditors.LabelControl labelControl2;
         private DevExpress.XtraEditors.LabelControl labelControl1;

@@ -191,6 +191,26 @@ namespace AlveroTrader.Tests
         }
 
         [Fact]
+        public void FirstRunSetUpsSkipMovesOnWithoutSavingTheStep()
+        {
+            ProviderManager.Init();
+            string user = ProviderManager.GetProvider(103).UserName;
+            string password = SingleLoginManager.LoadProviderPassword(103);
+            using (var setup = new Alvero.Trader.Framework.Forms.frmSingleConnectSetup())
+            {
+                setup.Show();
+                setup.Controls.Find("tbUsername", true).Single().Text = "skipped-user";
+                setup.Controls.Find("tbPassword", true).Single().Text = "skipped-pass";
+                setup.Controls.OfType<SimpleButton>().Single(b => b.Text == "Skip").PerformClick();
+                Assert.StartsWith("Syvirix SSF Setup", setup.Controls.Find("lbTitle", true).Single().Text);
+            }
+
+            ProviderManager.Init();
+            Assert.Equal(user, ProviderManager.GetProvider(103).UserName);
+            Assert.Equal(password, SingleLoginManager.LoadProviderPassword(103));
+        }
+
+        [Fact]
         public void ProviderPopupConnectsChangesThePasswordOpensSettingsAndDisconnects()
         {
             string usersFile = Path.Combine(served, "users.txt");

@@ -164,32 +164,83 @@ namespace AlveroTrader.Tests
             }
         }
 
+        // Opens the options grid's Add Strike dialog on the desk's future, strike 1000, and
+        // returns the order that its OK sends to the trading server once the dialog has been filled in.
+        private Alvero.GardeVex.Data.TelnedorOrder AddStrike(TradingDesk desk, Action<frmAddStrikeOSS> fill)
+        {
+            string symbol = Quoted(TradingDesk.Future);
+            // The dialog opens on InstrumentManager's first future: this test's future comes first.
+            List<KeyValuePair<string, Instrument>> instruments = InstrumentManager.Instruments.OrderBy(p => p.Key != symbol).ToList();
+            InstrumentManager.Instruments.Clear();
+            instruments.ForEach(p => InstrumentManager.Instruments.Add(p.Key, p.Value));
+            QuoteControlOptionSpreadsSplits control = new QuoteControlOptionSpreadsSplits();
+            using (Form form = Host(control))
+            {
+                control.IniUserControl();
+                control.LoadData(new DragObjectClass(DragObjectTypes.WatchlistContent, ControlTypes.ChartControl, "FuturesOption"));
+                Find<ToolStrip>(control).SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Text == "Add Strike").PerformClick();
+                using (frmAddStrikeOSS dialog = Application.OpenForms.OfType<frmAddStrikeOSS>().Single())
+                {
+                    Assert.Equal(desk.Provider.Id, Named<LookUpEdit>(dialog, "lookupBroker").EditValue);
+                    Named<SpinEdit>(dialog, "spinStrike").Value = 1000;
+                    Named<LookUpEdit>(dialog, "lookUpAccount").EditValue = "DESK1";
+                    fill(dialog);
+                    Named<SimpleButton>(dialog, "btnPlaceOrder").PerformClick();
+                }
+                Alvero.GardeVex.Data.TelnedorOrder sent = null;
+                Pump(() => (sent = desk.Received.OfType<Alvero.GardeVex.Data.TelnedorOrder>().SingleOrDefault()) != null, "order sent");
+                return sent;
+            }
+        }
+
+        // A click on the radio item shown with this caption, where the group shows it.
+        private static void ClickItem(RadioGroup group, string caption)
+        {
+            RadioButton item = Find<RadioButton>(group).Single(b => b.Text == caption);
+            System.Drawing.Point middle = new System.Drawing.Point(item.Left + item.Width / 2, item.Top + item.Height / 2);
+            Assert.True(group.ClientRectangle.Contains(middle), caption + " shown");
+            Assert.Same(item, group.GetChildAtPoint(middle));
+            item.PerformClick();
+        }
+
         [Fact]
-        public void OptionsGridsAddStrikeDialogPricesTheOptionOnATelnedorFuture()
+        public void AddStrikeSellsTheCallClickedInItsRadioGroupsAtTheFormsPrice()
         {
             using (TradingDesk desk = new TradingDesk())
             {
-                string symbol = Quoted(TradingDesk.Future);
-                // The dialog opens on InstrumentManager's first future: this test's future comes first.
-                List<KeyValuePair<string, Instrument>> instruments = InstrumentManager.Instruments.OrderBy(p => p.Key != symbol).ToList();
-                InstrumentManager.Instruments.Clear();
-                instruments.ForEach(p => InstrumentManager.Instruments.Add(p.Key, p.Value));
-                QuoteControlOptionSpreadsSplits control = new QuoteControlOptionSpreadsSplits();
-                using (Form form = Host(control))
+                decimal price = 0;
+                Alvero.GardeVex.Data.TelnedorOrder order = AddStrike(desk, dialog =>
                 {
-                    control.IniUserControl();
-                    control.LoadData(new DragObjectClass(DragObjectTypes.WatchlistContent, ControlTypes.ChartControl, "FuturesOption"));
-                    Find<ToolStrip>(control).SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Text == "Add Strike").PerformClick();
-                    using (frmAddStrikeOSS dialog = Application.OpenForms.OfType<frmAddStrikeOSS>().Single())
-                    {
-                        Assert.Equal(desk.Provider.Id, Named<LookUpEdit>(dialog, "lookupBroker").EditValue);
-                        Named<SpinEdit>(dialog, "spinStrike").Value = 1000;
-                        Named<RadioGroup>(dialog, "radioGroup1").SelectedIndex = 1;
-                        Named<SpinEdit>(dialog, "spinVolatility").Value = 20;
-                        // Black-76 call on the last trade 1001, strike 1000, 90 days, 20%: 40.13 a unit, 10 units.
-                        Assert.Equal(401m, Named<SpinEdit>(dialog, "spinOrderPrice").Value);
-                    }
-                }
+                    ClickItem(Named<RadioGroup>(dialog, "radioGroup1"), "Call");
+                    ClickItem(Named<RadioGroup>(dialog, "radioBuySell"), "Sell");
+                    Named<SpinEdit>(dialog, "spinVolatility").Value = 20;
+                    price = Named<SpinEdit>(dialog, "spinOrderPrice").Value;
+                });
+                // Black-76 call on the last trade 1001, strike 1000, 90 days, 20%: 40.13 a unit, 10 units.
+                Assert.Equal(401m, price);
+                Assert.Equal(TradingDesk.Future + " 1000 C", order.Symbol);
+                Assert.Equal(Alvero.GardeVex.Data.Side.Sell, order.Side);
+                Assert.Equal(401, order.Price);
+            }
+        }
+
+        [Fact]
+        public void AddStrikeSendsTheQuantityTypedIntoOrderQty()
+        {
+            using (TradingDesk desk = new TradingDesk())
+            {
+                Alvero.GardeVex.Data.TelnedorOrder order = AddStrike(desk, dialog =>
+                {
+                    SpinEdit quantity = Named<SpinEdit>(dialog, "spinOrderQty");
+                    quantity.Focus();
+                    quantity.SelectAll();
+                    // The key typed, as Windows Forms hands it to the focused text box.
+                    TextBox text = Find<TextBox>(quantity).Single();
+                    typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(text, new object[] { Message.Create(text.Handle, 0x0102, (IntPtr)'2', IntPtr.Zero) });
+                    Assert.Equal("2", quantity.Text);
+                });
+                Assert.Equal(2, order.Qty);
             }
         }
 

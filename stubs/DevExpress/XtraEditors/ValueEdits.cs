@@ -80,12 +80,29 @@ namespace DevExpress.XtraEditors
         }
 
         /// <summary>
-        /// A number outside the range is brought into it, as EditValue does.
+        /// A number outside the range is brought into it, as EditValue does. Read while the user is
+        /// typing, it is the number typed so far, as a button clicked next reads it.
         /// </summary>
         public new decimal Value
         {
-            get { return base.Value; }
+            get
+            {
+                if (UserEdit)
+                    ValidateEditText();
+                return base.Value;
+            }
             set { base.Value = Clamp(value); }
+        }
+
+        /// <summary>
+        /// A key typed makes the text the user's edit (Mono's NumericUpDown misses the first key
+        /// after the value is set to the number already shown).
+        /// </summary>
+        protected override void OnTextBoxKeyPress(object source, KeyPressEventArgs e)
+        {
+            base.OnTextBoxKeyPress(source, e);
+            if (!e.Handled)
+                UserEdit = true;
         }
 
         protected virtual RepositoryItemSpinEdit CreateProperties()
@@ -326,6 +343,7 @@ namespace DevExpress.XtraEditors
     {
         private readonly RepositoryItemRadioGroup properties = new RepositoryItemRadioGroup();
         private int selectedIndex = -1;
+        private object editValue;
 
         public event EventHandler EditValueChanged;
         public event EventHandler SelectedIndexChanged;
@@ -348,6 +366,7 @@ namespace DevExpress.XtraEditors
                 if (value == selectedIndex)
                     return;
                 selectedIndex = value;
+                editValue = value < 0 || value >= properties.Items.Count ? null : properties.Items[value].Value;
                 for (int i = 0; i < Controls.Count; i++)
                     ((RadioButton)Controls[i]).Checked = (int)Controls[i].Tag == value;
                 if (SelectedIndexChanged != null)
@@ -358,30 +377,52 @@ namespace DevExpress.XtraEditors
             }
         }
 
+        /// <summary>
+        /// The chosen item's value; a value set before its item is added selects that item once it is.
+        /// </summary>
         public object EditValue
         {
-            get { return selectedIndex < 0 || selectedIndex >= properties.Items.Count ? null : properties.Items[selectedIndex].Value; }
+            get { return editValue; }
             set
             {
-                for (int i = 0; i < properties.Items.Count; i++)
-                    if (Equals(properties.Items[i].Value, value))
-                    {
-                        SelectedIndex = i;
-                        return;
-                    }
-                SelectedIndex = -1;
+                SelectedIndex = IndexOf(value);
+                editValue = value;
+            }
+        }
+
+        private int IndexOf(object value)
+        {
+            for (int i = 0; i < properties.Items.Count; i++)
+                if (Equals(properties.Items[i].Value, value))
+                    return i;
+            return -1;
+        }
+
+        /// <summary>
+        /// Lays the items out in Properties.Columns columns, or all side by side when it is 0, each
+        /// in an equal share of the group.
+        /// </summary>
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            base.OnLayout(levent);
+            int columns = properties.Columns > 0 ? properties.Columns : Math.Max(1, Controls.Count);
+            int rows = Math.Max(1, (Controls.Count + columns - 1) / columns);
+            Size cell = new Size(ClientSize.Width / columns, ClientSize.Height / rows);
+            foreach (Control button in Controls)
+            {
+                int index = (int)button.Tag;
+                button.SetBounds(index % columns * cell.Width, index / columns * cell.Height, cell.Width, cell.Height);
             }
         }
 
         private void BuildButtons()
         {
             Controls.Clear();
-            for (int i = properties.Items.Count - 1; i >= 0; i--)
+            for (int i = 0; i < properties.Items.Count; i++)
             {
                 RadioButton button = new RadioButton();
                 button.Text = properties.Items[i].Description;
                 button.Tag = i;
-                button.Dock = DockStyle.Top;
                 button.Checked = i == selectedIndex;
                 button.CheckedChanged += delegate(object sender, EventArgs e)
                 {
@@ -391,6 +432,7 @@ namespace DevExpress.XtraEditors
                 };
                 Controls.Add(button);
             }
+            SelectedIndex = IndexOf(editValue);
         }
     }
 }
