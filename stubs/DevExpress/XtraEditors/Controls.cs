@@ -63,12 +63,17 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>
-    /// A label with an appearance.
+    /// A label with an appearance; in the Default auto-size mode it fits its text, as DevExpress's does.
     /// </summary>
     public class LabelControl : Label
     {
         private readonly AppearanceObject appearance = new AppearanceObject();
         private LabelAutoSizeMode autoSizeMode = LabelAutoSizeMode.Default;
+
+        public LabelControl()
+        {
+            AutoSize = true;
+        }
 
         public AppearanceObject Appearance
         {
