@@ -465,10 +465,11 @@ namespace Alvero.Trader.Framework
       this.SuspendLayout();
       try
       {
-        if (this.Controls.Count > 1)
+        if (this.Controls.Count > 0)
         {
           this.Controls.Clear();
         }
+        controllist.Clear();
 
         if (File.Exists(layoutpath + "_docmanager.xbs"))
         {
