@@ -135,7 +135,7 @@ namespace Alvero.Trader.Framework
 
         private void ReLoadStyleSettings(string filepath, bool binaryformatter)
         {
-            LoadStylesFromFile(filepath, false);
+            LoadStylesFromFile(filepath, binaryformatter);
             Hashtable ht = (Hashtable)stylesettings.Clone();
             foreach (DictionaryEntry entry in ht)
             {
