@@ -345,8 +345,8 @@ namespace Alvero.Telnedor.Provider.Current
                                 if (depth.ContractType == ContractTypes.Future)
                                 {
                                     // This needs a name with at least two space-separated words.
-                                    // An empty or one-word name throws, the catch below swallows
-                                    // the exception, and the record is lost.
+                                    // An empty or one-word name throws, and the catch below ends
+                                    // the read, so this record and the ones after it are lost.
                                     string[] delem = contractname.Split(' ');
                                     // The name is built as first word, "D", second word, strike,
                                     // then the call/put text.
@@ -439,6 +439,7 @@ namespace Alvero.Telnedor.Provider.Current
                     catch (Exception e)
                     {
                         string fail = e.ToString();
+                        break;
                     }
                 }
 
@@ -704,9 +705,9 @@ namespace Alvero.Telnedor.Provider.Current
                 while (reader.BaseStream.Position < reader.BaseStream.Length)
                 {
                     Graph graph = new Graph();
-                    graph.Contract = (string)contractkeys[reader.ReadOptimizedInt32()];
-                    // This replaces only an empty name. An id missing from the map still throws
-                    // from the indexer above.
+                    int key = reader.ReadOptimizedInt32();
+                    graph.Contract = contractkeys.ContainsKey(key) ? (string)contractkeys[key] : "";
+                    // This replaces an empty name, including one for an id missing from the map.
                     if (graph.Contract == "") graph.Contract = "UNKNOWN";
                     graph.Interval = (short)reader.ReadOptimizedInt32();
                     graph.GraphDate = new DateTime(reader.ReadOptimizedInt64());
