@@ -430,6 +430,7 @@ client=null;
 							if (this.isconnected)
 							{
 								Disconnect();
+								this.okreconnect = true;
 							}
 							Connect();
 						}
@@ -444,6 +445,7 @@ client=null;
 							try
 							{
 								Disconnect();
+								this.okreconnect = true;
 							}
 							catch
 							{
@@ -1256,11 +1258,15 @@ client = null;
 				}
 				if (obj is LoginReply)
 				{
-					// Older login reply. It leaves the default broker and the account list as they
-					// are.
+					// Older login reply. It leaves the default broker and any existing account list
+					// as they are.
 					this.status = ProviderStatus.Authenticated;
 					LoginReply login = obj as LoginReply;
 					this.isDealer = login.IsDealer;
+					if (this.accountList == null)
+					{
+						this.accountList = new FuturesAccounts();
+					}
 					this.OnLoggedIn();
 					this.isauthenticated = true;
 					this.OnStatusChanged();
