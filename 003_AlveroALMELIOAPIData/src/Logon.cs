@@ -59,7 +59,7 @@ namespace Alvero.ALMELIO.API.Data
         {
             sw.WriteStringDirect(serialNumber);
             sw.WriteOptimized(lastSENSNumber);
-            sw.WriteOptimized(subscriptions.Count);
+            sw.WriteOptimized(Subscriptions.Count);
             foreach (SubscriptionInstrument item in subscriptions)
             {
                 sw.WriteStringDirect(item.Symbol);

@@ -34,14 +34,14 @@ namespace Alvero.ALMELIO.API.Data
         #region IMessage Members
 
         /// <summary>
-        /// Writes the backing field directly, so a message whose Subscriptions getter was never
-        /// touched and whose list was never set fails on Count.
+        /// Counts through the Subscriptions getter, so a list that was never set is written as
+        /// empty.
         /// </summary>
         public void Write(SerializationWriter sw)
         {
             sw.WriteStringDirect(serialNumber);
 
-            sw.WriteOptimized(subscriptions.Count);
+            sw.WriteOptimized(Subscriptions.Count);
             foreach (SubscriptionInstrument item in subscriptions)
             {
                 sw.WriteStringDirect(item.Symbol);
