@@ -50,19 +50,18 @@ namespace Alvero.ALMELIO.API.Data
         #region IMessage Members
 
         /// <summary>
-        /// Uses the backing fields, so both lists must have been set or touched through their
-        /// getters before writing.
+        /// Uses the list properties, so lists that were never set are written as empty.
         /// </summary>
         public void Write(SerializationWriter sw)
         {
-            sw.WriteOptimized(latestQuotes.Count);
-            foreach (FullQuote item in latestQuotes)
+            sw.WriteOptimized(LatestQuotes.Count);
+            foreach (FullQuote item in LatestQuotes)
             {
                 item.Write(sw);
             }
             // Trades follow all quotes, each block prefixed by its own optimized count.
-            sw.WriteOptimized(todaysTrades.Count);
-            foreach (TradeList item in todaysTrades)
+            sw.WriteOptimized(TodaysTrades.Count);
+            foreach (TradeList item in TodaysTrades)
             {
                 item.Write(sw);
             }
@@ -81,13 +80,12 @@ namespace Alvero.ALMELIO.API.Data
 
             todaysTrades = new List<TradeList>();
             int count2 = sr.ReadOptimizedInt32();
-            // A trade list whose Read throws is skipped and the loop goes on, so TodaysTrades can
-            // hold fewer entries than the count read.
+            // A trade list whose Read throws ends the read, keeping the quotes and the lists read
+            // before it.
             for (int ii = 0; ii < count2; ii++)
             {
                 TradeList tl = new TradeList();
-                // After a failed read the reader may sit in mid-record, so the following lists can
-                // decode from a shifted position.
+                // After a failed read the reader may sit in mid-record, so no further lists are read.
                 try
                 {
                     tl.Read(sr);
@@ -95,6 +93,7 @@ namespace Alvero.ALMELIO.API.Data
                 }
                 catch
                 {
+                    break;
                 }
             }
         }
