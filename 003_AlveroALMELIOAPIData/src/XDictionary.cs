@@ -15,9 +15,9 @@ namespace Alvero.ALMELIO.API.Data
         public void Add(T key, T item)
         {
             this.mutex.WaitOne();
-            // Dictionary.Add throws on a duplicate key; the mutex is then never released.
-            this.dict.Add(key, item);
-            this.mutex.ReleaseMutex();
+            // Dictionary.Add throws on a duplicate key; the mutex is still released.
+            try { this.dict.Add(key, item); }
+            finally { this.mutex.ReleaseMutex(); }
         }
 
         public bool ContainsKey(T key)
@@ -94,7 +94,7 @@ namespace Alvero.ALMELIO.API.Data
 
         /// <summary>
         /// An empty map yields default(T) for any key; a non-empty map throws for a missing key and
-        /// leaves the mutex held.
+        /// releases the mutex.
         /// </summary>
         public T this[T key]
         {
@@ -102,11 +102,14 @@ namespace Alvero.ALMELIO.API.Data
             {                
                 this.mutex.WaitOne();
                 T item = default(T);
+                try
+                {
                 if (!this.isEmpty())
                 {                   
                     item = this.dict[key];                    
                 }
-                this.mutex.ReleaseMutex();
+                }
+                finally { this.mutex.ReleaseMutex(); }
                 return item;
             }
         }
