@@ -58,7 +58,8 @@ namespace Alvero.Provider.MarketData
         {
             if (Error != null)
             {
-                Error.BeginInvoke(error, null, null);
+                foreach (ErrorEvent handler in Error.GetInvocationList())
+                    handler.BeginInvoke(error, null, null);
             }
         }
 
@@ -66,7 +67,8 @@ namespace Alvero.Provider.MarketData
         {
             if (StatusChanged != null)
             {
-                StatusChanged.BeginInvoke(status, null, null);
+                foreach (StatusChangedEvent handler in StatusChanged.GetInvocationList())
+                    handler.BeginInvoke(status, null, null);
             }
         }
 
