@@ -198,8 +198,8 @@ namespace Alvero.Provider.MarketData
         }
 
         /// <summary>
-        /// Loops until exactly length bytes arrive or the socket drops; a zero-byte receive does
-        /// not end the loop by itself.
+        /// Loops until exactly length bytes arrive, the socket drops or a receive returns zero
+        /// bytes.
         /// </summary>
         private bool Read(ref byte[] buffer, int length)
         {
@@ -211,6 +211,10 @@ namespace Alvero.Provider.MarketData
                 if (currentBytes > 0)
                 {
                     bytesRead += currentBytes;
+                }
+                else
+                {
+                    break;
                 }
             }
             return bytesRead == length;
@@ -249,6 +253,10 @@ namespace Alvero.Provider.MarketData
                                     {
                                         crcchecked = MessageFactory.Validate(ref buf, len);
                                     }
+                                }
+                                else
+                                {
+                                    break;
                                 }
                             }
                             // A short or invalid frame yields null; the error is raised only while
