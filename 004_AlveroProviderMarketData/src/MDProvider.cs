@@ -512,7 +512,10 @@ namespace Alvero.Provider.MarketData
                         try
                         {
                             if (IsConnected)
+                            {
                                 Disconnect();
+                                okreconnect = true;
+                            }
 
                             Connect();
 
@@ -529,6 +532,7 @@ namespace Alvero.Provider.MarketData
                             try
                             {
                                 Disconnect();
+                                okreconnect = true;
                             }
                             catch { }
                         }
