@@ -251,7 +251,7 @@ namespace Alvero.Syvirix.API
 			DateTime tmp=tradeDate.AddHours(br.ReadByte());
 			tmp=tmp.AddMinutes(br.ReadByte());
 			tmp=tmp.AddSeconds(br.ReadByte());
-			tmp.AddMilliseconds(br.ReadByte());
+			tradeDate=tmp.AddMilliseconds(br.ReadByte());
 			br.ReadBytes(46);
 			// The match date uses the same layout: an Int16 date, then one byte each for hour,
 			// minute, second and millisecond.
