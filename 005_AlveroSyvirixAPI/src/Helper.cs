@@ -571,15 +571,15 @@ namespace Alvero.Syvirix.API
 
                 string strike = name.Substring(10, 8);
                 // Parsing and reprinting drops the zero padding, so "1400.000" becomes "1400".
-                // This depends on the current culture's decimal separator.
-                strike = double.Parse(strike).ToString(); // remove trailing zeros
+                // The code's strike text always uses '.' as its decimal separator.
+                strike = double.Parse(strike, System.Globalization.CultureInfo.InvariantCulture).ToString(); // remove trailing zeros
                 string callput = name.Substring(18, 1);
 
                 string futuresymbol = GetMonthString(monthcode) + GetYearString(char.Parse(yearcode)) + " " + productname;
 
                 // assume instrument type is the same as the future.
                 // if spot plus then the names are a bit different
-                if (futuresymbol != underlyingfuturename)
+                if (!string.IsNullOrEmpty(underlyingfuturename) && futuresymbol != underlyingfuturename)
                 {
                     try
                     {
