@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 
 namespace Alvero.Syvirix.API
 {
@@ -312,23 +313,26 @@ namespace Alvero.Syvirix.API
 			{
 				strs.Add(Helper.ReadString(br, 8).Trim());
 			}
-			// int.Parse and double.Parse use the current culture and throw on a blank or
-			// non-numeric field, which aborts the whole record.
-			this.buyQty = int.Parse(strs[0]);
-			this.sellQty = int.Parse(strs[3]);
-			this.buyPrice = double.Parse(strs[1]);
-			this.sellPrice = double.Parse(strs[2]);
-			this.change = double.Parse(strs[4]);
-			this.last = double.Parse(strs[6]);
+			// Numbers are parsed with the invariant culture; a blank field reads as zero and a
+			// non-numeric field throws, which aborts the whole record.
+			this.buyQty = ParseInt(strs[0]);
+			this.sellQty = ParseInt(strs[3]);
+			this.buyPrice = ParseDouble(strs[1]);
+			this.sellPrice = ParseDouble(strs[2]);
+			this.change = ParseDouble(strs[4]);
+			this.last = ParseDouble(strs[6]);
 			// The time field is "HH:mm" text; seconds are dropped. For example, "14:05" becomes
 			// 14:05:00 today.
 			string[] strArrays = strs[5].Split(new char[] { ':' });
 			// The date is taken from the local clock at read time, not from the file, so a file
 			// read after midnight gets the next day's date.
-			this.time = new DateTime(DateTime.Today.Year, DateTime.Today.Month, DateTime.Today.Day, int.Parse(strArrays[0]), int.Parse(strArrays[1]), 0);
-			this.high = double.Parse(strs[8]);
-			this.low = double.Parse(strs[7]);
-			this.openInterest = int.Parse(strs[9]);
+			if (strArrays.Length >= 2)
+			{
+				this.time = new DateTime(DateTime.Today.Year, DateTime.Today.Month, DateTime.Today.Day, ParseInt(strArrays[0]), ParseInt(strArrays[1]), 0);
+			}
+			this.high = ParseDouble(strs[8]);
+			this.low = ParseDouble(strs[7]);
+			this.openInterest = ParseInt(strs[9]);
 			this.open = br.ReadDouble();
 			this.instrumentsequence = br.ReadInt32();
 			this.datesequence = br.ReadInt32();
@@ -375,6 +379,14 @@ namespace Alvero.Syvirix.API
 			priceUpdate.Symbol = this.Symbol;
 			priceUpdate.SyvirixName = this.SyvirixName;
 			return priceUpdate;
+		}
+		private static int ParseInt(string s)
+		{
+			return s.Length == 0 ? 0 : int.Parse(s, CultureInfo.InvariantCulture);
+		}
+		private static double ParseDouble(string s)
+		{
+			return s.Length == 0 ? 0 : double.Parse(s, CultureInfo.InvariantCulture);
 		}
 		public void Write(BinaryWriter bw)
 		{
