@@ -388,9 +388,8 @@ namespace Alvero.Syvirix.API
                 }
                 else
                 {
-                    // Throws if BuyMember is null. Only levels created here set it to an empty
-                    // string.
-                    Helper.WriteString(bw, pd.BuyMember.ToUpper(), 6);
+                    // A null BuyMember is written as an empty code.
+                    Helper.WriteString(bw, (pd.BuyMember ?? "").ToUpper(), 6);
                 }
                 bw.Write(pd.BuyPrice);
                 bw.Write(pd.BuyQuantity);
@@ -404,7 +403,7 @@ namespace Alvero.Syvirix.API
                 }
                 else
                 {
-                    Helper.WriteString(bw, pd.SellMember.ToUpper(), 6);
+                    Helper.WriteString(bw, (pd.SellMember ?? "").ToUpper(), 6);
                 }
                 bw.Write(pd.IsSellSidePhantom);
             }
@@ -476,7 +475,7 @@ namespace Alvero.Syvirix.API
                 }
                 else
                 {
-                    Helper.WriteString(bw, pd.BuyMember.ToUpper(), 6);
+                    Helper.WriteString(bw, (pd.BuyMember ?? "").ToUpper(), 6);
                 }
                 bw.Write(pd.BuyPrice);
                 bw.Write(pd.BuyQuantity);
@@ -490,7 +489,7 @@ namespace Alvero.Syvirix.API
                 }
                 else
                 {
-                    Helper.WriteString(bw, pd.SellMember.ToUpper(), 6);
+                    Helper.WriteString(bw, (pd.SellMember ?? "").ToUpper(), 6);
                 }
                 bw.Write(pd.IsSellSidePhantom);
             }
