@@ -57,11 +57,11 @@ namespace Alvero.Trader.Data.Common
                     {
                         if (objRefBytes[i] == 18 && objComBytes[i] == 22)    //DBNull and NULL
                         {
-                            return true;
+                            continue;
                         }
                         else if (objRefBytes[i] == 13 && objComBytes[i] == 0) //Empty String and NULL
                         {
-                            return true;
+                            continue;
                         }
                         else
                         {
