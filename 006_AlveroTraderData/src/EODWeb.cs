@@ -1,6 +1,7 @@
 using System;
 using Alvero.Serialization.Fast;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Alvero.Trader.Data
 {
@@ -62,17 +63,25 @@ namespace Alvero.Trader.Data
             double totPrice = data[c].Low;
 
             decimal dOut;
-            bool isValid = Decimal.TryParse(totPrice.ToString(), out dOut);
+            bool isValid = Decimal.TryParse(totPrice.ToString(), NumberStyles.Float, NumberFormatInfo.CurrentInfo, out dOut);
 
-            // The prices are skipped when the low does not parse as a decimal, but the date has
-            // already been written and the count still includes this bar. Read always expects five
-            // values per bar, so the stream would then be misread.
+            // The prices are written as zeros when the low does not parse as a decimal, because the
+            // date has already been written and the count still includes this bar. Read always
+            // expects five values per bar.
             if (isValid)
             {
                sw.WriteOptimized((decimal)totPrice);
                sw.WriteOptimized((decimal)(data[c].Open - totPrice));
                sw.WriteOptimized((decimal)(data[c].High - totPrice));
                sw.WriteOptimized((decimal)(data[c].Close - totPrice));
+               sw.WriteOptimized((long)data[c].Volume);
+            }
+            else
+            {
+               sw.WriteOptimized(0m);
+               sw.WriteOptimized(0m);
+               sw.WriteOptimized(0m);
+               sw.WriteOptimized(0m);
                sw.WriteOptimized((long)data[c].Volume);
             }
          }
