@@ -345,7 +345,7 @@ namespace Alvero.Trader.Data.Financial
                     }
                 }
             }
-            catch (Exception e) { Console.WriteLine("System Exception: " + e.Message); }
+            catch (Exception e) { Console.WriteLine("System Exception: " + e.Message); throw; }
         
         }
 
