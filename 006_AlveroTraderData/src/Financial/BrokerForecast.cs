@@ -126,9 +126,9 @@ namespace Alvero.Trader.Data.Financial
         {
             try
             {
-                // Same accepted date patterns as BrokerConsensus, parsed with the current culture.
+                // Same accepted date patterns as BrokerConsensus, but parsed with the invariant culture.
                 string[] sAllowedFormats = new string[] { "dd/MM/yyyy", "yyyy/MM/dd", "yyyy/MM/dd hh:mm:ss tt", "yyyy/MM/dd HH:mm:ss" };
-                System.IFormatProvider USFormatter = System.Globalization.DateTimeFormatInfo.CurrentInfo;
+                System.IFormatProvider USFormatter = System.Globalization.CultureInfo.InvariantCulture;
 
                 foreach (XmlNode xnChild in xnRec.ChildNodes)
                 {
@@ -153,17 +153,17 @@ namespace Alvero.Trader.Data.Financial
                             // the rest of the record.
                             case "year1": year1 = Int32.Parse(xnChild.InnerText);
                                 break;                                   
-                            case "year_1_eps": year_1_eps = Convert.ToDouble(xnChild.InnerText);
+                            case "year_1_eps": year_1_eps = Convert.ToDouble(xnChild.InnerText, System.Globalization.CultureInfo.InvariantCulture);
                                 break;
-                            case "year_2_eps": year_2_eps = Convert.ToDouble(xnChild.InnerText);
+                            case "year_2_eps": year_2_eps = Convert.ToDouble(xnChild.InnerText, System.Globalization.CultureInfo.InvariantCulture);
                                 break;
-                            case "year_3_eps": year_3_eps = Convert.ToDouble(xnChild.InnerText);
+                            case "year_3_eps": year_3_eps = Convert.ToDouble(xnChild.InnerText, System.Globalization.CultureInfo.InvariantCulture);
                                 break;
-                            case "year_1_dps": year_1_dps = Convert.ToDouble(xnChild.InnerText);
+                            case "year_1_dps": year_1_dps = Convert.ToDouble(xnChild.InnerText, System.Globalization.CultureInfo.InvariantCulture);
                                 break;
-                            case "year_2_dps": year_2_dps = Convert.ToDouble(xnChild.InnerText);
+                            case "year_2_dps": year_2_dps = Convert.ToDouble(xnChild.InnerText, System.Globalization.CultureInfo.InvariantCulture);
                                 break;
-                            case "year_3_dps": year_3_dps = Convert.ToDouble(xnChild.InnerText);
+                            case "year_3_dps": year_3_dps = Convert.ToDouble(xnChild.InnerText, System.Globalization.CultureInfo.InvariantCulture);
                                 break;
                             case "reporting_date": reporting_date = DateTime.ParseExact(xnChild.InnerText, sAllowedFormats, USFormatter, System.Globalization.DateTimeStyles.AssumeLocal);
                                 break;
