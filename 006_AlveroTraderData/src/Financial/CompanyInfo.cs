@@ -596,12 +596,12 @@ namespace Alvero.Trader.Data.Financial
     }
 
     /// <summary>
-    /// Compares by tradeNameBrands alone. A null name on this side, or an argument that is not a
-    /// BrandName, throws, and that exception surfaces from the list sort in CompanyInfo.
+    /// Compares by tradeNameBrands alone; a null name sorts first. An argument that is not a
+    /// BrandName throws, and that exception surfaces from the list sort in CompanyInfo.
     /// </summary>
     public int CompareTo(object obj)
     {
-      return tradeNameBrands.CompareTo((obj as BrandName).tradeNameBrands);
+      return string.Compare(tradeNameBrands, (obj as BrandName).tradeNameBrands);
     }
   }
 
@@ -666,7 +666,7 @@ namespace Alvero.Trader.Data.Financial
     }
 
     /// <summary>
-    /// Same rule as BrandName: a null natureOfBus or an argument of another type throws during the
+    /// A null natureOfBus or an argument of another type throws during the
     /// list sort.
     /// </summary>
     public int CompareTo(object obj)
