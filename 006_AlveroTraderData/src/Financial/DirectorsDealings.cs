@@ -136,8 +136,8 @@ namespace Alvero.Trader.Data.Financial
                 break;
               case "Surname": surname = xndealings.InnerText;
                 break;
-              // Parse failures here and below are caught at the end of the method, so fields after
-              // the failing element stay unset.
+              // Parse failures here and below end the read; the catch at the end of the method
+              // reports them and passes them to the caller.
               case "TransactionDate": transactionDate = DateTime.ParseExact(xndealings.InnerText, DateFormats, format, DateTimeStyles.AssumeLocal);
                 break;
               // Only this reader upper-cases the transaction type; ReadAtt keeps the feed's
@@ -146,9 +146,9 @@ namespace Alvero.Trader.Data.Financial
                 break;
               case "Volume": volume = Int32.Parse(xndealings.InnerText);
                 break;
-              // Double.Parse uses the current culture, so the decimal separator follows the
-              // machine's settings.
-              case "Price": price = Double.Parse(xndealings.InnerText);
+              // Double.Parse uses the invariant culture, so the decimal separator is always a
+              // dot.
+              case "Price": price = Double.Parse(xndealings.InnerText, CultureInfo.InvariantCulture);
                 break;
               case "CompanyName": companyName = xndealings.InnerText;
                 break;
@@ -159,6 +159,7 @@ namespace Alvero.Trader.Data.Financial
       catch (Exception e)
       {
         Console.WriteLine("System Exception: " + e.Message);
+        throw;
       }
     }
 
@@ -187,7 +188,7 @@ namespace Alvero.Trader.Data.Financial
           if (xndealings.Attributes["name"].Value == "Volume")
             volume = Int32.Parse(xndealings.Attributes["value"].Value);
           if (xndealings.Attributes["name"].Value == "Price")
-            price = Double.Parse(xndealings.Attributes["value"].Value);
+            price = Double.Parse(xndealings.Attributes["value"].Value, CultureInfo.InvariantCulture);
           if (xndealings.Attributes["name"].Value == "CompanyName")
             companyName = xndealings.Attributes["value"].Value;
         }
@@ -195,6 +196,7 @@ namespace Alvero.Trader.Data.Financial
       catch (Exception e)
       {
         Console.WriteLine("System Exception: " + e.Message);
+        throw;
       }
     }
 
