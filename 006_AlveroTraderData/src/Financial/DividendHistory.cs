@@ -295,7 +295,7 @@ namespace Alvero.Trader.Data.Financial
                     }
                 }
             }
-            catch(Exception ex) { Console.WriteLine("System Exception: " + ex.Message); }
+            catch(Exception ex) { Console.WriteLine("System Exception: " + ex.Message); throw; }
         }
 
         /// <summary>
