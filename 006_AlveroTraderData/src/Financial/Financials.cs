@@ -175,7 +175,7 @@ namespace Alvero.Trader.Data.Financial
             
             // The setter accepts null, so a null list is written as a count of zero and reads back
             // as an empty list.
-            if (this.FinancialStatements == null)
+            if (financialStatements == null)
             {
                 sw.WriteOptimized(0);
             }
