@@ -118,7 +118,7 @@ namespace Alvero.Trader.Data.Financial
                                 "yyyy/MM/dd",
                                 "dd/MM/yyyy HH:mm:ss",
                                 "yyyy/MM/dd HH:mm:ss"};
-                IFormatProvider culture = DateTimeFormatInfo.CurrentInfo;
+                IFormatProvider culture = CultureInfo.InvariantCulture;
                 foreach ( XmlNode xn in xnRec.ChildNodes ) {
                     if ( xn.InnerText != "" ) {
                         switch ( xn.Name ) {
