@@ -200,8 +200,8 @@ namespace Alvero.Trader.Data
 			int factor = 1;
 			if (decimalPlaces>0)
 			{
-				// Scale factor, e.g. 2 decimal places gives 100, so 12.34 is sent as 1234. Casting
-				// to int truncates rather than rounds.
+				// Scale factor, e.g. 2 decimal places gives 100, so 12.34 is sent as 1234. Each
+				// scaled value is rounded to the nearest integer before the cast.
 				factor = (int)Math.Pow(10,decimalPlaces);
 			}
 
@@ -209,32 +209,32 @@ namespace Alvero.Trader.Data
 			{
 				this.bar = new Daily();
 			}
-			sw.Write((int)(this.bar.Low*factor));
+			sw.Write((int)Math.Round(this.bar.Low*factor));
 			// Close, high, open and trade price are sent as offsets from the low, e.g. low 12.00,
 			// close 12.34 at factor 100 gives 34.
-			sw.Write((int)((this.bar.Close - this.bar.Low)*factor));
-			sw.Write((int)((this.bar.High - this.bar.Low)*factor));
+			sw.Write((int)Math.Round((this.bar.Close - this.bar.Low)*factor));
+			sw.Write((int)Math.Round((this.bar.High - this.bar.Low)*factor));
 			// An open of zero is replaced by the low, so it travels as offset 0 and reads back as
 			// the low; this alters the live bar.
 			if ( this.bar.Open == 0) this.bar.Open = this.bar.Low;
-			sw.Write((int)((this.bar.Open - this.bar.Low)*factor));
+			sw.Write((int)Math.Round((this.bar.Open - this.bar.Low)*factor));
 			sw.Write(this.bar.Volume);
 
-			// Uses the trade field directly, so a quote whose LastTrade was never touched has no
+			// Goes through LastTrade, so a quote whose trade was never touched gets an empty
 			// trade here.
-			sw.Write((int)((this.trade.Price - this.bar.Low)*factor ));
+			sw.Write((int)Math.Round((this.LastTrade.Price - this.bar.Low)*factor ));
 			sw.Write(this.trade.Size);
 			sw.Write(this.trade.Time.Ticks);
-			sw.Write((int)(this.previousClose*factor));
+			sw.Write((int)Math.Round(this.previousClose*factor));
 			// A zero VWAP is sent as a plain 0 rather than as an offset, so Read can tell it apart
 			// from a VWAP equal to the low.
 			if (this.vwap!=0)
 			{
-				sw.Write((int)((this.vwap - this.bar.Low)*factor));
+				sw.Write((int)Math.Round((this.vwap - this.bar.Low)*factor));
 			}
 			else
 			{
-				sw.Write((int)(this.vwap*factor));
+				sw.Write((int)Math.Round(this.vwap*factor));
 			}
 			OrderBook.Write(sw);
 		}
