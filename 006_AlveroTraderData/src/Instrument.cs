@@ -401,7 +401,15 @@ namespace Alvero.Trader.Data
 
             tickValue = br.ReadDouble();
 
-            br.ReadBoolean();//underlying flag
+            if (br.ReadBoolean())//underlying flag
+            {
+                underlying = new Instrument();
+                underlying.Read(br);
+            }
+            else
+            {
+                underlying = null;
+            }
 
             br.ReadBoolean();//legs flag
 
