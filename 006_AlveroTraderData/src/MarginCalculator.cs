@@ -229,6 +229,9 @@ namespace Alvero.Trader.Data
                         }
                         //Add two CDMs together
                         temp.CDM = temp.CDM + cc.CDM;
+                        //Lowest IMR in group
+                        if (cc.IMR < temp.MinIMR)
+                            temp.MinIMR = cc.IMR;
                     }
                 }
 
