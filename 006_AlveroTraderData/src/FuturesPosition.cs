@@ -36,8 +36,8 @@ namespace Alvero.Trader.Data
         public string Symbol
         {
             get { return symbol; }
-            // Setting the symbol also sets FutureName. A symbol longer than 10 characters with "
-            // P" or " C" after its first character counts as an option: "ABC XYZ 12000 C" gives
+            // Setting the symbol also sets FutureName. A symbol longer than 10 characters that ends
+            // in " P" or " C" counts as an option: "ABC XYZ 12000 C" gives
             // FutureName "ABC XYZ", StrikePrice 12000 and PutCall "C". The second-to-last part
             // must parse as a number in the current culture, or double.Parse throws
             // FormatException. A null symbol throws at Length.
@@ -45,7 +45,7 @@ namespace Alvero.Trader.Data
             {
                 symbol = value;
                 futureName = symbol;
-                if (symbol.Length > 10 && (symbol.IndexOf(" P") > 0 || symbol.IndexOf(" C") > 0))
+                if (symbol.Length > 10 && (symbol.EndsWith(" P") || symbol.EndsWith(" C")))
                 {
                     isOption = true;
                     string[] parts = symbol.Split(' ');

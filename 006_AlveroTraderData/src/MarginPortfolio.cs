@@ -26,12 +26,12 @@ namespace Alvero.Trader.Data
                 string[] parts = _ContractName.Split(' ');
                 UnderlyingName = parts[0] + " " + parts[1];
                 Group = parts[1];
-                // A name longer than ten characters that contains " P" or " C" counts as an
+                // A name longer than ten characters whose last part is "P" or "C" counts as an
                 // option: the last part is PutCall and the one before it is Strike. For example
                 // "MAR14 WEAT 3000 C" gives strike 3000 and "C".
                 if (_ContractName.Length > 10)
                 {
-                    if (_ContractName.IndexOf(" P") > 0 | _ContractName.IndexOf(" C") > 0)
+                    if (parts[parts.Length - 1] == "P" | parts[parts.Length - 1] == "C")
                     {
                         IsOption = true;
                         PutCall = parts[parts.Length - 1];
