@@ -150,8 +150,8 @@ namespace Alvero.Trader.Data
 			get
 			{
 				double bestbuy = 0.0;
-				// Throws if the depth list was never created through MarketDepth.
-				if( marketdepth.Count > 0)
+				// The depth list is created through MarketDepth if needed.
+				if( MarketDepth.Count > 0)
 				{
 					buyqty = marketdepth[0].BuyQuantity;
 					bestbuy = marketdepth[0].BuyPrice;
@@ -176,7 +176,7 @@ namespace Alvero.Trader.Data
 			{
 				double bestsell = 0.0;
 				
-				if( marketdepth.Count > 0)
+				if( MarketDepth.Count > 0)
 				{
 					sellqty = marketdepth[0].SellQuantity;
 					bestsell = marketdepth[0].SellPrice;
@@ -203,7 +203,7 @@ namespace Alvero.Trader.Data
 			get
 			{
 
-				if( marketdepth.Count > 0)
+				if( MarketDepth.Count > 0)
 				{
 					bestbuyprice = marketdepth[0].BuyPrice;
 				}
@@ -219,7 +219,7 @@ namespace Alvero.Trader.Data
 			get
 			{
 
-				if( marketdepth.Count > 0)
+				if( MarketDepth.Count > 0)
 				{
 					bestsellprice = marketdepth[0].SellPrice;
 				}
