@@ -135,14 +135,14 @@ namespace Alvero.Trader.Data
 			{
 				if ( i == 0)
 				{
-					book = this.BuyBook[i].Price * factor;
+					book = Math.Round(this.BuyBook[i].Price * factor);
 					sw.Write((int)(book));
 				}
 				else
 				{
 					// Each later buy level is sent as its drop from the level above, e.g. 10.05
 					// then 10.03 at factor 100 gives 2.
-					sw.Write((int)(this.BuyBook[i-1].Price * factor - this.BuyBook[i].Price * factor));
+					sw.Write((int)Math.Round(this.BuyBook[i-1].Price * factor - this.BuyBook[i].Price * factor));
 				}
 				sw.Write((int)this.BuyBook[i].Size);
 				
@@ -159,18 +159,18 @@ namespace Alvero.Trader.Data
 					if (this.SellBook[i].Price * factor> book)
 					{
 						sw.Write(true);
-						sw.Write((int)(this.SellBook[i].Price * factor - book));
+						sw.Write((int)Math.Round(this.SellBook[i].Price * factor - book));
 					}
 					else
 					{
 						sw.Write(false);
-						sw.Write((int)(this.SellBook[i].Price * factor));
+						sw.Write((int)Math.Round(this.SellBook[i].Price * factor));
 					}
 				}
 				else
 				{
 					// Each later ask is sent as its rise over the ask before it.
-					sw.Write((int)(this.SellBook[i].Price * factor - this.SellBook[i-1].Price *factor));
+					sw.Write((int)Math.Round(this.SellBook[i].Price * factor - this.SellBook[i-1].Price *factor));
 				}
 				sw.Write((int)this.SellBook[i].Size);
 			}
