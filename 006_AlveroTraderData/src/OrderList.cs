@@ -114,7 +114,7 @@ namespace Alvero.Trader.Data
     {
         public int Compare(SingleOrder x, SingleOrder y)
         {
-            return x.ClientOrderID.CompareTo(y.ClientOrderID);
+            return x.GroupID.CompareTo(y.GroupID);
         }
     }
 }
