@@ -39,8 +39,8 @@ namespace Alvero.Trader.Data
         public int? OrderStatusId
         {
             get { return orderStatusId; }
-            // Null is stored as 0, so after any assignment the property holds a value, which Write
-            // reads through Value.
+            // Null is stored as 0, so after any assignment the property holds a value; Write
+            // also treats an unassigned value as 0.
             set { if (!value.HasValue) value = 0; orderStatusId = value; }
         }
 
@@ -106,7 +106,7 @@ namespace Alvero.Trader.Data
             // before writing.
             sw.Write(Message);
             sw.Write(OrderId);
-            sw.Write(OrderStatusId.Value);
+            sw.Write(OrderStatusId.GetValueOrDefault());
             sw.Write(Priority);
             sw.Write(PriorityDescription);
             sw.Write(UserId);
