@@ -44,9 +44,9 @@ namespace Alvero.Trader.Data.Portfolios
         /// </summary>
         public void Update(DateTime date, double value, string desc)
         {
-            // The filter is built from the date's text in the current culture, so whether it
-            // matches rests on how Select reads that text back.
-            DataRow[] rows = Select("Date='" + date.ToString() + "'") ;
+            // The row is looked up by its Date key, so the match is exact.
+            DataRow found = Rows.Find(date) ;
+            DataRow[] rows = found == null ? new DataRow[0] : new DataRow[] { found } ;
 
             if (rows.Length == 0)
             {
