@@ -96,10 +96,9 @@ namespace Alvero.Trader.Data.Portfolios
                             {
                                 var buyq = (double)rowD["Buy Qty"];
                                 var sellq = (double)rowD["Sell Qty"];
-                                // Takes the size of the net holding whatever its sign: buying 100
-                                // and selling 150 gives 50, so a short position is valued as if it
-                                // were long.
-                                quantity = Math.Abs(buyq - sellq);
+                                // Takes the signed net holding: buying 100 and selling 150 gives
+                                // -50, so a short position has a negative value.
+                                quantity = buyq - sellq;
                             }
 
                             // Cost is the average buy price times the net quantity, for example
@@ -109,7 +108,7 @@ namespace Alvero.Trader.Data.Portfolios
                             double currentValue = quantity * lastprice;
 
                             double dayGainLoss = 0;
-                            if (quantity >= 0)
+                            if (quantity != 0)
                                 dayGainLoss = currentValue - oldValue;
 
                             double dayGainLossPct = 0;
@@ -120,7 +119,7 @@ namespace Alvero.Trader.Data.Portfolios
 
 
                             double ttlGainLoss = 0;
-                            if (quantity >= 0)
+                            if (quantity != 0)
                                 ttlGainLoss = currentValue - buyVal;
 
                             double ttlGainLossPct = 0;
@@ -153,7 +152,7 @@ namespace Alvero.Trader.Data.Portfolios
         }
 
         /// <summary>
-        /// Unlike the quote update, the trade price is used as it comes, without dividing by 100.
+        /// Like the quote update, the trade price is divided by 100.
         /// </summary>
         public void Update(Instrument ins, Trade trade)
         {
@@ -164,7 +163,7 @@ namespace Alvero.Trader.Data.Portfolios
             {
                 row.BeginEdit();
                 row["Price Date"] = trade.DateTime;
-                row["Rulling Price"] = Math.Round(trade.Price, 4);
+                row["Rulling Price"] = Math.Round(trade.Price / 100.0, 4);
                 // The net holding here keeps its sign, so a short position gives a negative value.
                 double Holdings = (double)row["Buy Qty"] - (double)row["Sell Qty"];
                 double nav = Holdings * (double)row["Rulling Price"];
@@ -202,7 +201,7 @@ namespace Alvero.Trader.Data.Portfolios
             {
                 quantity = (double)rows[0]["Buy Qty"] - (double)rows[0]["Sell Qty"];
             }
-            // The quantity here is signed, unlike in the quote update.
+            // The quantity here is signed, as in the quote update.
             double buyVal = (double)rows[0]["Avg Buy Price"] * quantity;
             double oldValue = quantity * prevClose;
             double currentValue = quantity * lastprice;
