@@ -54,7 +54,7 @@ namespace Alvero.Trader.Data.Portfolios
                     {
                         DataRow sRow = this.NewRow();
                         sRow.BeginEdit();
-                        sRow["SectorCode"] = obj.SectorCode;
+                        sRow["SectorCode"] = obj.SectorCode ?? "";
                         sRow["SectorName"] = obj.SectorName;
                         sRow["Value"] = obj.CurrentValue;
                         sRow.EndEdit();
