@@ -51,10 +51,9 @@ namespace Alvero.Trader.Data
         public DateTime Date {
             get
             {
-                // The date field is reset to the current time on every call, so a value loaded by
-                // Read is replaced here. It stays at the current time when no marker line is
-                // found.
-                date = DateTime.Now;
+                // The date field keeps a value loaded by Read. When it is unset it takes the
+                // current time, and stays so when no marker line is found.
+                if (date == DateTime.MinValue) date = DateTime.Now;
                 if (!string.IsNullOrEmpty(message))
                 {
                     string[] sep = message.Split(new[] { "\n" }, StringSplitOptions.None);
@@ -76,11 +75,11 @@ namespace Alvero.Trader.Data
                                 "yyyy/MM/dd HH:mm:ss"
                             };
 
-                            System.IFormatProvider currentCulture = System.Globalization.DateTimeFormatInfo.CurrentInfo;
+                            System.IFormatProvider currentCulture = System.Globalization.CultureInfo.InvariantCulture;
                             try
                             {
                                 // Tokens 1 and 2 of that line are joined with a space and parsed
-                                // in the current culture as local time. Fewer than three tokens or
+                                // in the invariant culture as local time. Fewer than three tokens or
                                 // no matching format lands in the catch below.
                                 date = DateTime.ParseExact(splitLine[1] + " " + splitLine[2], dateTimeFormats, currentCulture, System.Globalization.DateTimeStyles.AssumeLocal);
 
