@@ -24,12 +24,12 @@ namespace Alvero.Trader.Data
         }
 
         /// <summary>
-        /// Writes the count first and then each instrument, the same order Read expects; this
-        /// throws if the list was never created.
+        /// Writes the count first and then each instrument, the same order Read expects; a list
+        /// that was never created is written as empty.
         /// </summary>
         public void Write(System.IO.BinaryWriter bw)
         {
-            bw.Write(instruments.Count);
+            bw.Write(Instruments.Count);
             foreach (Instrument i in instruments)
                 i.Write(bw);
         }

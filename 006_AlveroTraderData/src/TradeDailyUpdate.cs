@@ -17,7 +17,7 @@ namespace Alvero.Trader.Data
 
         public void Write(BinaryWriter sw)
         {
-            sw.Write(todaysTrades.Count);
+            sw.Write(TodaysTrades.Count);
             foreach (TradeList tl in todaysTrades)
             {
                 tl.Write(sw);
@@ -46,7 +46,7 @@ namespace Alvero.Trader.Data
 
         public void Write(SerializationWriter sw)
         {
-            ((BinaryWriter)sw).Write(todaysTrades.Count);
+            ((BinaryWriter)sw).Write(TodaysTrades.Count);
             foreach (TradeList tl in todaysTrades)
             {
                 tl.Write(sw);
