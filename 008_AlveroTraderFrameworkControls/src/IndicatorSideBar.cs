@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -17,6 +18,9 @@ namespace Alvero.Trader.Framework.Controls
         #region 事件
         public event EventHandler IndicatorAdded;
         #endregion
+
+        private readonly Dictionary<DevExpress.XtraTreeList.Nodes.TreeListNode, FormulaBase> nodeFormulas
+            = new Dictionary<DevExpress.XtraTreeList.Nodes.TreeListNode, FormulaBase>();
 
         public IndicatorSideBar()
         {
@@ -101,6 +105,7 @@ namespace Alvero.Trader.Framework.Controls
                     = tlIndicators.AppendNode(new object[] { fp.FullName }, tn);
 
                 FormulaBase fb = FormulaBase.GetFormulaByName(ns + "." + fp.Name);
+                nodeFormulas[stn] = fb;
 
                 DragObjectClass doc = new DragObjectClass(dragObjTypes, ControlTypes.Panel, ns + "." + fp.Name);
                 doc.CheckState = CheckState.Unchecked;
@@ -239,10 +244,11 @@ namespace Alvero.Trader.Framework.Controls
                 // 1.事件触发
                 string s = sender.ToString();
                 // With no subscribers the double-click does nothing.
-                if (IndicatorAdded != null)
+                FormulaBase fb;
+                if (IndicatorAdded != null
+                    && nodeFormulas.TryGetValue(((DevExpress.XtraTreeList.TreeList)sender).FocusedNode, out fb))
                 {
-                    IndicatorAdded(
-                        ((FormulaBase)((DevExpress.XtraTreeList.TreeList)sender).FocusedNode.Tag), null);
+                    IndicatorAdded(fb, null);
 
                 }
             }
