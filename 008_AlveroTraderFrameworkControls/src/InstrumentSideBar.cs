@@ -198,11 +198,15 @@ namespace Alvero.Trader.Framework.Controls
                 }
             }
             
-            // Repeats passes until every sector is placed. A child is appended only once its
+            // Repeats passes until every sector is placed or a pass places none. A child is appended only once its
             // parent node exists, so a sector three levels deep is placed on the third pass at the
             // earliest.
+            var previousCount = -1;
             while (SectorList.Count != 0)
             {
+                if (SectorList.Count == previousCount)
+                    break;
+                previousCount = SectorList.Count;
                  Sectorfilteredlist =new List<Sector>();
                 // The loop walks a copy because removing items from the list being enumerated
                 // would throw.
@@ -398,7 +402,7 @@ namespace Alvero.Trader.Framework.Controls
             TreeListNode node = tlInstrument.FindNodeByKeyID("Watch Lists" + "_" + e.Object.Name);
 
             if(node != null)            
-                tlInstrument.Nodes.Remove(node);
+                tlInstrument.DeleteNode(node);
         }
 
         private void WatchListsManager_DeletedWatchListItem(object sender, WatchListEventArg<InstrumentSymbol> e)
@@ -406,7 +410,7 @@ namespace Alvero.Trader.Framework.Controls
             TreeListNode node = tlInstrument.FindNodeByKeyID("Watch Lists" + "_" + e.Object.ListName + "_" + e.Object.Code);
 
             if (node != null)
-                tlInstrument.Nodes.Remove(node);
+                tlInstrument.DeleteNode(node);
         }
 
 
@@ -696,7 +700,7 @@ namespace Alvero.Trader.Framework.Controls
                         if (((DragObjectClass)node.Tag).DragObjectType == DragObjectTypes.Symbol)
                         {
                             instrument = ((DragObjectClass) node.Tag).DragObject as Instrument;
-                            sector = instrument.Sector;
+                            sector = instrument != null ? instrument.Sector : null;
                         }
                        // The event is raised with the node's DragObjectClass as sender and null
                        // arguments.
