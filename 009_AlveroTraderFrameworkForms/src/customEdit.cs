@@ -109,17 +109,16 @@ namespace Alvero.Trader.Framework.Forms
 
         private void GetFavouriteCycles(string currentFormulas)
         {
-            // Split never returns an empty array. An empty input therefore becomes one blank entry
-            // in the list.
-            string[] formulaArray = currentFormulas.Split(';');
+            // Empty entries are dropped, so an empty input gives an empty list.
+            string[] formulaArray = currentFormulas.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             lbCycles.Items.Clear();
             foreach (var f in formulaArray)
             {
                 lbCycles.Items.Add(f);
             }
-            // This throws if the list is empty. The caller's catch then swallows the exception,
-            // and the rebuild step below is skipped.
-            lbCycles.SelectedIndex = 0;
+            // An empty list has no row to select; the value is still rebuilt below.
+            if (lbCycles.Items.Count > 0)
+                lbCycles.SelectedIndex = 0;
             SetFavouriteCycles();
         }
 
@@ -210,13 +209,14 @@ namespace Alvero.Trader.Framework.Forms
 
         private void GetFavouriteFormulas(string currentFormulas)
         {
-            string[] formulaArray = currentFormulas.Split(';');
+            string[] formulaArray = currentFormulas.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             lbFavourite.Items.Clear();
             foreach (var f in formulaArray)
             {
                 lbFavourite.Items.Add(f);
             }
-            lbFavourite.SelectedIndex = 0;
+            if (lbFavourite.Items.Count > 0)
+                lbFavourite.SelectedIndex = 0;
             SetFavouriteFormulas();
         }
 
