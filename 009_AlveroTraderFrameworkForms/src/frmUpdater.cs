@@ -535,11 +535,11 @@ namespace Alvero.Trader.Framework.Forms
         {
             if (e.Error != null)
             {
+                downloaderror = true;
                 BeginInvoke((MethodInvoker)delegate
                 {
                     lblStatus.Text = "Download failed";
                     AlertMessageManager.AddMessageToShow("Updater Error", e.Error.Message, AlertIcon.Warning, null);
-                    downloaderror = true;
                 });
 
 
