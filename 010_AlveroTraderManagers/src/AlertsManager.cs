@@ -66,6 +66,12 @@ namespace Alvero.Trader.Managers
         {
             try
             {
+                Form form = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
+                if (form != null && form.InvokeRequired)
+                {
+                    form.BeginInvoke((MethodInvoker)delegate { OnQuote(header, quote); });
+                    return;
+                }
                 UpdateAlerts(quote);
             }
             catch (Exception ex)
@@ -155,8 +161,9 @@ namespace Alvero.Trader.Managers
         {
             List<String> remove = new List<String>();
 
-            // Only symbols that currently have alerts are checked. When alertsDIC is null after
-            // ClearAlertsTable this line throws, and the caller logs the exception.
+            // Only symbols that currently have alerts are checked. After ClearAlertsTable the
+            // table and the index are rebuilt from the database first.
+            if (alertsDIC == null || alertsTBL == null) PopulateAlertsTable();
             if (alertsDIC.ContainsKey(quote.Instrument.Symbol))
             {
                 string alertmessage = "";
@@ -334,14 +341,15 @@ namespace Alvero.Trader.Managers
                     alerddic.Add(alert.Id, alert);
                     alertsDIC.Add(alert.Symbol, alerddic);
                 }
-                // Never reached if an exception is thrown above. RowChanged then stays detached
-                // until the table is rebuilt.
-                alertsTBL.RowChanged += new DataRowChangeEventHandler(alertsTBL_RowChanged);
-
             }
             catch (Exception ex)
             {
                 log.Error(ex.Message);
+            }
+            finally
+            {
+                // Attached again even if an exception is thrown above.
+                alertsTBL.RowChanged += new DataRowChangeEventHandler(alertsTBL_RowChanged);
             }
         }
     }
