@@ -158,6 +158,20 @@ namespace Alvero.Trader.Managers
 			// A company is identified by symbol alone. If the incoming profile differs from the
 			// stored one, the whole profile and its children are removed and rewritten rather than
 			// edited in place.
+			if (object.ReferenceEquals(GetCompanyInfo(companyInfo), companyInfo))
+			{
+				// The caller edited the stored instance itself, so its stored children are found
+				// by symbol and the whole profile is rewritten from the edited lists.
+				RemoveCompanyAttorneys(LoadAttorneys(companyInfo.Symbol));
+				RemoveCompanyDirectors(LoadDirectors(companyInfo.Symbol));
+				RemoveCompanyNatureOfBusiness(LoadBusiness(companyInfo.Symbol));
+				RemoveCompanyBanks(LoadBanks(companyInfo.Symbol));
+				RemoveCompanyAuditors(LoadAuditors(companyInfo.Symbol));
+				RemoveBrandNames(LoadBrandNames(companyInfo.Symbol));
+				db.Delete(companyInfo);
+				AddNew(companyInfo);
+				return;
+			}
 			Alvero.Trader.Data.Financial.CompanyInfo ci = LoadCompanyInfo(companyInfo.Symbol);
 			if (ci == null)
 			{
