@@ -63,9 +63,8 @@ namespace Alvero.Trader.Managers
             try
             {
                 Xceed.Compression.Licenser.LicenseKey = "XCEED-LICENSE-KEY-PLACEHOLDER";
-                // The pattern symbol* also matches other symbols that start with the same letters,
-                // so their statements come back too.
-                string[] fileList = Directory.GetFiles(dBSettings.DBFinFinancialsPath, symbol + "*.*");
+                // The pattern symbol_* matches the files written for this symbol, one per year.
+                string[] fileList = Directory.GetFiles(dBSettings.DBFinFinancialsPath, symbol + "_*.*");
 
                 List<Financials> financialList = new List<Financials>();
                 foreach (string file in fileList)
@@ -102,9 +101,8 @@ namespace Alvero.Trader.Managers
         {
             try
             {
-                // The same prefix match as loading, so deleting one symbol also removes files of
-                // symbols starting with it.
-                string[] fileList = Directory.GetFiles(dBSettings.DBFinFinancialsPath, symbol + "*.*");
+                // The same match as loading, so only this symbol's yearly files are removed.
+                string[] fileList = Directory.GetFiles(dBSettings.DBFinFinancialsPath, symbol + "_*.*");
 
                 foreach (string file in fileList)
                 {
