@@ -177,12 +177,12 @@ namespace Alvero.Trader.Managers
                 if (!financials.Compare(dbFinancials))
                 {
                     // Keep statements that are only in the database.
-                    if (financials.FinancialStatements.Count != dbFinancials.FinancialStatements.Count)
+                    if (dbFinancials.FinancialStatements.Count > 0)
                     {
-                        // Statements are carried across only when the counts differ. For example,
+                        // Statements are carried across whatever the counts are. For example,
                         // if 3 are stored with codes A, B and C, and 2 arrive with codes A and B,
-                        // then C is added, giving 3. If the counts are equal, statements that
-                        // exist only in the database are dropped.
+                        // then C is added, giving 3. If 2 arrive with codes A and D, then B and C
+                        // are added, giving 4.
                         foreach (FinancialStatement noDividendstatement in dbFinancials.FinancialStatements)
                         {
                             if (!ContainsStatement(noDividendstatement.Code, financials.FinancialStatements))
