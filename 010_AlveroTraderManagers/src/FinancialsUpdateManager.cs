@@ -498,11 +498,13 @@ namespace Alvero.Trader.Managers
                 {
                     using (CompressedStream zfs = new CompressedStream(fs))
                     {
-                        using (SerializationReader reader = new SerializationReader(zfs))
+                        MemoryStream ms = new MemoryStream();
+                        CompressionHelper.StreamCopy(zfs, ms);
+                        ms.Position = 0;
+                        using (SerializationReader reader = new SerializationReader(ms))
                         {
-                            // Ends on the raw file position, as the compressed stream consumes the
-                            // file.
-                            while (fs.Position < fs.Length)
+                            // Ends when the decompressed buffer has been read in full.
+                            while (reader.BaseStream.Position < reader.BaseStream.Length)
                             {
                                 TObject item = (TObject)Activator.CreateInstance(newFinancial.GetType());
                                 (item as IFinancial).Read(reader);
