@@ -102,9 +102,13 @@ namespace Alvero.Trader.Managers
         /// </summary>
         private static void UpdateInstrumentsWithQuotes()
         {
-            if (quotes == null) return;
-            FullQuote[] quotecol = new FullQuote[quotes.Values.Count];
-            quotes.Values.CopyTo(quotecol, 0);
+            FullQuote[] quotecol;
+            lock (obj)
+            {
+                if (quotes == null) return;
+                quotecol = new FullQuote[quotes.Values.Count];
+                quotes.Values.CopyTo(quotecol, 0);
+            }
             for (int i = 0; i < quotecol.Length; i++)
             {
                 if (instruments.Contains(quotecol[i].Instrument.Symbol))
@@ -128,17 +132,20 @@ namespace Alvero.Trader.Managers
         {
             try
             {
-                if (quotes == null)
+                lock (obj)
                 {
-                    quotes = new Dictionary<string, FullQuote>();
-                }
-                // The snapshot never overwrites quotes already received live, since those are at
-                // least as new.
-                foreach (var quote in e.FullQuoteList)
-                {
-                    if (!quotes.ContainsKey(quote.Instrument.Symbol))
+                    if (quotes == null)
                     {
-                        quotes.Add(quote.Instrument.Symbol, quote);
+                        quotes = new Dictionary<string, FullQuote>();
+                    }
+                    // The snapshot never overwrites quotes already received live, since those are at
+                    // least as new.
+                    foreach (var quote in e.FullQuoteList)
+                    {
+                        if (!quotes.ContainsKey(quote.Instrument.Symbol))
+                        {
+                            quotes.Add(quote.Instrument.Symbol, quote);
+                        }
                     }
                 }
             }
@@ -191,17 +198,20 @@ namespace Alvero.Trader.Managers
                 // as the current price.
                 if (MatchAll(sym))
                 {
-                    if (lastTrades == null)
+                    lock (obj)
                     {
-                        lastTrades = new Dictionary<string, Trade>();
-                    }
-                    if (lastTrades.ContainsKey(sym))
-                    {
-                        lastTrades[sym] = trade;
-                    }
-                    else 
-                    {
-                        lastTrades.Add(sym, trade);
+                        if (lastTrades == null)
+                        {
+                            lastTrades = new Dictionary<string, Trade>();
+                        }
+                        if (lastTrades.ContainsKey(sym))
+                        {
+                            lastTrades[sym] = trade;
+                        }
+                        else 
+                        {
+                            lastTrades.Add(sym, trade);
+                        }
                     }
                 }
                 if (!instruments.Contains(sym))
@@ -224,37 +234,40 @@ namespace Alvero.Trader.Managers
         {
             try
             {
-                if (quotes == null)
-                {
-                    quotes = new Dictionary<string, FullQuote>();
-                }
                 string sym = (string)header.Topic;
-                // The first quote for a known instrument sets its price before it is cached. Later
-                // quotes only replace the cache entry, so they never move the instrument price
-                // here.
-                if (!quotes.ContainsKey(sym) && instruments.Contains(sym))
+                lock (obj)
                 {
-                    quotes.Add(sym, quote);
-                    if (quote.LastTrade.Price != instruments[sym].LastTradePrice)
+                    if (quotes == null)
                     {
-                        instruments[sym].LastTradePrice = quote.LastTrade.Price;
-                        instruments[sym].LastTradeTime = quote.LastTrade.Time;
-                        if (mtmreceived) CalculateMargins(sym);
-
-                        string symbol = sym + "Q";
-                        if (instruments.ContainsUnderlying(symbol))
+                        quotes = new Dictionary<string, FullQuote>();
+                    }
+                    // The first quote for a known instrument sets its price before it is cached. Later
+                    // quotes only replace the cache entry, so they never move the instrument price
+                    // here.
+                    if (!quotes.ContainsKey(sym) && instruments.Contains(sym))
+                    {
+                        quotes.Add(sym, quote);
+                        if (quote.LastTrade.Price != instruments[sym].LastTradePrice)
                         {
-                            if (mtmreceived) CalculateMarginsSSF(symbol, quote.LastTrade.Price, quote.LastTrade.Time, true);
+                            instruments[sym].LastTradePrice = quote.LastTrade.Price;
+                            instruments[sym].LastTradeTime = quote.LastTrade.Time;
+                            if (mtmreceived) CalculateMargins(sym);
+
+                            string symbol = sym + "Q";
+                            if (instruments.ContainsUnderlying(symbol))
+                            {
+                                if (mtmreceived) CalculateMarginsSSF(symbol, quote.LastTrade.Price, quote.LastTrade.Time, true);
+                            }
                         }
                     }
-                }
-                if (!quotes.ContainsKey(sym))
-                {
-                    quotes.Add(sym, quote);
-                }
-                else
-                {
-                    quotes[sym] = quote;
+                    if (!quotes.ContainsKey(sym))
+                    {
+                        quotes.Add(sym, quote);
+                    }
+                    else
+                    {
+                        quotes[sym] = quote;
+                    }
                 }
                 if (!instruments.Contains(sym))
                 {
@@ -546,19 +559,22 @@ namespace Alvero.Trader.Managers
                             // The open price comes from the cached quote's previous close. The
                             // current price then comes from the cached last trade when one exists,
                             // because that is newer than the quote.
-                            if (quotes != null)
+                            lock (obj)
                             {
-                                if (quotes.ContainsKey(pos.Symbol))
+                                if (quotes != null)
                                 {
-                                    pos.OpenPrice = quotes[pos.Symbol].PreviousClose;
-                                    pos.CurrentPrice = quotes[pos.Symbol].LastTrade.Price;
+                                    if (quotes.ContainsKey(pos.Symbol))
+                                    {
+                                        pos.OpenPrice = quotes[pos.Symbol].PreviousClose;
+                                        pos.CurrentPrice = quotes[pos.Symbol].LastTrade.Price;
+                                    }
                                 }
-                            }
-                            if (lastTrades != null)
-                            {
-                                if (lastTrades.ContainsKey(pos.Symbol))
+                                if (lastTrades != null)
                                 {
-                                    pos.CurrentPrice = lastTrades[pos.Symbol].Price;
+                                    if (lastTrades.ContainsKey(pos.Symbol))
+                                    {
+                                        pos.CurrentPrice = lastTrades[pos.Symbol].Price;
+                                    }
                                 }
                             }
                             pos.BrokeragePoints = 0;
@@ -737,8 +753,11 @@ namespace Alvero.Trader.Managers
                 if (Members.Count > 0)
                 {
                     var member = Members.Where(x => x.SequenceNumber == account.MemberSequence).FirstOrDefault();
-                    account.Member = member.MemberCode;
-                    account.MasterMember = (member.MasterSequence > 0) ? Members.Where(x => x.SequenceNumber == member.MasterSequence).FirstOrDefault().MemberCode : "";
+                    if (member != null)
+                    {
+                        account.Member = member.MemberCode;
+                        account.MasterMember = (member.MasterSequence > 0) ? Members.Where(x => x.SequenceNumber == member.MasterSequence).FirstOrDefault().MemberCode : "";
+                    }
                 }
             }
 
