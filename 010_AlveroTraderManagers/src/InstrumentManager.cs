@@ -333,7 +333,8 @@ namespace Alvero.Trader.Managers
 			foreach(Instrument instrument in expired)
 			{
 				instruments.Remove(instrument.Symbol);
-				db.RemoveInstrument(instrument);
+				if (ApplicationSettings.ApplicationFlavour != AppFlavour.LivePricesMobileServer)
+					db.RemoveInstrument(instrument);
 			}
 		}
 
@@ -447,7 +448,14 @@ namespace Alvero.Trader.Managers
 					sector.Code = Exchange.OTHER.ToString();
 					sector.Name = "Other";
 					break;
-				}				
+				}
+				default:
+				{
+					sector.Description = exchange.ToString();
+					sector.Code = exchange.ToString();
+					sector.Name = exchange.ToString();
+					break;
+				}
 			}
 
 			InstrumentManager.db.AddSector(sector);
@@ -897,6 +905,8 @@ namespace Alvero.Trader.Managers
 							oldinstrument.CompanyName = renameinstrument.Instrument.CompanyName;
 							oldinstrument.Name = renameinstrument.Instrument.Name;
 							oldinstrument.Description = renameinstrument.Instrument.Description;
+							db.UpdateInstrument(oldinstrument);
+							db.Database.Commit();
 						
 							// The dictionary is keyed by symbol, so the old key must go before the
 							// same object is re-added under the new symbol.
@@ -921,15 +931,20 @@ namespace Alvero.Trader.Managers
 							
 							
 							// The search pattern matches every file whose name starts with the old
-							// symbol, so a symbol that prefixes another symbol also picks up that
-							// symbol's files.
+							// symbol, so files of a longer symbol that starts with it are skipped
+							// below.
 							string[] files = Directory.GetFiles(dBSettings.DBFinancialPath, oldSymbol + "*", SearchOption.AllDirectories);
 							
 							foreach(string file in files)
 							{
-								// Replace swaps every occurrence of the old symbol in the full
-								// path, including any directory names containing it.
-								string newfile = file.Replace(oldSymbol, renameinstrument.Instrument.Symbol);
+								string fileName = Path.GetFileName(file);
+								if (instruments.Keys.Any(s => s.Length > oldSymbol.Length && s.StartsWith(oldSymbol) && fileName.StartsWith(s)))
+								{
+									continue;
+								}
+								// Only the leading symbol in the file name is swapped; directory
+								// names are kept.
+								string newfile = Path.Combine(Path.GetDirectoryName(file), renameinstrument.Instrument.Symbol + fileName.Substring(oldSymbol.Length));
 								
 								// Existing files under the new name are kept and the old file
 								// stays where it is.
