@@ -151,7 +151,7 @@ namespace Alvero.Trader.Managers
 
             query.Constrain(typeof(Sector));
 
-            query.Descend("sectorCode").Constrain(sectorCode).Equal();
+            query.Descend("code").Constrain(sectorCode).Equal();
 
             IList sectors = query.Execute();
 
@@ -175,6 +175,7 @@ namespace Alvero.Trader.Managers
 
         public void Open(string database)
         {
+            databasename = database;
             db = Db4oFactory.OpenFile(LoadConfiguration(), database);
             ActivateAll();
         }
@@ -193,9 +194,8 @@ namespace Alvero.Trader.Managers
 
             defrag.Run(databasename, true);
 
-            // Open reloads the file name from the settings, so the reopened store is the
-            // configured one.
-            Open();
+            // The same file is reopened, so the store in use before defragmenting stays in use.
+            Open(databasename);
         }
 
         public void AddInstrument(Instrument instrument)
