@@ -120,7 +120,7 @@ namespace Alvero.Trader.Managers
 
                             // Notes are read until the file ends; a truncated last note makes Read
                             // throw out of Init.
-                            while (fs.Position < fs.Length)
+                            while (bs.Position < bs.Length)
                             {
                                 OrderNotification note = new OrderNotification();
                                 note.Read(sw);
@@ -676,10 +676,10 @@ namespace Alvero.Trader.Managers
                             orders.Add(order.ClientOrderID, order);
                             orderdata.Update(order);
                             ordersList.Update(order);
-                            // Any order first seen through an update message raises a reject alert
-                            // whatever its status, and also during start-up load, unlike the
+                            // An order first seen through an update message raises a reject alert
+                            // only when rejected and not during start-up load, like the
                             // known-order branch above.
-                            if (prov.ShowTradeAlerts)
+                            if (!bInInit && order.OrderStatus == OrderStatus.Rejected && prov.ShowTradeAlerts)
                             {
                                 string message = "The order from " + order.Account + " to " + order.Side.ToString().ToLower() + " " + order.OrderQty.ToString() + " " + order.Symbol + " has been failed!";
                                 if (!string.IsNullOrEmpty(order.Comment))
