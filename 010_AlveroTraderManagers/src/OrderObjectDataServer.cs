@@ -96,9 +96,9 @@ namespace Alvero.Trader.Managers
         {
             if (db != null)
             {
-                // Matches on exact DateTime equality, so an order is found only when its
-                // TransactTime carries the same time of day as the date passed.
-                IList<IOrder> retrievedOrders = db.Query<IOrder>(delegate(IOrder order) { return order.TransactTime.Equals(date); });
+                // Matches on the calendar date, so an order is found whenever its
+                // TransactTime falls on the same day as the date passed.
+                IList<IOrder> retrievedOrders = db.Query<IOrder>(delegate(IOrder order) { return order.TransactTime.Date.Equals(date.Date); });
                 
                 return (new List<IOrder>(retrievedOrders));
             }
