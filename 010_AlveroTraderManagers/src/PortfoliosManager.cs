@@ -115,7 +115,7 @@ namespace Alvero.Trader.Managers
                 {
                     // The tables are rebuilt for the portfolio last shown, falling back to the
                     // selected one when none has been shown yet.
-                    if (currentPortfolioID == "") currentPortfolioID = PortfolioID;
+                    if (string.IsNullOrEmpty(currentPortfolioID)) currentPortfolioID = PortfolioID;
 
                     if (sectorHoldingsTBL == null)
                         sectorHoldingsTBL = new SectorHoldingsTable();
@@ -726,7 +726,10 @@ namespace Alvero.Trader.Managers
             dbPortfolio.AddPortfolioTransaction(ctrans);
 
             PortfolioPosition holding = dbPortfolio.LoadPortfolioPosition(transaction.PortfolioID, "Cash", transaction.TransactionDate);
-            UpdateCashHoldingWithCost(holding, cost);
+            if (holding == null)
+                AddCashHolding(ctrans, false);
+            else
+                UpdateCashHoldingWithCost(holding, cost);
         }
 
         /// <summary>
@@ -1140,6 +1143,7 @@ namespace Alvero.Trader.Managers
                 // Each table getter rebuilds when nothing is cached or the selection differs from
                 // the portfolio last built. It then records the selection as current, which is
                 // shared across all four tables.
+                lock (dummy)
                 if (positiontable == null || PortfolioID != currentPortfolioID)
                 {
                     currentPortfolioID = PortfolioID;
