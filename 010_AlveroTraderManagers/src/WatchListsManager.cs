@@ -162,6 +162,7 @@ namespace Alvero.Trader.Managers
             if (instrument != null)
             {
                 dbWatchList.RemoveInstrumentSymbol(instrument);
+                OnDeletedWatchListItem(instrument);
                 OnUpdatedWatchList(GetWatchLists());
             }
 
