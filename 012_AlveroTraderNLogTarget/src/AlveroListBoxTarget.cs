@@ -44,9 +44,9 @@ namespace Alvero.Trader.NLog.Target
         protected override void Write(LogEventInfo logEvent)
         {
             string logMessage = this.Layout.Render(logEvent);
-            // The list box is looked up once and cached; while the form or control is missing, the
-            // lookup repeats on every write.
-            if (this.mylist == null)
+            // The list box is looked up and cached; while the form or control is missing or the cached
+            // list box is disposed, the lookup repeats on every write.
+            if (this.mylist == null || this.mylist.IsDisposed)
             {
                 this.mylist = (ListBoxControl)this.FindListBox();
             }
