@@ -38,10 +38,10 @@ namespace Alvero.Trader.NLog.Target
         protected override void Write(LogEventInfo logEvent)
         {
             string logMessage = this.Layout.Render(logEvent);
-            if (this.mytarget == null)
+            if (this.mytarget == null || this.mytarget.IsDisposed)
             {
-                // The memo edit is found once and cached; until it exists, every write searches
-                // the open forms again.
+                // The memo edit is found and cached; until it exists, or after it is disposed,
+                // every write searches the open forms again.
                 this.mytarget = this.FindControl();
             }
             if (this.mytarget == null)
