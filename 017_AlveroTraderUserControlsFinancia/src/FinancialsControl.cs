@@ -143,7 +143,9 @@ namespace Alvero.Trader.UserControls.Financials
             }
             else
             {
-                if (!symbol.Contains(ins.Symbol))
+                if (symbol == "")
+                    symbol = ins.Symbol;
+                else if (!symbol.Contains(ins.Symbol))
                     symbol = symbol + ";" + ins.Symbol;
                 
             }
