@@ -288,7 +288,7 @@ namespace Alvero.Trader.UserControls.PortFolioManager
                         break;
                     // Stock or Cash Withdrawal
                     case TransActionTypes.Withdrawal:
-                        if ((InstrumentTypes)ceInstrumentType.SelectedItem == InstrumentTypes.Stock)
+                        if ((InstrumentTypes)ceInstrumentType.SelectedItem == InstrumentTypes.Stock || (InstrumentTypes)ceInstrumentType.SelectedItem == InstrumentTypes.Bond || (InstrumentTypes)ceInstrumentType.SelectedItem == InstrumentTypes.Forex)
                         {
                             cePrice.Enabled = true;
                             ceQuantity.Enabled = true;
