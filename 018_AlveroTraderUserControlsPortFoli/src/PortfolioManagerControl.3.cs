@@ -215,7 +215,8 @@ namespace Alvero.Trader.UserControls.PortFolioManager
                 ceCost.EditValue = 0;
                 // Debit is shown as a negative total and Credit as a positive one. If both are
                 // non-zero, Credit wins because it is assigned last. If both are zero, ceTotal
-                // keeps its previous value.
+                // shows 0.
+                ceTotal.EditValue = 0;
                 if ((double)(row["Debit"]) != 0)
                     ceTotal.EditValue = -1 * (double)(row["Debit"]);
                 if ((double)(row["Credit"]) != 0)
@@ -482,8 +483,12 @@ namespace Alvero.Trader.UserControls.PortFolioManager
             if (DevExpress.XtraEditors.XtraMessageBox.Show("Delete Transaction ?", "Confirm Transaction delete", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Exclamation) ==
                 System.Windows.Forms.DialogResult.Yes)
             {
-                // Assumes at least one selected row. With none, rows[0] throws.
+                // With no selected row there is nothing to delete.
                 int[] rows = gvTransActions.GetSelectedRows();
+                if (rows.Length == 0)
+                {
+                    return;
+                }
                 string transid = gvTransActions.GetRowCellValue(rows[0], "TransactionID").ToString();
                 string pKey = gvTransActions.GetRowCellValue(rows[0], "PortfolioID").ToString();
                 string s = gvTransActions.GetRowCellValue(rows[0], "Symbol").ToString();
