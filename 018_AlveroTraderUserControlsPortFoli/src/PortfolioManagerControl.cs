@@ -502,9 +502,9 @@ namespace Alvero.Trader.UserControls.PortFolioManager
             // The footer uses the same two decimal, thousands separated pattern as the cells, so
             // totals line up with the rows above them.
             col.SummaryItem.DisplayFormat = "{0:#,##0.00}";
-            // Marks the column as an unbound decimal so that the sum summary is calculated on
-            // decimal values.
-            col.UnboundType = DevExpress.Data.UnboundColumnType.Decimal;
+            // Keeps the column bound so that the cells and the sum summary use the values from
+            // the table.
+            col.UnboundType = DevExpress.Data.UnboundColumnType.Bound;
         }
 
         /// <summary>
