@@ -68,12 +68,19 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         }
 
         /// <summary>
-        /// This is called on the pooled bus thread. Unlike the grid handlers it does not lock
-        /// depths before changing the table.
+        /// This is called on the pooled bus thread. The update is passed to the grid thread and,
+        /// like the grid handlers, locks depths before changing the table.
         /// </summary>
         private void OnQuote(IMessageHeader header, FullQuote quote)
         {
-            UpdateDepths(quote, quote.Instrument.Symbol);
+            view.GridControl.BeginInvoke(new Action(() =>
+            {
+                lock (depths)
+                {
+                    if (depths.ContainsKey(quote.Instrument.Symbol))
+                        UpdateDepths(quote, quote.Instrument.Symbol);
+                }
+            }));
         }
 
         /// <summary>
