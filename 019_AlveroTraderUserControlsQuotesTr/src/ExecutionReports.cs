@@ -235,13 +235,13 @@ namespace Alvero.Trader.UserControls.QuotesTrading
 
 		private void gridViewExecutionReports_MouseDown(object sender, MouseEventArgs e)
 		{
-			if (e.Button == MouseButtons.Left)
+			if (e.Button == MouseButtons.Left || e.Button == MouseButtons.Right)
 			{
-				// Only a left click inside a row is remembered. The menu actions read ghi, so they
-				// act on the row last left-clicked, not the right-clicked one. They do nothing if
-				// that left click landed outside a row.
+				// Only a left or right click inside a data row is remembered. The menu actions read
+				// ghi, so they act on the row last clicked. They do nothing if that click landed
+				// outside a data row.
 				ghi = gridViewExecutionReports.CalcHitInfo(new Point(e.X, e.Y));
-				if (!ghi.InRow)
+				if (!ghi.InRow || !gridViewExecutionReports.IsDataRow(ghi.RowHandle))
 				{
 					ghi = null;
 				}

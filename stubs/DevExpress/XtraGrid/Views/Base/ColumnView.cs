@@ -136,6 +136,11 @@ namespace DevExpress.XtraGrid.Views.Base
             return rowHandle >= 0 && rowHandle < rows.Count;
         }
 
+        public bool IsDataRow(int rowHandle)
+        {
+            return IsValidRowHandle(rowHandle);
+        }
+
         /// <summary>
         /// The row object of a handle: a DataRowView for tables, a RealTimeProxyForObject for a
         /// RealTimeSource, otherwise the list item; null for an invalid handle.
