@@ -22,8 +22,8 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         /// </summary>
         private string currentAccount = "";
         /// <summary>
-        /// Holds the detail view that was expanded most recently. It stays null until the first
-        /// expansion.
+        /// Holds the detail view that was expanded most recently, or the focused detail view when a
+        /// cancel or edit button is clicked. It stays null until the first expansion.
         /// </summary>
         private GridView activeChildView;
         /// <summary>
@@ -601,12 +601,20 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             }
         }
 
+        private void UseFocusedDetailView()
+        {
+            GridView view = gridAccounts.FocusedView as GridView;
+            if (view != null && !object.ReferenceEquals(view, gridViewAccounts))
+                activeChildView = view;
+        }
+
         /// <summary>
-        /// Acts on the focused row of the most recently expanded detail view. ID is hidden in that
+        /// Acts on the focused row of the focused detail view. ID is hidden in that
         /// view but can still be read through its column.
         /// </summary>
         private void buttonCancel_Click(object sender, EventArgs e)
         {
+            UseFocusedDetailView();
             if (activeChildView != null)
             {
                 string ID = ((activeChildView.GetRowCellValue(activeChildView.FocusedRowHandle, activeChildView.Columns["ID"])).ToString());
@@ -618,12 +626,13 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         }
 
         /// <summary>
-        /// Reads the focused order from the most recently expanded detail view and opens the edit
+        /// Reads the focused order from the focused detail view and opens the edit
         /// dialog for it. The int and double parses use the current culture and throw on an empty
         /// or null cell. Any Side value other than "Sell" is sent as Buy.
         /// </summary>
         private void buttonEdit_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
         {
+            UseFocusedDetailView();
             string account = ((activeChildView.GetRowCellValue(activeChildView.FocusedRowHandle, activeChildView.Columns["Account"])).ToString());
             string symbol = ((activeChildView.GetRowCellValue(activeChildView.FocusedRowHandle, activeChildView.Columns["Symbol"])).ToString());
             string ID = ((activeChildView.GetRowCellValue(activeChildView.FocusedRowHandle, activeChildView.Columns["ID"])).ToString());

@@ -129,6 +129,14 @@ namespace DevExpress.XtraGrid
         /// <summary>
         /// The view that shows the rows; it joins ViewCollection.
         /// </summary>
+        /// <summary>
+        /// The view that holds the focus: an open detail view whose grid has it, else MainView.
+        /// </summary>
+        public BaseView FocusedView
+        {
+            get { return detailViews.Values.FirstOrDefault(view => view.GridControl.ContainsFocus) ?? MainView; }
+        }
+
         public BaseView MainView
         {
             get { return mainView; }
