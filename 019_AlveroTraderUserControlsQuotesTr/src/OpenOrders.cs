@@ -377,8 +377,11 @@ namespace Alvero.Trader.UserControls.QuotesTrading {
         public override void LoadProperties(string filename, bool binaryformatter) {
             try {
                 // If this restore throws, for instance because the layout file does not exist yet,
-                // the base properties are skipped too. The catch below silences the error.
+                // the catch below silences the error and the base properties still load.
                 this.gridViewOpenOrders.RestoreLayoutFromXml(filename.Replace(".xbs", "_oo.xbs"));
+            }
+            catch (Exception) { }
+            try {
                 base.LoadProperties(filename, binaryformatter);
             }
             catch (Exception) { }
