@@ -725,6 +725,10 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                OrderManager.OrderResubmit -= new EventHandler<OrderResubmitEventArgs>(OrderResubmit);
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
