@@ -405,14 +405,13 @@ namespace Alvero.Trader.UserControls.QuotesTrading
 
                         dict.Add(55, tbAPInsSell.EditValue.ToString());
 
-                        message += "Buy Side             \t\t" + tbCPInsBuy.EditValue.ToString() + Environment.NewLine;
-                        message += "Sell Side              \t\t" + tbCPInsSell.EditValue.ToString() + Environment.NewLine;
-                        message += "Ratio                   \t\t" + spinCPRatio.EditValue.ToString() + Environment.NewLine;
-                        message += "Tolerance %       \t\t" + spinCPTolerance.EditValue.ToString() + Environment.NewLine;
-                        message += "Min Clip(R)          \t\t" + spinCPMinClip.EditValue.ToString() + Environment.NewLine;
-                        message += "Max Clip(R)         \t\t" + spinCPMaxClip.EditValue.ToString() + Environment.NewLine;
-                        message += "Consideration(R)    \t" + spinConsideration.EditValue.ToString() + Environment.NewLine;
-                        message += "Auction Participation  " + cbCPAuctionParticipation.Text + Environment.NewLine;
+                        message += "Buy Side             \t\t" + tbAPInsBuy.EditValue.ToString() + Environment.NewLine;
+                        message += "Sell Side              \t\t" + tbAPInsSell.EditValue.ToString() + Environment.NewLine;
+                        message += "Swap Spread          \t\t" + spinAPSwapSpread.EditValue.ToString() + Environment.NewLine;
+                        message += "Min Clip             \t\t" + spinAPMinClip.EditValue.ToString() + Environment.NewLine;
+                        message += "Max Clip            \t\t" + spinAPMaxClip.EditValue.ToString() + Environment.NewLine;
+                        message += "Swap Behaviour      \t\t" + spinAPSwapBehaviour.EditValue.ToString() + Environment.NewLine;
+                        message += "Auction Participation  " + "None" + Environment.NewLine;
                         break;
 
                     case AlgoType.HIDDEN:
