@@ -385,9 +385,9 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                     {
                         // The name is compared upper-cased, so case does not matter. Clients of
                         // that counterparty, and clients flagged IxbezoDefaultCounterparty, get
-                        // IxbezoCFDAccount; everyone else gets CFDAccount. This expects a CFD
-                        // broker to be selected.
-                        if (((CounterParty) cbCFDBroker.SelectedItem).Name.ToUpper() == "SELSAVIK SECURITIES")
+                        // IxbezoCFDAccount; everyone else gets CFDAccount. With no CFD broker
+                        // selected, the name comparison is skipped.
+                        if (cbCFDBroker.SelectedItem != null && ((CounterParty) cbCFDBroker.SelectedItem).Name.ToUpper() == "SELSAVIK SECURITIES")
                         {
                             var client = new ClientInfo(perfix.IxbezoCFDAccount, perfix.Name);
                             ass.Add(client);
@@ -458,7 +458,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         {
             // The CFD account list depends on the selected broker, so it is rebuilt on every
             // broker change.
-            if (clients.Count > 0)
+            if (clients != null && clients.Count > 0)
             {
                 AddAccounts(InstrType.CFD, lookUpCFDAccount);
             }
