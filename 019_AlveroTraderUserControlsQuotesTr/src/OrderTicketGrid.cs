@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Windows.Forms;
 using Alvero.Syvirix.API;
 using Alvero.Trader.Managers;
@@ -138,9 +139,9 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             lblStatus.Text = "";
 
             List<IExecutionProvider> supportedproviders = OrderManager.GetAllProviders();
-            // The provider is picked from the list only on the first call and then kept across
-            // later calls.
-            if (defaultprovider == null)
+            // The provider is picked from the list on the first call that finds one and then kept
+            // across later calls.
+            if (defaultprovider == null && supportedproviders.Count > 0)
             {
                 defaultprovider = supportedproviders[0];
             }
@@ -220,7 +221,10 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             }
 
             cbEditProvider.CreateEditor();
-            rowProvider.Properties.Value = supportedproviders[0];
+            if (supportedproviders.Count > 0)
+            {
+                rowProvider.Properties.Value = supportedproviders[0];
+            }
         }
 
         private void AddInstruments()
@@ -322,6 +326,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         /// </summary>
         private List<DealType> GetCounterPartyDealTypes(string name, IExecutionProvider defaultprovider)
         {
+            if (defaultprovider.CounterParties == null) return new List<DealType>();
             foreach (CounterParty cp in defaultprovider.CounterParties)
             {
                 if (cp.Name == name)
@@ -354,8 +359,8 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         }
 
         /// <summary>
-        /// Builds the order from the row values and sends it. Returns false only when the SSF
-        /// quantity check fails. Cast or parse errors are not caught here. After a send, only
+        /// Builds the order from the row values and sends it. Returns false only when an SSF
+        /// check fails. Cast or parse errors are not caught here. After a send, only
         /// price, quantity and disclosed are cleared.
         /// </summary>
         private bool SendNewOrderSingle()
@@ -395,7 +400,12 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                     return false;
                 }
                 // The date is parsed from the "MMMyy" text held by the maturity combo.
-                singleOrder.MaturityMonthYear = DateTime.Parse(rowMaturityDate.Properties.Value.ToString());
+                if (rowMaturityDate.Properties.Value == null)
+                {
+                    DevExpress.XtraEditors.XtraMessageBox.Show("SSF Maturity Date must be selected", "Maturity Error", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    return false;
+                }
+                singleOrder.MaturityMonthYear = DateTime.ParseExact(rowMaturityDate.Properties.Value.ToString(), "MMMyy", CultureInfo.CurrentCulture);
                 singleOrder.OpenClose = (OpenClose)rowSSFDealType.Properties.Value;
                 singleOrder.ClientAccount = (string)rowSSFClientCode.Properties.Value;
             }
