@@ -219,7 +219,12 @@ namespace Alvero.Trader.UserControls.Financials
             {
                 string pglfilename = filename.Replace(".xbs", "_pgl.xbs");
                 this.pivotGridControl1.RestoreLayoutFromXml(pglfilename);
-
+            }
+            catch (Exception)
+            {
+            }
+            try
+            {
                 base.LoadProperties(filename, binaryformatter);
 
                 Hashtable htGenProps = Properties;

@@ -205,11 +205,14 @@ namespace Alvero.Trader.UserControls.QuotesTrading
 		{
 			try
 			{
-				// The restore runs before the base load in one try block. A missing or unreadable
-				// layout file therefore also skips the base properties, and the error is
-				// swallowed.
+				// The restore runs before the base load. A missing or unreadable layout file is
+				// swallowed, and the base properties still load.
 				gridViewExecutionReports.RestoreLayoutFromXml(filename.Replace(".xbs", "_ers.xbs"));
-
+			}
+			catch (Exception)
+			{ }
+			try
+			{
 				// call base
 				base.LoadProperties(filename, binaryformatter);
 			}

@@ -680,14 +680,19 @@ namespace Alvero.Trader.UserControls.QuotesTrading
 
         /// <summary>
         /// Any exception is swallowed. If restoring the grid layout throws, for example because the
-        /// file is missing, the base properties are not loaded either.
+        /// file is missing, the base properties are still loaded.
         /// </summary>
         public override void LoadProperties(string filename, bool binaryformatter)
         {
             try
             {
                 gridViewAccounts.RestoreLayoutFromXml(filename.Replace(".xbs", "_facc.xbs"));
-
+            }
+            catch (Exception)
+            {
+            }
+            try
+            {
                 base.LoadProperties(filename, binaryformatter);
             }
             catch (Exception)

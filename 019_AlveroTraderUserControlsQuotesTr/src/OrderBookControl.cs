@@ -635,9 +635,15 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             try
             {
                 // The grid layouts are restored before the base properties. If either restore
-                // throws, the exception is ignored and base.LoadProperties does not run.
+                // throws, the exception is ignored and base.LoadProperties still runs.
                 gridviewOpenOrders.RestoreLayoutFromXml(filename.Replace(".xbs", "_oo.xbs"));
                 gridviewExecutionReports.RestoreLayoutFromXml(filename.Replace(".xbs", "_of.xbs"));
+            }
+            catch (Exception)
+            {
+            }
+            try
+            {
                 base.LoadProperties(filename, binaryformatter);
             }
             catch (Exception)

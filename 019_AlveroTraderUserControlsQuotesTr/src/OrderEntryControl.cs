@@ -634,9 +634,16 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             try
             {
                 // If the grid layouts fail to restore, the error is logged and the base properties
-                // are skipped as well, because they are loaded inside the same try.
+                // still load.
                 gridviewTrades.RestoreLayoutFromXml(filename.Replace(".xbs", "_oectc.xbs"));
                 gridviewDepth.RestoreLayoutFromXml(filename.Replace(".xbs", "_oecdc.xbs"));
+            }
+            catch (Exception ex)
+            {
+                log.Error(ex.Message);
+            }
+            try
+            {
                 base.LoadProperties(filename, binaryformatter);
             }
             catch (Exception ex)

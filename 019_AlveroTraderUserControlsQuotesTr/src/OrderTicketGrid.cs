@@ -554,14 +554,20 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         }
 
         /// <summary>
-        /// Any exception is swallowed. If the grid layout fails to restore, base.LoadProperties is
-        /// skipped as well.
+        /// Any exception is swallowed. If the grid layout fails to restore, base.LoadProperties
+        /// still runs.
         /// </summary>
         public override void LoadProperties(string filename, bool binaryformatter)
         {
             try
             {
                 this.vGridControl1.RestoreLayoutFromXml(filename.Replace(".xbs", "_vc.xbs"));
+            }
+            catch (Exception)
+            {
+            }
+            try
+            {
                 base.LoadProperties(filename, binaryformatter);
             }
             catch (Exception)

@@ -196,12 +196,18 @@ namespace Alvero.Trader.UserControls.QuotesTrading
 
         public override void LoadProperties(string filename, bool binaryformatter)
         {
-            // Any exception, including a missing layout file, is swallowed. Because the layout is
-            // restored first, such a failure also skips base.LoadProperties.
+            // Any exception, including a missing layout file, is swallowed. A layout failure does
+            // not skip base.LoadProperties.
             try
             {
                 gridViewPositions.RestoreLayoutFromXml(filename.Replace(".xbs", "_pos.xbs"));
+            }
+            catch (Exception)
+            {
+            }
 
+            try
+            {
                 base.LoadProperties(filename, binaryformatter);
             }
             catch (Exception)

@@ -1142,14 +1142,20 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         }
 
         /// <summary>
-        /// The layout is restored before the properties are loaded. Any exception skips the steps
-        /// after it, and only the message is logged.
+        /// The layout is restored before the properties are loaded. A layout failure does not skip
+        /// them; any other exception skips the steps after it, and only the message is logged.
         /// </summary>
         public override void LoadProperties(string filename, bool binaryformatter)
         {
             try
             {
                 gridviewQuotes.RestoreLayoutFromXml(filename.Replace(".xbs", "_pgl.xbs"));
+            }
+            catch (Exception)
+            {
+            }
+            try
+            {
                 base.LoadProperties(filename, binaryformatter);
                 // ht is the same Hashtable as Properties. Removing "watchlist" keeps the
                 // reflection loop below from looking for a property with that name. Each remaining

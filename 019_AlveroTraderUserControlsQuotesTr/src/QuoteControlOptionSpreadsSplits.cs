@@ -1056,6 +1056,12 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             try
             {
                 gridviewQuotes.RestoreLayoutFromXml(filename.Replace(".xbs", "_pgl.xbs"));
+            }
+            catch (Exception)
+            {
+            }
+            try
+            {
                 base.LoadProperties(filename, binaryformatter);
                 Hashtable ht = this.Properties;
                 if (ht.ContainsKey("type") == true)

@@ -160,10 +160,16 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         public override void LoadProperties(string filename, bool binaryformatter)
         {
             // Any exception is swallowed, so a missing or bad layout leaves the designer layout.
-            // If the layout restore throws, base.LoadProperties is skipped as well.
+            // A layout failure does not skip base.LoadProperties.
             try
             {
                 gridViewReportOnlyDeals.RestoreLayoutFromXml(filename.Replace(".xbs", "_rods.xbs"));
+            }
+            catch (Exception)
+            {
+            }
+            try
+            {
                 base.LoadProperties(filename, binaryformatter);
             }
             catch (Exception)
