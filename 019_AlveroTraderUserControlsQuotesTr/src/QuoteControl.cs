@@ -290,10 +290,12 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                     BarTickManager.RemoveSubscribedControl(ID);
                 }
 
-                // The quote bus is stopped before the table is disposed, so no quote update
-                // reaches a disposed table.
+                // The quote and uncrossing buses are stopped before the table is disposed, so no
+                // update reaches a disposed table.
                 quoteBus.Stop();
                 quoteBus = null;
+                uncrossingBus.Stop();
+                uncrossingBus = null;
 
                 gridQuotes.DataSource = null;
                 gridQuotes.Dispose();
@@ -319,9 +321,13 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         bool MatchQuote(string topic)
         {
             
-            if (symbolList == null || symbolList.Count == 0) return false;
+            if (symbolList == null) return false;
+            lock (symbolList)
+            {
+                if (symbolList.Count == 0) return false;
 
                 return symbolList.ContainsKey(topic);
+            }
 
         }
 
