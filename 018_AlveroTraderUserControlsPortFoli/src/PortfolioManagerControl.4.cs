@@ -388,6 +388,12 @@ namespace Alvero.Trader.UserControls.PortFolioManager
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                PortfoliosManager.ProgressUpdate -= PortfoliosManager_ProgressUpdate;
+                GridAppearances.StyleChanged -= GridAppearances_StyleChanged;
+                quoteBus.Stop();
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

@@ -225,6 +225,8 @@ namespace Alvero.Trader.UserControls.QuotesTrading
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing)
+				GridAppearances.StyleChanged -= GridAppearances_StyleChanged;
 			if (disposing && components != null)
 			{
 				components.Dispose();

@@ -439,6 +439,8 @@ namespace Alvero.Trader.UserControls.QuotesTrading {
         }
 
         protected override void Dispose(bool disposing) {
+            if(disposing)
+                GridAppearances.StyleChanged -= GridAppearances_StyleChanged;
             if(disposing && (components != null)) {
                 components.Dispose();
             }

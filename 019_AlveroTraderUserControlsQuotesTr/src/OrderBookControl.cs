@@ -734,6 +734,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             if (disposing)
             {
                 OrderManager.OrderResubmit -= new EventHandler<OrderResubmitEventArgs>(OrderResubmit);
+                GridAppearances.StyleChanged -= GridAppearances_StyleChanged;
             }
             if (disposing && (components != null))
             {

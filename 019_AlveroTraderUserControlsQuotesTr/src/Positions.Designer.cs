@@ -11,6 +11,8 @@ namespace Alvero.Trader.UserControls.QuotesTrading
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+                Alvero.Trader.Shared.GridAppearances.StyleChanged -= GridAppearances_StyleChanged;
             if (disposing && (components != null))
             {
                 components.Dispose();

@@ -667,6 +667,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         private delegate void BlinkOffDelegate(List<BlinkingThing> list);
 
         private ManualResetEvent blinksignal;
+        private volatile bool deblinkStop = false;
         private List<BlinkingThing> blinkingThings;
         const long blinkTime = 500; //.5 second
         /// <summary>
@@ -679,7 +680,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         private void DeblinkingThread()
         {
             List<BlinkingThing> blinkOffList = new List<BlinkingThing>();
-            while (true)
+            while (!deblinkStop)
             {
                 blinksignal.WaitOne(2000, false);
                 // The reset comes right after the wait, so only a Set that arrives later in this
@@ -1381,6 +1382,13 @@ namespace Alvero.Trader.UserControls.QuotesTrading
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                WatchListsManager.UpdatedWatchList -= WatchListsManager_UpdatedWatchList;
+                GridAppearances.StyleChanged -= GridAppearances_StyleChanged;
+                deblinkStop = true;
+                if (blinksignal != null) blinksignal.Set();
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

@@ -13,6 +13,8 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+                Alvero.Trader.Shared.GridAppearances.StyleChanged -= GridAppearances_StyleChanged;
             if (disposing && (components != null))
             {
                 components.Dispose();
