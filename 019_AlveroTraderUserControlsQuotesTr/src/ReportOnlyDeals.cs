@@ -182,6 +182,8 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         /// </summary>
         void bbiAssignDeal_ItemClick(object sender, ItemClickEventArgs e)
         {
+            if (ghi == null)
+                return;
             RealTimeProxyForObject proxyobject = gridViewReportOnlyDeals.GetRow(ghi.RowHandle) as RealTimeProxyForObject;
             // The report id is matched by the property name "Report ID" in the proxy's content.
             string reportid = (string)proxyobject.Content.Where(x => x.Key.Name == "Report ID").FirstOrDefault().Value;
@@ -276,7 +278,10 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                 {
                     // Edit, Accept and Reject use the focused row. SequenceNumber is read as text
                     // and then parsed.
-                    int seqno = System.Int32.Parse(gridViewReportOnlyDeals.GetRowCellValue(gridViewReportOnlyDeals.FocusedRowHandle, gridViewReportOnlyDeals.Columns["SequenceNumber"]).ToString());
+                    object seqvalue = gridViewReportOnlyDeals.GetRowCellValue(gridViewReportOnlyDeals.FocusedRowHandle, gridViewReportOnlyDeals.Columns["SequenceNumber"]);
+                    if (seqvalue == null)
+                        return;
+                    int seqno = System.Int32.Parse(seqvalue.ToString());
                     frmReportOnlyDeal form = new frmReportOnlyDeal(seqno)
                     {
                         TopMost = true,
@@ -289,7 +294,10 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                 DXMenuItem itemAcceptGroup = new DXMenuItem("Accept");
                 itemAcceptGroup.Click += delegate
                 {
-                    int seqno = System.Int32.Parse(gridViewReportOnlyDeals.GetRowCellValue(gridViewReportOnlyDeals.FocusedRowHandle, gridViewReportOnlyDeals.Columns["SequenceNumber"]).ToString());
+                    object seqvalue = gridViewReportOnlyDeals.GetRowCellValue(gridViewReportOnlyDeals.FocusedRowHandle, gridViewReportOnlyDeals.Columns["SequenceNumber"]);
+                    if (seqvalue == null)
+                        return;
+                    int seqno = System.Int32.Parse(seqvalue.ToString());
 
                     BuySellReportOnly bso = (BuySellReportOnly)gridViewReportOnlyDeals.GetRowCellValue(gridViewReportOnlyDeals.FocusedRowHandle, gridViewReportOnlyDeals.Columns["BuySell"]);
                     // Deals whose BuySell is Both or Sell stop here and never reach
@@ -307,7 +315,10 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                 DXMenuItem itemRejectGroup = new DXMenuItem("Cancel/Reject");
                 itemRejectGroup.Click += delegate
                 {
-                    int seqno = System.Int32.Parse(gridViewReportOnlyDeals.GetRowCellValue(gridViewReportOnlyDeals.FocusedRowHandle, gridViewReportOnlyDeals.Columns["SequenceNumber"]).ToString());
+                    object seqvalue = gridViewReportOnlyDeals.GetRowCellValue(gridViewReportOnlyDeals.FocusedRowHandle, gridViewReportOnlyDeals.Columns["SequenceNumber"]);
+                    if (seqvalue == null)
+                        return;
+                    int seqno = System.Int32.Parse(seqvalue.ToString());
 
                     FuturesAccountManager.DeleteReportOnlyDeal(seqno);
                 };
