@@ -293,7 +293,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                 // when the user answers No to a prompt, so the dialog closes without sending
                 // anything in that case too. ValidateEditAlgo returning false keeps the dialog
                 // open.
-                if (ValidateEditAlgo(tmpOrder.AlgoType))
+                if (tmpOrder != null && ValidateEditAlgo(tmpOrder.AlgoType))
                 {
                     PlaceEditAlgo();
                     Close();
@@ -322,6 +322,10 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             try
             {
                 string msg = "Edit Algo order?\r\n";
+                var origQty = tmpOrder.OrderQty;
+                var origPrice = tmpOrder.OrderPrice;
+                var origType = tmpOrder.OrderType;
+                var origProps = tmpOrder.ExtraProperties;
 
                 switch (tmpOrder.AlgoType)
                 {                    
@@ -481,7 +485,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                 }
 
                 // tmpOrder is changed here, before either prompt below. If the user answers No,
-                // these values stay on tmpOrder even though no replace request is sent.
+                // the earlier values are put back on tmpOrder and no replace request is sent.
                 tmpOrder.ExtraProperties = exProps;
 
                 byte providerId = BarTickManager.GetLatestFullQuote(tmpOrder.Symbol).ProviderId;
@@ -493,6 +497,10 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                     if (XtraMessageBox.Show("The live data provider is not connected, are you sure you want to place this order?",
                             "Order Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.No)
                     {
+                        tmpOrder.OrderQty = origQty;
+                        tmpOrder.OrderPrice = origPrice;
+                        tmpOrder.OrderType = origType;
+                        tmpOrder.ExtraProperties = origProps;
                         return;
                     }
                 }
@@ -502,7 +510,13 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                 if (perFixAppSettings.OrderConfirmation)
                 {
                     if (XtraMessageBox.Show(msg, "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
+                    {
+                        tmpOrder.OrderQty = origQty;
+                        tmpOrder.OrderPrice = origPrice;
+                        tmpOrder.OrderType = origType;
+                        tmpOrder.ExtraProperties = origProps;
                         return;
+                    }
                 }
 
                 OrderManager.SendReplaceOrder(tmpOrder);
@@ -539,14 +553,14 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                     // The accepted range is 0 <= min clip <= consideration, with max clip <=
                     // consideration. For example, a consideration of 0 allows only 0 for both
                     // clips. A negative max clip is limited only by the editor itself.
-                    if ((decimal)spinCPMaxClip.EditValue > (decimal)spinConsideration.EditValue)
+                    if (Convert.ToDecimal(spinCPMaxClip.EditValue) > Convert.ToDecimal(spinConsideration.EditValue))
                     {
                         XtraMessageBox.Show("Max clip cannot be greater than consideration!",
                             "Order Error", MessageBoxButtons.OK, MessageBoxIcon.Information);
                         return false;
                     }
 
-                    if ((decimal)spinCPMinClip.EditValue < 0 || (decimal)spinCPMinClip.EditValue > (decimal)spinConsideration.EditValue)
+                    if (Convert.ToDecimal(spinCPMinClip.EditValue) < 0 || Convert.ToDecimal(spinCPMinClip.EditValue) > Convert.ToDecimal(spinConsideration.EditValue))
                     {
                         XtraMessageBox.Show("Min clip must be > 0 and < Consideration!",
                             "Order Error", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -614,7 +628,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                         return false;
                     }
                     // The volume editor is integer-only, so anything below 1 here means 0.
-                    if ((decimal)spinVWVolume.EditValue < (decimal)1)
+                    if (Convert.ToDecimal(spinVWVolume.EditValue) < (decimal)1)
                     {
                         XtraMessageBox.Show("Order Volume cannot be zero !",
                             "Order Error", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -653,7 +667,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                         return false;
                     }
 
-                    if ((decimal)spinTWVolume.EditValue < (decimal)1)
+                    if (Convert.ToDecimal(spinTWVolume.EditValue) < (decimal)1)
                     {
                         XtraMessageBox.Show("Order Volume cannot be zero !",
                             "Order Error", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -702,7 +716,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             //opens connection to the providers to update the prices
             depthControl1.IniUserControl();
             // The depth view is set up only once the form is shown, using the symbol of tmpOrder.
-            depthControl1.SetSymbol(tmpOrder.Symbol);
+            if (tmpOrder != null) depthControl1.SetSymbol(tmpOrder.Symbol);
             depthControl1.HideSource();
         }
 
