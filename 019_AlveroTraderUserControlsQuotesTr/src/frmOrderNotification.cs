@@ -45,6 +45,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             // The column names looked up below must match fields of the items bound here, because
             // the grid's columns come from this data source.
             gcNotifications.DataSource = new RealTimeSource() { DataSource = OrderManager.NotificationsForOrderId(orderid) };
+            gcNotifications.ForceInitialize();
             gvNotifications.Columns["CreationDate"].Caption = "Time";
             gvNotifications.Columns["CreationDate"].DisplayFormat.FormatType = FormatType.Custom;
             // Shows only the 24-hour time of day, for example 14:05:09. The date part is not

@@ -234,6 +234,14 @@ namespace DevExpress.XtraGrid
             return "<Cell><Data ss:Type=\"String\">" + SecurityElement.Escape(text ?? string.Empty) + "</Data></Cell>";
         }
 
+        /// <summary>
+        /// Binds the views to the data source now, so that their columns exist before the grid is shown.
+        /// </summary>
+        public void ForceInitialize()
+        {
+            BindViews();
+        }
+
         private void BindViews()
         {
             if (initCount > 0)
