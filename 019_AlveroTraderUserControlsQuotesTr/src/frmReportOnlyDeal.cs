@@ -175,6 +175,12 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                 // Maximum values above the NumericUpDown default of 100, and a NumericUpDown
                 // throws when Value is set above Maximum, so a quantity of 500 would fail if
                 // assigned first.
+                var dealInstrument = FuturesAccountManager.GetInstrument(_deal.Symbol);
+                if (dealInstrument.AssetClass == Data.AssetClass.FuturesOption)
+                {
+                    cbContractType.SelectedItem = source.First(x => x.AssetClass == Data.AssetClass.FuturesOption);
+                    cbCallPut.SelectedItem = dealInstrument.OptionType;
+                }
                 lookupContract.EditValue = _deal.Symbol;
                 numQuantity.Value = _deal.Qty;
                 numericPrice.Value = (decimal) _deal.DealPrice;
