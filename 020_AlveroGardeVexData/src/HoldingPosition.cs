@@ -65,7 +65,7 @@ namespace Alvero.GardeVex.Data
         }
 
         /// <summary>
-        /// This is derived and has no setter. For example, open 10 plus bought 5 minus sold 3 gives
+        /// This is derived and its setter discards the value. For example, open 10 plus bought 5 minus sold 3 gives
         /// a close of 12.
         /// </summary>
         [ProtoMember(6, IsRequired = true)]
@@ -75,6 +75,7 @@ namespace Alvero.GardeVex.Data
             {
                 return Open + (Bought - Sold);
             }
+            private set { }
         }
 
         [ProtoMember(7, IsRequired = true)]
