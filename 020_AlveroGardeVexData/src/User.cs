@@ -206,7 +206,7 @@ namespace Alvero.GardeVex.Data {
         }
 
         public string GetProto() {
-            return Serializer.GetProto<ExecutionReports>();
+            return Serializer.GetProto<Accounts>();
         }
 
     }
