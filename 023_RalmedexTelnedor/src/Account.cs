@@ -1641,7 +1641,7 @@ namespace Ralmedex.Telnedor
                 {
                     string tUnder2 = onedeal.Principle;
 
-                    if (!(onedeal.IsSpread) | !(onedeal.IsSplit) | !(onedeal.IsDelta))
+                    if (!(onedeal.IsSpread) & !(onedeal.IsSplit))
                     {
                         if (MarginPositions.Contains(onedeal.Contract, onedeal.Price))
                         {
@@ -1777,8 +1777,8 @@ namespace Ralmedex.Telnedor
                             OneMarginPos.IsNewPosition = true;
                             OneMarginPos.Principle = tUnder2;
                             OneMarginPos.Member = onedeal.Member;
-                            // The first leg here is computed but not added to the collection when
-                            // it is new. Only an existing entry is updated.
+                            // A new first leg is added to the collection when its net position is
+                            // not zero.
                             if (Operators.CompareString(Conversions.ToString(onedeal.BuySell), "B", false) == 0)
                             {
                                 OneMarginPos.Bought = OneMarginPos.Bought + onedeal.Qty;
@@ -1790,7 +1790,7 @@ namespace Ralmedex.Telnedor
                                 OneMarginPos.ClosePos = OneMarginPos.ClosePos - onedeal.Qty;
                             }
                             OneMarginPos.OpenPrice = onedeal.Price;
-                            OneMarginPos.Contract = onedeal.Contract;
+                            OneMarginPos.Contract = Contract;
 
                             var xContract = pContracts[OneMarginPos.UnderlyingName];
                             if (xContract != null)
@@ -1818,6 +1818,12 @@ namespace Ralmedex.Telnedor
                             if (OneMarginPos.CurrentPrice == 0)
                             {
                                 OneMarginPos.CurrentPrice = OneMarginPos.OpenPrice;
+                            }
+
+                            if (OneMarginPos.ClosePos != 0)
+                            {
+                                // Add to the collection
+                                MarginPositions.Add(OneMarginPos);
                             }
 
                         }
@@ -1881,8 +1887,8 @@ namespace Ralmedex.Telnedor
                             }
 
                             // If SecondUnderlyingName does not resolve, SecondUnderlying stays
-                            // unset and this line throws.
-                            if (OneMarginPos.SecondUnderlying.Depth != null)
+                            // unset and the opening price is used.
+                            if (OneMarginPos.SecondUnderlying != null && OneMarginPos.SecondUnderlying.Depth != null)
                             {
                                 OneMarginPos.CurrentPrice = Convert.ToDouble(OneMarginPos.SecondUnderlying.Depth.Last.ToString("#.#0"));
                             }
@@ -1922,10 +1928,10 @@ namespace Ralmedex.Telnedor
                         {
                             string tStoplossUnder = onedeal.SYVIRIXCode;
 
-                            if (MarginPositions.Contains(onedeal.Contract, Conversions.ToDouble(onedeal.BuySell)))
+                            if (MarginPositions.Contains(onedeal.Contract, onedeal.Price))
                             {
                                 // Get the margin position from MarginPositions that has the same contract and price as onedeal
-                                MarginPosition OneMarginPos = MarginPositions[onedeal.Contract, Conversions.ToDouble(onedeal.BuySell)];
+                                MarginPosition OneMarginPos = MarginPositions[onedeal.Contract, onedeal.Price];
 
                                 // Add or subtract the qty from buys & sells for this margin position
 
@@ -1943,7 +1949,7 @@ namespace Ralmedex.Telnedor
                                 }
 
                                 // Update the origfinal margin position with these parameters
-                                MarginPositions[onedeal.Contract, Conversions.ToDouble(onedeal.BuySell)] = OneMarginPos;
+                                MarginPositions[onedeal.Contract, onedeal.Price] = OneMarginPos;
 
                             }
                             else
