@@ -175,12 +175,12 @@ namespace Ralmedex.Telnedor
         }
 
         /// <summary>
-        /// Casts obj to Depth rather than DepthFix and orders by Contract; passing another type
+        /// Casts obj to DepthFix and orders by Contract; passing another type
         /// throws InvalidCastException, and a null Contract throws NullReferenceException.
         /// </summary>
         public int CompareTo(object obj)
         {
-            Depth c = (Depth)obj;
+            DepthFix c = (DepthFix)obj;
             return (Contract.CompareTo(c.Contract));
         }
 
