@@ -110,15 +110,15 @@ namespace Ralmedex.Telnedor{
 				if (this._Qty == 0)
 					return "Quantity can not be zero!";
 
-				// A char's ToString is never empty, so an unset BS gives "\0" and passes this
-				// check. The same holds for BidType below.
-				if (mOM.IsStringEmpty((string) this._BS.ToString()))
+				// A char's ToString is never empty, so an unset BS ('\0') is tested directly.
+				// The same holds for BidType below.
+				if (this._BS == '\0' || mOM.IsStringEmpty((string) this._BS.ToString()))
 					return "Buy/Sell can not be empty!";
 
 				if (mOM.IsStringEmpty(this._SYVIRIXCode))
 					return "You must select an account!";
 
-				if (mOM.IsStringEmpty(this._BidType.ToString()))
+				if (this._BidType == '\0' || mOM.IsStringEmpty(this._BidType.ToString()))
 					return "You must select a bid type!";
 
 				return "";
