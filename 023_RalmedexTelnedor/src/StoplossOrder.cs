@@ -106,7 +106,7 @@ namespace Ralmedex.Telnedor
                     return ("Buy/Sell can not be empty!");
                 else if (mOM.IsStringEmpty(_SYVIRIXCode))
                     return ("You must select an account!");
-                else if (mOM.IsStringEmpty(_BidType.ToString()))
+                else if (_BidType == '\0' || mOM.IsStringEmpty(_BidType.ToString()))
                     return ("You must select a bid type!");
                 else if (mOM.IsStringEmpty(this.Contract))
                     return ("You must select a contract!");
