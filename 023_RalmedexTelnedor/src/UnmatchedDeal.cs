@@ -154,7 +154,7 @@ namespace Ralmedex.Telnedor
             CounterMember = Helper.ReadSyvirixString(br, 5);
 //Reckoning Member		42-41		AlphaNumeric
 
-			ReferenceCode = Helper.ReadSyvirixString(br, 9);
+			ReferenceCode = Helper.ReadSyvirixString(br, 10);
 //Reference code		47-56		AlphaNumeric
 
 			Time = Helper.CalcTime(DateTime.Today, br.ReadBytes(4), false);
