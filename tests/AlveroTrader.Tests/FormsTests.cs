@@ -402,6 +402,10 @@ namespace AlveroTrader.Tests
                 Assert.Empty(boxes.Texts);
             }
             Assert.NotNull(InstrumentManager.GetInstrument("N" + id));
+            // The rename is stored: the next start still knows the new symbol.
+            InstrumentManager.Close();
+            InstrumentManager.Open();
+            Assert.NotNull(InstrumentManager.GetInstrument("N" + id));
             BarTickManager.Database.RemoveSymbol("N" + id);
         }
     }

@@ -257,6 +257,38 @@ namespace AlveroTrader.Tests
         }
 
         [Fact]
+        public void AssignDealActsOnTheRightClickedDealNotTheOneClickedBefore()
+        {
+            desk.Server.Process("FILL," + Place("DESK1", 1, 3188).OrderID);
+            desk.Server.Process("FILL," + Place("DESK1", 1, 3189).OrderID);
+            ExecutionReports control = new ExecutionReports();
+            using (Form form = Host(control))
+            using (OnForm<frmAssignDeal>(f =>
+            {
+                Named<DevExpress.XtraEditors.TextEdit>(f, "tbAccount").Text = "DESK2";
+                Named<DevExpress.XtraEditors.SpinEdit>(f, "spinQty").Value = 1;
+                Named<DevExpress.XtraEditors.SimpleButton>(f, "btnOK").PerformClick();
+            }))
+            {
+                control.IniUserControl();
+                GridView view = View(control, "gridExecutionReports");
+                int left = Row(view, "Price", 3188.0), right = Row(view, "Price", 3189.0);
+                Click(view, left, "Account");
+                // The right click opens the menu the control fills; Assign Deal is chosen from there.
+                PopupMenuShowingEventArgs shown = null;
+                view.PopupMenuShowing += (s, e) => { shown = e; e.Allow = false; };
+                DataGridView grid = Find<DataGridView>(view.GridControl).First();
+                System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(0, right, false);
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Right, 1, cell.X + 2, cell.Y + 2, 0) });
+                var item = shown.Menu.Items.Single(i => i.Caption == "Assign Deal");
+                typeof(DevExpress.Utils.Menu.DXMenuItem).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item, null);
+                Ralmedex.Telnedor.AssignDeal sent = null;
+                Pump(() => (sent = desk.Received.OfType<Ralmedex.Telnedor.AssignDeal>().LastOrDefault(a => a.Principle == "DESK2" && a.Price > 3187)) != null, "assignment sent");
+                Assert.Equal(3189.0, sent.Price);
+            }
+        }
+
+        [Fact]
         public void AddingTheAccountsDealsReplacesTheDealAndTheProfitFollowsIt()
         {
             FuturesAccountViewer control = new FuturesAccountViewer();

@@ -40,6 +40,7 @@ namespace AlveroTrader.Tests
         public event EventHandler<OrderSubmitErrorEventArgs> OrderSubmitError;
         public event EventHandler<OrderSubmitErrorEventArgs> OrderCancelSubmitError;
         public event EventHandler<OrderNotificationEventArgs> OrderNotificationReport;
+        public void Refuse(SingleOrder order) { OrderSubmitError(this, new OrderSubmitErrorEventArgs { OrderID = order.ClientOrderID, Message = "Refused" }); }
     }
 
     // Jobs J40, J41 and J42: the quote grid, the options grid's add-strike dialog, the order ticket
@@ -278,6 +279,27 @@ namespace AlveroTrader.Tests
         }
 
         [Fact]
+        public void AClosedOrderBookNoLongerOffersARefusedOrderForResubmission()
+        {
+            OrderBookControl closed = new OrderBookControl();
+            using (Form form = Host(closed))
+                closed.IniUserControl();
+            OrderBookControl open = new OrderBookControl();
+            using (Form form = Host(open))
+            using (MessageBoxes boxes = new MessageBoxes())
+            {
+                open.IniUserControl();
+                SingleOrder order = new SingleOrder { ProviderId = link.Id, Account = "EQ1", Symbol = NewSymbol("RS"), OrderQty = 1, OrderPrice = 1, Side = Side.Buy, OrderType = OrderType.Limit };
+                OrderManager.SendNewOrderSingle(order);
+                int sent = link.Sent.Count;
+                // The open book asks once; each Yes sends the order again.
+                link.Refuse(order);
+                Assert.Single(boxes.Texts, t => t.Contains("re-submit"));
+                Assert.Equal(sent + 1, link.Sent.Count);
+            }
+        }
+
+        [Fact]
         public void OrderTicketSendsAnOrderTheTradingServerAcknowledges()
         {
             string usersFile = Path.GetTempFileName();
@@ -307,6 +329,14 @@ namespace AlveroTrader.Tests
                     Assert.Equal("ACC9", order.Account);
                     Assert.Equal(4, order.OrderQty);
                     Assert.Equal(3150, order.OrderPrice);
+                    // A single stock future's maturity is the month and year its combo shows ("MMMyy").
+                    rows.Single(r => r.Name == "rowProvider").Properties.Value = link;
+                    rows.Single(r => r.Name == "rowDealType").Properties.Value = DealType.SSF;
+                    rows.Single(r => r.Name == "rowMaturityDate").Properties.Value = new DateTime(2008, 3, 1).ToString("MMMyy");
+                    rows.Single(r => r.Name == "rowOrderQty").Properties.Value = 100;
+                    rows.Single(r => r.Name == "rowOrderPrice").Properties.Value = 3150m;
+                    Named<SimpleButton>(control, "btnPlaceOrder").PerformClick();
+                    Assert.Equal(new DateTime(2008, 3, 1), link.Sent.Last().MaturityMonthYear);
                 }
             }
             finally
