@@ -143,7 +143,9 @@ namespace Alvero.Trader.UserControls.Financials
             }
             else
             {
-                if (!symbol.Contains(ins.Symbol))
+                if (symbol == "")
+                    symbol = ins.Symbol;
+                else if (!symbol.Contains(ins.Symbol))
                     symbol = symbol + ";" + ins.Symbol;
                 
             }
@@ -217,7 +219,12 @@ namespace Alvero.Trader.UserControls.Financials
             {
                 string pglfilename = filename.Replace(".xbs", "_pgl.xbs");
                 this.pivotGridControl1.RestoreLayoutFromXml(pglfilename);
-
+            }
+            catch (Exception)
+            {
+            }
+            try
+            {
                 base.LoadProperties(filename, binaryformatter);
 
                 Hashtable htGenProps = Properties;

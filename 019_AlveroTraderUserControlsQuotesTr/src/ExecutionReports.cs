@@ -205,11 +205,14 @@ namespace Alvero.Trader.UserControls.QuotesTrading
 		{
 			try
 			{
-				// The restore runs before the base load in one try block. A missing or unreadable
-				// layout file therefore also skips the base properties, and the error is
-				// swallowed.
+				// The restore runs before the base load. A missing or unreadable layout file is
+				// swallowed, and the base properties still load.
 				gridViewExecutionReports.RestoreLayoutFromXml(filename.Replace(".xbs", "_ers.xbs"));
-
+			}
+			catch (Exception)
+			{ }
+			try
+			{
 				// call base
 				base.LoadProperties(filename, binaryformatter);
 			}
@@ -222,6 +225,8 @@ namespace Alvero.Trader.UserControls.QuotesTrading
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing)
+				GridAppearances.StyleChanged -= GridAppearances_StyleChanged;
 			if (disposing && components != null)
 			{
 				components.Dispose();
@@ -235,13 +240,13 @@ namespace Alvero.Trader.UserControls.QuotesTrading
 
 		private void gridViewExecutionReports_MouseDown(object sender, MouseEventArgs e)
 		{
-			if (e.Button == MouseButtons.Left)
+			if (e.Button == MouseButtons.Left || e.Button == MouseButtons.Right)
 			{
-				// Only a left click inside a row is remembered. The menu actions read ghi, so they
-				// act on the row last left-clicked, not the right-clicked one. They do nothing if
-				// that left click landed outside a row.
+				// Only a left or right click inside a data row is remembered. The menu actions read
+				// ghi, so they act on the row last clicked. They do nothing if that click landed
+				// outside a data row.
 				ghi = gridViewExecutionReports.CalcHitInfo(new Point(e.X, e.Y));
-				if (!ghi.InRow)
+				if (!ghi.InRow || !gridViewExecutionReports.IsDataRow(ghi.RowHandle))
 				{
 					ghi = null;
 				}

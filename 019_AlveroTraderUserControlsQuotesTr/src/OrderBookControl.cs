@@ -635,9 +635,15 @@ namespace Alvero.Trader.UserControls.QuotesTrading
             try
             {
                 // The grid layouts are restored before the base properties. If either restore
-                // throws, the exception is ignored and base.LoadProperties does not run.
+                // throws, the exception is ignored and base.LoadProperties still runs.
                 gridviewOpenOrders.RestoreLayoutFromXml(filename.Replace(".xbs", "_oo.xbs"));
                 gridviewExecutionReports.RestoreLayoutFromXml(filename.Replace(".xbs", "_of.xbs"));
+            }
+            catch (Exception)
+            {
+            }
+            try
+            {
                 base.LoadProperties(filename, binaryformatter);
             }
             catch (Exception)
@@ -725,6 +731,11 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                OrderManager.OrderResubmit -= new EventHandler<OrderResubmitEventArgs>(OrderResubmit);
+                GridAppearances.StyleChanged -= GridAppearances_StyleChanged;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

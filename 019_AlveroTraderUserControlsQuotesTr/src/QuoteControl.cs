@@ -290,10 +290,12 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                     BarTickManager.RemoveSubscribedControl(ID);
                 }
 
-                // The quote bus is stopped before the table is disposed, so no quote update
-                // reaches a disposed table.
+                // The quote and uncrossing buses are stopped before the table is disposed, so no
+                // update reaches a disposed table.
                 quoteBus.Stop();
                 quoteBus = null;
+                uncrossingBus.Stop();
+                uncrossingBus = null;
 
                 gridQuotes.DataSource = null;
                 gridQuotes.Dispose();
@@ -319,9 +321,13 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         bool MatchQuote(string topic)
         {
             
-            if (symbolList == null || symbolList.Count == 0) return false;
+            if (symbolList == null) return false;
+            lock (symbolList)
+            {
+                if (symbolList.Count == 0) return false;
 
                 return symbolList.ContainsKey(topic);
+            }
 
         }
 
@@ -1142,14 +1148,20 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         }
 
         /// <summary>
-        /// The layout is restored before the properties are loaded. Any exception skips the steps
-        /// after it, and only the message is logged.
+        /// The layout is restored before the properties are loaded. A layout failure does not skip
+        /// them; any other exception skips the steps after it, and only the message is logged.
         /// </summary>
         public override void LoadProperties(string filename, bool binaryformatter)
         {
             try
             {
                 gridviewQuotes.RestoreLayoutFromXml(filename.Replace(".xbs", "_pgl.xbs"));
+            }
+            catch (Exception)
+            {
+            }
+            try
+            {
                 base.LoadProperties(filename, binaryformatter);
                 // ht is the same Hashtable as Properties. Removing "watchlist" keeps the
                 // reflection loop below from looking for a property with that name. Each remaining

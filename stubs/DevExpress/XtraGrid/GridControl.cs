@@ -129,6 +129,14 @@ namespace DevExpress.XtraGrid
         /// <summary>
         /// The view that shows the rows; it joins ViewCollection.
         /// </summary>
+        /// <summary>
+        /// The view that holds the focus: an open detail view whose grid has it, else MainView.
+        /// </summary>
+        public BaseView FocusedView
+        {
+            get { return detailViews.Values.FirstOrDefault(view => view.GridControl.ContainsFocus) ?? MainView; }
+        }
+
         public BaseView MainView
         {
             get { return mainView; }
@@ -224,6 +232,14 @@ namespace DevExpress.XtraGrid
         private static string Cell(string text)
         {
             return "<Cell><Data ss:Type=\"String\">" + SecurityElement.Escape(text ?? string.Empty) + "</Data></Cell>";
+        }
+
+        /// <summary>
+        /// Binds the views to the data source now, so that their columns exist before the grid is shown.
+        /// </summary>
+        public void ForceInitialize()
+        {
+            BindViews();
         }
 
         private void BindViews()
