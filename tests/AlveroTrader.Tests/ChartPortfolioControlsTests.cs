@@ -28,7 +28,7 @@ using Xunit;
 
 namespace AlveroTrader.Tests
 {
-    // Jobs J45-J46: the chart, financials and portfolio controls of parts 016-018, on a form as Main hosts them.
+    // The chart, financials and portfolio controls of parts 016-018, on a form as Main hosts them.
     [Collection("Managers")]
     public class ChartPortfolioControlsTests : IClassFixture<LiveFeed>
     {

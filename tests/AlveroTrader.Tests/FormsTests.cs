@@ -25,7 +25,7 @@ using Xunit;
 
 namespace AlveroTrader.Tests
 {
-    // Jobs J06, J07, J09, J10, J14: the settings, connect, updater, layout and backup windows of
+    // The settings, connect, updater, layout and backup windows of
     // parts 008 and 009, run on the test thread with its message queue pumped.
     [Collection("Managers")]
     public class FormsTests
@@ -120,13 +120,13 @@ namespace AlveroTrader.Tests
             OpenPersonalStoresIn(StartupPath + "\\data\\Personal\\");
             try
             {
-                WatchListsManager.Save(new Watchlist("B21 Banks", "Banks", DateTime.Today));
+                WatchListsManager.Save(new Watchlist("Bank Shares", "Banks", DateTime.Today));
                 Invoke("BackupPersonalData", backup);
-                WatchListsManager.DeleteWatchList(WatchListsManager.GetWatchList("B21 Banks"));
+                WatchListsManager.DeleteWatchList(WatchListsManager.GetWatchList("Bank Shares"));
 
                 Invoke("RestorePersonalData", backup);
 
-                Watchlist restored = WatchListsManager.GetWatchList("B21 Banks");
+                Watchlist restored = WatchListsManager.GetWatchList("Bank Shares");
                 Assert.NotNull(restored);
                 WatchListsManager.DeleteWatchList(restored);
             }
@@ -386,7 +386,7 @@ namespace AlveroTrader.Tests
             TestExchange exchange = new TestExchange(118);
             InstrumentManager.AddProvider(exchange);
             string id = Guid.NewGuid().ToString("N").Substring(0, 5).ToUpper();
-            exchange.Define(new Instrument { Symbol = "O" + id, Name = "Old " + id, Exchange = Exchange.ALMELIO, AssetClass = AssetClass.Stock, SectorCode = "B18" });
+            exchange.Define(new Instrument { Symbol = "O" + id, Name = "Old " + id, Exchange = Exchange.ALMELIO, AssetClass = AssetClass.Stock, SectorCode = "BNK" });
             Pump(() => InstrumentManager.GetInstrument("O" + id) != null);
             string name = DateTime.Today.ToString("yyyy-MM-dd") + ".iacti";
             using (BinaryWriter writer = new BinaryWriter(new CompressedStream(File.Create(PathSettings.UpdatePath + name))))

@@ -92,7 +92,7 @@ namespace AlveroTrader.Tests
             Main main = UnstartedMain(true);
             main.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main, typeof(Main).GetMethod("Main_Load", Any));
             main.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main, typeof(Main).GetMethod("Main_Shown", Any));
-            main.Load += delegate { throw new InvalidOperationException("B21 error"); };
+            main.Load += delegate { throw new InvalidOperationException("load error"); };
             // The user closes a fatal error box and keeps the program from closing, if either shows.
             bool fatal = false;
             User(form =>
@@ -103,7 +103,7 @@ namespace AlveroTrader.Tests
             });
             main.Show();
             AppDomain.CurrentDomain.SetData("result", new[] {
-                memory.Logs.Any(l => l.Contains("B21 error")) ? "logged" : "not logged",
+                memory.Logs.Any(l => l.Contains("load error")) ? "logged" : "not logged",
                 fatal ? "Fatal Error shown" : "no fatal error",
                 Application.OpenForms.Cast<Form>().Contains(main) ? "open" : "closed" });
         }

@@ -71,7 +71,7 @@ namespace AlveroTrader.Tests
         }
     }
 
-    // Jobs J34-J39: MDProvider -> feed stand-in -> BarTickManager -> the managers of part 010.
+    // MDProvider -> feed stand-in -> BarTickManager -> the managers of part 010.
     [Collection("Managers")]
     public class LiveDataManagersTests : IClassFixture<LiveFeed>
     {

@@ -22,7 +22,7 @@ using Xunit;
 
 namespace AlveroTrader.Tests
 {
-    // Jobs J04, J05, J14, J15: the main window's component buttons, pages, layouts, instrument
+    // The main window's component buttons, pages, layouts, instrument
     // search and keys, on a Main whose constructor (the licence check) never ran.
     [Collection("Managers")]
     public class MainPagesLayoutsTests
@@ -211,7 +211,7 @@ namespace AlveroTrader.Tests
                     Click(main, handler);
                     Assert.Equal(type, Pages(main).Last());
                 }
-                Call(main, "f_OnWatchListSelected", new Watchlist("B17", "", DateTime.Today), EventArgs.Empty);
+                Call(main, "f_OnWatchListSelected", new Watchlist("Picked", "", DateTime.Today), EventArgs.Empty);
                 Assert.Equal(typeof(QuoteControl), Pages(main).Last());
 
                 // The quote grid's row menu: Show Depth (floating), Trades, Chart, Spreads.

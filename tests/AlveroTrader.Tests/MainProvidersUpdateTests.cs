@@ -16,7 +16,7 @@ using Xunit;
 
 namespace AlveroTrader.Tests
 {
-    // Jobs J06-J09 from the main window: reset connection settings and the first-run set-up through the
+    // From the main window: reset connection settings and the first-run set-up through the
     // provider-settings web service, the provider status-bar popup against the trading server, and the
     // start-up update check. Behind the licence: a serial registered locally (the licence service refuses
     // it), the program's providers made by Main.LoadProviders, the update stand-in at the program's default address.

@@ -20,7 +20,7 @@ using Xunit;
 
 namespace AlveroTrader.Tests
 {
-    // Jobs J10-J13: the main window's Help, Tools/DDE and alert jobs, behind the licence check.
+    // The main window's Help, Tools/DDE and alert jobs, behind the licence check.
     [Collection("Managers")]
     public class MainToolsTests
     {

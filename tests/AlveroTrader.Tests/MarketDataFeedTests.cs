@@ -11,7 +11,7 @@ using Xunit;
 
 namespace AlveroTrader.Tests
 {
-    // Job J20: MDProvider against the feed stand-in, started here on a free loopback port.
+    // MDProvider against the feed stand-in, started here on a free loopback port.
     public class MarketDataFeedTests : IDisposable
     {
         private readonly string usersFile = Path.GetTempFileName();

@@ -69,7 +69,7 @@ namespace AlveroTrader.Tests
         }
     }
 
-    // Jobs J43 and J44: the order book, open orders, positions, deals and report-only deals of
+    // The order book, open orders, positions, deals and report-only deals of
     // part 019, through OrderManager and FuturesAccountManager and the trading-server stand-in.
     [Collection("Managers")]
     public class OrdersAccountsTests : IClassFixture<TradingDesk>

@@ -43,7 +43,7 @@ namespace AlveroTrader.Tests
         public void Refuse(SingleOrder order) { OrderSubmitError(this, new OrderSubmitErrorEventArgs { OrderID = order.ClientOrderID, Message = "Refused" }); }
     }
 
-    // Jobs J40, J41 and J42: the quote grid, the options grid's add-strike dialog, the order ticket
+    // The quote grid, the options grid's add-strike dialog, the order ticket
     // and order entry of part 019.
     [Collection("Managers")]
     public class QuotesTradingTests : IClassFixture<LiveFeed>

@@ -18,7 +18,7 @@ using Instrument = Alvero.Trader.Data.Instrument;
 
 namespace AlveroTrader.Tests
 {
-    // Job J21: TelnedorProvider against the trading-server stand-in on a free loopback port.
+    // TelnedorProvider against the trading-server stand-in on a free loopback port.
     public class TelnedorProviderTests : IDisposable
     {
         private readonly string usersFile = Path.GetTempFileName();
@@ -265,7 +265,7 @@ namespace AlveroTrader.Tests
         }
     }
 
-    // Job J21 through the managers of part 010, as the program wires the provider.
+    // Through the managers of part 010, as the program wires the provider.
     [Collection("Managers")]
     public class TelnedorManagersTests
     {
