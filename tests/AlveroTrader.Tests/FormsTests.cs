@@ -157,7 +157,7 @@ namespace AlveroTrader.Tests
         [Fact]
         public void LogFileIsZippedUnderItsOwnName()
         {
-            string log = Path.Combine(Path.GetTempPath(), "b11-" + Guid.NewGuid().ToString("N") + ".log");
+            string log = Path.Combine(Path.GetTempPath(), "email-logs-" + Guid.NewGuid().ToString("N") + ".log");
             File.WriteAllText(log, "log line");
             string zip = log + ".zip";
 
@@ -192,8 +192,8 @@ namespace AlveroTrader.Tests
         {
             TestExchange exchange = new TestExchange(112);
             InstrumentManager.AddProvider(exchange);
-            exchange.Define(new Instrument { Symbol = "B11SRCH", Name = "Searchable Holdings", Exchange = Exchange.ALMELIO, AssetClass = AssetClass.Stock, SectorCode = "B11FIND" });
-            Pump(() => InstrumentManager.GetInstrument("B11SRCH") != null);
+            exchange.Define(new Instrument { Symbol = "FTSRCH", Name = "Searchable Holdings", Exchange = Exchange.ALMELIO, AssetClass = AssetClass.Stock, SectorCode = "FTFIND" });
+            Pump(() => InstrumentManager.GetInstrument("FTSRCH") != null);
 
             using (frmStockSearch form = new frmStockSearch())
             {
@@ -203,7 +203,7 @@ namespace AlveroTrader.Tests
                 StockSearchControl search = (StockSearchControl)form.Controls[0];
                 search.Controls.OfType<TextEdit>().Single().Text = "searchable";
 
-                Assert.Equal("B11SRCH", search.Results.Single().Symbol);
+                Assert.Equal("FTSRCH", search.Results.Single().Symbol);
             }
         }
         private static MDProvider MarketDataProvider()
@@ -236,11 +236,11 @@ namespace AlveroTrader.Tests
                 form.Show();
                 var list = Find<CheckedListBoxControl>(form, "clbProviders");
                 list.SelectedIndex = Enumerable.Range(0, list.Items.Count).Single(i => ((ListBoxWrap)list.Items[i].Value).Obj == md);
-                Edit(Find<DevExpress.DXperience.Demos.XtraPropertyGrid>(form, "Properties").PropertyGrid.SelectedObject, "Password", "b11-pw");
+                Edit(Find<DevExpress.DXperience.Demos.XtraPropertyGrid>(form, "Properties").PropertyGrid.SelectedObject, "Password", "feed-pw");
                 Click(form, "btnOK");
             }
             ProviderManager.Init();
-            Assert.Equal("b11-pw", ProviderManager.GetProvider(0).Password);
+            Assert.Equal("feed-pw", ProviderManager.GetProvider(0).Password);
             ForgetMarketDataProvider();
         }
 
@@ -303,13 +303,13 @@ namespace AlveroTrader.Tests
         {
             string served = Path.Combine(Path.GetTempPath(), "update-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(served, "upgrade"));
-            string content = Path.Combine(served, "b11-upgraded.txt");
+            string content = Path.Combine(served, "upgraded.txt");
             File.WriteAllText(content, new string('u', 70000));
-            using (ZipArchive zip = ZipFile.Open(Path.Combine(served, "upgrade", "b11tool.zip"), ZipArchiveMode.Create))
-                zip.CreateEntryFromFile(content, "b11-upgraded.txt");
+            using (ZipArchive zip = ZipFile.Open(Path.Combine(served, "upgrade", "uptool.zip"), ZipArchiveMode.Create))
+                zip.CreateEntryFromFile(content, "upgraded.txt");
             File.WriteAllText(Path.Combine(served, "upgrade", "notes.txt"), "Version 2");
             int port = FreePort();
-            string installed = Path.Combine(StartupPath, "b11-upgraded.txt");
+            string installed = Path.Combine(StartupPath, "upgraded.txt");
             using (new UpdateService(served, port))
             {
                 MTOM.ServiceUrl = "http://127.0.0.1:" + port + "/MTOM.asmx";
@@ -347,7 +347,7 @@ namespace AlveroTrader.Tests
             Assert.StartsWith("Version 2", File.ReadAllText(Path.Combine(StartupPath, "notes.txt")));
             File.Delete(installed);
             File.Delete(Path.Combine(StartupPath, "notes.txt"));
-            File.Delete(PathSettings.UpdatePath + "b11tool.zip");
+            File.Delete(PathSettings.UpdatePath + "uptool.zip");
             Directory.Delete(served, true);
         }
 
@@ -365,8 +365,8 @@ namespace AlveroTrader.Tests
         {
             TestExchange exchange = new TestExchange(113);
             InstrumentManager.AddProvider(exchange);
-            exchange.Define(new Instrument { Symbol = "B11DEL", Name = "Delisted Holdings", Exchange = Exchange.ALMELIO, AssetClass = AssetClass.Stock, SectorCode = "B11GONE" });
-            Pump(() => InstrumentManager.GetInstrument("B11DEL") != null);
+            exchange.Define(new Instrument { Symbol = "FTDEL", Name = "Delisted Holdings", Exchange = Exchange.ALMELIO, AssetClass = AssetClass.Stock, SectorCode = "FTGONE" });
+            Pump(() => InstrumentManager.GetInstrument("FTDEL") != null);
             string name = DateTime.Today.ToString("yyyy-MM-dd") + ".iacti";
             using (BinaryWriter writer = new BinaryWriter(new CompressedStream(File.Create(PathSettings.UpdatePath + name))))
             {
@@ -377,7 +377,7 @@ namespace AlveroTrader.Tests
 
             new frmUpdater().DoDataBaseUpdate(name);
 
-            Assert.Null(InstrumentManager.GetInstrument("B11DEL"));
+            Assert.Null(InstrumentManager.GetInstrument("FTDEL"));
         }
 
         [Fact]

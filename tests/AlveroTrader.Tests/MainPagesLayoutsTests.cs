@@ -215,7 +215,7 @@ namespace AlveroTrader.Tests
                 Assert.Equal(typeof(QuoteControl), Pages(main).Last());
 
                 // The quote grid's row menu: Show Depth (floating), Trades, Chart, Spreads.
-                Instrument ins = new Instrument { Symbol = "B17POP", Exchange = Exchange.ALMELIO };
+                Instrument ins = new Instrument { Symbol = "MPPOP", Exchange = Exchange.ALMELIO };
                 UserControlManager.AddControl(new DragObjectClass(DragObjectTypes.Instrument, ControlTypes.MarketDepth, ins) { Category = "float" });
                 Assert.Equal(typeof(DepthControl), Pages(main).Last());
                 Assert.Equal(DockingStyle.Float, Get<DockManager>(main, "dockManagerMain").Panels.Last().Dock);
@@ -224,7 +224,7 @@ namespace AlveroTrader.Tests
                 UserControlManager.AddControl(new DragObjectClass(DragObjectTypes.Instrument, ControlTypes.Chart, ins));
                 Assert.Equal(typeof(UserChartControl), Pages(main).Last());
                 UserControlManager.AddControl(new DragObjectClass(DragObjectTypes.FuturesQuote, ControlTypes.SyvirixFuturesQuote,
-                    new FuturesQuoteType { ControlType = ControlTypes.SyvirixFuturesSpread, Type = "FuturesSpread", Symbol = "B17POP" }));
+                    new FuturesQuoteType { ControlType = ControlTypes.SyvirixFuturesSpread, Type = "FuturesSpread", Symbol = "MPPOP" }));
                 Assert.Equal(typeof(QuoteControlOptionSpreadsSplits), Pages(main).Last());
             }
             finally
@@ -239,7 +239,7 @@ namespace AlveroTrader.Tests
             // A layouts folder of its own: the test host's folder name has capitals, which LayoutPath lower-cases.
             FieldInfo folder = typeof(PathSettings).GetField("layoutPath", BindingFlags.Static | BindingFlags.NonPublic);
             object hostFolder = folder.GetValue(null);
-            string dir = Path.Combine(Path.GetTempPath(), "b17-layouts-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            string dir = Path.Combine(Path.GetTempPath(), "layouts-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
             folder.SetValue(null, dir);
             string lastLoaded = DefaultAppSettings.LastLoadedLayout2;
             Main saved = NewMain();
@@ -307,7 +307,7 @@ namespace AlveroTrader.Tests
         public void FoundInstrumentOpensAChartPageForIt()
         {
             Main main = NewMain();
-            Instrument ins = new Instrument { Symbol = "B17FIND", Name = "Findable", Exchange = Exchange.ALMELIO };
+            Instrument ins = new Instrument { Symbol = "MPFIND", Name = "Findable", Exchange = Exchange.ALMELIO };
             try
             {
                 Click(main, "bbiStockSearch_ItemClick");
@@ -318,7 +318,7 @@ namespace AlveroTrader.Tests
                 search.Close();
 
                 UserChartControl chart = Get<DockManager>(main, "dockManagerMain").Panels.SelectMany(p => p.Controls.OfType<UserChartControl>()).Single();
-                Assert.Equal("B17FIND", ((Easychart.Finance.Win.ChartWinControl)typeof(UserChartControl).GetField("chartControl", Any).GetValue(chart)).Symbol);
+                Assert.Equal("MPFIND", ((Easychart.Finance.Win.ChartWinControl)typeof(UserChartControl).GetField("chartControl", Any).GetValue(chart)).Symbol);
             }
             finally
             {
@@ -331,9 +331,9 @@ namespace AlveroTrader.Tests
         {
             TestExchange exchange = new TestExchange(117);
             InstrumentManager.AddProvider(exchange);
-            exchange.Define(new Instrument { Symbol = "B17KEYA", Name = "Key A", Exchange = Exchange.ALMELIO, AssetClass = AssetClass.Stock, SectorCode = "B17KEYS" });
-            exchange.Define(new Instrument { Symbol = "B17KEYB", Name = "Key B", Exchange = Exchange.ALMELIO, AssetClass = AssetClass.Stock, SectorCode = "B17KEYS" });
-            for (int i = 0; i < 100 && InstrumentManager.GetInstrument("B17KEYB") == null; i++)
+            exchange.Define(new Instrument { Symbol = "MPKEYA", Name = "Key A", Exchange = Exchange.ALMELIO, AssetClass = AssetClass.Stock, SectorCode = "MPKEYS" });
+            exchange.Define(new Instrument { Symbol = "MPKEYB", Name = "Key B", Exchange = Exchange.ALMELIO, AssetClass = AssetClass.Stock, SectorCode = "MPKEYS" });
+            for (int i = 0; i < 100 && InstrumentManager.GetInstrument("MPKEYB") == null; i++)
                 System.Threading.Thread.Sleep(50);
             Main main = NewMain();
             Show(main);
@@ -343,10 +343,10 @@ namespace AlveroTrader.Tests
                 Assert.True(Get<DevExpress.XtraBars.PopupMenu>(main, "popupMenuCntrls").Visible);
 
                 // The lookup's list, filled once at start with the ALMELIO instruments: here these two.
-                Get<List<Instrument>>(main, "insList").AddRange(new[] { InstrumentManager.GetInstrument("B17KEYA"), InstrumentManager.GetInstrument("B17KEYB") });
+                Get<List<Instrument>>(main, "insList").AddRange(new[] { InstrumentManager.GetInstrument("MPKEYA"), InstrumentManager.GetInstrument("MPKEYB") });
                 Call(main, "AddInstruments");
                 var lookup = Get<DevExpress.XtraBars.BarEditItem>(main, "lookupInstrumentCntrl");
-                foreach (var (key, symbol) in new[] { (Keys.OemPeriod, "B17KEYA"), (Keys.OemPeriod, "B17KEYB"), (Keys.OemPeriod, "B17KEYB"), (Keys.Oemcomma, "B17KEYA") })
+                foreach (var (key, symbol) in new[] { (Keys.OemPeriod, "MPKEYA"), (Keys.OemPeriod, "MPKEYB"), (Keys.OemPeriod, "MPKEYB"), (Keys.Oemcomma, "MPKEYA") })
                 {
                     Call(main, "Main_KeyDown", main, new KeyEventArgs(Keys.Control | key));
                     Assert.Equal(symbol, lookup.EditValue);

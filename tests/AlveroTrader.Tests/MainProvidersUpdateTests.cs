@@ -26,11 +26,11 @@ namespace AlveroTrader.Tests
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         private const string Serial = "DRB-17000-00000-0000-0000";
         private static readonly FieldInfo SettingsFolder = typeof(PathSettings).GetField("settingsPath", BindingFlags.Static | BindingFlags.NonPublic);
-        private static readonly string Settings = Path.Combine(Path.GetTempPath(), "alvero-b17b-settings") + "/";
+        private static readonly string Settings = Path.Combine(Path.GetTempPath(), "alvero-provider-settings") + "/";
         private readonly object hostFolder = SettingsFolder.GetValue(null);
         private readonly string licenceUrl = LicenseManagerV2.LicenseServiceUrl;
         private readonly SynchronizationContext testContext = SynchronizationContext.Current;
-        private readonly string served = Path.Combine(Path.GetTempPath(), "b17b-" + Guid.NewGuid().ToString("N"));
+        private readonly string served = Path.Combine(Path.GetTempPath(), "update-" + Guid.NewGuid().ToString("N"));
         private readonly UpdateService service;
         private readonly Main main;
         private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
@@ -214,13 +214,13 @@ namespace AlveroTrader.Tests
         public void ProviderPopupConnectsChangesThePasswordOpensSettingsAndDisconnects()
         {
             string usersFile = Path.Combine(served, "users.txt");
-            File.WriteAllLines(usersFile, new[] { "b17,secret,Ann,Lee,AGRI,ACC1=50" });
+            File.WriteAllLines(usersFile, new[] { "setup,secret,Ann,Lee,AGRI,ACC1=50" });
             TradingServer server = new TradingServer(0, usersFile);
             server.Start();
             TelnedorProvider provider = (TelnedorProvider)ProviderManager.GetProvider(108);
             provider.ServerAddress = "127.0.0.1";
             provider.Port = server.Port;
-            provider.UserName = "b17";
+            provider.UserName = "setup";
             provider.Password = "secret";
             provider.ShowTradeAlerts = false;
             provider.NeedsLogin = false;
@@ -230,7 +230,7 @@ namespace AlveroTrader.Tests
                 if (form is frmChangePassword)
                 {
                     var edits = form.Controls.OfType<TextEdit>().ToList();
-                    edits[0].Text = "b17";
+                    edits[0].Text = "setup";
                     edits[1].Text = "secret";
                     edits[2].Text = edits[3].Text = "n3w";
                     form.Controls.OfType<SimpleButton>().Single(b => b.Text == "OK").PerformClick();
@@ -260,7 +260,7 @@ namespace AlveroTrader.Tests
                 choose("Connect");
                 QuotesTradingTests.Pump(() => provider.IsAuthenticated, "connected");
                 choose("Change Password");
-                QuotesTradingTests.Pump(() => File.ReadAllText(usersFile).StartsWith("b17,n3w,"), "password changed");
+                QuotesTradingTests.Pump(() => File.ReadAllText(usersFile).StartsWith("setup,n3w,"), "password changed");
                 choose("Settings");
                 QuotesTradingTests.Pump(() => settings != null, "provider settings");
                 Assert.Same(provider, settings);
@@ -279,7 +279,7 @@ namespace AlveroTrader.Tests
         [Fact]
         public void StartUpUpdateCheckAlertsThatANewExecutableIsAvailable()
         {
-            File.WriteAllText(Path.Combine(served, "upgrade", "b17-tool.exe"), "new");
+            File.WriteAllText(Path.Combine(served, "upgrade", "upgrade-tool.exe"), "new");
             IntPtr handle = main.Handle;
             Call("AutoCheckForUpdate");
             Func<NotifyWindow> alert = () => Application.OpenForms.OfType<NotifyWindow>().FirstOrDefault(w => w.Visible);
