@@ -617,7 +617,6 @@ namespace Alvero.Syvirix.API
                     }
                     catch (Exception ex)
                     {
-                        string s = ex.ToString();
                     }
                 }
                 else

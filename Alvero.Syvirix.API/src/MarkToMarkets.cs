@@ -30,7 +30,6 @@ namespace Alvero.Syvirix.API
 				}
 				catch (Exception exception)
 				{
-					string exceptionMessage = exception.ToString();
 				}
 			}
 		}

@@ -438,7 +438,6 @@ namespace Alvero.Telnedor.Provider.Current
                     }
                     catch (Exception e)
                     {
-                        string fail = e.ToString();
                         break;
                     }
                 }
@@ -556,7 +555,6 @@ namespace Alvero.Telnedor.Provider.Current
                     }
                     catch (Exception e)
                     {
-                        string fail = e.ToString();
                     }
                 }
 
@@ -663,7 +661,6 @@ namespace Alvero.Telnedor.Provider.Current
                 }
                 catch (Exception e)
                 {
-                    string fail = e.ToString();
                 }
             }
             return depth;

@@ -43,7 +43,6 @@ namespace Alvero.Trader.Data
          }
          catch (Exception ex)
          {
-            String sHex = ex.ToString();
          }
       }
       #endregion

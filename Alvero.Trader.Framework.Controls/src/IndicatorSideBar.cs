@@ -242,7 +242,6 @@ namespace Alvero.Trader.Framework.Controls
             if (!((DevExpress.XtraTreeList.TreeList)sender).FocusedNode.HasChildren)
             {
                 // 1.事件触发
-                string s = sender.ToString();
                 // With no subscribers the double-click does nothing.
                 FormulaBase fb;
                 if (IndicatorAdded != null

@@ -89,7 +89,6 @@ namespace Alvero.Trader.Framework.Forms
             }
             catch (Exception e)
             {
-                string s = e.Message;
             }
         }
         /// <summary>
@@ -203,7 +202,6 @@ namespace Alvero.Trader.Framework.Forms
             }
             catch (Exception e)
             {
-                string s = e.Message;
             }
         }
 
@@ -280,7 +278,6 @@ namespace Alvero.Trader.Framework.Forms
             }
             catch (Exception e)
             {
-                string s = e.Message;
             }
         }
         private void GetDefaultFormulas(string currentFormulas)

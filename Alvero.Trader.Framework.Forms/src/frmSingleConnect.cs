@@ -22,7 +22,6 @@ namespace Alvero.Trader.Framework.Forms
             }
             catch (Exception e)
             {
-                string s = e.Message;
             }
         }
 
@@ -44,7 +43,6 @@ namespace Alvero.Trader.Framework.Forms
             }
             catch(Exception e)
             {
-                string s = e.Message;
             }
         }
 

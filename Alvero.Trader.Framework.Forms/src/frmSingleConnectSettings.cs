@@ -56,7 +56,6 @@ namespace Alvero.Trader.Framework.Forms
             }
             catch(Exception e)
             {
-                string s = e.Message;
             }
         }
 

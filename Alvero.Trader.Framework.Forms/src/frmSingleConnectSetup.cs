@@ -282,7 +282,6 @@
               }
               catch (Exception ex)
               {
-                  string error = ex.Message;
               }
           }
 

@@ -113,7 +113,6 @@ namespace Alvero.Trader.Managers
             }            
             catch (Exception loadFileException)
             {
-                string loadFileMessage = loadFileException.Message;
                 return null;
             }
         }
@@ -134,7 +133,6 @@ namespace Alvero.Trader.Managers
 			}
             catch (Exception deleteFileException)
             {
-                string deleteFileMessage = deleteFileException.Message;
             }
         }
     }

@@ -118,7 +118,6 @@ namespace Alvero.Trader.Managers
             }
             catch (Exception loadFileException)
             {
-                string loadFileMessage = loadFileException.Message;
                 return null;
             }
         }
@@ -139,7 +138,6 @@ namespace Alvero.Trader.Managers
 			}
 			catch (Exception deleteFileException)
             {
-                string deleteFileMessage = deleteFileException.Message;
             }
         }
     }

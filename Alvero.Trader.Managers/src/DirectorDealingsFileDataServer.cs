@@ -89,7 +89,6 @@ namespace Alvero.Trader.Managers
             }
             catch (Exception e)
             {
-                string message = e.Message;
             }
         }
         /// <summary>
@@ -137,7 +136,6 @@ namespace Alvero.Trader.Managers
             }
             catch (Exception e)
             {
-                string message = e.Message;
                 return null;
             }
         }

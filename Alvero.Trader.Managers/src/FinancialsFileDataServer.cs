@@ -92,7 +92,6 @@ namespace Alvero.Trader.Managers
             }
             catch (Exception e)
             {
-                string message = e.Message;
                 // Any failure returns null rather than an empty list.
                 return null;
             }
@@ -111,7 +110,6 @@ namespace Alvero.Trader.Managers
             }
             catch (Exception e)
             {
-                string message = e.Message;
             }
         }
     }

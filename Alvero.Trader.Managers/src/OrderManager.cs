@@ -1341,7 +1341,6 @@ namespace Alvero.Trader.Managers
                 }
                 catch (Exception ex)
                 {
-                    string s = ex.ToString();
                 }
             }
         }
@@ -1355,7 +1354,6 @@ namespace Alvero.Trader.Managers
             }
             catch (Exception ex)
             {
-                string s = ex.ToString();
             }
         }
 

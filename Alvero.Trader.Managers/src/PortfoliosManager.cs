@@ -652,7 +652,6 @@ namespace Alvero.Trader.Managers
             }
             catch(Exception ex)
             {
-                string d = ex.Message;
             }
         }
 
@@ -858,7 +857,6 @@ namespace Alvero.Trader.Managers
             }
             catch (Exception ex)
             {
-                string msg = ex.Message;
                 return null;
             }
         }

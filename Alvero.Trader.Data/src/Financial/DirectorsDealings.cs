@@ -221,7 +221,6 @@ namespace Alvero.Trader.Data.Financial
       {
         // Errors are swallowed without logging, so a truncated stream leaves later fields at their
         // current values.
-        string n = e.Message;
       }
     }
 
@@ -244,7 +243,6 @@ namespace Alvero.Trader.Data.Financial
       }
       catch (Exception e)
       {
-        string n = e.Message;
       }
     }
 

@@ -138,7 +138,6 @@ namespace Alvero.Trader.Data.Portfolios
                         }
                         catch (System.Exception e)
                         {
-                            string msg = e.Message;
                         }
                     }
                 }
@@ -147,7 +146,6 @@ namespace Alvero.Trader.Data.Portfolios
             }
             catch (System.Exception e)
             {
-                string msg = e.Message;
             }
         }
 
@@ -307,7 +305,6 @@ namespace Alvero.Trader.Data.Portfolios
             catch (System.Exception e)
             {
                 // Errors are dropped, so a row may keep the edits made before the failure.
-                string msg = e.Message;
             }
         }
 

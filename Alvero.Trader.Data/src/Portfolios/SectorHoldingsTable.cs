@@ -74,7 +74,6 @@ namespace Alvero.Trader.Data.Portfolios
             {
                 // Errors are caught and dropped, so a failed row leaves the totals as far as they
                 // had got.
-                string msg = e.Message;
             }
         }
 
@@ -99,7 +98,6 @@ namespace Alvero.Trader.Data.Portfolios
             }
             catch (System.Exception e)
             {
-                string msg = e.Message;
             }
         }
 
@@ -134,7 +132,6 @@ namespace Alvero.Trader.Data.Portfolios
             }
             catch (System.Exception e)
             {
-                string msg = e.Message;
             }
         }
 
@@ -168,7 +165,6 @@ namespace Alvero.Trader.Data.Portfolios
             }
             catch (System.Exception e)
             {
-                string msg = e.Message;
             }
         }
     }
