@@ -274,12 +274,19 @@ namespace Alvero.Provider.MarketData
 
         private void OnSent(IAsyncResult ar)
         {
-            int bytesSent;
-            lock (socket)
+            try
             {
-                bytesSent = socket.EndSend(ar);
+                int bytesSent;
+                lock (socket)
+                {
+                    bytesSent = socket.EndSend(ar);
+                }
+                OnSend(bytesSent);
             }
-            OnSend(bytesSent);
+            catch (Exception ex)
+            {
+                OnError(ex);
+            }
         }
 
         public void Disconnect()

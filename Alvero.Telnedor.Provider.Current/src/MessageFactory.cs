@@ -781,7 +781,26 @@ namespace Alvero.Telnedor.Provider.Current
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bformatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
             bformatter.TypeFormat = System.Runtime.Serialization.Formatters.FormatterTypeStyle.TypesWhenNeeded;
             bformatter.AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
+            bformatter.Binder = new TelnedorTypesBinder();
             return bformatter.Deserialize(ms);
+        }
+
+        /// <summary>
+        /// Lets a received message build only the Telnedor message types and the plain values and
+        /// collections they hold; any other type in the stream is refused.
+        /// </summary>
+        private sealed class TelnedorTypesBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + new System.Reflection.AssemblyName(assemblyName).Name);
+                bool plain = type != null && type.Assembly == typeof(object).Assembly && !typeof(Delegate).IsAssignableFrom(type)
+                    && type.FullName != "System.DelegateSerializationHolder"
+                    && (type.Namespace == "System" || type.Namespace == "System.Collections" || type.Namespace == "System.Collections.Generic");
+                if (type == null || (type.Assembly != typeof(Ralmedex.Telnedor.Contracts).Assembly && !plain))
+                    throw new System.Runtime.Serialization.SerializationException("Type " + typeName + " is not allowed in a Telnedor message");
+                return type;
+            }
         }
         private byte[] GetObjectBuffer(object obj, byte msgid)
         {

@@ -176,6 +176,7 @@ namespace Alvero.Trader.Data
 					this.Write(writer);
 					stream.Position = 0;
 					quote = new FullQuote();
+					quote.hasOpenInterest = this.hasOpenInterest;
 					using(SerializationReader reader = new SerializationReader(stream, false))
 					{
 						quote.Read(reader);
@@ -357,8 +358,8 @@ namespace Alvero.Trader.Data
 			{
 				sw.WriteOptimized((decimal)(this.vwap));
 			}
-			// Open interest is written only when the flag is set, but Read never reads it, so this
-			// flag must be false on streams read by Read.
+			// Open interest is written only when the flag is set, and Read reads it only when the
+			// reading quote has the flag set too.
 			if (this.hasOpenInterest)
 			{
 				sw.WriteOptimized(this.bar.OpenInterest);
@@ -394,6 +395,10 @@ namespace Alvero.Trader.Data
 					vwap += bar.Low;
 				}
 
+				if (this.hasOpenInterest)
+				{
+					bar.OpenInterest = sr.ReadOptimizedInt32();
+				}
 				OrderBook.Read(sr);
 				if (orderBook.BuyBook.Count >0)
 				{

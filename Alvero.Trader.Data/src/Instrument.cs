@@ -411,8 +411,20 @@ namespace Alvero.Trader.Data
                 underlying = null;
             }
 
-            br.ReadBoolean();//legs flag
-
+            if (br.ReadBoolean())//legs flag
+            {
+                legs = new List<Leg>();
+                int count = br.ReadInt32();
+                for (int i = 0; i < count; i++)
+                {
+                    Leg leg = new Leg();
+                    leg.Side = (Side)br.ReadInt32();
+                    leg.RatioQty = br.ReadDouble();
+                    leg.Instrument = new Instrument();
+                    leg.Instrument.Read(br);
+                    legs.Add(leg);
+                }
+            }
 
         }
 

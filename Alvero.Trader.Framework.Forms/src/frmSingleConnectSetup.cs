@@ -186,12 +186,11 @@
           {
               bool allowSave = false;
 
-              // The master password step also passes this check, since tbPassword keeps text from
-              // step 4 while hidden; only the final tbUsername check rejects an empty master
-              // password.
+              // On the master password step tbPassword is hidden, so only tbUsername, the master
+              // password, is checked there.
               if (key != 0 )
               {
-                  if (tbUsername.Text.Length < 1 || tbPassword.Text.Length < 1)
+                  if (tbUsername.Text.Length < 1 || (key != 99 && tbPassword.Text.Length < 1))
                   {
                       allowSave = false;
                       XtraMessageBox.Show("This Connection Requires a Username and Password.\n\r\n\rIf you do not have a Username and Password for this connection,\n\rplease uncheck the \"Use This Connection\" checkbox before clicking \"Next\"", "Warning: Empty Data");

@@ -391,9 +391,9 @@ namespace Alvero.Trader.Framework
         // When an instrument is selected, subscribe to various a live feed and pass as a delegate to any charts etc
         private void lookupInstrumentCntrl_EditValueChanged(object sender, EventArgs e)
         {
-            Instrument ins = InstrumentManager.GetInstrument(lookupInstrumentCntrl.EditValue.ToString());
+            Instrument ins = InstrumentManager.GetInstrument(Convert.ToString(lookupInstrumentCntrl.EditValue));
 
-            // An unknown symbol gives null, and the selection is left unchanged.
+            // An unknown symbol, or a cleared lookup, gives null, and the selection is left unchanged.
             if (ins != null)
             {
                 UpdateInstrumentSelection(ins);

@@ -203,9 +203,9 @@ namespace Alvero.Trader.Framework
                 {
                     try
                     {
-                        hasRenamed = true;
                         System.IO.File.Move(Application.StartupPath + "\\" + fileName,
                         Application.StartupPath + "\\" + Guid.NewGuid().ToString() + ".tnt.old");
+                        hasRenamed = true;
                     }
                     catch (Exception ex)
                     {

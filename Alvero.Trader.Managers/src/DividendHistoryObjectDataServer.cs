@@ -138,9 +138,8 @@ namespace Alvero.Trader.Managers
         /// <returns>void</returns>
         public void AddDividendHistory(DividendHistory dividendHistory)
         {
-            // A dividend counts as a duplicate only if all twelve key fields are equal, so a
-            // change to any one of them, last_mod_date included, adds a new row instead of
-            // replacing the old one.
+            // A dividend counts as the same record when its eleven key fields are equal; a change
+            // to any one of them adds a new row instead of replacing the old one.
             DividendHistory dbDividendHistory = GetDividendHistory(dividendHistory);
             if (dbDividendHistory == null)
             {
@@ -148,8 +147,8 @@ namespace Alvero.Trader.Managers
             }
             else
             {
-                // In practice this branch is reached only when Compare looks at fields other than
-                // the twelve used in the lookup.
+                // Compare also looks at fields outside the lookup, such as last_mod_date, so an
+                // updated version of the record replaces the stored one.
                 if (!dividendHistory.Compare(dbDividendHistory))
                 {
                     db.Delete(dbDividendHistory);
@@ -305,7 +304,6 @@ namespace Alvero.Trader.Managers
             query.Descend("dividend_amount").Constrain(dividendHistory.Dividend_amount).Equal();
             query.Descend("dividend_number").Constrain(dividendHistory.Dividend_number).Equal();
             query.Descend("last_date_to_register").Constrain(dividendHistory.Last_date_to_register).Equal();
-            query.Descend("last_mod_date").Constrain(dividendHistory.Last_mod_date).Equal();
             query.Descend("literal").Constrain(dividendHistory.Literal).Equal();
             query.Descend("payment_date").Constrain(dividendHistory.Payment_date).Equal();
             query.Descend("rev_dividend_share").Constrain(dividendHistory.Rev_dividend_share).Equal();

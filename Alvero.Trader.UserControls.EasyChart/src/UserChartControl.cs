@@ -248,7 +248,7 @@ namespace Alvero.Trader.UserControls.EasyChart
                 Manager.Clear();
                 Manager.Delete();
                 Manager = null;
-                tradeBus.Stop();
+                tradeBus?.Stop();
                 tradeBus = null;
                 // Pairs with SubscribeControlSymbols called with this ID when a symbol is dropped.
                 BarTickManager.RemoveSubscribedControl(ID);

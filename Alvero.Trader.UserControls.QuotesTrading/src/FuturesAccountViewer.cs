@@ -357,7 +357,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
 
                     // Hides rows with this status. The filter panel is turned off, so the user
                     // cannot see or clear the filter.
-                    childview.ActiveFilterString = "Status <> 'DONE FOR DAY'";
+                    childview.ActiveFilterString = "Status <> 'Done for Day'";
                     childview.OptionsView.ShowFilterPanelMode = DevExpress.XtraGrid.Views.Base.ShowFilterPanelMode.Never;
 
                     foreach (GridColumn column in childview.Columns)

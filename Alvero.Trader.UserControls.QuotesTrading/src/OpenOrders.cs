@@ -162,7 +162,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading {
 
             // Rows whose Status equals this text are hidden. Any other status, including a null
             // one, stays listed.
-            this.gridViewOpenOrders.ActiveFilterString = "Status <> 'DONE FOR DAY'";
+            this.gridViewOpenOrders.ActiveFilterString = "Status <> 'Done for Day'";
             // The current shared style is applied now and again on every later change. Colours set
             // in the designer are overridden by it.
             GridAppearances.StyleChanged += new EventHandler<EventArgs>(GridAppearances_StyleChanged);

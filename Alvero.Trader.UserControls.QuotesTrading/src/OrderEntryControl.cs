@@ -293,10 +293,10 @@ namespace Alvero.Trader.UserControls.QuotesTrading
 
         void companyTradeInfo1_SymbolChanged(object sender, SymbolChangedEventArgs e)
         {
-            // Sets the instrument field here as well, although UpdateInstrument sets it again. A
-            // null lookup result is not checked before UpdateInstrument reads its symbol.
-            Instrument ins = this.instrument = InstrumentManager.GetInstrument(e.Symbol);
-            UpdateInstrument(ins);
+            // An unknown symbol gives null, and the panel stays on its instrument.
+            Instrument ins = InstrumentManager.GetInstrument(e.Symbol);
+            if (ins != null)
+                UpdateInstrument(ins);
         }
 
         #region BarTick Events

@@ -529,7 +529,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         {
             try
             {
-                RealTimeProxyForObject row = (gridviewQuotes.GetRow(rowhandle) as RealTimeProxyForObject);
+                RealTimeProxyForObject row = (view.GetRow(rowhandle) as RealTimeProxyForObject);
                 string symbol = (string)row.Content.Where(x => x.Key.Name == "Symbol").FirstOrDefault().Value;
                 double price = 0;
                 int quantity = 0;
@@ -576,13 +576,13 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                         // When the clicked row is not the first row and the view has exactly 8
                         // columns, the quantity is the running total of Bid Qty from row 0 through
                         // the clicked row. For example, rows of 100, 200 and 50 with row 2 clicked
-                        // give 350. The rows are read from gridviewQuotes.
+                        // give 350. The rows are read from the clicked view.
                         if (rowhandle > 0 && noOfKeys == 8)
                         {
                             quantity = 0;
                             for (int i = 0; i <= rowhandle; i++)
                             {
-                                var rowi = (gridviewQuotes.GetRow(i) as RealTimeProxyForObject);
+                                var rowi = (view.GetRow(i) as RealTimeProxyForObject);
                                 quantity += (int)rowi.Content.Where(x => x.Key.Name == "Bid Qty").FirstOrDefault().Value;
                             }
                         }
@@ -609,7 +609,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                             quantity = 0;
                             for (int i = 0; i <= rowhandle; i++)
                             {
-                                var rowi = (gridviewQuotes.GetRow(i) as RealTimeProxyForObject);
+                                var rowi = (view.GetRow(i) as RealTimeProxyForObject);
                                 quantity += (int)rowi.Content.Where(x => x.Key.Name == "Offer Qty").FirstOrDefault().Value;
                             }
                         }

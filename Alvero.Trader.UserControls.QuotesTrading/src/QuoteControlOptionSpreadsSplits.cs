@@ -286,7 +286,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
         {
             try
             {
-                var r = this.gridviewQuotes.GetRow(rowhandle) as DevExpress.Data.RealTimeProxyForObject;
+                var r = view.GetRow(rowhandle) as DevExpress.Data.RealTimeProxyForObject;
                 string sym = (string)r.Content.Where(x => x.Key.Name == "Symbol").FirstOrDefault().Value;
                 double price = 0;
                 int qty = 0;
@@ -322,7 +322,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                             qty = 0;
                             for (int i = 0; i <= rowhandle; i++)
                             {
-                                var rowsum = this.gridviewQuotes.GetRow(i) as DevExpress.Data.RealTimeProxyForObject;
+                                var rowsum = view.GetRow(i) as DevExpress.Data.RealTimeProxyForObject;
                                 qty = qty + (int)rowsum.Content.Where(x => x.Key.Name == "Bid Qty").FirstOrDefault().Value;
 
                             }
@@ -342,7 +342,7 @@ namespace Alvero.Trader.UserControls.QuotesTrading
                             qty = 0;
                             for (int i = 0; i <= rowhandle; i++)
                             {
-                                var rowsum = this.gridviewQuotes.GetRow(i) as DevExpress.Data.RealTimeProxyForObject;
+                                var rowsum = view.GetRow(i) as DevExpress.Data.RealTimeProxyForObject;
                                 qty = qty + (int)rowsum.Content.Where(x => x.Key.Name == "Offer Qty").FirstOrDefault().Value;
 
                             }

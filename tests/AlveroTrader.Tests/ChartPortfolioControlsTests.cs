@@ -277,7 +277,11 @@ namespace AlveroTrader.Tests
                 feed.Server.Process(symbol + ",101,103,102,5");
                 Pump(() => chart.Chart.DataProvider["CLOSE"].LastOrDefault() == 102);
                 Assert.True(chart.Chart.DataProvider["HIGH"].Last() >= 102);
+                // Disconnected with the size tool and then closed, the chart lets go of the quote events.
+                Named<CheckBox>(control, "connect").Checked = false;
             }
+            Delegate quotes = (Delegate)typeof(BarTickManager).GetField("RefreshQuote", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            Assert.DoesNotContain(control, (quotes == null ? new Delegate[0] : quotes.GetInvocationList()).Select(d => d.Target));
         }
         // A chart page the ribbon button opens on the main window, with the symbol's daily bars loaded.
         private static ChartWinControl ChartPage(Main main, string button, string symbol)

@@ -66,6 +66,14 @@ namespace AlveroTrader.Tests
             Assert.Equal(40, read.Quote.AskSize);
             Assert.Equal(255.5, trade.Price);
             Assert.Equal(25, trade.Size);
+
+            // A quote with open interest keeps it, and its book, in a copy.
+            FullQuote withInterest = MakeQuote();
+            withInterest.HasOpenInterest = true;
+            withInterest.Bar.OpenInterest = 800;
+            FullQuote copy = withInterest.Clone();
+            Assert.Equal(800, copy.Bar.OpenInterest);
+            Assert.Equal(new[] { 256, 256.5 }, copy.OrderBook.SellBook.ConvertAll(d => d.Price));
         }
 
         [Fact]

@@ -371,7 +371,9 @@ namespace AlveroTrader.Tests
             using (BinaryWriter writer = new BinaryWriter(new CompressedStream(File.Create(PathSettings.UpdatePath + name))))
             {
                 InstrumentActions actions = new InstrumentActions();
-                actions.Actions = new System.Collections.Generic.List<InstrumentActionData> { new InstrumentActionData { Action = InstrumentAction.Delist, Data = new DelistInstrument { InstrumentName = "Delisted Holdings" } } };
+                // A listing of a spread, with its leg, comes first.
+                Instrument spread = new Instrument { Symbol = "FTSPRD", Name = "Spread", AssetClass = AssetClass.FuturesSpread, Legs = new System.Collections.Generic.List<Leg> { new Leg { Side = Side.Buy, RatioQty = 1, Instrument = new Instrument { Symbol = "FTLEG" } } } };
+                actions.Actions = new System.Collections.Generic.List<InstrumentActionData> { new InstrumentActionData { Action = InstrumentAction.NewListing, Data = new NewListing { Instrument = spread } }, new InstrumentActionData { Action = InstrumentAction.Delist, Data = new DelistInstrument { InstrumentName = "Delisted Holdings" } } };
                 actions.Write(writer);
             }
 

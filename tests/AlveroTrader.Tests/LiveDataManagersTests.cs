@@ -265,6 +265,25 @@ namespace AlveroTrader.Tests
             Assert.Equal(2025, FinancialsManager.GetFinancialFiles(symbol).Single().FinancialYear);
             Assert.Equal(date, UpdatesManager.GetUpdate(UpdateTypes.FINANCIALS).UpdateDate);
         }
+
+        [Fact]
+        public void AnUpdatedDividendReplacesTheOneStored()
+        {
+            string symbol = NewSymbol("V");
+            foreach (DateTime modified in new[] { new DateTime(2026, 3, 2), new DateTime(2026, 3, 9) })
+            {
+                string path = Path.Combine(Path.GetTempPath(), DateTime.Today.ToString("yyyy-MM-dd") + ".dvh");
+                SerializationWriter record = new SerializationWriter(true);
+                new DividendHistory { Symbol = symbol, Dividend_number = 7, Dividend_amount = 1.25, Last_mod_date = modified }.Write(record);
+                using (CompressedStream file = new CompressedStream(File.Create(path)))
+                {
+                    byte[] bytes = record.ToArray();
+                    file.Write(bytes, 0, bytes.Length);
+                }
+                FinancialsManager.SaveDividendHistory(path);
+            }
+            Assert.Equal(new DateTime(2026, 3, 9), FinancialsManager.GetDividendHistory(symbol).Single().Last_mod_date);
+        }
     }
 
     /// <summary>

@@ -351,6 +351,8 @@ namespace AlveroTrader.Tests
                     Call(main, "Main_KeyDown", main, new KeyEventArgs(Keys.Control | key));
                     Assert.Equal(symbol, lookup.EditValue);
                 }
+                // Clearing the lookup selects nothing.
+                lookup.EditValue = null;
             }
             finally
             {

@@ -191,6 +191,36 @@ namespace AlveroTrader.Tests
         }
 
         [Fact]
+        public void FirstRunSetUpFinishesWithTheMasterPasswordAfterConnectionsWithoutOne()
+        {
+            string password = SingleLoginManager.LoadProviderPassword(103);
+            string master = SingleLoginManager.LoadProviderPassword(99);
+            SingleLoginManager.SaveProviderPasswordAndState(103, "", false);
+            bool done = false;
+            try
+            {
+                using (QuotesTradingTests.MessageBoxes boxes = new QuotesTradingTests.MessageBoxes())
+                using (var setup = new Alvero.Trader.Framework.Forms.frmSingleConnectSetup())
+                {
+                    setup.onSingleConnectSetupDone += () => done = true;
+                    setup.Show();
+                    for (int step = 1; step < 6; step++)
+                        setup.Controls.OfType<SimpleButton>().Single(b => b.Text == "Skip").PerformClick();
+                    setup.Controls.Find("tbUsername", true).Single().Text = "master-pass";
+                    ((SimpleButton)setup.Controls.Find("btnOk", true).Single()).PerformClick();
+                    Assert.Empty(boxes.Texts);
+                }
+                Assert.True(done);
+                Assert.Equal("master-pass", SingleLoginManager.LoadProviderPassword(99));
+            }
+            finally
+            {
+                SingleLoginManager.SaveProviderPasswordAndState(103, password, false);
+                SingleLoginManager.SaveProviderPasswordAndState(99, master, false);
+            }
+        }
+
+        [Fact]
         public void FirstRunSetUpsSkipMovesOnWithoutSavingTheStep()
         {
             ProviderManager.Init();

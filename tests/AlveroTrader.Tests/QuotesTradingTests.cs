@@ -366,6 +366,10 @@ namespace AlveroTrader.Tests
             {
                 control.IniUserControl();
                 control.Init(symbol, 1001.5, 300);
+                // A symbol typed that no instrument has leaves the panel on its instrument.
+                TextEdit typed = Named<TextEdit>(control, "tbSymbol");
+                typed.Text = "NOSUCH";
+                typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(typed, new object[] { new KeyPressEventArgs((char)13) });
                 Named<SimpleButton>(control, "btnBuy").PerformClick();
                 SingleOrder order = link.Sent.Single(o => o.Symbol == symbol);
                 Assert.Equal(OrderType.Limit, order.OrderType);

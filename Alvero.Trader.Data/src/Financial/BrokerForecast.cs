@@ -143,14 +143,13 @@ namespace Alvero.Trader.Data.Financial
                             case "broker_alias": broker_alias = xnChild.InnerText;
                                 break;
                             // A value matching none of the accepted patterns throws
-                            // FormatException. Parsing then stops for the whole record, through
-                            // the catch below.
+                            // FormatException, which the catch below passes on to the caller.
                             case "update_date": update_date = DateTime.ParseExact(xnChild.InnerText, sAllowedFormats, USFormatter, System.Globalization.DateTimeStyles.AssumeLocal);
                                 break;
                             case "recommendation": recommendation = xnChild.InnerText.ToUpper();
                                 break;
-                            // Int32.Parse rejects decimals such as "2012.0"; that throws and stops
-                            // the rest of the record.
+                            // Int32.Parse rejects decimals such as "2012.0"; that throws to the
+                            // caller.
                             case "year1": year1 = Int32.Parse(xnChild.InnerText);
                                 break;                                   
                             case "year_1_eps": year_1_eps = Convert.ToDouble(xnChild.InnerText, System.Globalization.CultureInfo.InvariantCulture);
@@ -174,7 +173,7 @@ namespace Alvero.Trader.Data.Financial
                     }
                 }
             }
-            catch (Exception e) { Console.WriteLine("System Exception: " + e.Message); }
+            catch (Exception e) { Console.WriteLine("System Exception: " + e.Message); throw; }
         }
 
         /// <summary>
