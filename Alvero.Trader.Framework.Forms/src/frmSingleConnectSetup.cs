@@ -209,8 +209,8 @@
               {
                   SaveProviderCredentials();
 
-                  // On the last step the password is already saved before the empty check, so an
-                  // empty value is written before the warning shows.
+                  // On the last step the master password is saved before this check; the check above
+                  // has already refused an empty one.
                   if (CurrentProviderCounter == ProviderCount)
                   {
                       if (tbUsername.Text.Length > 0)
