@@ -117,8 +117,8 @@ namespace Alvero.Provider.MarketData
         }
 
         /// <summary>
-        /// Connect throws on failure; callers reach this without a catch, so the exception reaches
-        /// their caller.
+        /// A refused or unreachable address gives null and puts the status back to disconnected,
+        /// so a caller can go on to its next address.
         /// </summary>
         private Socket connect(IPEndPoint ipe)
         {
@@ -127,7 +127,16 @@ namespace Alvero.Provider.MarketData
             {
                 Status = MDConstants.MD_STATUS_CONNECTING;
                 Socket s = new Socket(ipe.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
-                s.Connect(ipe);
+                try
+                {
+                    s.Connect(ipe);
+                }
+                catch (SocketException)
+                {
+                    s.Close();
+                    Status = MDConstants.MD_STATUS_DISCONNECTED;
+                    return null;
+                }
                 if (s.Connected)
                 {
                     s.ReceiveBufferSize = 10240;

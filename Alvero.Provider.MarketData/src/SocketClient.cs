@@ -129,7 +129,8 @@ namespace Alvero.Provider.MarketData
                 }
                 catch
                 {
-                    address = Dns.GetHostEntry(ipaddress).AddressList[0];
+                    // The socket is IPv4, so the name's first IPv4 address is used.
+                    address = Array.Find(Dns.GetHostEntry(ipaddress).AddressList, a => a.AddressFamily == AddressFamily.InterNetwork);
                 }
                 remoteep = new IPEndPoint(address, port);
                 socket.Connect(remoteep);

@@ -56,7 +56,7 @@ namespace Alvero.Syvirix.API
 		private string emailAddress;
 		private string complianceOfficerName;
 		private bool discretionaryManaged;
-		private int[] dateOfBirth;
+		private int[] dateOfBirth = new int[3];
 		private string bankAccountNumber;
 		private int multiplicationFactor;
 		private string swiftCode;
@@ -459,8 +459,7 @@ namespace Alvero.Syvirix.API
 			Helper.WriteString(bw,emailAddress,47);
 			Helper.WriteString(bw,complianceOfficerName,51);
 			bw.Write(discretionaryManaged);
-			// DateOfBirth must be assigned before Write is called. Otherwise dateOfBirth is null
-			// and this line throws NullReferenceException.
+			// A date of birth never assigned goes out as three zeros.
 			bw.Write(dateOfBirth[0]);bw.Write(dateOfBirth[1]);bw.Write(dateOfBirth[2]);
 			Helper.WriteString(bw,bankAccountNumber,19);
 			bw.Write(multiplicationFactor);

@@ -244,14 +244,12 @@ namespace Alvero.Syvirix.API
         {
             // Sums BuyQuantity over every level whose BuyPrice equals the first level's price.
             // Levels do not need to be adjacent. For example, levels at 10×5, 9×2 and 10×3 give 8.
-            // This reads the depth field directly, so a null field throws. Use Depth or a Read
-            // method first.
             get
             {
                 double currentprice = 0;
                 // With no levels, the total from the previous call is returned because the field
                 // is not reset.
-                if (depth.Count > 0) { buyqty = depth[0].BuyQuantity; currentprice = depth[0].BuyPrice; }
+                if (Depth.Count > 0) { buyqty = depth[0].BuyQuantity; currentprice = depth[0].BuyPrice; }
                 for (int i = 0; i < depth.Count; i++)
                 {
                     PriceDepth pd = depth[i];
@@ -276,7 +274,7 @@ namespace Alvero.Syvirix.API
             get
             {
                 double currentprice = 0;
-                if (depth.Count > 0) { currentprice = depth[0].SellPrice; sellqty = depth[0].SellQuantity; }
+                if (Depth.Count > 0) { currentprice = depth[0].SellPrice; sellqty = depth[0].SellQuantity; }
                 for (int i = 0; i < depth.Count; i++)
                 {
                     PriceDepth pd = depth[i];
@@ -300,7 +298,7 @@ namespace Alvero.Syvirix.API
             // on an earlier call, starting at 0.
             get
             {
-                if (depth.Count > 0)
+                if (Depth.Count > 0)
                 {
                     bestbuyprice = depth[0].BuyPrice;
                 }
@@ -314,7 +312,7 @@ namespace Alvero.Syvirix.API
         {
             get
             {
-                if (depth.Count > 0)
+                if (Depth.Count > 0)
                 {
                     bestsellprice = depth[0].SellPrice;
                 }

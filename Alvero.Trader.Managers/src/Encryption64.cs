@@ -44,9 +44,9 @@ namespace Alvero.Trader.Managers
                 System.Text.Encoding objEncoding = System.Text.Encoding.UTF8;
                 return objEncoding.GetString(objMemoryStream.ToArray());
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
-                return ex.Message;
+                throw;
             }
         }
 
@@ -71,9 +71,9 @@ namespace Alvero.Trader.Managers
                 cs.FlushFinalBlock();
                 return Convert.ToBase64String(ms.ToArray());
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
-                return ex.Message;
+                throw;
             }
         }
 

@@ -105,22 +105,21 @@ namespace Alvero.Trader.Managers
 
 
                 char[] delimiterChars = { '|' };
-                // Any bad line (too few fields, a non-numeric decimal count, an unparsable date)
-                // throws here and silently ends the load, so every line after it is dropped while
-                // earlier ones stay loaded.
-                try
+                // Rebuilt on each load, while insDic and secDic keep entries from any earlier
+                // load.
+                instrumentAutoCompletCollection = new AutoCompleteStringCollection();
+                instSearchListFromText = new List<InstrumentQuickSearchObject>();
+                for (int i = 0; i < instFileLines.Count; i++)
                 {
-                    // Rebuilt on each load, while insDic and secDic keep entries from any earlier
-                    // load.
-                    instrumentAutoCompletCollection = new AutoCompleteStringCollection();
-                    instSearchListFromText = new List<InstrumentQuickSearchObject>();
-                    for (int i = 0; i < instFileLines.Count; i++)
-                    {
-                        var line = instFileLines[i];
+                    var line = instFileLines[i];
 
-                        // Blank lines are skipped; lines are already trimmed, so spaces alone
-                        // count as blank.
-                        if (line != "")
+                    // Blank lines are skipped; lines are already trimmed, so spaces alone
+                    // count as blank.
+                    // Any bad line (too few fields, a non-numeric decimal count, an unparsable date)
+                    // throws and is skipped; the lines after it still load.
+                    if (line != "")
+                    {
+                        try
                         {
 
                             string[] words = line.Split(delimiterChars);
@@ -165,11 +164,10 @@ namespace Alvero.Trader.Managers
 
 
                         }
+                        catch
+                        {
+                        }
                     }
-                }
-                catch
-                {
-
                 }
             }
         }

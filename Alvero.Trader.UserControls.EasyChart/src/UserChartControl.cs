@@ -841,7 +841,7 @@ namespace Alvero.Trader.UserControls.EasyChart
             {
                 mymanager = new MemoryDataManager(new EODDataManager(points));
             }
-            LoadDataManager(symbol, chartControl.CurrentDataCycle, DefaultChartSettings.StockBars);
+            LoadDataManager(symbol, chartControl.CurrentDataCycle, sizeTool.DefaultBars);
         }
 
         private void UpdateLiveChart(string symbol)
@@ -866,7 +866,7 @@ namespace Alvero.Trader.UserControls.EasyChart
             // "DAY1;WEEK1" gives DAY1. That first entry must parse as a cycle.
             DataCycle baseCycle = DataCycle.Parse(chartControl.FavoriteCycles.Split(new Char[] { ';' })[0]);
             mymanager = new MemoryDataManager(new TickDataManager(points, baseCycle));
-            LoadDataManager(symbol, chartControl.CurrentDataCycle, DefaultChartSettings.StockBars);
+            LoadDataManager(symbol, chartControl.CurrentDataCycle, sizeTool.DefaultBars);
         }
 
         private void SetupChartDefault(ChartDataType cdt)

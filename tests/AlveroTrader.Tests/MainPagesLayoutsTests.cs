@@ -233,6 +233,11 @@ namespace AlveroTrader.Tests
             }
         }
 
+        private static Easychart.Finance.Win.ChartWinControl ChartBars(UserChartControl chart)
+        {
+            return (Easychart.Finance.Win.ChartWinControl)typeof(UserChartControl).GetField("chartControl", Any).GetValue(chart);
+        }
+
         [Fact]
         public void SavedDefaultLayoutIsLoadedBackWithTheSameControls()
         {
@@ -250,11 +255,16 @@ namespace AlveroTrader.Tests
                 Click(saved, "bbiOrderBook_ItemClick");
                 Click(saved, "bbiPortfolioCntrl_ItemClick");
                 Click(saved, "bbiTickChart_ItemClick");
+                // The chart shows a symbol, zoomed in to fewer bars than the default.
+                UserChartControl chart = Controls(saved).OfType<UserChartControl>().Single();
+                chart.LoadData(new DragObjectClass(DragObjectTypes.Symbol, ControlTypes.Chart, new Instrument { Symbol = "MPBARS" }));
+                ChartBars(chart).StockBars = 18;
                 Click(saved, "iSaveDefaultLayout_ItemClick");
 
                 Click(loaded, "iDefaultLayout_ItemClick");
 
                 Assert.Equal(new[] { typeof(DepthControl), typeof(OrderBookControl), typeof(PortfolioManagerControl), typeof(UserChartControl) }, Pages(loaded));
+                Assert.Equal(18, ChartBars(Controls(loaded).OfType<UserChartControl>().Single()).StockBars);
                 Assert.Equal(PathSettings.LayoutPath + "\\default.xml", DefaultAppSettings.LastLoadedLayout2);
             }
             finally

@@ -220,9 +220,9 @@ namespace Alvero.Trader.Data.Financial
             }
             catch (Exception ex)
             {
-                // Any exception ends the loop. Fields already read keep their values and the
-                // caller receives no error.
+                // Any exception ends the loop and is passed on to the caller.
                 Console.WriteLine("System Exception: " + ex.Message);
+                throw;
             }
         }
 
