@@ -233,7 +233,7 @@ namespace AlveroTrader.Tests
             }
         }
 
-        private static Easychart.Finance.Win.ChartWinControl ChartBars(UserChartControl chart)
+        private static Easychart.Finance.Win.ChartWinControl ChartControlOf(UserChartControl chart)
         {
             return (Easychart.Finance.Win.ChartWinControl)typeof(UserChartControl).GetField("chartControl", Any).GetValue(chart);
         }
@@ -258,13 +258,13 @@ namespace AlveroTrader.Tests
                 // The chart shows a symbol, zoomed in to fewer bars than the default.
                 UserChartControl chart = Controls(saved).OfType<UserChartControl>().Single();
                 chart.LoadData(new DragObjectClass(DragObjectTypes.Symbol, ControlTypes.Chart, new Instrument { Symbol = "MPBARS" }));
-                ChartBars(chart).StockBars = 18;
+                ChartControlOf(chart).StockBars = 18;
                 Click(saved, "iSaveDefaultLayout_ItemClick");
 
                 Click(loaded, "iDefaultLayout_ItemClick");
 
                 Assert.Equal(new[] { typeof(DepthControl), typeof(OrderBookControl), typeof(PortfolioManagerControl), typeof(UserChartControl) }, Pages(loaded));
-                Assert.Equal(18, ChartBars(Controls(loaded).OfType<UserChartControl>().Single()).StockBars);
+                Assert.Equal(18, ChartControlOf(Controls(loaded).OfType<UserChartControl>().Single()).StockBars);
                 Assert.Equal(PathSettings.LayoutPath + "\\default.xml", DefaultAppSettings.LastLoadedLayout2);
             }
             finally
@@ -328,7 +328,7 @@ namespace AlveroTrader.Tests
                 search.Close();
 
                 UserChartControl chart = Get<DockManager>(main, "dockManagerMain").Panels.SelectMany(p => p.Controls.OfType<UserChartControl>()).Single();
-                Assert.Equal("MPFIND", ((Easychart.Finance.Win.ChartWinControl)typeof(UserChartControl).GetField("chartControl", Any).GetValue(chart)).Symbol);
+                Assert.Equal("MPFIND", ChartControlOf(chart).Symbol);
             }
             finally
             {
